@@ -1,0 +1,115 @@
+using System;
+using System.Web;
+
+namespace Config
+{
+    public class Usr
+    {
+        #region User Parameters
+
+        public static string Sys_Id
+        {
+            get
+            {
+                HttpContext.Current.Session["USR_SYS_ID"] = HttpContext.Current.Request.Cookies["USR_SYS_ID"].Value;
+                return HttpContext.Current.Session["USR_SYS_ID"].AsString();
+            }
+        }
+        public static string Name
+        {
+            get
+            {
+                HttpContext.Current.Session["USR_NAME"] = HttpContext.Current.Request.Cookies["USR_NAME"].Value;
+                return HttpContext.Current.Session["USR_NAME"].AsString();
+            }
+        }
+        public static string Log_Name
+        {
+            get
+            {
+                HttpContext.Current.Session["USR_LOG_NAME"] = HttpContext.Current.Request.Cookies["USR_LOG_NAME"].Value;
+                return HttpContext.Current.Session["USR_LOG_NAME"].AsString();
+            }
+        }
+        public static string Img
+        {
+            get
+            {
+                HttpContext.Current.Session["USR_IMG"] = HttpContext.Current.Request.Cookies["USR_IMG"].Value;
+                return HttpContext.Current.Session["USR_IMG"].AsString();
+            }
+        }
+        public static string Type_Sys_Id
+        {
+            get
+            {
+                HttpContext.Current.Session["USR_TYP_SYS_ID"] = HttpContext.Current.Request.Cookies["USR_TYP_SYS_ID"].Value;
+                return HttpContext.Current.Session["USR_TYP_SYS_ID"].AsString();
+            }
+        }
+        public static string Type
+        {
+            get
+            {
+                HttpContext.Current.Session["USR_TYPE"] = HttpContext.Current.Request.Cookies["USR_TYPE"].Value;
+                return HttpContext.Current.Session["USR_TYPE"].AsString();
+            }
+        }
+
+        public static string LOGIN_TYPE
+        {
+            get
+            {
+                HttpContext.Current.Session["LOGIN_TYPE"] = HttpContext.Current.Request.Cookies["LOGIN_TYPE"].Value;
+                return HttpContext.Current.Session["LOGIN_TYPE"].AsString();
+            }
+        }
+        public static bool isAuthedicate
+        {
+            get
+            {
+                HttpContext.Current.Session["isAuthedicate"] = HttpContext.Current.Request.Cookies["isAuthedicate"].Value;
+                return HttpContext.Current.Session["isAuthedicate"].AsBoolean();
+            }
+        }
+        public static string DefaultPage
+        {
+            get
+            {
+                HttpContext.Current.Session["DefaultPage"] = HttpContext.Current.Request.Cookies["DefaultPage"].Value;
+                return HttpContext.Current.Session["DefaultPage"].AsString();
+            }
+        }
+
+        #endregion
+    }
+    public class Company
+    {
+        #region Variables
+        public static string Sys_Id
+        {
+            get
+            {
+                HttpContext.Current.Session["CMPNY_SYS_ID"] = HttpContext.Current.Request.Cookies["CMPNY_SYS_ID"].Value;
+                return HttpContext.Current.Session["CMPNY_SYS_ID"].AsString();
+            }
+        }
+        public static string Name
+        {
+            get
+            {
+                HttpContext.Current.Session["CMPNY_NAME"] = HttpContext.Current.Request.Cookies["CMPNY_NAME"].Value;
+                return HttpContext.Current.Session["CMPNY_NAME"].AsString();
+            }
+        }
+        public static string Logo
+        {
+            get
+            {
+                HttpContext.Current.Session["CMPNY_LOGO"] = HttpContext.Current.Request.Cookies["CMPNY_LOGO"].Value;
+                return HttpContext.Current.Session["CMPNY_LOGO"].AsString();
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,7 @@
+namespace InterfaceWeb.Data
+{
+    public partial class ChargeFaxCompToSubData
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,8 @@
+using System.Web.UI;
+
+public class PageExcel : BasePage
+{
+    public override void VerifyRenderingInServerForm(Control control)
+    {
+    }
+}

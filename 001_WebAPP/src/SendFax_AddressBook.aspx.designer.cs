@@ -1,0 +1,4 @@
+public partial class SendFax_AddressBook
+{
+    protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+}

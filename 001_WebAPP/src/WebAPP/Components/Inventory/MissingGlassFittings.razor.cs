@@ -1,0 +1,23 @@
+using Data.Models;
+using Data.Views;
+using Havit.Blazor.Components.Web.Bootstrap;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Forms;
+using WebApp.Shared.DialogTemplates;
+using WebApp.Shared.GridTemplates;
+using WebApp.Support.Components.Base;
+using Extensions = WebApp.Support.Extensions.Extensions;
+
+namespace WebApp.Components.Inventory;
+
+public partial class MissingGlassFittings : GridComponent<MissingGlassFittingView, MissingGlassFitting>
+{
+    /// <summary>
+    /// Sets which component this page is before the first render, so the grid header, options,
+    /// modals and empty template all receive a non-default value.
+    /// </summary>
+    protected override void OnInitialized()
+    {
+        Component = Support.Enums.Component.MissingGlassFittings;
+    }
+}

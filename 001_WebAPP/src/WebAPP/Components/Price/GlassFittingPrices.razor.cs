@@ -1,0 +1,21 @@
+using WebApp.Support.Components.Base;
+using Data.Models;
+using Data.Services.Interfaces;
+using WebApp.Localization.Di;
+using Data.Views;
+using Data.Services;
+
+namespace WebApp.Components.Price
+{
+    public partial class GlassFittingPrices : GridComponent<GlassFittingPriceView, GlassFittingPrice>
+    {
+        /// <summary>
+        /// Empty; grid behaviour comes from GridComponent and the markup, fixing only view and
+        /// model types.
+        /// </summary>
+        public GlassFittingPrices()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using Data.Exceptions;
+using Data.Models;
+using Data.ViewModels;
+using Data.Views;
+using Firebase.Auth;
+using Havit.Blazor.Components.Web.Bootstrap;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Forms;
+using Microsoft.AspNetCore.Components.Web;
+using System.ComponentModel.DataAnnotations;
+using WebApp.Shared.DialogTemplates;
+using WebApp.Shared.GridTemplates;
+using WebApp.Shared.ModalTemplates;
+using WebApp.Support.Components.Base;
+using WebApp.Support.Components.Settings;
+using WebApp.Support.Enums;
+using WebApp.Support.Extensions;
+using WebApp.Validation.Di;
+
+namespace WebApp.Components.Price;
+
+public partial class TemperedPrices : GridComponent<TemperedPriceView, TemperedPrice> 
+{
+	#region Buttons
+
+    /// <summary>
+    /// Wired to the header's AddClicked; opens the shared modal in add mode, where the razor form
+    /// shows the type and thickness pickers only while ModelItem.Id is below zero.
+    /// </summary>
+    private async Task OnAddButtonClicked()
+    {
+		await OpenModal(ModalType.Add);
+    }
+
+    /// <summary>
+    /// Wired to the header's PrintClicked; printing is delegated to the base grid component.
+    /// </summary>
+    private async Task OnPrintButtonClicked()
+    {
+		await PrintPdf();
+    }
+
+    #endregion Buttons
+}

@@ -1,0 +1,18 @@
+using Havit.Blazor.Components.Web.Bootstrap;
+using Microsoft.AspNetCore.Components;
+using WebApp.Shared.DialogTemplates;
+using Data.Views;
+using Data.Models.Virtual;
+using WebApp.Support.Components.Base;
+using WebApp.Shared.GridTemplates;
+using WebApp.Pdf.Gambits.Reports;
+using WebApp.Support.Components.Settings;
+using WebApp.Users;
+
+namespace WebApp.Components.Report
+{
+    public partial class GlassFittingReport : GridComponent<GlassFittingReportView, Report>
+    {
+        
+    }
+}

@@ -1,0 +1,89 @@
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.OracleClient; 
+using Supervision.Common.Web.JSON;
+using Supervision.Biz.CaseDetect;
+using Supervision.Biz.CaseDetect.LG;
+using Supervision.Common.Web;
+using Supervision.Biz.Common;
+
+
+namespace WebApp
+{
+    public partial class LGRelieveRecordSetting : PageBase
+    {
+        /// <summary>
+        /// 初始化页面
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public string InitUI(RequestParams param)
+        {
+            return new LGRelieveRecord().InitUI(param).ToString();
+        }
+
+        /// <summary>
+        /// 保存数据
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public string Save(RequestParams param)
+        {
+            return new LGRelieveRecord().Save(param).ToString();
+        }
+
+        /// <summary>
+        /// 进入下一步
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public string GoNext(RequestParams param)
+        {
+            return new LGRelieveRecord().GoNext(param);
+        }
+
+        /// <summary>
+        /// 设置代办事宜
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public string SetDelegate(RequestParams param)
+        {
+            return new LGRelieveRecord().SetDelegate(param);
+        }
+
+        /// <summary>
+        /// 取消代办事宜
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public string CancelDelegate(RequestParams param)
+        {
+            return new LGRelieveRecord().CancelDelegate(param);
+        }
+
+        /// <summary>
+        /// 完成代办事宜
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public string CompleteDelegate(RequestParams param)
+        {
+            return new LGRelieveRecord().CompleteDelegate(param);
+        }
+
+        /// <summary>
+        /// 是否找到代办事宜
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public string ExistsDelegate(RequestParams param)
+        {
+            return new LGRelieveRecord().ExistsDelegate(param);
+        }
+    }
+}

@@ -1,0 +1,88 @@
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.OracleClient; 
+using Supervision.Common.Web.JSON;
+using Supervision.Biz.CaseDetect;
+using Supervision.Biz.CaseDetect.LG;
+using Supervision.Common.Web;
+
+
+namespace WebApp
+{
+    public partial class LGTakeRecordSetting : PageBase
+    {
+        /// <summary>
+        /// 初始化页面
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public string InitUI(RequestParams param)
+        {
+            return new LGTakeRecord().InitUI(param).ToString();
+        }
+
+        /// <summary>
+        /// 保存数据
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public string Save(RequestParams param)
+        {
+            return new LGTakeRecord().Save(param).ToString();
+        }
+
+        /// <summary>
+        /// 进入下一步
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public string GoNext(RequestParams param)
+        {
+            return new LGTakeRecord().GoNext(param);
+        }
+
+        /// <summary>
+        /// 设置代办事宜
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public string SetDelegate(RequestParams param)
+        {
+            return new LGTakeRecord().SetDelegate(param);
+        }
+
+        /// <summary>
+        /// 取消代办事宜
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public string CancelDelegate(RequestParams param)
+        {
+            return new LGTakeRecord().CancelDelegate(param);
+        }
+
+        /// <summary>
+        /// 完成代办事宜
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public string CompleteDelegate(RequestParams param)
+        {
+            return new LGTakeRecord().CompleteDelegate(param);
+        }
+
+        /// <summary>
+        /// 是否找到代办事宜
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public string ExistsDelegate(RequestParams param)
+        {
+            return new LGTakeRecord().ExistsDelegate(param);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using Fax.Model;
+using Fax.BLL;
+
+namespace WebAPP.LeftMenu
+{
+    public partial class LeftTempE : System.Web.UI.Page
+    {
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+         
+          
+           
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using iText.Layout.Element;
+using WebApp.Localization;
+using WebApp.Support.Enums;
+using WebApp.Support.Extensions;
+using WebApp.Support.Messenger;
+using WebApp.Support.Messenger.Extensions;
+using WebApp.Support.Messenger.Models;
+
+namespace WebApp.Services.Entities;
+
+#region IEntityService
+
+/// <summary>
+/// IEntityService.
+/// </summary>
+public interface IEntityService
+{
+    #region Methods
+
+    /// <summary>
+    /// Gets the default values for an item.
+    /// </summary>
+    Task<TItem> GetDefaults<TItem>(TItem item = default);
+    #endregion
+}
+#endregion

@@ -1,0 +1,16 @@
+namespace WebApp.Support.Enums;
+
+#region ComponentDisplayMode
+
+/// <summary>
+/// ComponentDisplayMode.
+/// </summary>
+public enum ComponentDisplayMode
+{
+    /// <summary>
+    /// The values are explicit, so they stay fixed if members are reordered.
+    /// </summary>
+    Full = 0,
+    Minimal = 1
+}
+#endregion

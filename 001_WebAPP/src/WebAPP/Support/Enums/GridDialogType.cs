@@ -1,0 +1,22 @@
+namespace WebApp.Support.Enums;
+
+#region GridDialogType
+
+/// <summary>
+/// GridDialogType.
+/// </summary>
+public enum GridDialogType
+{
+    /// <summary>
+    /// Unknown sits between other members, so its numeric value is not the default zero.
+    /// </summary>
+    Delete,
+    Print,
+    Restore,
+    SaleAdd,
+    SaleClear,
+    SaleUpdate,
+    Unknown,
+    SignOut
+}
+#endregion

@@ -1,0 +1,18 @@
+namespace WebApp.Support.Enums;
+
+#region ItemStatus
+
+/// <summary>
+/// ItemStatus.
+/// </summary>
+public enum ItemStatus
+{
+    /// <summary>
+    /// Unchanged is zero, so an uninitialised value reads as unchanged.
+    /// </summary>
+    Unchanged,
+    Added,
+    Modified,
+    Deleted
+}
+#endregion
