@@ -1,0 +1,12 @@
+#!/usr/bin/env bash
+# Stops what host/start.sh started.
+cd "$(dirname "$0")/run" 2>/dev/null || exit 0
+[ -f nginx.pid ] && nginx -c "$PWD/nginx.conf" -p "$PWD" -s stop 2>/dev/null
+for f in *.pid; do
+  [ -f "$f" ] || continue
+  [ "$f" = mysql.pid ] && { mariadb-admin -uroot --socket="$PWD/mysql.sock" shutdown 2>/dev/null || kill "$(cat "$f")" 2>/dev/null; rm -f "$f"; continue; }
+  kill "$(cat "$f")" 2>/dev/null; rm -f "$f"
+done
+pkill -f 'fastcgi-mono-server4.exe' 2>/dev/null
+sleep 1
+exit 0
