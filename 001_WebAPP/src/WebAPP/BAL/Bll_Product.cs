@@ -94,7 +94,7 @@ namespace WebApp.BAL
               
                 // The temp variable is never read afterwards, and the query does not filter by
                 // SysId.
-                int temp = this.SysId;
+                var temp = this.SysId;
                 SqlCommand cmd = new SqlCommand();
                 // The inner join drops products whose category is missing or deleted.
                 cmd.CommandText = @"select mp.PartNumber,mp.PartDescription,mc.category PartCategory,mp.BinLocation 
@@ -113,7 +113,7 @@ where mp.isdeleted=0";
         {
             try
             {
-                int temp = this.SysId;
+                var temp = this.SysId;
                 SqlCommand cmd= new SqlCommand();
                 cmd.CommandText= "select sys_id,product_name,description from MASTER_PRODUCT where isdeleted = 0 and sys_id=@sys_id";
                 // Reads this instance's SysId, so SysId must be set first. A deleted or unknown id
