@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Collections;
 using System.Runtime.InteropServices;
+using WebApp.Web.Compilation.Runtime.Web.Compilation.Runtime;
 
 namespace WebApp.Web.Compilation.Runtime {
     public class ResourceManager {
