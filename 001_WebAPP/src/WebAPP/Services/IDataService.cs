@@ -1,7 +1,6 @@
 using Data.Utilities;
 using Havit.Blazor.Components.Web.Bootstrap;
 using WebApp.Support.Extensions;
-using WebApp.Support.Permission;
 using Microsoft.JSInterop;
 using System.Linq.Expressions;
 using System.Text.Json;

@@ -7,8 +7,6 @@ using Data.Views;
 using WebApp.Support.Components.Settings;
 using WebApp.Support.Enums;
 using WebApp.Support.Extensions;
-using WebApp.Support.Shared;
-using WebApp.Support.Messages;
 using Microsoft.AspNetCore.Components.Forms;
 
 namespace WebApp.Components.Directory;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq.Expressions;
-using WebApp.Support.Crud;
 using WebApp.Support.Enums;
 using WebApp.Support.Components.Base;
 using Data.Models;

@@ -8,15 +8,8 @@ using Microsoft.JSInterop;
 using WebApp.Support.Components.Base;
 using WebApp.Support.Components;
 using WebApp.Support.Extensions;
-using WebApp.Support.PDF;
-using WebApp.Support.PDF.File_Pay.CustomPDFs;
-using WebApp.Support.PDF.iText;
-using WebApp.Support.Processors;
 using WebApp.Support;
-using WebApp.Support.PP;
-using WebApp.Support.Responses;
 using Microsoft.AspNetCore.Components;
-using static WebApp.Support.Constants.Methods;
 
 // ReSharper disable once CheckNamespace
 namespace WebApp.Components.Report;

@@ -5,9 +5,7 @@ using Data.Views;
 using Data.Models.Virtual;
 using WebApp.Support.Components.Base;
 using WebApp.Shared.GridTemplates;
-using WebApp.Pdf.Gambits.Reports;
 using WebApp.Support.Components.Settings;
-using WebApp.Users;
 
 namespace WebApp.Components.Report
 {

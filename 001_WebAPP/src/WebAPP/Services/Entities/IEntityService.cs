@@ -2,9 +2,6 @@ using iText.Layout.Element;
 using WebApp.Localization;
 using WebApp.Support.Enums;
 using WebApp.Support.Extensions;
-using WebApp.Support.Messenger;
-using WebApp.Support.Messenger.Extensions;
-using WebApp.Support.Messenger.Models;
 
 namespace WebApp.Services.Entities;
 

@@ -14,16 +14,17 @@ public class HttpClient
     public System.Net.Http.HttpClient ZplClient { get; }
     public AsyncRetryPolicy<HttpResponseMessage> AsyncRetryPolicy { get; }
 
-    public HttpClient(System.Net.Http.HttpClient httpClient, ILogger<HttpClient> logger)
+    public HttpClient(System.Net.Http.HttpClient httpClient, ILogger<HttpClient> logger, IConfiguration configuration)
     {
         Client = httpClient;
         ZplClient = new System.Net.Http.HttpClient()
         {
-            BaseAddress = new Uri("https://zpl-service.example/api/")
+            BaseAddress = new Uri(configuration["ZplService"] ?? "https://zpl-service.example/api/")
         };
 
-        // This overwrites any base address already configured on the injected client.
-        Client.BaseAddress = new Uri("https://api-service.example/api/");
+        // This overwrites any base address already configured on the injected client; the
+        // addresses come from wwwroot/appsettings.json.
+        Client.BaseAddress = new Uri(configuration["ApiService"] ?? "https://api-service.example/api/");
         // Each failed attempt is retried up to 3 times, waiting 1 s, then 2 s, then 3 s, so at
         // most 4 attempts are made. Only 500, 408 and HttpRequestException trigger a retry. The
         // policy has to be applied by the caller.

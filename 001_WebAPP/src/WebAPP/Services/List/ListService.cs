@@ -2,7 +2,6 @@ using Data.Models;
 using Data.Support;
 using Data.Support.Attributes;
 using Data.Support.Enums;
-using WebApp.Services.Data;
 using Havit.Linq;
 using WebApp.Services.Http;
 using WebApp.Support.Enums;

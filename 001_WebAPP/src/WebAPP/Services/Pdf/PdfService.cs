@@ -26,7 +26,6 @@ using Microsoft.Extensions.Localization;
 using Microsoft.Extensions.Logging;
 using Task = System.Threading.Tasks.Task;
 using WebApp.Localization.Di;
-using WebApp.Pages.Lists;
 using WebApp.Services.List;
 using WebApp.Support.Enums;
 using WebApp.Support.Extensions;

@@ -3,7 +3,6 @@ using Data.Support;
 using Data.Support.Enums;
 using System.Net.NetworkInformation;
 using WebApp.Support.Extensions;
-using WebApp.Support.Zpl;
 
 namespace WebApp.Services.Zpl;
 

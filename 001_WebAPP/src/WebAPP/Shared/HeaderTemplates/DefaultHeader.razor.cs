@@ -15,7 +15,6 @@ using WebApp.Support.Components.Base;
 using WebApp.Support.Components.Settings;
 using WebApp.Support.Enums;
 using WebApp.Support.Extensions;
-using WebApp.Support.Validators;
 
 namespace WebApp.Shared.HeaderTemplates
 {

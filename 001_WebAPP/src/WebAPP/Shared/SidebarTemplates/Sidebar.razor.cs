@@ -8,13 +8,9 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.JSInterop;
 using WebApp.Localization.Di;
 using WebApp.Services.Utility;
-using WebApp.Support.Api.Connections;
-using WebApp.Support.Api.Controllers;
 using WebApp.Support.Enums;
 using WebApp.Support.Extensions;
-using WebApp.Support.Firebase.Models;
 using WebApp.Support.Functions;
-using WebApp.Support.Notifiers;
 using ILocalStorage = WebApp.Support.Storage.ILocalStorage;
 
 namespace WebApp.Shared.SidebarTemplates

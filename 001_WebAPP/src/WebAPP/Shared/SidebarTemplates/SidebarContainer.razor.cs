@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using WebApp.Localization.Di;
 using WebApp.Services.Utility;
-using WebApp.Shared.SidebarTemplates.Base;
 using WebApp.Support.Enums;
 using WebApp.Support.Extensions;
 using WebApp.Support.Functions;

@@ -1,6 +1,5 @@
 using Blazor.Extensions.Canvas.Canvas2D;
 using Microsoft.AspNetCore.Components;
-using static WebApp.Support.Global;
 using static WebApp.Support.Enums;
 using WebApp.Support;
 

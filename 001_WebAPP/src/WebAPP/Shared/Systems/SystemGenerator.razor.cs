@@ -4,8 +4,6 @@ using Microsoft.AspNetCore.Components;
 using Newtonsoft.Json;
 using WebApp.Support;
 using WebApp.Support.Enums;
-using WebApp.Support.Helpers;
-using Component = WebApp.Support.Models.Component;
 
 namespace WebApp.Shared.Systems;
 

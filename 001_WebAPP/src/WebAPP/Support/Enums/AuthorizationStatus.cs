@@ -1,4 +1,3 @@
-using WebApp.Support.Attributes;
 
 namespace WebApp.Support.Enums;
 

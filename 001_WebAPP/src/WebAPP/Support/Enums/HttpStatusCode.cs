@@ -1,5 +1,4 @@
 using System.Net;
-using WebApp.Support.Attributes;
 
 namespace WebApp.Support.Enums;
 

@@ -11,8 +11,6 @@ using WebApp.Localization.Di;
 using WebApp.Services.List;
 using WebApp.Support.Components.Settings;
 using WebApp.Support.Enums;
-using WebApp.Support.Resources;
-using static WebApp.Modules.SharedFunctionalities.Shared;
 
 namespace WebApp.Support.Extensions;
 

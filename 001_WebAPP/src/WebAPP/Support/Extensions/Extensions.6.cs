@@ -6,7 +6,6 @@ using Data.Models;
 using Data.Views;
 using Data.Views.Base;
 using WebApp.Localization.Di;
-using WebApp.Plugin.Security;
 using WebApp.Support.Enums;
 using static System.Text.RegularExpressions.Regex;
 using Type = System.Type;

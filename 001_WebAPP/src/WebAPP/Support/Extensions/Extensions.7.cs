@@ -9,16 +9,14 @@ using WebApp.Localization.Di;
 using WebApp.Models;
 using WebApp.Services.List;
 using WebApp.Support.Enums;
-using Environment = WebApp.Support.Environments.Environment;
 using FrostedGlass = Data.Models.FrostedGlass;
 using LineBreak = WebApp.Support.Enums.LineBreak;
 using SaleConcept = WebApp.Support.Enums.SaleConcept;
 using ServiceType = WebApp.Support.Enums.ServiceType;
-using static WebApp.Models.CatalogComponent;
 
 namespace WebApp.Support.Extensions;
 
-public static class Extensions
+public static partial class Extensions
 {
     #region null
 

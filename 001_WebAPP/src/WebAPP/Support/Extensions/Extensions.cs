@@ -10,9 +10,6 @@ using System.Globalization;
 using System.Security.Claims;
 using WebApp.Localization.Di;
 using WebApp.Support.Enums;
-using WebApp.Support.Models.Constants;
-using WebApp.Support.Models.PDF;
-using WebApp.Support.Models.Request;
 using Color = System.Drawing.Color;
 using Util = Havit.Diagnostics.Contracts;
 

@@ -4,10 +4,8 @@ using Havit.Blazor.Components.Web.Bootstrap;
 using Microsoft.AspNetCore.Components;
 using WebApp.Services;
 using WebApp.Support.Components.Base;
-using WebApp.Support.Components.BaseComponents.BaseDialogs.Interfaces;
 using WebApp.Support.Components.Settings;
 using WebApp.Support.Extensions;
-using WebApp.Support.Services.ModelServices.Interfaces;
 
 namespace WebApp.Components.Price.Tabs
 {

@@ -8,10 +8,6 @@ namespace WebApp.Components.Sales.Control;
 
 public partial class SalesControl : TabComponent<Note, Note>
 {
-    private List<IOrderModel>? _data;
-
-    public string? NoteId { get; set; }
-
     private void OnOrderAdded((IOrderModel val, IOrderModel comparer, bool edit) model)
     {
         if (ModelItem is null) return;

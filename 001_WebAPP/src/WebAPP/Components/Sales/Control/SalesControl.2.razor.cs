@@ -10,9 +10,6 @@ using Microsoft.JSInterop;
 using System.Collections.Generic;
 using WebApp.Support;
 using WebApp.Support.Components.Base;
-using WebApp.Support.Controls.Banner;
-using WebApp.Support.Interfaces;
-using WebApp.Support.SignalR;
 
 namespace WebApp.Components.Sales.Control
 {

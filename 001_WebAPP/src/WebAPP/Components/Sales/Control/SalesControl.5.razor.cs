@@ -9,10 +9,8 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using WebApp.Components.Sales.Control.Tabs;
-using WebApp.Pages.Sales;
 using WebApp.Shared.DialogTemplates;
 using WebApp.Support.Components.Base;
-using WebApp.Support.Custom;
 using WebApp.Support.Enums;
 using WebApp.Support.Extensions;
 

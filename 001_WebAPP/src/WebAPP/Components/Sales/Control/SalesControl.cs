@@ -16,8 +16,6 @@ namespace WebApp.Components.Sales.Control
 {
     public partial class SalesControl : TabComponent<Note, Note>
     {
-        private List<IOrderModel>? _data;
-        private string _systemType;
 
         [Parameter]
         public string? NoteId { get; set; }

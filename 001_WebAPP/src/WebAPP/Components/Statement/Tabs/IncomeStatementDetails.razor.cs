@@ -9,7 +9,6 @@ using Data.Views;
 using WebApp.Support.Extensions;
 using Extensions = WebApp.Support.Extensions.Extensions;
 using Havit.Blazor.Components.Web.Bootstrap;
-using WebApp.Support.Exceptions;
 
 // View: StatementView
 // Model: Statement

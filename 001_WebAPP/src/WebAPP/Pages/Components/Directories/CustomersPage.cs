@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using WebApp.Components.Directory;
 using WebApp.Support.Enums;
 using WebApp.Support.Extensions;
-using WebApp.Support.Routing;
 
 namespace WebApp.Pages.Components.Directories
 {

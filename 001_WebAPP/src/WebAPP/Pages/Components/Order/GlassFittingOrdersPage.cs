@@ -4,7 +4,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using WebApp.Components.Order.GlassFitting;
 using WebApp.Support.Enums;
 using WebApp.Support.Extensions;
-using WebApp.Support.Routing;
 
 namespace WebApp.Pages.Components.Order
 {

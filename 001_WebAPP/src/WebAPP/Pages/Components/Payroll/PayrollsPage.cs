@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using WebApp.Support.Enums;
 using WebApp.Support.Extensions;
-using WebApp.Support.Routing;
 
 using WebApp.Components.Payroll;
 

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Logging;
 using WebApp.Localization.Di;
-using WebApp.Layout;
 using WebApp.Services;
 using WebApp.Services.Entities;
 using WebApp.Services.Firebase;

@@ -15,7 +15,6 @@ using WebApp.Shared.DialogTemplates;
 using WebApp.Shared.GridTemplates;
 using WebApp.Support.Validation;
 using WebApp.Support;
-using WebApp.Support.Models;
 using System;
 
 namespace WebApp.Components.Sales.Control.Tabs;

@@ -3,10 +3,8 @@ using Data.Models;
 using Havit.Blazor.Components.Web.Bootstrap;
 using Microsoft.AspNetCore.Components;
 using WebApp.Support.Components.Base;
-using WebApp.Support.Components.Layout;
 using WebApp.Support.Enums;
 using WebApp.Support.Extensions;
-using WebApp.Support.Models;
 using WebApp.Support.Validation;
 
 namespace WebApp.Components.Sales.Control.Tabs;

@@ -7,14 +7,10 @@ using Data.Models.Base;
 using Havit.Blazor.Components.Web.Bootstrap;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
-using WebApp.Calculations;
-using WebApp.Models.MeasureModels;
-using WebApp.Support.Authentication;
 using WebApp.Support.Components.Base;
 using WebApp.Models;
 using WebApp.Support.Enums;
 using WebApp.Support.Extensions;
-using IGrid = WebApp.Support.Interface.Components.IGrid;
 
 namespace WebApp.Components.Sales.Control.Tabs;
 
