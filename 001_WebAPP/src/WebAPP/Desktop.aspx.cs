@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Web.UI;
 using Supervision.Common.Util;
 using Supervision.Common.Web;
 using Supervision.Common;
