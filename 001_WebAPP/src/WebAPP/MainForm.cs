@@ -13,8 +13,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Diagnostics;
 using Microsoft.Win32;
-using mshtml;
-using WMPLib;
 
 
 namespace WebApp
@@ -318,7 +316,7 @@ namespace WebApp
         // パスが基準フォルダ配下にあることを確認
         private static void ensureInside(string baseDir, string path)
         {
-            string basePath = System.IO.Path.GetFullPath(baseDir).TrimEnd('\\') + "\\";
+            string basePath = System.IO.Path.GetFullPath(baseDir).TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
             string fullPath = System.IO.Path.GetFullPath(path);
             if (!fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase))
             {

@@ -12,5 +12,45 @@ namespace WebApp.Properties
                 return defaultInstance;
             }
         }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1/live/index.html")]
+        public string url
+        {
+            get
+            {
+                return ((string)(this["url"]));
+            }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("1")]
+        public string lane
+        {
+            get
+            {
+                return ((string)(this["lane"]));
+            }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        public int left
+        {
+            get
+            {
+                return ((int)(this["left"]));
+            }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        public int top
+        {
+            get
+            {
+                return ((int)(this["top"]));
+            }
+        }
     }
 }
