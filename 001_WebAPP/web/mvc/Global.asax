@@ -1,0 +1,1 @@
+<%@ Application Inherits="WebApp.MvcApplication" Language="C#" %>
