@@ -49,7 +49,7 @@ public partial class Extension_ExtensionIndex : BasePage
         UserAuthentication.GetSessionKey(ref SessionID, ref SessionKey);
         LinkButton lkbtn_Charge = (LinkButton)sender;
         string strContrNo = lkbtn_Charge.CommandArgument;
-        string Paras = Validate.GetParam(SessionKey, SessionID, strContrNo, "");
+        string Paras = Renravex.Comm.InterfaceValidate.Validate.GetParam(SessionKey, SessionID, strContrNo, "");
         ClientScript.RegisterStartupScript(this.GetType(), "charge", "Btn_Charge_Click('" + Paras + "')", true);
     }
     protected void AspNetPager1_PageChanged(object sender, EventArgs e)

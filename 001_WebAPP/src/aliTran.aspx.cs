@@ -32,15 +32,15 @@ public class aliTran : System.Web.UI.Page
                 string lineNum = "";
                 string clientip = "";
                 com.renravex.security.AppKey.CheckKey(appkey,
-                    out appCode,
-                    out userAccount, 
-                    out seqNo, 
-                    out extension,
-                    out proxyName,
-                    out operatorsType, 
-                    out mobilephone, 
-                    out lineNum, 
-                    out clientip);
+                    ref appCode,
+                    ref userAccount, 
+                    ref seqNo, 
+                    ref extension,
+                    ref proxyName,
+                    ref operatorsType, 
+                    ref mobilephone, 
+                    ref lineNum, 
+                    ref clientip);
 
                 uck.SetCookies(appkey, "AppKey");
                 uck.SetCookies(appCode, "appcode");

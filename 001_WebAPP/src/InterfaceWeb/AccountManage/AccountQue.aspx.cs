@@ -41,7 +41,7 @@ namespace InterfaceWeb.AccountManage
                         this.SeqNo = info.SeqNo;
                     }
 
-                    this.HidSeqNo.Value = Validate.SetKey(this.SeqNo.ToString());
+                    this.HidSeqNo.Value = Renravex.Comm.InterfaceValidate.Validate.SetKey(this.SeqNo.ToString());
 
                     BingDDlprdocutlist(this.SeqNo);
 
@@ -85,14 +85,14 @@ namespace InterfaceWeb.AccountManage
             {
                 sessionID = Request.QueryString["i_wert"].ToString();
                 sessionKey = Request.QueryString["k_asdz"].ToString();
-                productID = Validate.GetKey(Request.QueryString["p_jklrw"].ToString());
+                productID = Renravex.Comm.InterfaceValidate.Validate.GetKey(Request.QueryString["p_jklrw"].ToString());
                 sign = Request.QueryString["s_qwesd"].ToString();                                
                 if (sessionID == "" || sessionKey == "" || productID =="" || sign =="" )
                 {
                     return flag;
                 }
 
-                string enc=Validate.GetParam(sessionID,sessionKey,Convert.ToInt32(productID),"");
+                string enc=Renravex.Comm.InterfaceValidate.Validate.GetParam(sessionID,sessionKey,Convert.ToInt32(productID),"");
                 enc = enc.Substring(enc.IndexOf("&s_qwesd=") + "&s_qwesd=".Length);
                 if (enc != sign)
                 {

@@ -20,8 +20,8 @@ namespace InterfaceWeb.AccountManage
         {
             string Private_Key = "YOUR_PRIVATE_KEY";
             string User_key = "YOUR_USER_KEY";
-            string Seqno = Validate.SetKey("0");
-            string strParam = Validate.GetParam(Private_Key, User_key, 71, "");
+            string Seqno = Renravex.Comm.InterfaceValidate.Validate.SetKey("0");
+            string strParam = Renravex.Comm.InterfaceValidate.Validate.GetParam(Private_Key, User_key, 71, "");
             Response.Redirect("AccountQue.aspx?" + strParam);
         }
 

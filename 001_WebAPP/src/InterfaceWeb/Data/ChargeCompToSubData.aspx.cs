@@ -14,7 +14,7 @@ namespace InterfaceWeb.Data
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            int seqNo = Convert.ToInt32(Validate.GetKey(Request.QueryString["seqNo"] == null ? "-1" : Request.QueryString["seqNo"].ToString()));
+            int seqNo = Convert.ToInt32(Renravex.Comm.InterfaceValidate.Validate.GetKey(Request.QueryString["seqNo"] == null ? "-1" : Request.QueryString["seqNo"].ToString()));
             GetAccountBySeqNo(seqNo);
         }
 

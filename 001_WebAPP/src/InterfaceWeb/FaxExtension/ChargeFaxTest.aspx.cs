@@ -18,7 +18,7 @@ namespace InterfaceWeb.FaxExtension
             string sessionID = "YOUR_SESSION_ID";
             string sessionKey = "YOUR_SESSION_KEY";
             string productID = "8020";
-            string param = Validate.GetParam(sessionID, sessionKey, productID, "");
+            string param = Renravex.Comm.InterfaceValidate.Validate.GetParam(sessionID, sessionKey, productID, "");
             Response.Redirect("ChargeFaxCompToSub.aspx?" + param);
         }
     }
