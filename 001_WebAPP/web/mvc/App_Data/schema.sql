@@ -193,13 +193,14 @@ BEGIN
   SELECT COUNT(DISTINCT p.billno) c FROM PAYMENTS p WHERE p.isdeleted = 0 AND (IFNULL(type, '') = '' OR p.type = type) AND p.billno LIKE CONCAT('%', IFNULL(strSearchText, ''), '%');
 END//
 
--- Parts whose stock is below 10.
+-- Parts whose stock is below 10 (also called unpaged, with the company only).
 CREATE PROCEDURE USP_LEAST_STOCK(IN intPageNo INT, IN intPageSize INT, IN strSearchBy VARCHAR(100), IN strSearchText VARCHAR(200), IN strOrderBy VARCHAR(100), IN strOrderdir VARCHAR(10), IN companysysid INT)
 BEGIN
-  DECLARE skip INT DEFAULT (intPageNo - 1) * intPageSize;
-  SELECT ROW_NUMBER() OVER (ORDER BY p.sys_id) SNo, p.sys_id, c.category, p.partnumber, p.partdescription, p.binlocation
+  DECLARE lim INT DEFAULT IFNULL(intPageSize, 2147483647);
+  DECLARE skip INT DEFAULT (IFNULL(intPageNo, 1) - 1) * lim;
+  SELECT ROW_NUMBER() OVER (ORDER BY p.sys_id) SNo, p.sys_id, c.category, c.category PART_CATEGORY, p.partnumber, p.partdescription, p.binlocation, p.stock AVAILABLE_QTY
   FROM MASTER_PRODUCT p LEFT JOIN MASTER_CATEGORY c ON c.sys_id = p.part_category
-  WHERE p.isdeleted = 0 AND p.company_sysid = companysysid AND p.stock < 10 ORDER BY p.sys_id LIMIT intPageSize OFFSET skip;
+  WHERE p.isdeleted = 0 AND p.company_sysid = companysysid AND p.stock < 10 ORDER BY p.sys_id LIMIT lim OFFSET skip;
   SELECT COUNT(*) c FROM MASTER_PRODUCT p WHERE p.isdeleted = 0 AND p.company_sysid = companysysid AND p.stock < 10;
 END//
 
