@@ -42,9 +42,9 @@ CREATE TABLE tab_s_auditinfo (id varchar(30) primary key, title varchar(200), co
 
 -- seed: two units, departments, users (password 123456), menus and rights, a few records
 INSERT INTO t_unit VALUES ('1','市纪委','市纪律检查委员会','市监察局','3300','市区','纪',NULL),('2','区纪委','区纪律检查委员会','区监察局','3301','东区','东纪','1');
-INSERT INTO t_depart VALUES ('11','第一纪检监察室','1'),('12','案件审理室','1'),('21','案件室','2');
+INSERT INTO t_depart VALUES ('11','1','第一纪检监察室'),('12','1','案件审理室'),('21','2','案件室');
 INSERT INTO t_user VALUES ('0001','admin','管理员','e10adc3949ba59abbe56e057f20f883e','1','11','',1),('0002','zhang','张明','e10adc3949ba59abbe56e057f20f883e','1','12','',0),('0003','li','李强','e10adc3949ba59abbe56e057f20f883e','2','21','IK-0003',1);
-INSERT INTO T_Menu VALUES (10,'案件管理','ajgl','',0,''),(1010,'线索登记','xsdj','ClueRegSetting',10,''),(1020,'信访登记','xfdj','XFSetting',10,''),(20,'系统管理','xtgl','',0,''),(2010,'修改密码','xgmm','UpdatePsd',20,'SystemManagement/UpdatePsd'),(2020,'安全保障','aqbz','',20,''),(30,'全文检索','qwjs','FullTextSearch',0,'');
+INSERT INTO T_Menu VALUES (10,'案件管理','ajgl','',0,''),(1010,'线索登记','xsdj','ClueRegSetting',10,''),(1020,'信访登记','xfdj','XFSetting',10,''),(20,'系统管理','xtgl','',0,''),(2010,'修改密码','xgmm','UpdatePsd',20,''),(2020,'安全保障','aqbz','',20,''),(30,'全文检索','qwjs','FullTextSearch',0,'');
 INSERT INTO t_userright VALUES ('0001',10),('0001',1010),('0001',1020),('0001',20),('0001',2010),('0001',2020),('0001',30),('0002',10),('0002',1010);
 INSERT INTO t_customarywords VALUES ('同意'),('请审核');
 INSERT INTO t_crimetype VALUES ('01','违反政治纪律','0',1),('02','违反廉洁纪律','0',1),('0201','收受礼金','02',2),('0202','违规经商','02',2);
