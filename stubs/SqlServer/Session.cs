@@ -47,7 +47,7 @@ namespace SqlServer
             {
                 for (Message m; (m = ReadMessage()) != null;)
                 {
-                    if (m.Type == 6) { attention = true; try { running?.Cancel(); } catch { } }
+                    if (m.Type == 6) { attention = true; try { running?.Cancel(); } catch (Exception e) { Console.Error.WriteLine("cancel: " + e.Message); } }
                     inbox.Add(m);
                 }
             }
@@ -135,8 +135,8 @@ namespace SqlServer
                 };
                 db = new MySqlConnection(csb.ConnectionString);
                 db.Open();
-                // Non-strict like SQL Server's conversions ('' into a number is 0); backslashes are plain characters.
-                Exec("SET SESSION sql_mode = 'NO_BACKSLASH_ESCAPES,NO_ENGINE_SUBSTITUTION'");
+                // Non-strict like SQL Server's conversions ('' into a number is 0).
+                Exec("SET SESSION sql_mode = 'NO_ENGINE_SUBSTITUTION'");
             }
             catch (MySqlException e)
             {
@@ -229,14 +229,14 @@ namespace SqlServer
                     Exec("START TRANSACTION");
                     break;
                 case 7: case 8: // commit / rollback [to a save point], optionally beginning a new one
-                    string name = r.BVarChar();
+                    string name = r.Ucs2(r.U8() / 2); // the name's length is given in bytes here
                     int flags = r.More ? r.U8() : 0;
                     if (type == 8 && name != "" && inTran) { Exec($"ROLLBACK TO SAVEPOINT `{name}`"); break; }
                     Exec(type == 7 ? "COMMIT" : "ROLLBACK");
                     rollbackSeen = type == 8;
                     if ((flags & 1) != 0) { SyncTransaction(); Exec("START TRANSACTION"); }
                     break;
-                case 9: Exec($"SAVEPOINT `{r.BVarChar()}`"); break;
+                case 9: Exec($"SAVEPOINT `{r.Ucs2(r.U8() / 2)}`"); break;
                 default: throw new NotSupportedException("Distributed transactions are not supported by this stand-in");
             }
         }

@@ -79,7 +79,9 @@ namespace SqlServer
                 {
                     if (c != '\'') j++;
                     while (j < s.Length) { if (s[j] == '\'') { if (j + 1 < s.Length && s[j + 1] == '\'') j += 2; else { j++; break; } } else j++; }
-                    k = K.Str;
+                    t.Add(new T(K.Str, s[i..j].Replace("\\", "\\\\"))); // a backslash is a plain character in T-SQL
+                    i = j;
+                    continue;
                 }
                 else if (c is '[' or '"' or '`')
                 {
