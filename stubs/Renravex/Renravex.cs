@@ -48,7 +48,13 @@ namespace Renravex.Authentication.Web
                 ctx.Response.Cookies.Add(new HttpCookie(KeyCookie, key) { Path = "/" });
             }
             else GetSessionKey(ref id, ref key);
-            return GetUserBySession(id, key);
+            UserBaseEntity user = GetUserBySession(id, key);
+            if (user != null && ctx.Session != null)
+            {
+                ctx.Session["sessionID"] = id;
+                ctx.Session["sessionKey"] = key;
+            }
+            return user;
         }
 
         /// <summary>The user of a session id and key (the partner pages get them in their query string).</summary>

@@ -143,7 +143,7 @@ namespace Fax.BLL
         }
     }
 
-    /// <summary>Voice greetings: Fax_Voice_List (VoiceType 1 uploaded, 2 spoken text; VoiceState 1 ready), the chosen ones in Fax_Voice_Set, text-to-speech requests in Fax_TTS_Request.</summary>
+    /// <summary>Voice greetings: Fax_Voice_List (VoiceType 1 uploaded, 2 spoken text; VoiceState 1 for callers, 2 confirmation), the chosen ones in Fax_Voice_Set, text-to-speech requests in Fax_TTS_Request.</summary>
     public class Fax_VoiceFileBl
     {
         const int MaxVoices = 10;
@@ -176,10 +176,10 @@ namespace Fax.BLL
             return DbHelperSQL.Query("SELECT ServerIP, NodeCode FROM Sys_Server_Tran_List ORDER BY NodeCode");
         }
 
-        /// <summary>type 0: all of the user's voices; 1 (receive) and 2 (send): the ready ones to choose from.</summary>
+        /// <summary>type 0 and 2 (send): all of the user's voices; 1 (receive): those marked for playing to callers (VoiceState 1).</summary>
         public DataSet Get_FaxUserVoiceFile_List(int seqNo, int type, int userType, string lineNum)
         {
-            return DbHelperSQL.Query("SELECT VoiceNo, FileName, SrcFileName, VoiceType, VoiceState, CrDate FROM Fax_Voice_List WHERE SeqNo=@p0 AND IsDelete=0 AND (@p1=0 OR VoiceState=1) ORDER BY CrDate", seqNo, type);
+            return DbHelperSQL.Query("SELECT VoiceNo, FileName, SrcFileName, VoiceType, VoiceState, CrDate FROM Fax_Voice_List WHERE SeqNo=@p0 AND IsDelete=0 AND (@p1<>1 OR VoiceState=1) ORDER BY CrDate", seqNo, type);
         }
 
         public DataSet Get_FaxUserVoiceFile_Set(int seqNo)

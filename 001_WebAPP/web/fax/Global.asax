@@ -1,0 +1,1 @@
+<%@ Application Inherits="Renravex.Fax.Global" Language="C#" %>
