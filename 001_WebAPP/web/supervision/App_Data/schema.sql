@@ -56,3 +56,5 @@ INSERT INTO t_attachment VALUES ('1','1','举报信.txt','UploadFiles/jbx.txt','
 INSERT INTO tab_person (id,title,name,sex,duty,unitid,bribery) VALUES ('1','王某','王某','男','局长','1',2000),('2','赵某','赵某','男','科长','2',0);
 INSERT INTO tab_person_awardpunish (id,title,personid,kind,awarddate) VALUES ('1','通报批评','1','处分','2023-06-01');
 INSERT INTO tab_unit (id,title,name,organnum,address,corporate,phone,property,area) VALUES ('1','市交通局','市交通局','JT001','中山路1号','孙某','12345','行政机关','市区');
+INSERT INTO tab_unit_assets (id,title,unitid,flag) VALUES ('1','公务车','1','汽车'),('2','办公楼','1','房产'),('3','商务车','1','汽车');
+INSERT INTO tab_supervisionrecord (id,title,casecode,casename,personname,duty,caseproperty,filingdate,unitid) VALUES ('1','','A2023001','周某受贿案','周某','处长','受贿','2023-05-01','1'),('2','','A2023002','吴某贪污案','吴某','科长','贪污','2023-07-01','1');
