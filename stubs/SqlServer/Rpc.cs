@@ -125,9 +125,10 @@ namespace SqlServer
         {
             var vars = outs.Select(o => o.Var).Append(ret ?? "0").ToList();
             object[] vals = new object[vars.Count];
-            using (var cmd = new MySqlCommand("SELECT " + string.Join(", ", vars), db))
-            using (var rd = cmd.ExecuteReader())
-                if (rd.Read()) rd.GetValues(vals);
+            if (vars.Count > 1 || ret != null)
+                using (var cmd = new MySqlCommand("SELECT " + string.Join(", ", vars), db))
+                using (var rd = cmd.ExecuteReader())
+                    if (rd.Read()) rd.GetValues(vals);
             w.U8(0x79); w.I32(vals[^1] is null or DBNull ? 0 : Convert.ToInt32(vals[^1]));
             for (int i = 0; i < outs.Count; i++) ReturnValue(i, outs[i].P, vals[i]);
         }
