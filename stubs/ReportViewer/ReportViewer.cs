@@ -40,14 +40,14 @@ namespace Microsoft.Reporting.WebForms
             if (!string.Equals(format, "PDF", StringComparison.OrdinalIgnoreCase))
                 throw new NotSupportedException("Only PDF is rendered: " + format);
             DataTable table = (DataTable)dataSources[0].Value;
-            const int perPage = 10, labelW = 280, labelH = 150;
+            const int perPage = 10, labelW = 270, labelH = 150;
             var pages = new System.Collections.Generic.List<string>();
             for (int start = 0; start < Math.Max(1, table.Rows.Count); start += perPage)
             {
                 var sb = new StringBuilder();
                 for (int i = start; i < Math.Min(start + perPage, table.Rows.Count); i++)
                 {
-                    int x = 20 + (i - start) % 2 * (labelW + 15), y = 822 - (i - start) / 2 * (labelH + 10);
+                    int x = 20 + (i - start) % 2 * (labelW + 10), y = 822 - (i - start) / 2 * (labelH + 10);
                     DataRow row = table.Rows[i];
                     sb.AppendFormat(CultureInfo.InvariantCulture, "0.5 w {0} {1} {2} {3} re S\n", x, y - labelH, labelW, labelH);
                     bool[] bars = new ZXing.OneD.Code128Writer().encode(Ascii(row[0].ToString()));

@@ -38,7 +38,7 @@ namespace WebApp.BAL.Report
                 SqlCommand cmd = new SqlCommand();
                 cmd.CommandText = query;
                 cmd.Parameters.AddWithValue("@Companysysid", Config.Company.Sys_Id);
-                cmd.CommandType = CommandType.StoredProcedure;
+                cmd.CommandType = CommandType.Text;
                 return GetDataTable(cmd);
             }
             catch (Exception) { throw; }
