@@ -29,11 +29,14 @@ namespace Fax.BLL
             return list.Count > 0;
         }
 
-        /// <summary>Queues rows for the fax server to render only (Preview=1); it fills FaxTifUri.</summary>
+        /// <summary>Queues faxes for the fax server to render only; it fills FaxTifUri. A fax without a batch number gets one here.</summary>
         public void AddFaxPreview(IList<Fax_Send_BillInf> list)
         {
             foreach (Fax_Send_BillInf f in list)
+            {
+                if (string.IsNullOrEmpty(f.BatchNo)) f.BatchNo = GetCommonCodeByClsID("1");
                 DbHelperSQL.Insert("Fax_Send_Preview", "BatchNo,SeqNo,FaxFile,UserFile,FileType,Header,Footer,CoverPage,CoverPageFlag,HasHeader,SubmitTime", f);
+            }
         }
 
         /// <summary>The rendered TIFF of a preview, "" while not yet there.</summary>

@@ -1,0 +1,10 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Default" %>
+<!DOCTYPE html>
+<html>
+<head><meta charset="utf-8" /><title>Fax</title></head>
+<body>
+<form id="form1" runat="server">
+  <input type="hidden" id="outputText" runat="server" />
+</form>
+</body>
+</html>

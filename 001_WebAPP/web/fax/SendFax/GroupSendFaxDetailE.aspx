@@ -1,0 +1,14 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="SendFax_GroupSendFaxDetailE" %>
+<%@ Register Assembly="Fax" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server"><meta charset="utf-8" /><title>Fax</title></head>
+<body>
+<form id="form1" runat="server">
+  <asp:GridView ID="GroupSendDetailList" runat="server"></asp:GridView>
+  <asp:Literal ID="TipDiv" runat="server" />
+  <webdiyer:AspNetPager ID="AspNetPager1" runat="server" PageSize="10" OnPageChanged="AspNetPager1_PageChanged" />
+  <asp:HiddenField ID="hdTotalRows" runat="server" />
+</form>
+</body>
+</html>

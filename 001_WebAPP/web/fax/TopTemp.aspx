@@ -1,0 +1,16 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TopMenu_TopTemp" %>
+<!DOCTYPE html>
+<html>
+<head><meta charset="utf-8" /><title>Fax</title></head>
+<body>
+<form id="form1" runat="server">
+  <asp:Image ID="LogoPic" runat="server" />
+  <asp:Literal ID="Literal1" runat="server" />
+  <asp:Literal ID="Literal2" runat="server" />
+  <div id="span_balance" runat="server"></div>
+  <asp:LinkButton ID="LinkLoginOut" runat="server" Text="LinkLoginOut" OnClick="LinkLoginOut_Click" />
+  <div id="tooltipDiv" runat="server"></div>
+  <input type="hidden" id="hd_endDate" runat="server" />
+</form>
+</body>
+</html>
