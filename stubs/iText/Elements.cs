@@ -103,6 +103,11 @@ namespace iText.Layout.Element
             Add(text);
         }
 
+        public Paragraph(Text text)
+        {
+            Add(text);
+        }
+
         public Paragraph Add(string text) => Add(new Text(text));
 
         public Paragraph Add(ILeafElement element)
