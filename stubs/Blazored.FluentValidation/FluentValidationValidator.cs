@@ -18,7 +18,7 @@ public class FluentValidationValidator : ComponentBase, IDisposable
 
     [Parameter] public IValidator? Validator { get; set; }
 
-    /// <summary>Validators are only taken from the Validator parameter or from DI here.</summary>
+    /// <summary>When false, a model without a validator in DI is validated by the first loaded validator class for its type.</summary>
     [Parameter] public bool DisableAssemblyScanning { get; set; }
 
     protected override void OnParametersSet()
@@ -40,8 +40,32 @@ public class FluentValidationValidator : ComponentBase, IDisposable
         CurrentEditContext.OnFieldChanged += FieldChanged;
     }
 
-    private IValidator? GetValidator(object model) =>
-        Validator ?? ServiceProvider.GetService(typeof(IValidator<>).MakeGenericType(model.GetType())) as IValidator;
+    private IValidator? GetValidator(object model)
+    {
+        var type = typeof(IValidator<>).MakeGenericType(model.GetType());
+        return Validator ?? ServiceProvider.GetService(type) as IValidator ?? (DisableAssemblyScanning ? null : Scan(type));
+    }
+
+    private static readonly System.Collections.Concurrent.ConcurrentDictionary<Type, Type?> Scanned = new();
+
+    private static IValidator? Scan(Type validatorType)
+    {
+        var found = Scanned.GetOrAdd(validatorType, v => AppDomain.CurrentDomain.GetAssemblies()
+            .Where(a => !a.IsDynamic)
+            .SelectMany(a =>
+            {
+                try
+                {
+                    return a.GetExportedTypes();
+                }
+                catch (Exception)
+                {
+                    return Type.EmptyTypes;
+                }
+            })
+            .FirstOrDefault(t => t is { IsAbstract: false, IsGenericTypeDefinition: false } && v.IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null));
+        return found is null ? null : (IValidator)Activator.CreateInstance(found)!;
+    }
 
     private void ValidationRequested(object? sender, ValidationRequestedEventArgs e)
     {
