@@ -26,12 +26,12 @@ namespace WebApp {
         }
 
         public string SearchRelatedRec(RequestParams param) {
-            FullTextSearch ft = new FullTextSearch() { RequestParams = param };
+            Supervision.Biz.Search.FullTextSearch ft = new Supervision.Biz.Search.FullTextSearch() { RequestParams = param };
             return ft.SearchRelatedRec(param.RequestForm["keyw"]);
         }
 
         public string SearchMaybeRec(RequestParams param) {
-            FullTextSearch ft = new FullTextSearch() { RequestParams = param };
+            Supervision.Biz.Search.FullTextSearch ft = new Supervision.Biz.Search.FullTextSearch() { RequestParams = param };
             return ft.SearchMaybeRec(param.RequestForm["keyw"]);
         }
 
