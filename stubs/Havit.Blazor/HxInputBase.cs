@@ -166,12 +166,15 @@ namespace Havit.Blazor.Components.Web.Bootstrap
         private void ResetModelValue()
         {
             if (_field == null) return;
+            // A list becomes an empty list rather than null.
+            var empty = typeof(TValue) != typeof(string) && typeof(IEnumerable).IsAssignableFrom(typeof(TValue)) && typeof(TValue).GetConstructor(Type.EmptyTypes) != null
+                ? (TValue)Activator.CreateInstance(typeof(TValue))! : default!;
             var model = _field.Value.Model;
             var type = model.GetType();
             var property = type.GetProperty(_field.Value.FieldName);
-            if (property != null) property.SetValue(model, default(TValue));
-            else type.GetField(_field.Value.FieldName)?.SetValue(model, default(TValue));
-            Value = default!;
+            if (property != null) property.SetValue(model, empty);
+            else type.GetField(_field.Value.FieldName)?.SetValue(model, empty);
+            Value = empty;
         }
 
         public virtual void Dispose()
