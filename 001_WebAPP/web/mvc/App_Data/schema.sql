@@ -193,15 +193,16 @@ BEGIN
   SELECT COUNT(DISTINCT p.billno) c FROM PAYMENTS p WHERE p.isdeleted = 0 AND (IFNULL(type, '') = '' OR p.type = type) AND p.billno LIKE CONCAT('%', IFNULL(strSearchText, ''), '%');
 END//
 
--- Parts whose stock is below 10 (also called unpaged, with the company only).
-CREATE PROCEDURE USP_LEAST_STOCK(IN intPageNo INT, IN intPageSize INT, IN strSearchBy VARCHAR(100), IN strSearchText VARCHAR(200), IN strOrderBy VARCHAR(100), IN strOrderdir VARCHAR(10), IN companysysid INT)
+-- Parts whose stock is below 10 (also called unpaged, with the company only, as COMPANY_SYSID).
+CREATE PROCEDURE USP_LEAST_STOCK(IN intPageNo INT, IN intPageSize INT, IN strSearchBy VARCHAR(100), IN strSearchText VARCHAR(200), IN strOrderBy VARCHAR(100), IN strOrderdir VARCHAR(10), IN companysysid INT, IN COMPANY_SYSID INT)
 BEGIN
+  DECLARE company INT DEFAULT IFNULL(companysysid, COMPANY_SYSID);
   DECLARE lim INT DEFAULT IFNULL(intPageSize, 2147483647);
   DECLARE skip INT DEFAULT (IFNULL(intPageNo, 1) - 1) * lim;
   SELECT ROW_NUMBER() OVER (ORDER BY p.sys_id) SNo, p.sys_id, c.category, c.category PART_CATEGORY, p.partnumber, p.partdescription, p.binlocation, p.stock AVAILABLE_QTY
   FROM MASTER_PRODUCT p LEFT JOIN MASTER_CATEGORY c ON c.sys_id = p.part_category
-  WHERE p.isdeleted = 0 AND p.company_sysid = companysysid AND p.stock < 10 ORDER BY p.sys_id LIMIT lim OFFSET skip;
-  SELECT COUNT(*) c FROM MASTER_PRODUCT p WHERE p.isdeleted = 0 AND p.company_sysid = companysysid AND p.stock < 10;
+  WHERE p.isdeleted = 0 AND p.company_sysid = company AND p.stock < 10 ORDER BY p.sys_id LIMIT lim OFFSET skip;
+  SELECT COUNT(*) c FROM MASTER_PRODUCT p WHERE p.isdeleted = 0 AND p.company_sysid = company AND p.stock < 10;
 END//
 
 -- Per spare: quantity sold on bills in the date range, with its prices.
