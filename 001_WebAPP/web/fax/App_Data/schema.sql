@@ -69,13 +69,14 @@ INSERT INTO IB_ClientProduct VALUES (1,71),(1,8020),(2,71);
 INSERT INTO Sys_Fee VALUES (5,1000);
 INSERT INTO Sys_Common_App VALUES ('renravex','Images/logo.gif','','');
 INSERT INTO Sys_Common_Menu (ServicePath,UserType,MenuName,ExField1) VALUES
- ('0001.',1,'User/home.aspx','SendFax/SendSingleFax.aspx'),('0001.',3,'User/home.aspx','SendFax/SingleSendE.aspx'),('0001.',4,'User/home.aspx','SendFax/SendSingleFax.aspx');
+ ('0001.',0,'Menu/Left.htm','Menu/Top.htm'),('0001.',1,'Menu/LeftE.htm','Menu/Top.htm');
 INSERT INTO Sys_Common_Code VALUES ('1',0),('2',0),('6',0),('7',0),('13',0);
 INSERT INTO Sys_Notice (ServiceID,Title,Content,Foot,CrDate) VALUES (0,'Welcome','The fax service is open.','Service desk',NOW());
 INSERT INTO Sys_Login_Domain VALUES (6,'http://127.0.0.1:8081/User/home.aspx');
 INSERT INTO Sys_Server_Tran_List VALUES ('127.0.0.1','N01');
 INSERT INTO Fax_SendGroup (SendGroupID,SeqNo,CompID,GroupName) VALUES (1,2,0,'Customers'),(2,1,1,'Suppliers');
 INSERT INTO Fax_Contactor (SeqNo,CompID,SendGroupID,ContactorName,Company,PhoneNo) VALUES
- (2,0,1,'Li Lei','Alpha Ltd','01066660001'),(2,0,1,'Han Mei','Beta Ltd','01066660002'),(1,1,2,'Wang Fang','Gamma Ltd','01066660003');
+ (2,0,1,'Li Lei','Alpha Ltd','01066660001'),(2,0,1,'Han Mei','Beta Ltd','01066660002'),(2,0,1,'Zhang Wei','Delta Ltd','01066660004'),
+ (2,0,1,'Liu Yang','Epsilon Ltd','01066660005'),(2,0,1,'Chen Jing','Zeta Ltd','01066660006'),(2,0,1,'Zhao Min','Eta Ltd','01066660007'),(1,1,2,'Wang Fang','Gamma Ltd','01066660003');
 INSERT INTO Fax_Recv_Bill (IAppCode,SeqNo,CallerNum,LineNum,Extension,Subject,Pages,FaxFile,RecvTime,ViewSts,RecvType,IsDelete) VALUES
  ('renravex',2,'01066660001','01085550002','','Quotation',1,'recv/2/sample.tif',NOW(),0,0,0);

@@ -84,10 +84,11 @@ namespace Fax.BLL
 
     public class SendBox_Sing_GroupBl
     {
-        const string SingleCols = "SELECT s.SysID, s.BatchNo, s.FaxNum, s.Receiver, s.ReceiverCompany, s.Subject, s.Pages, s.Sts, s.Fee, s.SubmitTime, s.SendTime, s.FinishTime, s.FaxFile, s.UserFile, s.CallerNum, u.Extension, u.UserAccount";
+        const string SingleCols = "SELECT s.SysID, s.BatchNo, s.FaxNum, s.Receiver, s.ReceiverCompany, s.Subject, s.Pages, s.Sts, s.Fee, s.SubmitTime, s.SendTime, s.FinishTime, s.FaxFile, s.UserFile, s.TifFile, s.CallerNum, u.Extension, u.UserAccount";
         const string JobCols = "SELECT j.BatchNo, j.Subject, j.SubmitTime, j.SendTime, j.Sts, j.AuditingFlag, j.doflag, j.FaxFile, j.UserFile, IFNULL(g.GroupName,'') AS GroupName, u.Extension, u.UserAccount,"
             + " (SELECT COUNT(*) FROM Fax_Send_Bill b WHERE b.JobBatchNo=j.BatchNo) AS JobFaxCount, (SELECT COUNT(*) FROM Fax_Send_Bill b WHERE b.JobBatchNo=j.BatchNo AND b.Sts=1) AS SuccessCount,"
-            + " (SELECT COUNT(*) FROM Fax_Send_Bill b WHERE b.JobBatchNo=j.BatchNo AND b.Sts IN (2,3)) AS FailCount";
+            + " (SELECT COUNT(*) FROM Fax_Send_Bill b WHERE b.JobBatchNo=j.BatchNo AND b.Sts IN (2,3)) AS FailCount,"
+            + " (SELECT MAX(b.TifFile) FROM Fax_Send_Bill b WHERE b.JobBatchNo=j.BatchNo) AS TifFile";
 
         internal static string StsFilter(int sts)
         {
@@ -164,21 +165,22 @@ namespace Fax.BLL
             return ds;
         }
 
-        /// <summary>Group jobs of the company's extensions that wait for approval.</summary>
+        /// <summary>Group jobs of the company's extensions that need approval (doflag 0 waiting, 1 rejected, 2 approved).</summary>
         public DataSet GetGroupSendInnerList_Audit(SingleGroupSendData d, out string total)
         {
             int n;
             List<object> a = new List<object> { d.SeqNo, d.IsDelete };
             DataSet ds = DbHelperSQL.Page(JobCols, "FROM Fax_Send_Job_Bill j JOIN IB_SerUser u ON u.SeqNo=j.SeqNo LEFT JOIN Fax_SendGroup g ON g.SendGroupID=j.AddID"
-                + " WHERE (j.CompID=@p0 OR j.SeqNo=@p0) AND j.IsDelete=@p1 AND j.AuditingFlag=1 AND j.doflag=0", "j.SysID DESC", d.PageSize, d.PageIndex, out n, a.ToArray());
+                + " WHERE (j.CompID=@p0 OR j.SeqNo=@p0) AND j.IsDelete=@p1 AND j.AuditingFlag=1", "j.SysID DESC", d.PageSize, d.PageIndex, out n, a.ToArray());
             total = n.ToString();
             return ds;
         }
 
-        /// <summary>Approves (2) or rejects (1) a group job waiting for approval.</summary>
+        /// <summary>Approves (2) or rejects (1) a group job waiting for approval; true when the job is (now) in that state.</summary>
         public bool MultiSendInternal_Audit(string batchNo, int doflag)
         {
-            return DbHelperSQL.Execute("UPDATE Fax_Send_Job_Bill SET doflag=@p1 WHERE BatchNo=@p0 AND doflag=0", batchNo, doflag) == 1;
+            DbHelperSQL.Execute("UPDATE Fax_Send_Job_Bill SET doflag=@p1 WHERE BatchNo=@p0 AND doflag=0", batchNo, doflag);
+            return DbHelperSQL.Count("SELECT COUNT(*) FROM Fax_Send_Job_Bill WHERE BatchNo=@p0 AND doflag=@p1", batchNo, doflag) == 1;
         }
 
         /// <summary>The numbers of a group batch.</summary>

@@ -2,29 +2,38 @@
 <%@ Register Assembly="Fax" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <!DOCTYPE html>
 <html>
-<head id="Head1" runat="server"><meta charset="utf-8" /><title>Fax</title></head>
+<head id="Head1" runat="server"><meta charset="utf-8" /><title>收件箱(企业)</title><link href="<%= css %>" rel="stylesheet" /></head>
 <body>
 <form id="form1" runat="server">
-  <asp:DropDownList ID="selTime" runat="server" />
-  <asp:TextBox ID="txtSub" runat="server" />
-  <asp:TextBox ID="txtExtention" runat="server" />
-  <asp:TextBox ID="txtUserAcount" runat="server" />
-  <asp:Button ID="searchbut" runat="server" Text="searchbut" OnClick="searchbut_Click" />
-  <asp:TextBox ID="txtFax" runat="server" />
-  <asp:Label ID="PanelDate" runat="server" />
-  <input type="text" id="txtBeginTime" runat="server" />
-  <input type="text" id="txtEndTime" runat="server" />
-  <asp:LinkButton ID="resf" runat="server" Text="resf" OnClick="resf_Click" />
-  <asp:LinkButton ID="btnAll" runat="server" Text="btnAll" />
-  <asp:LinkButton ID="btnNoRead" runat="server" Text="btnNoRead" />
-  <asp:LinkButton ID="btnRead" runat="server" Text="btnRead" />
-  <asp:Button ID="exportexcel" runat="server" Text="exportexcel" OnClick="exportexcel_Click" />
-  <asp:HiddenField ID="hidList" runat="server" />
-  <asp:HiddenField ID="hidtype" runat="server" />
-  <asp:Literal ID="DIVTIP" runat="server" />
-  <asp:GridView ID="RecvBoxList" runat="server"></asp:GridView>
-  <webdiyer:AspNetPager ID="AspNetPager1" runat="server" PageSize="10" OnPageChanged="AspNetPager1_PageChanged" />
-  <asp:HiddenField ID="hdTotalRows" runat="server" />
+<div class="search">
+  时间 <asp:DropDownList ID="selTime" runat="server"><asp:ListItem Value="4">全部</asp:ListItem><asp:ListItem Value="1">今天</asp:ListItem><asp:ListItem Value="2">一周内</asp:ListItem><asp:ListItem Value="3">一月内</asp:ListItem></asp:DropDownList>
+  <asp:Label ID="PanelDate" runat="server">从 <input type="text" id="txtBeginTime" runat="server" /> 到 <input type="text" id="txtEndTime" runat="server" /></asp:Label>
+  发件号码 <asp:TextBox ID="txtFax" runat="server" /> 主题 <asp:TextBox ID="txtSub" runat="server" /> 分机 <asp:TextBox ID="txtExtention" runat="server" /> 账号 <asp:TextBox ID="txtUserAcount" runat="server" />
+  <asp:Button ID="searchbut" runat="server" Text="查询" OnClick="searchbut_Click" /> <asp:LinkButton ID="resf" runat="server" Text="刷新" OnClick="resf_Click" />
+</div>
+<div class="views">
+  <asp:LinkButton ID="btnAll" runat="server" Text="全部" CommandName="all" OnCommand="btnGetflag_Click" />
+  <asp:LinkButton ID="btnNoRead" runat="server" Text="未读" CommandName="noread" OnCommand="btnGetflag_Click" />
+  <asp:LinkButton ID="btnRead" runat="server" Text="已读" CommandName="read" OnCommand="btnGetflag_Click" />
+</div>
+<asp:Literal ID="DIVTIP" runat="server" />
+<asp:GridView ID="RecvBoxList" runat="server" CssClass="list" AutoGenerateColumns="false" OnRowDataBound="HistoryList_RowDataBound" OnRowCommand="HistoryList_RowCommand">
+<Columns>
+  <asp:BoundField DataField="Extension" HeaderText="分机" />
+  <asp:BoundField DataField="UserAccount" HeaderText="账号" />
+  <asp:BoundField DataField="CallerNum" HeaderText="发件号码" />
+  <asp:BoundField DataField="RecvTime" HeaderText="接收时间" />
+  <asp:BoundField DataField="Pages" HeaderText="页数" />
+  <asp:BoundField DataField="Subject" HeaderText="主题" />
+  <asp:TemplateField HeaderText="状态"><ItemTemplate><%# Eval("ViewSts").ToString() == "0" ? "未读" : "已读" %></ItemTemplate></asp:TemplateField>
+  <asp:TemplateField HeaderText="下载"><ItemTemplate><asp:LinkButton ID="lbFile" runat="server" CommandName="updown" CommandArgument='<%# Eval("FaxFile") %>' Text="下载" /></ItemTemplate></asp:TemplateField>
+  <asp:BoundField DataField="SysID" HeaderText="编号" />
+</Columns>
+</asp:GridView>
+<%= msg %>
+<webdiyer:AspNetPager ID="AspNetPager1" runat="server" PageSize="20" OnPageChanged="AspNetPager1_PageChanged" />
+<asp:Button ID="exportexcel" runat="server" Text="导出" OnClick="exportexcel_Click" />
+<asp:HiddenField ID="hidList" runat="server" /><asp:HiddenField ID="hidtype" runat="server" /><asp:HiddenField ID="hdTotalRows" runat="server" />
 </form>
 </body>
 </html>
