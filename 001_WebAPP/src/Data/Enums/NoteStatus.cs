@@ -1,0 +1,6 @@
+namespace Data.Enums;
+
+public enum NoteStatus
+{
+    Open
+}

@@ -1,0 +1,22 @@
+using ObjectsComparer;
+
+namespace Data.Models.Base;
+
+public interface IOrderModel
+{
+    object? this[string propertyName] { get; set; }
+    int Id { get; set; }
+    bool IsActive { get; set; }
+    Guid Guid { get; set; }
+    int ItemStatus { get; set; }
+    int? NoteId { get; set; }
+    int NoteStatus { get; set; }
+    float? Price { get; set; }
+    int? Quantity { get; set; }
+    float? Total { get; set; }
+    bool IsEditable { get; set; }
+    (bool IsDeleted, bool IsCloneable, bool IsEditable) Visibility { get; set; }
+    bool Availability { get; set; }
+    string? FullSpecs { get; set; }
+    List<Difference>? Differences { get; set; }
+}

@@ -1,0 +1,17 @@
+using Data.Models.Base;
+using Data.Support.Enums;
+using ObjectsComparer;
+
+namespace Data.Models;
+
+public class Customer : IndexedModel, IDatabaseModel
+{
+    public int Id { get; set; }
+    public bool IsActive { get; set; }
+    public string? Name { get; set; }
+    public int? Type { get; set; }
+    public string? Rfc { get; set; }
+    public string? Email { get; set; }
+    public string? Phone { get; set; }
+    public Address? Address { get; set; }
+}

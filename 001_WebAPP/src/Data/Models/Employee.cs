@@ -1,0 +1,15 @@
+using Data.Models.Base;
+using Data.Support.Enums;
+using ObjectsComparer;
+
+namespace Data.Models;
+
+public class Employee : IndexedModel, IDatabaseModel
+{
+    public int Id { get; set; }
+    public bool IsActive { get; set; }
+    public string? Name { get; set; }
+    public string? Phone { get; set; }
+    public int? Role { get; set; }
+    public Address? Address { get; set; }
+}

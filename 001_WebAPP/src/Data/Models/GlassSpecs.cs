@@ -1,0 +1,17 @@
+using Data.Models.Base;
+using Data.Support.Enums;
+using ObjectsComparer;
+
+namespace Data.Models;
+
+public class GlassSpecs : IndexedModel, IDatabaseModel
+{
+    public int Id { get; set; }
+    public bool IsActive { get; set; }
+    public int? GlassTypeId { get; set; }
+    public GlassType? GlassType { get; set; }
+    public int? ThicknessId { get; set; }
+    public Thickness? Thickness { get; set; }
+    public string? Specs { get; set; }
+    public float? Price { get; set; }
+}

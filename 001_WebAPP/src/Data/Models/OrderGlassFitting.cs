@@ -1,0 +1,30 @@
+using Data.Models.Base;
+using Data.Support.Enums;
+using ObjectsComparer;
+
+namespace Data.Models;
+
+public class OrderGlassFitting : IndexedModel, IOrderModel
+{
+    public int Id { get; set; }
+    public bool IsActive { get; set; }
+    public Guid Guid { get; set; }
+    public int ItemStatus { get; set; }
+    public int? NoteId { get; set; }
+    public Note? Note { get; set; }
+    public int NoteStatus { get; set; }
+    public int? Status { get; set; }
+    public int? GlassFittingId { get; set; }
+    public GlassFitting? GlassFitting { get; set; }
+    public int? GlassSupplyTypeId { get; set; }
+    public int? GlassTypeId { get; set; }
+    public int? PriceType { get; set; }
+    public float? Price { get; set; }
+    public int? Quantity { get; set; }
+    public float? Total { get; set; }
+    public bool IsEditable { get; set; }
+    public (bool IsDeleted, bool IsCloneable, bool IsEditable) Visibility { get; set; }
+    public bool Availability { get; set; }
+    public string? FullSpecs { get; set; }
+    public List<Difference>? Differences { get; set; }
+}

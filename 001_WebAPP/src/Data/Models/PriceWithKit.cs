@@ -1,0 +1,19 @@
+using Data.Models.Base;
+using Data.Support.Enums;
+using ObjectsComparer;
+
+namespace Data.Models;
+
+public class PriceWithKit : IndexedModel, IDatabaseModel
+{
+    public int Id { get; set; }
+    public bool IsActive { get; set; }
+    public int? SystemType { get; set; }
+    public int? TorinoType { get; set; }
+    public float? Width1 { get; set; }
+    public float? Width2 { get; set; }
+    public float? Height1 { get; set; }
+    public float? Height2 { get; set; }
+    public float? Glass1 { get; set; }
+    public float? Glass2 { get; set; }
+}

@@ -1,0 +1,11 @@
+using Data.Models.Base;
+using Data.Support.Enums;
+using ObjectsComparer;
+
+namespace Data.Models;
+
+public enum ProfitConceptType
+{
+    Profit,
+    Cost
+}

@@ -1,0 +1,13 @@
+using Data.Models.Base;
+using Data.Support.Enums;
+using ObjectsComparer;
+
+namespace Data.Models;
+
+public class SystemComponent
+{
+    public int? Type { get; set; }
+    public int? Base { get; set; }
+    public int? Position { get; set; }
+    public int? Percent { get; set; }
+}

@@ -1,0 +1,12 @@
+using Data.Models.Base;
+using Data.Support.Enums;
+using ObjectsComparer;
+
+namespace Data.Models;
+
+public class Thickness : IndexedModel, IDatabaseModel
+{
+    public int Id { get; set; }
+    public bool IsActive { get; set; }
+    public float? Value { get; set; }
+}

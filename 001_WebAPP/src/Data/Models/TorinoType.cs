@@ -1,0 +1,15 @@
+using Data.Models.Base;
+using Data.Support.Enums;
+using ObjectsComparer;
+
+namespace Data.Models;
+
+public enum TorinoType
+{
+    None,
+    One,
+    Two,
+    Three,
+    Four,
+    Five
+}

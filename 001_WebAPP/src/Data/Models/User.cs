@@ -1,0 +1,15 @@
+using Data.Models.Base;
+using Data.Support.Enums;
+using ObjectsComparer;
+
+namespace Data.Models;
+
+public class User : IndexedModel, IDatabaseModel
+{
+    public int Id { get; set; }
+    public bool IsActive { get; set; }
+    public string? Username { get; set; }
+    public string? Password { get; set; }
+    public string? ConfirmPassword { get; set; }
+    public int? Role { get; set; }
+}

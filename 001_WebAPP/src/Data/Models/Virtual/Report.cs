@@ -1,0 +1,6 @@
+namespace Data.Models.Virtual;
+
+public class Report
+{
+    public int Id { get; set; }
+}

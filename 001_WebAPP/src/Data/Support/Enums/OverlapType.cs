@@ -1,0 +1,7 @@
+namespace Data.Support.Enums;
+
+public enum OverlapType
+{
+    Funded,
+    FundedAndCovered
+}

@@ -1,0 +1,11 @@
+namespace Data.Support.Enums;
+
+public enum SystemComponentPosition
+{
+    Top,
+    Bottom,
+    Left,
+    Center,
+    TopEnd,
+    FloorEnd
+}

@@ -1,0 +1,7 @@
+namespace Data.Support.Enums;
+
+public enum SystemComponentPositionPercent
+{
+    S1,
+    S2
+}

@@ -1,0 +1,35 @@
+namespace Data.Support.Enums;
+
+public enum SystemType
+{
+    Undefined,
+    Nothing,
+    All,
+    Normal,
+    Tempered,
+    Aluminium,
+    Aluminum,
+    MovingAluminum,
+    Plastic,
+    Folding,
+    ExtraFixedFixed,
+    EnclosureForShower,
+    Atrio,
+    GPCoupling,
+    GPGlassKit,
+    IG,
+    Tradicional,
+    Four,
+    Six,
+    Seven,
+    Eight,
+    Bacalar,
+    Chetumal,
+    Cozumel,
+    Huatulco,
+    Oaxaca,
+    RioBravo,
+    Rite_Bravo,
+    Libra,
+    Acuario
+}

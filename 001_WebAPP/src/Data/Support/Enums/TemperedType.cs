@@ -1,0 +1,8 @@
+namespace Data.Support.Enums;
+
+public enum TemperedType
+{
+    SeamedEdge,
+    FlatEdge,
+    Process
+}

@@ -1,0 +1,15 @@
+using Data.Support.Enums;
+
+namespace Data.Support.Systems;
+
+public class SystemMeasure
+{
+    public int Index { get; set; }
+    public int? NullIndex { get; set; }
+    public float Radians { get; set; }
+    public double X { get; set; }
+    public double Y { get; set; }
+    public double XBar { get; set; }
+    public double YBar { get; set; }
+    public int Canvas { get; set; }
+}

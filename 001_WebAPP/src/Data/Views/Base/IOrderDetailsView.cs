@@ -1,0 +1,7 @@
+namespace Data.Views.Base;
+
+public interface IOrderDetailsView
+{
+    int? Priority { get; set; }
+    int? Status { get; set; }
+}

@@ -1,0 +1,12 @@
+using Data.Models.Base;
+using Data.Views.Base;
+
+namespace Data.Views;
+
+public class CustomerReportView : IndexedModel, IViewModel
+{
+    public int Id { get; set; }
+    public bool IsActive { get; set; }
+    public string? Name { get; set; }
+    public float? Total { get; set; }
+}

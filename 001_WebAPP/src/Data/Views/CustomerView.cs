@@ -1,0 +1,17 @@
+using Data.Models.Base;
+using Data.Views.Base;
+
+namespace Data.Views;
+
+public class CustomerView : IndexedModel, IViewModel
+{
+    public int Id { get; set; }
+    public bool IsActive { get; set; }
+    public string? Name { get; set; }
+    public int? Type { get; set; }
+    public int? PersonType { get; set; }
+    public string? Rfc { get; set; }
+    public string? RFC { get; set; }
+    public string? Email { get; set; }
+    public string? Phone { get; set; }
+}

@@ -1,0 +1,19 @@
+using Data.Models.Base;
+using Data.Views.Base;
+
+namespace Data.Views;
+
+public class OrderGlassSheetDetailsView : IOrderDetailsView
+{
+    public int Id { get; set; }
+    public int? Concept { get; set; }
+    public string? GlassType { get; set; }
+    public string? Specs { get; set; }
+    public float? Thickness { get; set; }
+    public float? Width { get; set; }
+    public float? Height { get; set; }
+    public string? Dimensions { get; set; }
+    public int? Priority { get; set; }
+    public DateTime? PriorityDate { get; set; }
+    public int? Status { get; set; }
+}
