@@ -85,6 +85,7 @@ namespace Supervision.DataAccess
             dt.AcceptChanges();
         }
 
-        public void Dispose() { conn.Dispose(); }
+        /// <summary>Closes the connection; a later call opens it again (the forum pages call on after disposing).</summary>
+        public void Dispose() { conn.Close(); }
     }
 }

@@ -1,0 +1,1 @@
+<%@ Application Language="C#" Inherits="WebApp.OutWeb.ZJ_Forum.Global" %>
