@@ -144,6 +144,12 @@ namespace Havit.Blazor.Components.Web.Bootstrap
         public int Delay { get; set; } = 300;
     }
 
+    /// <summary>Holds the app-wide defaults of the grids.</summary>
+    public static class HxGrid
+    {
+        public static GridSettings Defaults { get; } = new();
+    }
+
     /// <summary>Holds the app-wide defaults of the inputs.</summary>
     public static class HxInputBase
     {
@@ -156,9 +162,14 @@ namespace Havit.Blazor.Components.Web.Bootstrap
         public static ProgressIndicatorSettings Defaults { get; } = new();
     }
 
-    public class DialogResult<TValue>
+    /// <summary>Whether a dialog was confirmed; DialogResult&lt;TValue&gt; adds the value it returned.</summary>
+    public class DialogResult
     {
         public bool Successful { get; init; }
+    }
+
+    public class DialogResult<TValue> : DialogResult
+    {
         public TValue Value { get; init; } = default!;
     }
 
