@@ -41,4 +41,12 @@ public class ServiceTests
         using var rpc = new Rpc(null);
         Assert.Contains("<DoActionResult></DoActionResult>", await Soap(rpc, "ProxyService", "DoAction", "<data>x</data>"));
     }
+
+    [Fact]
+    public async Task PostedDataIsEchoedEncoded()
+    {
+        using var rpc = new Rpc(null);
+        var r = await rpc.Http.PostAsync("ProcessPostData.aspx", new FormUrlEncodedContent(new Dictionary<string, string> { ["data"] = "<x>" }));
+        Assert.Contains("&lt;x&gt;", await r.Content.ReadAsStringAsync());
+    }
 }

@@ -44,6 +44,19 @@ public class ShellTests
     }
 
     [Fact]
+    public void DesktopKeepsShortcutsAndShowsCaseProgress()
+    {
+        using var rpc = new Rpc();
+        rpc.Call("Desktop", "SaveShortCut", ("menuids", "1010,1020"));
+        string cuts = rpc.Call("Desktop", "GetShortCut");
+        Assert.Contains("线索登记", cuts);
+        Assert.Contains("t_shortcut_rowscount:2", cuts);
+        Assert.Contains("王某受贿案", rpc.Call("Desktop", "GetCaseProgress"));
+        Assert.Contains("fn_SetFtpServer({_ftpServer : '127.0.0.1'", rpc.Call("Desktop", "GetUserPower"));
+        Assert.Equal("admin1", (string)rpc.Json("LoginSys", "GetNewUserid", ("userid", "admin"))["userid"]!);
+    }
+
+    [Fact]
     public void CalendarNoteIsAddedAndPutOff()
     {
         using var rpc = new Rpc();
