@@ -147,6 +147,15 @@ public class InventoryJobsTests(AdminSession site) : IClassFixture<AdminSession>
     }
 
     [Fact]
+    public async Task Dashboard_BankReceiptsNameTheCustomerWhoPaid()
+    {
+        string voucher = "BPE" + Guid.NewGuid().ToString("N")[..8], today = DateTime.Now.ToString("MM/dd/yyyy");
+        await site.Post("/Payment/save", new { PaymentDetails = new[] { new { billno = voucher, billdate = "2024-03-05", type = "customer", typeid = "1", mode = "bank", paidamount = "7", trans_id = "0", trans_no = voucher, trans_date = "2024-03-05", amount = "7", trans_total = "7", balance = "0" } } });
+        var receipts = await site.Get($"/Dashboard/GetBanktransactions?fromdate={today}&todate={today}");
+        Assert.Equal("Ravi Kumar", S(receipts.EnumerateArray().Single(r => S(r, "invoiceno") == voucher), "name"));
+    }
+
+    [Fact]
     public async Task Reports_ListTheDaysBillAndExportItToExcel()
     {
         string day = FreshDay(), invoice = await SaveBill(day, 3, 100m, 50m), q = $"?draw=1&FROM_DATE={day}&TO_DATE={day}";

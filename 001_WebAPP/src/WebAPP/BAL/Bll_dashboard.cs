@@ -129,7 +129,7 @@ INNER JOIN STOCKTRANSFER_DETAIL STD ON STD.PARTNUMBER = TEMP.PARTNUMBER AND STD.
             // string, not by date. For example, 12/01/2023 sorts after 01/15/2024, so the inputs
             // must be in that same format.
             cmd.CommandText =@"select Name,trans_no, amount, CONVERT(varchar(10), created_date, 105)transdate from PAYMENTS PS
-Inner join MasterCustomer MC on MC.sysid=PS.sysid
+Inner join MasterCustomer MC on MC.sysid=PS.typeid
  where PS.type= 'customer' and mode = 'bank' and convert(varchar(10),PS.created_date,101) between @fromdate and @todate";
             cmd.Parameters.AddWithValue("@fromdate", Sales.fromdate);
             cmd.Parameters.AddWithValue("@todate", Sales.todate);
@@ -142,7 +142,7 @@ Inner join MasterCustomer MC on MC.sysid=PS.sysid
             SqlCommand cmd = new SqlCommand();
             // Same as the bank query except mode = 'cash'; keep the two in step.
             cmd.CommandText = @"select Name,trans_no, amount, CONVERT(varchar(10), created_date, 105)transdate from PAYMENTS PS
-Inner join MasterCustomer MC on MC.sysid=PS.sysid
+Inner join MasterCustomer MC on MC.sysid=PS.typeid
  where PS.type= 'customer' and mode = 'cash' and convert(varchar(10),PS.created_date,101) between @fromdate and @todate";
             cmd.Parameters.AddWithValue("@fromdate", Sales.fromdate);
             cmd.Parameters.AddWithValue("@todate", Sales.todate);

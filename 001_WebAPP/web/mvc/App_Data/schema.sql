@@ -370,4 +370,79 @@ BEGIN
   FROM PURCHASE_DETAIL d JOIN PURCHASE_ENTRY e ON e.sys_id = d.entry_sysid AND e.isdeleted = 0 LEFT JOIN MasterCustomer m ON m.sysid = e.supplier_sysid
   WHERE d.isdeleted = 0 AND d.spare_sysid = spare_sysid AND in_range(e.entry_date, FROM_DATE, TO_DATE);
 END//
+-- Procedures of the BAL classes that no controller calls (purchase, sales entry, users, products, bill print).
+CREATE PROCEDURE GetUser_List(IN intPageNo INT, IN intPageSize INT, IN strSearchBy VARCHAR(100), IN strSearchText VARCHAR(200), IN strOrderBy VARCHAR(100), IN strOrderdir VARCHAR(10))
+BEGIN
+  DECLARE skip INT DEFAULT (intPageNo - 1) * intPageSize;
+  SELECT ROW_NUMBER() OVER (ORDER BY u.sys_id) SNo, u.sys_id, u.name, u.email, u.mobile, u.logname, s.name usertype FROM MASTER_USER u
+  LEFT JOIN MASTER_SETTINGS s ON s.sys_id = u.usertype WHERE u.isdeleted = 0 AND u.name LIKE CONCAT('%', IFNULL(strSearchText, ''), '%')
+  ORDER BY u.sys_id LIMIT intPageSize OFFSET skip;
+  SELECT COUNT(*) c FROM MASTER_USER u WHERE u.isdeleted = 0 AND u.name LIKE CONCAT('%', IFNULL(strSearchText, ''), '%');
+END//
+
+CREATE PROCEDURE GetProduct(IN intPageNo INT, IN intPageSize INT, IN strSearchBy VARCHAR(100), IN strSearchText VARCHAR(200), IN strOrderBy VARCHAR(100), IN strOrderdir VARCHAR(10))
+BEGIN
+  DECLARE skip INT DEFAULT (intPageNo - 1) * intPageSize;
+  SELECT ROW_NUMBER() OVER (ORDER BY p.sys_id) SNo, p.sys_id, p.product_name, p.description FROM MASTER_PRODUCT p
+  WHERE p.isdeleted = 0 AND IFNULL(p.product_name, '') LIKE CONCAT('%', IFNULL(strSearchText, ''), '%') ORDER BY p.sys_id LIMIT intPageSize OFFSET skip;
+  SELECT COUNT(*) c FROM MASTER_PRODUCT p WHERE p.isdeleted = 0 AND IFNULL(p.product_name, '') LIKE CONCAT('%', IFNULL(strSearchText, ''), '%');
+END//
+
+CREATE PROCEDURE Getpurchase_List(IN intPageNo INT, IN intPageSize INT, IN strSearchBy VARCHAR(100), IN strSearchText VARCHAR(200), IN strOrderBy VARCHAR(100), IN strOrderdir VARCHAR(10))
+BEGIN
+  DECLARE skip INT DEFAULT (intPageNo - 1) * intPageSize;
+  SELECT ROW_NUMBER() OVER (ORDER BY e.sys_id) SNo, e.sys_id, e.name, e.mobile, e.address FROM PURCHASE_ENTRY e
+  WHERE e.isdeleted = 0 AND IFNULL(e.name, '') LIKE CONCAT('%', IFNULL(strSearchText, ''), '%') ORDER BY e.sys_id LIMIT intPageSize OFFSET skip;
+  SELECT COUNT(*) c FROM PURCHASE_ENTRY e WHERE e.isdeleted = 0 AND IFNULL(e.name, '') LIKE CONCAT('%', IFNULL(strSearchText, ''), '%');
+END//
+
+-- Purchase edit (both purchase forms): header, live lines, payments against it.
+CREATE PROCEDURE Edit_Purchase_List(IN Sys_Id INT, IN Companysysid INT)
+BEGIN
+  SELECT e.*, DATE_FORMAT(e.entry_date, '%Y-%m-%d') entrydate FROM PURCHASE_ENTRY e WHERE e.sys_id = Sys_Id;
+  SELECT d.sys_id, d.spare_sysid, d.sparename, d.purchaseprice, d.taxamount, d.taxname, d.hsncode, d.taxid, d.qty FROM PURCHASE_DETAIL d
+  WHERE d.entry_sysid = Sys_Id AND d.isdeleted = 0
+  UNION ALL SELECT o.sys_id, NULL, o.product_name, o.rate, 0, NULL, NULL, NULL, o.qty FROM PURCHASE_DETAILS o WHERE o.purchase_id = Sys_Id AND o.isdeleted = 0;
+  SELECT p.sysid, p.billno, p.mode, p.amount, p.description FROM PAYMENTS p WHERE p.trans_id = Sys_Id AND p.type = 'supplier' AND p.isdeleted = 0;
+END//
+
+CREATE PROCEDURE Edit_Sales_List(IN Sys_Id INT)
+BEGIN
+  SELECT e.sysid, DATE_FORMAT(e.entrydate, '%Y-%m-%d') entrydate, e.invoiceno, e.customersysid, e.total, e.description, e.roundoff, e.roundoff_type
+  FROM SALES_ENTRY e WHERE e.sys_id = Sys_Id;
+  SELECT d.sys_id, d.entry_sysid, d.type, d.spare_sysid, d.sparename, d.hsncode, d.salesprice, d.qty, d.amount FROM SALES_DETAIL d
+  WHERE d.entry_sysid = Sys_Id AND d.isdeleted = 0;
+  SELECT p.sysid, p.billno, p.mode, p.amount, p.description FROM PAYMENTS p WHERE p.trans_id = Sys_Id AND p.type = 'customer' AND p.isdeleted = 0;
+END//
+
+-- Part master: an empty Sysid inserts the part (category by name) and its bin location; else updates them.
+CREATE PROCEDURE USP_ADDEDIT_MASTER_PRODUCT(IN Sysid VARCHAR(20), IN PartyNumber VARCHAR(100), IN Category VARCHAR(100), IN Partdesc VARCHAR(200),
+  IN BinLocation VARCHAR(100), IN Stock INT, IN CompanySysid INT, IN UserSysid INT)
+BEGIN
+  DECLARE cat INT DEFAULT (SELECT MIN(c.sys_id) FROM MASTER_CATEGORY c WHERE c.category = Category AND c.isdeleted = 0);
+  IF IFNULL(Sysid, '') = '' THEN
+    INSERT INTO MASTER_PRODUCT (partnumber, partdescription, part_category, binlocation, stock, company_sysid, createdby)
+    VALUES (PartyNumber, Partdesc, cat, BinLocation, Stock, CompanySysid, UserSysid);
+    INSERT INTO SUB_BRANCH_BINLOCATION (partnumber, branch_sysid, binlocation) VALUES (PartyNumber, CompanySysid, BinLocation);
+  ELSE
+    UPDATE MASTER_PRODUCT p SET p.partnumber = PartyNumber, p.partdescription = Partdesc, p.part_category = cat, p.binlocation = BinLocation, p.stock = Stock
+    WHERE p.sys_id = Sysid;
+    UPDATE SUB_BRANCH_BINLOCATION b SET b.binlocation = BinLocation WHERE b.partnumber = PartyNumber AND b.branch_sysid = CompanySysid;
+  END IF;
+END//
+
+-- Invoice print data: the bill with its company and customer, then its lines.
+CREATE PROCEDURE USP_GET_BILL_REPORT(IN SYSID INT)
+BEGIN
+  SELECT b.*, c.company_name, c.gst_no, m.Name, m.address, m.gstin FROM BILL_ENTRY b LEFT JOIN MASTER_COMPANY c ON c.sys_id = b.company_sysid
+  LEFT JOIN MasterCustomer m ON m.sysid = b.customersysid WHERE b.sysid = SYSID;
+  SELECT d.* FROM BILL_DETAIL d WHERE d.entry_sysid = SYSID AND d.isdeleted = 0;
+END//
+
+CREATE PROCEDURE USP_GET_SALES_REPORT(IN SYSID INT)
+BEGIN
+  SELECT e.*, c.company_name, c.gst_no, m.Name, m.address, m.gstin FROM SALES_ENTRY e LEFT JOIN MASTER_COMPANY c ON c.sys_id = e.company_sysid
+  LEFT JOIN MasterCustomer m ON m.sysid = e.customersysid WHERE e.sys_id = SYSID;
+  SELECT d.* FROM SALES_DETAIL d WHERE d.entry_sysid = SYSID AND d.isdeleted = 0;
+END//
 DELIMITER ;

@@ -105,7 +105,7 @@ public class Bll_Bill:SalesEntryModels
                             if (it.type == "Spare")
                             {
                                
-                                cmd.CommandText = @"update BILL_DETAIL isdeleted=1
+                                cmd.CommandText = @"update BILL_DETAIL set isdeleted=1
                                          where sys_id=@sys_id";
  
                                 this.ExecuteNonQuery(cmd);
@@ -113,7 +113,7 @@ public class Bll_Bill:SalesEntryModels
                             else
                             {
                                
-                                cmd.CommandText = @"update BILL_DETAIL isdeleted=1
+                                cmd.CommandText = @"update BILL_DETAIL set isdeleted=1
                                          where sys_id=@sys_id";
                                 this.ExecuteNonQuery(cmd);
                             }

@@ -133,7 +133,7 @@ namespace WebApp.BAL.Sales
                                     // For spares, removal adds back oldqty; the product branch
                                     // below uses qty.
                                     int stock = Convert.ToInt32(GetStockinhand(item.spare_sysid).ToString()) + Convert.ToInt32(item.oldqty.ToString());
-                                    sqlCommsub.CommandText = @"update SALES_DETAIL isdeleted=1
+                                    sqlCommsub.CommandText = @"update SALES_DETAIL set isdeleted=1
                                          where sys_id=@sys_id;update MASTER_SPARE set stockinhand=" + stock + " where sysid=@spare_sysid";
                                     ExecuteNonQuery(sqlCommsub);
 
@@ -150,7 +150,7 @@ namespace WebApp.BAL.Sales
                                         ExecuteNonQuery(sqlCommsub1);
                                     }
 
-                                    sqlCommsub.CommandText = @"update SALES_DETAIL isdeleted=1
+                                    sqlCommsub.CommandText = @"update SALES_DETAIL set isdeleted=1
                                          where sys_id=@sys_id";
                                     ExecuteNonQuery(sqlCommsub);
 

@@ -152,7 +152,7 @@ namespace WebApp.Controllers.Bill
                 {
                     objCRUD.Delete(ID, "BILL_ENTRY");
                     result = objbll.Delete(ID.ToString());
-                    result = objCRUD.NestedDelete(ID, "SALES_DETAIL", "entry_sysid");
+                    result = objCRUD.NestedDelete(ID, "BILL_DETAIL", "entry_sysid");
                 }
 
                 return Json(result, JsonRequestBehavior.AllowGet);
