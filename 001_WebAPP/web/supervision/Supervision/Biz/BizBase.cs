@@ -76,7 +76,7 @@ namespace Supervision.Biz.Common
             {
                 DataTable dt = db.Query("select * from " + Table + " where id=:id", "id", RP["id"] ?? "");
                 if (dt.Rows.Count > 0)
-                    foreach (DataColumn c in dt.Columns) data[c.ColumnName.ToLower()] = Supervision.Common.Web.JSON.JSONHelper.Rows(dt, true)[0][c.ColumnName.ToLower()];
+                    data = (JObject)Supervision.Common.Web.JSON.JSONHelper.Rows(dt, true)[0];
                 else
                 {
                     data["unitid"] = RP.Cookie(EnumCookiesName.UnitID) ?? "";
