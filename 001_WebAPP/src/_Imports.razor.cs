@@ -21,5 +21,5 @@ global using WebApp.Services.Firebase;
 global using WebApp.Shared;
 global using WebApp.Support.Configuration;
 global using WebApp.Support.Enums;
+global using Data.Support.Enums;
 global using WebApp.Support.Extensions;
-global using WebApp.Support.Systems;

@@ -8,8 +8,6 @@ using Havit.Blazor.Components.Web;
 using Blazored.LocalStorage;
 using BlazorDownloadFile;
 using Data.Models;
-using Firebase.Auth;
-using Firebase.Storage;
 using Google.Cloud.Firestore;
 using iText.IO.Image;
 using iText.Layout.Element;
@@ -69,17 +67,17 @@ public interface IDataService
     /// <summary>
     /// Get.
     /// </summary>
-    Task<PagedResult<TView>> Get<TView>(GridDataProviderRequest<TView> request, int pageSize = 10, (string, string)? query = null, string extraQuery = null);
+    Task<PagedResult<TView>> Get<TView>(GridDataProviderRequest<TView> request, int pageSize = 10, (string Start, string End)? query = null, string extraQuery = null);
 
     /// <summary>
     /// Get.
     /// </summary>
-    Task<PagedResult<TView>> Get<TView>(string orderBy, int pageSize = 10, int page = 1, (string, string)? query = null, string extraQuery = null);
+    Task<PagedResult<TView>> Get<TView>(string orderBy, int pageSize = 10, int page = 1, (string Start, string End)? query = null, string extraQuery = null);
 
     /// <summary>
     /// Get.
     /// </summary>
-    Task<PagedResult<TResult>> Get<TResult, TView>(string orderBy, int pageSize = 10, int page = 1, (string, string)? query = null, string extraQuery = null);
+    Task<PagedResult<TResult>> Get<TResult, TView>(string orderBy, int pageSize = 10, int page = 1, (string Start, string End)? query = null, string extraQuery = null);
 
     #endregion
 

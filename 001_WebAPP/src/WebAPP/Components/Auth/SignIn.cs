@@ -1,5 +1,4 @@
 using Data.Models;
-using Data.Models.Auth;
 using Havit.Blazor.Components.Web;
 using Havit.Blazor.Components.Web.Bootstrap;
 using Microsoft.AspNetCore.Components;

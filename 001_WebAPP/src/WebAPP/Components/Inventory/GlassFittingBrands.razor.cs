@@ -1,11 +1,5 @@
 using Blazored.LocalStorage;
-using Data.Eqs;
-using Data.Enums.Inventory;
 using Data.Models;
-using Data.Queries;
-using Data.QueryParameters;
-using Data.Search;
-using Data.Validators;
 using Data.Views;
 using Havit.Blazor.Components.Web.Bootstrap;
 using Microsoft.AspNetCore.Components;
@@ -27,7 +21,6 @@ using WebApp.Shared.ModalTemplates;
 using WebApp.Support.Components.Base;
 using WebApp.Support.Functions;
 using Task = System.Threading.Tasks.Task;
-using Data.Eqs.Inventory;
 
 namespace WebApp.Components.Inventory;
 

@@ -1,9 +1,7 @@
 using WebApp.Support.Components.Base;
 using Data.Models;
-using Data.Services.Interfaces;
 using WebApp.Localization.Di;
 using Data.Views;
-using Data.Services;
 
 namespace WebApp.Components.Price
 {

@@ -1,8 +1,5 @@
-using Data.Exceptions;
 using Data.Models;
-using Data.ViewModels;
 using Data.Views;
-using Firebase.Auth;
 using Havit.Blazor.Components.Web.Bootstrap;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;

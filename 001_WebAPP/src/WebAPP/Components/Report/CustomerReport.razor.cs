@@ -1,6 +1,4 @@
 using Data.Models.Virtual;
-using Data.Models.Virtual.ExternalModels.PDF_Pay;
-using Data.Support.NodaTime;
 using Data.Views;
 using Havit.Blazor.Components.Web.Bootstrap;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -9,7 +9,7 @@ using WebApp.Support.Components.Settings;
 
 namespace WebApp.Components.Report
 {
-    public partial class GlassFittingReport : GridComponent<GlassFittingReportView, Report>
+    public partial class GlassFittingReport : GridComponent<GlassFittingReportView, Data.Models.Virtual.Report>
     {
         
     }

@@ -1,5 +1,4 @@
 using BlazorDownloadFile;
-using Data.Saleslogix;
 using Data.Utilities;
 using Google.Cloud.Firestore;
 using Microsoft.AspNetCore.Components.Forms;

@@ -1,6 +1,5 @@
 using Data.Models;
 using Data.Support;
-using Data.Support.Attributes;
 using Data.Support.Enums;
 using Havit.Linq;
 using WebApp.Services.Http;

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using Base.Domain.Entities.Classes.Interfaces;
 using BlazorDownloadFile;
 using Data.Models;
 using Data.Models.Base;

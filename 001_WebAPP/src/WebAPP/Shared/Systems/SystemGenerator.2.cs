@@ -1,6 +1,6 @@
 using Blazor.Extensions.Canvas.Canvas2D;
 using Microsoft.AspNetCore.Components;
-using static WebApp.Support.Enums;
+using WebApp.Support.Enums;
 using WebApp.Support;
 
 namespace WebApp.Shared.Systems

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using ObjectsComparer;
 using Data.Models;
-using Data.Support.Extensions;
 
 namespace WebApp.Support.Comparers;
 
@@ -11,13 +10,13 @@ namespace WebApp.Support.Comparers;
 /// </summary>
 public class OrderCutToSizeEqualityComparer : IEqualityComparer<OrderCutToSize> 
 {
-    private readonly Comparer<OrderCutToSize> _comparer;
+    private readonly ObjectsComparer.Comparer<OrderCutToSize> _comparer;
     
     public IEnumerable<Difference> Differences { get; set; } = default!;
     
     public OrderCutToSizeEqualityComparer() 
     {
-        _comparer = new Comparer<OrderCutToSize>();
+        _comparer = new ObjectsComparer.Comparer<OrderCutToSize>();
         
         _comparer.IgnoreMember(nameof(OrderCutToSize.Guid));
         _comparer.IgnoreMember(nameof(OrderCutToSize.Quantity));

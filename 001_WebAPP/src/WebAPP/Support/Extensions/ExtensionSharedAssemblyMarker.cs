@@ -1,6 +1,7 @@
 using Data.Support.Enums;
 using Data.Support.Systems;
 using WebApp.Support.Enums;
+using SystemPosition = WebApp.Support.Systems.SystemPosition;
 
 namespace WebApp.Support.Extensions;
 

@@ -15,7 +15,7 @@ public static partial class Extensions
     /// Builds one key/value pair per enum member, localized, and materializes the list so the
     /// localizer is read once per call rather than on every enumeration.
     /// </summary>
-    public static IEnumerable<KeyValuePair<string, string>> ToStringCollection<TEnum>(ILocalizer localizer)
+    public static IEnumerable<KeyValuePair<string, string>> ToStringCollection<TEnum>(this ILocalizer localizer)
         where TEnum : Enum => GetValues<TEnum>().Cast<object>().Select(o => ToStringKeyValuePair((TEnum)o, localizer)).ToList();
 
     private static IEnumerable<TEnum> GetValues<TEnum>()

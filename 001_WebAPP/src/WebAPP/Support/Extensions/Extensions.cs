@@ -11,7 +11,6 @@ using System.Security.Claims;
 using WebApp.Localization.Di;
 using WebApp.Support.Enums;
 using Color = System.Drawing.Color;
-using Util = Havit.Diagnostics.Contracts;
 
 namespace WebApp.Support.Extensions
 {
@@ -441,7 +440,7 @@ namespace WebApp.Support.Extensions
         /// Each entry pairs the numeric value with its localized name, in the order GetValues
         /// returns them.
         /// </summary>
-        public static IEnumerable<KeyValuePair<int, string>> ToCollection<TEnum>(ILocalizer localizer) where TEnum : Enum =>
+        public static IEnumerable<KeyValuePair<int, string>> ToCollection<TEnum>(this ILocalizer localizer) where TEnum : Enum =>
             GetValues<TEnum>().Cast<object>()
                 .Select(o => ToKeyValuePair((TEnum)o, localizer))
                 .ToList();

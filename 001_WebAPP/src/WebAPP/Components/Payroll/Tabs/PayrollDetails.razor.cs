@@ -1,7 +1,5 @@
 using Blazored.FluentValidation;
 using Data.Models;
-using Data.Responses.Managers;
-using Data.Validation;
 using Data.Views;
 using Microsoft.AspNetCore.Components.Forms;
 using WebApp.Support.Components.Base;

@@ -3,20 +3,17 @@ using Havit.Blazor.Components.Web.Bootstrap;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using WebApp.Support.Components.Base;
-using Data.Interfaces;
 using Data.Models;
 using Microsoft.AspNetCore.Components.Forms;
 using WebApp.Support.Enums;
 using WebApp.Shared.GridTemplates;
 using WebApp.Support.Extensions;
 using WebApp.Support.Functions;
-using Data.Base;
 using WebApp.Shared.ModalTemplates;
 using WebApp.Pages;
 using Microsoft.Extensions.Localization;
 using WebApp.Shared.DialogTemplates;
 using DT = Havit.DateTimeRange;
-using Data.Authentication;
 
 namespace WebApp.Components.Payroll.Tabs;
 

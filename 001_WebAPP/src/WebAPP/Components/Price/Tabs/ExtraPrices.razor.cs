@@ -1,4 +1,3 @@
-using Data.DataContext;
 using Data.Models;
 using Havit.Blazor.Components.Web.Bootstrap;
 using Microsoft.AspNetCore.Components;

@@ -1,5 +1,4 @@
 using BlazorDownloadFile;
-using Data.Attributes;
 using Data.Enums;
 using Data.Models;
 using Data.Models.Base;

@@ -12,7 +12,6 @@ using WebApp.Localization.Di;
 using WebApp.Support.Extensions;
 using WebApp.Support.Components.Base;
 using WebApp.Shared.DialogTemplates;
-using Data.Models.DataHelpers;
 using Havit.Blazor.Components.Web;
 using iText.Kernel.Geom;
 using WebApp.Shared.ModalTemplates;

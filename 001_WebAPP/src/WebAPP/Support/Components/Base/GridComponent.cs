@@ -7,7 +7,6 @@ using Havit.Blazor.Components.Web.Bootstrap;
 using ObjectsComparer;
 using Data.Models;
 using Data.Models.Base;
-using Data.Services.ER.Firestore;
 using Data.Utilities;
 using Data.Views.Base;
 using Data.Views;

@@ -1,9 +1,6 @@
 using System.Linq.Expressions;
 using Blazored.FluentValidation;
-using Data.Common.Extensions;
 using Data.Models.Base;
-using Data.Models.Collections;
-using Data.Models.Documents;
 using Data.Views;
 using Havit.Blazor.Components.Web;
 using Havit.Blazor.Components.Web.Bootstrap;

@@ -1,6 +1,5 @@
 using Data.Models;
 using Data.Models.Base;
-using Data.Services;
 using Data.Views;
 using Havit.Blazor.Components.Web.Bootstrap;
 using Microsoft.AspNetCore.Components;
@@ -34,11 +33,6 @@ public partial class SaleNote : GridComponent<IOrderModel, IOrderModel>
     private OrderGlassFitting _orderGlassFitting;
 
     private OrderGlassSheet _orderGlassSheet;
-
-    /// <summary>
-    ///     The note orders rendered in the grid.
-    /// </summary>
-    private List<IOrderModel> _data;
 
     //! PARAMETERS  --------------------------------------------------------------------------------------------------//
 
