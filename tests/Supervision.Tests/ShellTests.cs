@@ -78,6 +78,15 @@ public class ShellTests
     }
 
     [Fact]
+    public async Task MainShellOpensAndTheSkinIsKept()
+    {
+        using var rpc = new Rpc();
+        Assert.Contains("id=\"form1\"", await rpc.Http.GetStringAsync("WebAppMain.aspx"));
+        Assert.Equal("", rpc.Call("LoginSys", "SetSkin", ("skin", "xtheme-gray")));
+        Assert.Equal("xtheme-gray", Uri.UnescapeDataString(rpc.Cookies.GetCookies(rpc.Http.BaseAddress!)["skin"]!.Value));
+    }
+
+    [Fact]
     public void UnknownClassAnswersFailure()
     {
         using var rpc = new Rpc();
