@@ -48,7 +48,7 @@ namespace Havit.Blazor.Components.Web.Bootstrap
 
         protected bool IsEnabled => Enabled ?? true;
         protected string InputClasses(string baseClass) =>
-            Css.Join(baseClass, InputSize.Suffix(baseClass == "form-select" ? "form-select" : "form-control"), Messages.Any() ? "is-invalid" : null, InputCssClass);
+            Css.Join(baseClass, InputSize.Suffix(baseClass == "form-select" ? "form-select" : "form-control"), Messages.Any() ? "is-invalid" : null, InputCssClass, AdditionalAttributes.Class());
 
         private IEnumerable<string> Messages => _editContext != null && _field != null
             ? _editContext.GetValidationMessages(_field.Value) : Enumerable.Empty<string>();

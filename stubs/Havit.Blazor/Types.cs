@@ -61,6 +61,8 @@ namespace Havit.Blazor.Components.Web.Bootstrap
     internal static class Css
     {
         public static string Join(params string?[] parts) => string.Join(" ", parts.Where(p => !string.IsNullOrWhiteSpace(p)));
+        /// <summary>The class the caller passed among the unmatched attributes, merged into the component's own.</summary>
+        public static string? Class(this Dictionary<string, object>? attributes) => attributes != null && attributes.TryGetValue("class", out var c) ? c?.ToString() : null;
         public static string Name(this ThemeColor color) => color.ToString().ToLowerInvariant();
         public static string? Suffix(this ButtonSize? size, string prefix) => size switch { ButtonSize.Small => prefix + "-sm", ButtonSize.Large => prefix + "-lg", _ => null };
         public static string? Suffix(this InputSize? size, string prefix) => size switch { InputSize.Small => prefix + "-sm", InputSize.Large => prefix + "-lg", _ => null };
