@@ -9,8 +9,10 @@ cd "$(dirname "$0")/.."
 top=$PWD
 run=$top/host/run
 export MONO_IOMAP=all
-bash host/stop.sh >/dev/null 2>&1 || true
 mkdir -p "$run/tmp"
+exec 9>"$run/start.lock"
+flock 9
+bash host/stop.sh >/dev/null 2>&1 || true
 lines() { grep -v '^\s*#' "$1" | sed '/^\s*$/d' || true; }
 wait_port() { for _ in $(seq 1 ${3:-120}); do (echo >"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 0.5; done; echo "$2 did not start on port $1" >&2; return 1; }
 
@@ -21,7 +23,7 @@ if [ ! -d "$run/mysql/mysql" ]; then
 fi
 mariadbd --user=root --datadir="$run/mysql" --socket="$sock" --port=3306 --bind-address=127.0.0.1 \
   --pid-file="$run/mysql.pid" --log-error="$run/mysql.log" --character-set-server=utf8mb4 \
-  --collation-server=utf8mb4_general_ci --lower-case-table-names=1 >/dev/null 2>&1 &
+  --collation-server=utf8mb4_general_ci --lower-case-table-names=1 >/dev/null 2>&1 9>&- &
 wait_port 3306 MariaDB
 sql() { mariadb -uroot --socket="$sock" "$@"; }
 sql -e "CREATE USER IF NOT EXISTS root@'127.0.0.1'; GRANT ALL ON *.* TO root@'127.0.0.1' WITH GRANT OPTION;"
@@ -33,7 +35,7 @@ done
 # SQL Server stand-in (TDS) on 127.0.0.1:14330
 tds=stubs/SqlServer/bin/Release/net10.0/SqlServer.dll
 if [ -f "$tds" ]; then
-  nohup dotnet "$tds" 14330 >"$run/sqlserver.log" 2>&1 &
+  nohup dotnet "$tds" 14330 >"$run/sqlserver.log" 2>&1 9>&- &
   echo $! >"$run/sqlserver.pid"
   wait_port 14330 "SQL Server stand-in"
 fi
@@ -56,7 +58,7 @@ NGINX
 lines host/sites.txt | while read -r name port root; do
   fport=$((port + 1000))
   nohup fastcgi-mono-server4 --applications="/:$top/$root" --socket="tcp:127.0.0.1:$fport" \
-    --logfile="$run/$name-fastcgi.log" --loglevels=Standard >"$run/$name.log" 2>&1 &
+    --logfile="$run/$name-fastcgi.log" --loglevels=Standard >"$run/$name.log" 2>&1 9>&- &
   echo $! >"$run/$name.pid"
   cat >>"$conf" <<NGINX
   server {
@@ -74,6 +76,6 @@ NGINX
 done
 echo "}" >>"$conf"
 lines host/sites.txt | while read -r name port root; do wait_port $((port + 1000)) "$name (fastcgi)" 240; done
-nginx -c "$conf" -p "$run"
+nginx -c "$conf" -p "$run" 9>&-
 lines host/sites.txt | while read -r name port root; do wait_port "$port" "$name (nginx)"; done
 echo "web host started"

@@ -1,12 +1,15 @@
 #!/usr/bin/env bash
-# Stops what host/start.sh started.
+# Stops what host/start.sh started and waits until it is gone.
 cd "$(dirname "$0")/run" 2>/dev/null || exit 0
 [ -f nginx.pid ] && nginx -c "$PWD/nginx.conf" -p "$PWD" -s stop 2>/dev/null
+[ -f mysql.pid ] && mariadb-admin -uroot --socket="$PWD/mysql.sock" shutdown 2>/dev/null
 for f in *.pid; do
   [ -f "$f" ] || continue
-  [ "$f" = mysql.pid ] && { mariadb-admin -uroot --socket="$PWD/mysql.sock" shutdown 2>/dev/null || kill "$(cat "$f")" 2>/dev/null; rm -f "$f"; continue; }
   kill "$(cat "$f")" 2>/dev/null; rm -f "$f"
 done
 pkill -f 'fastcgi-mono-server4.exe' 2>/dev/null
-sleep 1
+for _ in $(seq 1 60); do
+  pgrep -f "fastcgi-mono-server4.exe|mariadbd --user=root --datadir=$PWD|nginx -c $PWD|SqlServer.dll" >/dev/null || break
+  sleep 0.5
+done
 exit 0
