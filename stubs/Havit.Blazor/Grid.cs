@@ -20,7 +20,6 @@ namespace Havit.Blazor.Components.Web.Bootstrap
         /// <summary>Rows wanted; null means all rows.</summary>
         public int? Count { get; init; }
         public IReadOnlyList<SortingItem<TItem>> Sorting { get; init; } = Array.Empty<SortingItem<TItem>>();
-        public CancellationToken CancellationToken { get; init; }
 
         /// <summary>Sorts and pages the whole data set in memory as this request asks.</summary>
         public GridDataProviderResult<TItem> ApplyTo(IEnumerable<TItem>? data)

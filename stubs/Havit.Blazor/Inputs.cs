@@ -67,6 +67,7 @@ namespace Havit.Blazor.Components.Web.Bootstrap
         protected override void BuildInput(RenderTreeBuilder builder)
         {
             var text = Value is DateTime date ? date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : null;
+            if (!Autocomplete) (AdditionalAttributes ??= new())["autocomplete"] = "off";
             BuildTextInput(builder, "date", text, ParseAsync);
         }
 

@@ -105,15 +105,12 @@ namespace Havit.Blazor.Components.Web.Bootstrap
     {
         public ThemeColor? Color { get; set; }
         public bool? Outline { get; set; }
-        public ButtonSize? Size { get; set; }
         public IconBase? Icon { get; set; }
         public string? CssClass { get; set; }
     }
 
     public class CardSettings
     {
-        public string? CssClass { get; set; }
-        public string? HeaderCssClass { get; set; }
         public string? BodyCssClass { get; set; }
     }
 
@@ -201,6 +198,5 @@ namespace Havit.Blazor.Components.Web.Bootstrap
 
     public class SidebarFooterTemplateContext
     {
-        public bool SidebarCollapsed { get; init; }
     }
 }
