@@ -25,6 +25,13 @@ builder.Services.ConfigureHttpJsonOptions(o => o.SerializerOptions.PropertyNamin
 var app = builder.Build();
 app.UseCors(p => p.AllowAnyOrigin().AllowAnyHeader().AllowAnyMethod());
 
+// The published app (its wwwroot) under the base path of its index.html, ahead of the routes.
+var appRoot = app.Configuration["AppRoot"];
+var root = string.IsNullOrEmpty(appRoot) || !Directory.Exists(appRoot) ? null : Path.GetFullPath(appRoot);
+if (root is not null)
+    app.UseStaticFiles(new StaticFileOptions { RequestPath = "/v", FileProvider = new PhysicalFileProvider(root), ServeUnknownFileTypes = true });
+app.UseRouting();
+
 var key = Encoding.UTF8.GetBytes(app.Configuration["JwtKey"]!);
 var tenants = app.Configuration.GetSection("Tenants").Get<string[]>()!;
 var seed = JsonNode.Parse(System.IO.File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")))!.AsObject();
@@ -169,12 +176,8 @@ app.MapPost("/firebase/o", async (HttpRequest request, string name) =>
 app.MapGet("/firebase/o/{**name}", (string name, string? token) =>
     pictures.TryGetValue(Uri.UnescapeDataString(name), out var picture) && picture.Token == token ? Results.File(picture.Data, picture.Type) : Results.NotFound());
 
-// The published app (its wwwroot) under the base path of its index.html.
-var appRoot = app.Configuration["AppRoot"];
-if (!string.IsNullOrEmpty(appRoot) && Directory.Exists(appRoot))
+if (root is not null)
 {
-    var root = Path.GetFullPath(appRoot);
-    app.UseStaticFiles(new StaticFileOptions { RequestPath = "/v", FileProvider = new PhysicalFileProvider(root), ServeUnknownFileTypes = true });
     app.MapGet("/", () => Results.Redirect("/v/"));
     app.MapFallback("/v/{**path}", () => Results.File(Path.Combine(root, "index.html"), "text/html"));
 }
