@@ -205,16 +205,17 @@ public class InventoryJobsTests(AdminSession site) : IClassFixture<AdminSession>
         Assert.Contains("(PartNumber: PN-2001)", pdf);
     }
 
-    [Theory]
-    [InlineData("/Home/Index"), InlineData("/Home/About"), InlineData("/Home/Contact"), InlineData("/Login/Index"), InlineData("/Company/Index"), InlineData("/Dashboard/Dashboard"),
-     InlineData("/Customer/Index"), InlineData("/Expensemasster/Index"), InlineData("/Expense/Expanse"), InlineData("/ProductMap/Entry"), InlineData("/Sparepart/Sparepart"),
-     InlineData("/Bill/Index"), InlineData("/Payment/PaymentIndex"), InlineData("/CustomerBalance/Index"), InlineData("/SupplierBalance/Index"), InlineData("/SalesReport/Index"),
-     InlineData("/PurchaseReport/Index"), InlineData("/DayBookReport/Index"), InlineData("/Spare_Purchase_Sales/Index"), InlineData("/Sparesale/Index"),
-     InlineData("/StockReport/StockReport"), InlineData("/Barcode/GenarateBarcode")]
-    public async Task Pages_Render(string path)
+    [Fact]
+    public async Task Pages_EveryViewRenders()
     {
-        var response = await site.Http.GetAsync(path);
-        Assert.Equal(System.Net.HttpStatusCode.OK, response.StatusCode);
-        Assert.Contains("<h2>", await response.Content.ReadAsStringAsync());
+        foreach (var path in new[] { "/Home/Index", "/Home/About", "/Home/Contact", "/Login/Index", "/Company/Index", "/Dashboard/Dashboard", "/Customer/Index",
+            "/Expensemasster/Index", "/Expense/Expanse", "/ProductMap/Entry", "/Sparepart/Sparepart", "/Bill/Index", "/Payment/PaymentIndex", "/CustomerBalance/Index",
+            "/SupplierBalance/Index", "/SalesReport/Index", "/PurchaseReport/Index", "/DayBookReport/Index", "/Spare_Purchase_Sales/Index", "/Sparesale/Index",
+            "/StockReport/StockReport", "/Barcode/GenarateBarcode" })
+        {
+            var response = await site.Http.GetAsync(path);
+            Assert.True(response.IsSuccessStatusCode, path);
+            Assert.Contains("<h2>", await response.Content.ReadAsStringAsync());
+        }
     }
 }
