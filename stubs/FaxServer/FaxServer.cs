@@ -57,14 +57,15 @@ namespace FaxServer
 
         static void ExpandJobs()
         {
-            foreach (DataRow j in DbHelperSQL.Table("SELECT * FROM Fax_Send_Job_Bill WHERE Sts=111 AND (AuditingFlag<>1 OR doflag=2) AND SendTime<=NOW()").Rows)
+            Each("SELECT * FROM Fax_Send_Job_Bill WHERE Sts=111 AND (AuditingFlag<>1 OR doflag=2) AND SendTime<=NOW()", "UPDATE Fax_Send_Job_Bill SET Sts=2 WHERE SysID=@p0", j =>
             {
                 DataTable numbers = new DataTable();
                 numbers.Columns.Add("Receiver");
                 numbers.Columns.Add("FaxNum");
                 if (Convert.ToInt32(j["isAddrText"]) == -1)
                 {
-                    foreach (string line in File.ReadAllLines(Root + j["addrTextPath"], Encoding.Default))
+                    string list = j["addrTextPath"].ToString().Replace('\\', '/');
+                    foreach (string line in File.ReadAllLines(File.Exists(list) ? list : Root + list, Encoding.Default))
                     {
                         string[] f = line.Split(';');
                         if (f.Length >= 2 && f[1].Trim() != "") numbers.Rows.Add(f[0].Trim(), f[1].Trim());
@@ -78,56 +79,66 @@ namespace FaxServer
                         j["BatchNo"] + "-" + (++n), j["BatchNo"], j["IAppCode"], j["SeqNo"], j["CompID"], j["CallerNum"], r["FaxNum"], r["Receiver"], j["Subject"], j["CoverPage"],
                         j["HasHeader"], j["Header"], j["Footer"], j["FaxFile"], j["UserFile"], j["ResendTimes"], j["ResendDelay"]);
                 DbHelperSQL.Execute("UPDATE Fax_Send_Job_Bill SET Sts=1 WHERE SysID=@p0", j["SysID"]);
+            });
+        }
+
+        /// <summary>Works each row of the query; a row that fails is marked by the given update (its key as @p0) so it does not come back.</summary>
+        static void Each(string query, string failed, Action<DataRow> work)
+        {
+            foreach (DataRow r in DbHelperSQL.Table(query).Rows)
+            {
+                try { work(r); }
+                catch (Exception e)
+                {
+                    log4net.LogManager.GetLogger("FileError").Error("fax server stand-in", e);
+                    DbHelperSQL.Execute(failed, r[0]);
+                }
             }
         }
 
         static void SendFaxes()
         {
             long fee = Convert.ToInt64(DbHelperSQL.Scalar("SELECT Fee FROM Sys_Fee WHERE FeeType=5") ?? 0L);
-            foreach (DataRow f in DbHelperSQL.Table("SELECT * FROM Fax_Send_Bill WHERE Sts=111 AND SendTime<=NOW()").Rows)
+            Each("SELECT * FROM Fax_Send_Bill WHERE Sts=111 AND SendTime<=NOW()", "UPDATE Fax_Send_Bill SET Sts=2, FinishTime=NOW() WHERE SysID=@p0", f =>
             {
                 DbHelperSQL.Execute("UPDATE Fax_Send_Bill SET Sts=112 WHERE SysID=@p0", f["SysID"]);
-                if (f["FaxNum"].ToString().Split(',')[0].Trim() == "")
-                {
-                    DbHelperSQL.Execute("UPDATE Fax_Send_Bill SET Sts=2, FinishTime=NOW() WHERE SysID=@p0", f["SysID"]);
-                    continue;
-                }
+                if (f["FaxNum"].ToString().Split(',')[0].Trim() == "") throw new InvalidOperationException("no fax number: " + f["BatchNo"]);
                 string tif = Render(f["FaxFile"].ToString(), f["BatchNo"].ToString(), f["Header"] + "");
                 int pages = f["FaxFile"].ToString().Split(',').Count(s => s.Trim() != "");
                 DbHelperSQL.Execute("UPDATE Fax_Send_Bill SET Sts=1, Pages=@p1, Fee=@p2, TifFile=@p3, FinishTime=NOW() WHERE SysID=@p0", f["SysID"], pages, pages * fee, tif);
                 DbHelperSQL.Execute("UPDATE IB_Account SET Amount=Amount-@p1 WHERE SeqNo=@p0 AND DeviceType=50 AND AccountType=1", f["SeqNo"], pages * fee);
                 DbHelperSQL.Execute("INSERT INTO IB_UserStockList (SeqNo,DeviceType,StockType,Amount,Balance,Remark,CrDate) SELECT SeqNo,50,2,@p1,Amount,@p2,NOW() FROM IB_Account"
                     + " WHERE SeqNo=@p0 AND DeviceType=50 AND AccountType=1", f["SeqNo"], -pages * fee, "fax " + f["BatchNo"]);
-            }
+            });
         }
 
         static void Previews()
         {
-            foreach (DataRow p in DbHelperSQL.Table("SELECT * FROM Fax_Send_Preview WHERE FaxTifUri IS NULL").Rows)
-                DbHelperSQL.Execute("UPDATE Fax_Send_Preview SET FaxTifUri=@p1 WHERE ID=@p0", p["ID"], Render(p["FaxFile"].ToString(), "P" + p["BatchNo"], p["Header"] + ""));
+            Each("SELECT * FROM Fax_Send_Preview WHERE FaxTifUri IS NULL", "UPDATE Fax_Send_Preview SET FaxTifUri='' WHERE ID=@p0", p =>
+                DbHelperSQL.Execute("UPDATE Fax_Send_Preview SET FaxTifUri=@p1 WHERE ID=@p0", p["ID"], Render(p["FaxFile"].ToString(), "P" + p["BatchNo"], p["Header"] + "")));
         }
 
         static void Speech()
         {
             string dir = ConfigurationManager.AppSettings["SrcFilePath"];
-            foreach (DataRow t in DbHelperSQL.Table("SELECT * FROM Fax_TTS_Request WHERE Sts=0").Rows)
+            Each("SELECT * FROM Fax_TTS_Request WHERE Sts=0", "UPDATE Fax_TTS_Request SET Sts=2 WHERE ID=@p0", t =>
             {
                 Directory.CreateDirectory(dir);
                 WriteWave(Path.Combine(dir, t["FileName"].ToString()), t["VoiceText"].ToString().Length * 1600);
                 DbHelperSQL.Execute("UPDATE Fax_TTS_Request SET Sts=1 WHERE ID=@p0", t["ID"]);
-            }
+            });
         }
 
         static void Received()
         {
-            foreach (DataRow r in DbHelperSQL.Table("SELECT * FROM Fax_Recv_Bill WHERE IsDelete=0").Rows)
+            Each("SELECT * FROM Fax_Recv_Bill WHERE IsDelete=0", "UPDATE Fax_Recv_Bill SET IsDelete=IsDelete WHERE SysID=@p0", r =>
             {
                 string path = Root + r["FaxFile"];
-                if (File.Exists(path)) continue;
+                if (File.Exists(path)) return;
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 using (Bitmap page = Page("From " + r["CallerNum"] + "\n" + r["Subject"] + "\n" + r["RecvTime"]))
                     SaveTiff(new[] { page }, path);
-            }
+            });
         }
 
         /// <summary>Renders the comma list of files (relative to FilePath) into one TIFF, one page a file; returns its relative path.</summary>

@@ -1,6 +1,6 @@
 // Stand-in for the TIFF viewer the fax pages open (TiffViewer.Html, a browser plug-in page): the page in
 // the web root shows the pages of a fax as images; this handler (TiffViewer.ashx?file=&page=) turns one
-// page of a TIFF under the web root into a PNG and tells the page count in the header X-Pages.
+// page of a TIFF under AppSettings["FilePath"] into a PNG and tells the page count in the header X-Pages.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -15,8 +15,8 @@ namespace TiffViewer
 
         public void ProcessRequest(HttpContext context)
         {
-            string root = Path.GetFullPath(context.Request.PhysicalApplicationPath);
-            string file = Path.GetFullPath(Path.Combine(root, (context.Request.QueryString["file"] ?? "").TrimStart('/')));
+            string root = Path.GetFullPath(System.Configuration.ConfigurationManager.AppSettings["FilePath"]);
+            string file = Path.GetFullPath(root + (context.Request.QueryString["file"] ?? "").TrimStart('/'));
             if (!file.StartsWith(root) || !File.Exists(file)) { context.Response.StatusCode = 404; return; }
             int page;
             int.TryParse(context.Request.QueryString["page"], out page);

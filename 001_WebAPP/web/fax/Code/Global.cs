@@ -91,17 +91,26 @@ public static class Global
     }
 }
 
-/// <summary>Where a user's files lie under AppSettings["FilePath"]: type 5 fax files, 8 address lists and seals.</summary>
+/// <summary>Where a user's files lie under AppSettings["FilePath"]: type 5 fax files, 8 address lists and seals.
+/// The pages split stored file lists on '/' and take names after the last '\\', as on Windows, so the parts are
+/// joined by '\\'. Mono opens such paths as nested folders but creates folders with '\\' in their names, so the
+/// nested folder is made here.</summary>
 public static class SysFile
 {
+    static string Made(string path)
+    {
+        Directory.CreateDirectory(ConfigurationManager.AppSettings["FilePath"] + path.Replace('\\', '/'));
+        return path;
+    }
+
     public static string GetFilePath(int seqNo, int compID, int type)
     {
-        return (compID != 0 ? compID : seqNo) + "/" + seqNo + "/" + type + "/" + DateTime.Now.ToString("yyyyMM") + "/";
+        return Made((compID != 0 ? compID : seqNo) + "\\" + seqNo + "\\" + type + "\\" + DateTime.Now.ToString("yyyyMM") + "\\");
     }
 
     public static string GetSealFilePath(int seqNo, int compID, int type)
     {
-        return (compID != 0 ? compID : seqNo) + "/" + seqNo + "/seal/";
+        return Made((compID != 0 ? compID : seqNo) + "\\" + seqNo + "\\seal\\");
     }
 }
 

@@ -15,7 +15,7 @@
   <asp:HiddenField ID="hiddimg" runat="server" />
   <asp:ImageButton ID="ImageButton1" runat="server" CommandName="Select" ImageUrl="../Images/darkblue/add.jpg" AlternateText="+" />
   <b class="group"><%# Eval("GroupName") %></b> (<%# Eval("JobFaxCount") %>)
-  <asp:DataList ID="DataListGroupSingle" runat="server" Visible="false">
+  <asp:DataList ID="DataListGroupSingle" runat="server" Visible="false" EnableViewState="false">
     <ItemTemplate><span class="member"><%# Eval("ContactorName") %> <%# Eval("PhoneNo") %> <%# Eval("Company") %></span></ItemTemplate>
   </asp:DataList>
   <asp:Label ID="lblMsg" runat="server" Visible="false" />

@@ -1,0 +1,27 @@
+using System.Text.RegularExpressions;
+
+namespace Fax.Tests;
+
+public class AddressBookTests
+{
+    [Fact]
+    public async Task GroupsOpenToTheirMembers()
+    {
+        using var site = await FaxSite.SignIn(2);
+        await site.Get("SendFax/NewAddressBook.aspx");
+        var open = Regex.Match(site.Html, "name=\"(DataListGroup\\$ctl\\d+\\$ImageButton1)\"").Groups[1].Value;
+        await site.Post(new() { [open + ".x"] = "1", [open + ".y"] = "1" });
+        Assert.Contains("Li Lei 01066660001 Alpha Ltd", site.Html);
+    }
+
+    [Fact]
+    public async Task ContactsPageMovesToPageTwo()
+    {
+        using var site = await FaxSite.SignIn(2);
+        await site.Get("SendFax/NewAddressBook_Single.aspx");
+        Assert.DoesNotContain("Zhao Min", site.Html);
+        await site.PostBack("AspNetPager1", "2");
+        Assert.Contains("Zhao Min 01066660007", site.Html);
+        Assert.DoesNotContain("Li Lei", site.Html);
+    }
+}

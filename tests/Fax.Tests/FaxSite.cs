@@ -1,0 +1,99 @@
+using System.Net;
+using System.Text;
+using System.Text.Json;
+using System.Text.RegularExpressions;
+using Tests.Shared;
+
+namespace Fax.Tests;
+
+/// <summary>A browser session on the fax site: signs in through the sign-on stand-in, posts forms back with their hidden fields, calls AjaxPro methods.</summary>
+public sealed class FaxSite : IDisposable
+{
+    private readonly HttpClient http;
+
+    public string Html { get; private set; } = "";
+    public Uri Url { get; private set; } = new("http://127.0.0.1/");
+
+    public FaxSite()
+    {
+        http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = WebHost.Site("fax") };
+    }
+
+    /// <summary>Signs the seeded user in: 1 company admin, 2 personal user, 3 extension.</summary>
+    public static async Task<FaxSite> SignIn(int seqNo)
+    {
+        var site = new FaxSite();
+        await site.Get("Test.aspx");
+        await site.Post(new() { ["TextBox1"] = seqNo.ToString(), ["Button1"] = "Button1" });
+        Assert.EndsWith("/index.aspx", site.Url.AbsolutePath);
+        return site;
+    }
+
+    public async Task<string> Get(string url)
+    {
+        using var r = await http.GetAsync(url);
+        return await Keep(r);
+    }
+
+    /// <summary>Posts the current page's form back with its hidden fields and the given fields (multipart when files are given).</summary>
+    public async Task<string> Post(Dictionary<string, string> fields, Dictionary<string, (string Name, string Text)>? files = null, string? url = null)
+    {
+        var all = Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+            .ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+        foreach (var f in fields) all[f.Key] = f.Value;
+        HttpContent body;
+        if (files == null) body = new FormUrlEncodedContent(all);
+        else
+        {
+            var mp = new MultipartFormDataContent();
+            foreach (var f in all) mp.Add(new StringContent(f.Value), f.Key);
+            foreach (var f in files)
+            {
+                // set by hand: a browser sends filename="" for an empty file field, which Add(content, name, fileName) refuses
+                var part = new ByteArrayContent(Encoding.UTF8.GetBytes(f.Value.Text));
+                part.Headers.TryAddWithoutValidation("Content-Disposition", $"form-data; name=\"{f.Key}\"; filename=\"{f.Value.Name}\"");
+                mp.Add(part);
+            }
+            body = mp;
+        }
+        using var r = await http.PostAsync(url ?? Url.PathAndQuery, body);
+        return await Keep(r);
+    }
+
+    /// <summary>Clicks a postback link (__doPostBack target and argument).</summary>
+    public Task<string> PostBack(string target, string argument = "") => Post(new() { ["__EVENTTARGET"] = target, ["__EVENTARGUMENT"] = argument });
+
+    /// <summary>Calls an [AjaxMethod] the way the AjaxPro proxy script does; returns the "value".</summary>
+    public async Task<JsonElement> Ajax(string type, string method, object? args = null)
+    {
+        using var req = new HttpRequestMessage(HttpMethod.Post, $"ajaxpro/{type},Fax.ashx") { Content = new StringContent(JsonSerializer.Serialize(args ?? new { })) };
+        req.Headers.Add("X-AjaxPro-Method", method);
+        using var r = await http.SendAsync(req);
+        using var doc = JsonDocument.Parse(await r.Content.ReadAsStringAsync());
+        Assert.False(doc.RootElement.TryGetProperty("error", out var e), e.ToString());
+        return doc.RootElement.GetProperty("value").Clone();
+    }
+
+    public async Task<HttpResponseMessage> Raw(string url) => await http.GetAsync(url);
+
+    /// <summary>Waits for the fax server stand-in (it works every two seconds) until the condition holds on a fresh load of the page.</summary>
+    public async Task<string> Until(string url, Func<string, bool> done)
+    {
+        for (int i = 0; i < 30; i++)
+        {
+            if (done(await Get(url))) return Html;
+            await Task.Delay(500);
+        }
+        throw new TimeoutException(url);
+    }
+
+    private async Task<string> Keep(HttpResponseMessage r)
+    {
+        Url = r.RequestMessage!.RequestUri!;
+        Html = await r.Content.ReadAsStringAsync();
+        Assert.True(r.IsSuccessStatusCode, $"{(int)r.StatusCode} {Url}: {Html[..Math.Min(Html.Length, 2000)]}");
+        return Html;
+    }
+
+    public void Dispose() => http.Dispose();
+}

@@ -1,0 +1,22 @@
+using System.Net;
+using System.Text.RegularExpressions;
+
+namespace Fax.Tests;
+
+public class ReceiveTests
+{
+    [Fact]
+    public async Task ReceivedFaxIsListedViewedAndDownloaded()
+    {
+        using var site = await FaxSite.SignIn(2);
+        await site.Get("ReceiveBox/ReceiveFaxList.aspx?IsDelete=0");
+        Assert.Contains(">Quotation<", site.Html);
+        var file = Regex.Match(site.Html, "sourceUrl=([^&]+)&").Groups[1].Value;
+        using var page = await site.Raw($"TiffViewer.ashx?file={file}&page=0");
+        Assert.Equal("image/png", page.Content.Headers.ContentType!.MediaType);
+        var download = WebUtility.HtmlDecode(Regex.Match(site.Html, "href='\\.\\./(BrowseFile/UpDownFiles\\.aspx[^']+)'").Groups[1].Value);
+        using var body = await site.Raw(download);
+        var bytes = await body.Content.ReadAsByteArrayAsync();
+        Assert.True(bytes.Length > 100 && bytes[0] == (byte)'I' && bytes[1] == (byte)'I', "a TIFF file");
+    }
+}

@@ -1,0 +1,67 @@
+using System.Text.RegularExpressions;
+
+namespace Fax.Tests;
+
+public class SendTests
+{
+    static Dictionary<string, string> Numbers(string first)
+    {
+        var f = new Dictionary<string, string> { ["txtLinenum0"] = first, ["txtExtention0"] = "" };
+        for (int i = 1; i < 5; i++) { f["txtLinenum" + i] = ""; f["txtExtention" + i] = ""; }
+        f["txtSendTime"] = "定时发送";
+        f["do_btnSend"] = "true";
+        return f;
+    }
+
+    [Fact]
+    public async Task TypedTextFaxIsQueuedThenSentByTheFaxServer()
+    {
+        using var site = await FaxSite.SignIn(2);
+        await site.Get("SendFax/SendSingleFax.aspx");
+        var f = Numbers("01077770001");
+        f["content"] = "rbText";
+        f["hidtext"] = "Price list";
+        await site.Post(f);
+        Assert.EndsWith("/showsendinfo1.aspx", site.Url.AbsolutePath);
+        var html = await site.Until("SendFax/SingleSend.aspx?IsDelete=0", h => Regex.IsMatch(h, "01077770001</td>.*?class=\"sts\">1<", RegexOptions.Singleline));
+        Assert.Contains(".html</a>", html);
+    }
+
+    [Fact]
+    public async Task UploadedFileFaxIsSent()
+    {
+        using var site = await FaxSite.SignIn(2);
+        await site.Get("SendFax/SendSingleFax.aspx");
+        var f = Numbers("01077770002");
+        f["content"] = "rbFile";
+        await site.Post(f, new() { ["file0"] = ("offer.txt", "offer") });
+        Assert.EndsWith("/showsendinfo1.aspx", site.Url.AbsolutePath);
+        await site.Until("SendFax/SingleSend.aspx?IsDelete=0", h => Regex.IsMatch(h, "01077770002</td>.*?class=\"sts\">1<", RegexOptions.Singleline));
+    }
+
+    [Fact]
+    public async Task GroupSendReachesEveryMemberOfTheGroup()
+    {
+        using var site = await FaxSite.SignIn(2);
+        await site.Get("SendFax/SendFax.aspx");
+        Assert.Contains("Customers(6条)", site.Html);
+        await site.Post(new() { ["Hid_Excel"] = "1", ["Hid_ExcelText"] = "Customers", ["content"] = "rbText", ["hidtext"] = "Group notice",
+            ["txtSendTime"] = "定时发送", ["do_btnSend"] = "true" }, new() { ["addrFile"] = ("", "") });
+        Assert.EndsWith("/showsendinfo1.aspx", site.Url.AbsolutePath);
+        var list = await site.Get("SendFax/GroupSendFax.aspx?IsDelete=0");
+        var batch = Regex.Match(list, "<td>Customers</td>.*?GroupSendFaxDetail.aspx\\?BatchNo=(\\w+)", RegexOptions.Singleline).Groups[1].Value;
+        await site.Until("SendFax/GroupSendFaxDetail.aspx?BatchNo=" + batch, h => Regex.Matches(h, "<td>1</td><td>1</td><td>1000</td>").Count == 6);
+        Assert.Contains("01066660007", site.Html);
+    }
+
+    [Fact]
+    public async Task ImportedNumberListIsSent()
+    {
+        using var site = await FaxSite.SignIn(2);
+        await site.Get("SendFax/SendFax.aspx");
+        await site.Post(new() { ["content"] = "rbText", ["hidtext"] = "List notice", ["txtSendTime"] = "定时发送", ["do_btnSend"] = "true" },
+            new() { ["addrFile"] = ("list.txt", "Wang;01088880001\r\nLi;01088880002\r\n") });
+        Assert.EndsWith("/showsendinfo1.aspx", site.Url.AbsolutePath);
+        await site.Until("SendFax/GroupSendFax.aspx?IsDelete=0", h => h.Contains(">2/0</td>"));
+    }
+}
