@@ -9,6 +9,7 @@ using FluentValidation;
 using Google.Cloud.Firestore;
 using Havit.Blazor.Components.Web;
 using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.AspNetCore.DataProtection;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.AspNetCore.Components.WebAssembly.Hosting;
 using Microsoft.Extensions.DependencyInjection;
@@ -38,7 +39,7 @@ using WebApp.Localization;
 using System.Globalization;
 using Microsoft.Extensions.DependencyInjection.Extensions;
 
-internal class Program
+internal partial class Program
 {
     private static async Task Main(string[] args)
     {
@@ -47,7 +48,6 @@ internal class Program
         builder.RootComponents.Add<HeadOutlet>("head::after");
 
         builder.Services.AddAuthorizationCore();
-        builder.Services.AddAuthenticationCore();
         // Both types share the name AuthenticationStateProvider. Full names keep the framework
         // base apart from the app's implementation.
         builder.Services.AddScoped<Microsoft.AspNetCore.Components.Authorization.AuthenticationStateProvider, WebApp.Providers.AuthenticationStateProvider>();

@@ -43,7 +43,7 @@ public interface INotificationService : IDisposable
     /// <summary>
     /// Show.
     /// </summary>
-    void Show(NotificationMessage message, NotificationType type, object[] titleParameters = null, object[] contentParameters = null);
+    void Show(NotificationMessage message, NotificationType type, object[] titleParameters = null, params object[] contentParameters);
     /// <summary>
     /// Clear.
     /// </summary>

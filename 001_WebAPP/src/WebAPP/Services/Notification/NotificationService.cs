@@ -93,7 +93,7 @@ public class NotificationService : INotificationService, IDisposable
 
     public void Show(NotificationMessage message, NotificationType type,
         object[] titleParameters = null,
-        object[] contentParameters = null)
+        params object[] contentParameters)
     {
         _notifications.Add(NotificationModel.Create(
             Icon(type), $"text-bg-{type.GetName(false, true)}",

@@ -4,6 +4,7 @@ using System.Text.RegularExpressions;
 using BlazorDownloadFile;
 using Data.Models;
 using Data.Models.Base;
+using Data.Views;
 using Data.Views.Base;
 using iText.IO.Font;
 using iText.IO.Font.Otf;

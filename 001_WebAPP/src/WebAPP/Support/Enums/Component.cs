@@ -106,6 +106,13 @@ public enum Component
     [Description("Precio de maquila")]
     MaquilaPrices = 42,
     [Description("Precio de Extras")]
-    ExtraPrices = 43
+    ExtraPrices = 43,
+    // Names the code uses that this enum lacked.
+    ProcessFab = 44,
+    ProcessAssm = 45,
+    DefaultHeader = 46,
+    IncomeStatement = 47,
+    SaleAll = 48,
+    IncomeStatementAmounts = 49
 }
 #endregion

@@ -11,6 +11,11 @@ public enum ComponentDisplayMode
     /// The values are explicit, so they stay fixed if members are reordered.
     /// </summary>
     Full = 0,
-    Minimal = 1
+    Minimal = 1,
+    // Names the code uses that this enum lacked.
+    List = 2,
+    Grid = 3,
+    CreateOrUpdate = 4,
+    Desktop = 5
 }
 #endregion

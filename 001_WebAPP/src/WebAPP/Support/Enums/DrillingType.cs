@@ -17,6 +17,9 @@ public enum DrillingType
     [Description("Bisagra")]
     Hinge,
     [Description("Otro")]
-    Other
+    Other,
+    // Names the code uses that this enum lacked.
+    Longitudinal,
+    Transversal
 }
 #endregion

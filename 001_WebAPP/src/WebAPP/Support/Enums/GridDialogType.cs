@@ -17,6 +17,9 @@ public enum GridDialogType
     SaleClear,
     SaleUpdate,
     Unknown,
-    SignOut
+    SignOut,
+    // Names the code uses that this enum lacked.
+    Edit,
+    SaleInput
 }
 #endregion

@@ -13,6 +13,11 @@ public enum ItemStatus
     Unchanged,
     Added,
     Modified,
-    Deleted
+    Deleted,
+    // Other names the code uses for the same states.
+    NotModified = Unchanged,
+    New = Added,
+    Updated = Modified,
+    Empty
 }
 #endregion

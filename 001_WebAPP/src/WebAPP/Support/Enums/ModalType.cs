@@ -11,6 +11,8 @@ public enum ModalType
     /// Add is zero, so the default modal type is Add.
     /// </summary>
     Add,
-    Update
+    Update,
+    // Names the code uses that this enum lacked.
+    Insert = Add
 }
 #endregion

@@ -22,6 +22,8 @@ public enum NavigationPath
     PriceCutToSize, PriceFinishes, PriceFrostedGlasses, PriceGlassFitting, PriceTempered,
     ReportCustomers, ReportGlassFittings, ReportProcessErrors,
     SaleAll, SaleControl, SaleViewer,
-    Statement
+    Statement,
+    // Names the code uses that this enum lacked.
+    StatementIncomeStatement
 }
 #endregion

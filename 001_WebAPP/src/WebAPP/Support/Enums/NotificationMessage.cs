@@ -68,6 +68,8 @@ public enum NotificationMessage
     [StringValue("Se detectó un mensaje de error inesperado.")]
     Unknown,
 
-    #endregion
+    #endregion,
+    // Names the code uses that this enum lacked.
+    Create = Add
 }
 #endregion

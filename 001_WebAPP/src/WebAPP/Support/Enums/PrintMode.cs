@@ -20,6 +20,10 @@ public enum PrintMode
     /// <summary>
     /// Print sales viewer view.
     /// </summary>
-    SaleViewer
+    SaleViewer,
+    // Names the code uses that this enum lacked.
+    All,
+    PrintOnly,
+    SaveAndPrint
 }
 #endregion

@@ -31,6 +31,8 @@ public enum PrintOption
     Label,
 
     [Description(nameof(Help))]
-    Help
+    Help,
+    // Names the code uses that this enum lacked.
+    Div
 }
 #endregion

@@ -46,6 +46,14 @@ public enum SaleConcept
     [Description("Mega")]
     FinishedMeasure,
     [Description("Moldura")]
-    GapMeasure
+    GapMeasure,
+    // Names the code uses that this enum lacked.
+    New,
+    None,
+    Repair,
+    Glass,
+    Uninstalled,
+    AluminumMaterial,
+    UnfinishedMeasure
 }
 #endregion

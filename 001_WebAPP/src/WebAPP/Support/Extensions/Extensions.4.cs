@@ -37,10 +37,10 @@ public static partial class Extensions
         return value switch
         {
             OrderCutToSize orderCutToSize => orderCutToSize.PerforationNumber is not null
-                ? $"{(onHtml ? "<div class=\"list-group-item\">" : string.Empty)}{(lineBreak == LineBreak.Zpl ? "" : BoldMarkerStart)}{(lineBreak == LineBreak.Zpl ? $"^FO30,{orderCutToSize.Initial++ * RatioY + InitialSpecsY + 40}^FD" : string.Empty)}{localizer.Modal[Localization.Shared.Forms.Perforation.Resources.Perforation_Title]}: {(lineBreak == LineBreak.Zpl ? string.Empty : BoldMarkerEnd)}{HtmlText(orderCutToSize.PerforationType ?? localizer.Shared[Localization.Shared.App.Resources.Not_Applicable], onHtml)}{Separator}{HtmlText(orderCutToSize.PerforationNumber, onHtml)}{Value(lineBreak)}{(lineBreak == LineBreak.Zpl ? "^FS" : string.Empty)}{(onHtml ? "</div>" : string.Empty)}"
+                ? $"{(onHtml ? "<div class=\"list-group-item\">" : string.Empty)}{(lineBreak == LineBreak.Zpl ? "" : BoldMarkerStart)}{(lineBreak == LineBreak.Zpl ? $"^FO30,{orderCutToSize.Initial++ * RatioY + InitialSpecsY + 40}^FD" : string.Empty)}{localizer.Modal["Perforation_Title"]}: {(lineBreak == LineBreak.Zpl ? string.Empty : BoldMarkerEnd)}{HtmlText(orderCutToSize.PerforationType ?? localizer.Shared["Not_Applicable"], onHtml)}{Separator}{HtmlText(orderCutToSize.PerforationNumber, onHtml)}{Value(lineBreak)}{(lineBreak == LineBreak.Zpl ? "^FS" : string.Empty)}{(onHtml ? "</div>" : string.Empty)}"
                 : null,
             OrderMeasure orderMeasure => orderMeasure.PerforationNumber is not null
-                ? $"{(onHtml ? "<div class=\"list-group-item\">" : string.Empty)}{(lineBreak == LineBreak.Zpl ? "" : BoldMarkerStart)}{(lineBreak == LineBreak.Zpl ? $"^FO30,{orderMeasure.Initial++ * RatioY + InitialSpecsY}^FD" : string.Empty)}{localizer.Modal[Localization.Shared.Forms.Perforation.Resources.Perforation_Title]}: {(lineBreak == LineBreak.Zpl ? string.Empty : BoldMarkerEnd)}{HtmlText(orderMeasure.PerforationType ?? localizer.Shared[Localization.Shared.App.Resources.Not_Applicable], onHtml)}{Separator}{HtmlText(orderMeasure.PerforationNumber, onHtml)}{Value(lineBreak)}{(lineBreak == LineBreak.Zpl ? "^FS" : string.Empty)}{(onHtml ? "</div>" : string.Empty)}"
+                ? $"{(onHtml ? "<div class=\"list-group-item\">" : string.Empty)}{(lineBreak == LineBreak.Zpl ? "" : BoldMarkerStart)}{(lineBreak == LineBreak.Zpl ? $"^FO30,{orderMeasure.Initial++ * RatioY + InitialSpecsY}^FD" : string.Empty)}{localizer.Modal["Perforation_Title"]}: {(lineBreak == LineBreak.Zpl ? string.Empty : BoldMarkerEnd)}{HtmlText(orderMeasure.PerforationType ?? localizer.Shared["Not_Applicable"], onHtml)}{Separator}{HtmlText(orderMeasure.PerforationNumber, onHtml)}{Value(lineBreak)}{(lineBreak == LineBreak.Zpl ? "^FS" : string.Empty)}{(onHtml ? "</div>" : string.Empty)}"
                 : null,
             _ => throw new ArgumentOutOfRangeException(nameof(value), value, null)
         } ?? string.Empty;
@@ -56,7 +56,7 @@ public static partial class Extensions
         return value switch
         {
             OrderCutToSize orderCutToSize => orderCutToSize.Separation != null
-                ? $"{(onHtml ? "<div class=\"list-group-item\">" : string.Empty)}{(lineBreak == LineBreak.Zpl ? "" : BoldMarkerStart)}{localizer.Grid[Resources.Header_Separation]}: {(lineBreak == LineBreak.Zpl ? string.Empty : BoldMarkerEnd)}{HtmlText(orderCutToSize.Separation, onHtml)}{Value(lineBreak)}{(onHtml ? "</div>" : string.Empty)}"
+                ? $"{(onHtml ? "<div class=\"list-group-item\">" : string.Empty)}{(lineBreak == LineBreak.Zpl ? "" : BoldMarkerStart)}{localizer.Grid["Header_Separation"]}: {(lineBreak == LineBreak.Zpl ? string.Empty : BoldMarkerEnd)}{HtmlText(orderCutToSize.Separation, onHtml)}{Value(lineBreak)}{(onHtml ? "</div>" : string.Empty)}"
                 : null,
             _ => throw new ArgumentOutOfRangeException(nameof(value), value, null)
         } ?? string.Empty;
@@ -68,7 +68,7 @@ public static partial class Extensions
         return value switch
         {
             OrderCutToSize orderCutToSize => orderCutToSize.Gas
-                ? $"{(onHtml ? "<div class=\"list-group-item\">" : string.Empty)}{(lineBreak == LineBreak.Zpl ? "" : BoldMarkerStart)}{localizer.Grid[Resources.Header_Gas]}: {(lineBreak == LineBreak.Zpl ? string.Empty : BoldMarkerEnd)}{localizer.Shared[Localization.Shared.App.Resources.Applicable]}{Value(lineBreak)}{(onHtml ? "</div>" : string.Empty)}"
+                ? $"{(onHtml ? "<div class=\"list-group-item\">" : string.Empty)}{(lineBreak == LineBreak.Zpl ? "" : BoldMarkerStart)}{localizer.Grid["Header_Gas"]}: {(lineBreak == LineBreak.Zpl ? string.Empty : BoldMarkerEnd)}{localizer.Shared["Applicable"]}{Value(lineBreak)}{(onHtml ? "</div>" : string.Empty)}"
                 : null,
             _ => throw new ArgumentOutOfRangeException(nameof(value), value, null)
         } ?? string.Empty;
@@ -80,7 +80,7 @@ public static partial class Extensions
         return value switch
         {
             OrderCutToSize orderCutToSize => orderCutToSize.Pieces is not null
-                ? $"{(onHtml ? "<div class=\"list-group-item\">" : string.Empty)}{(lineBreak == LineBreak.Zpl ? "" : BoldMarkerStart)}{(lineBreak == LineBreak.Zpl ? $"^FO500,{orderCutToSize.Initial * 20 + 460}^FD" : string.Empty)}{localizer.Grid[Resources.Header_Pieces]}: {(lineBreak == LineBreak.Zpl ? string.Empty : BoldMarkerEnd)}{HtmlText(orderCutToSize.Pieces, onHtml)}{Value(lineBreak)}{(lineBreak == LineBreak.Zpl ? "^FS" : string.Empty)}{(onHtml ? "</div>" : string.Empty)}"
+                ? $"{(onHtml ? "<div class=\"list-group-item\">" : string.Empty)}{(lineBreak == LineBreak.Zpl ? "" : BoldMarkerStart)}{(lineBreak == LineBreak.Zpl ? $"^FO500,{orderCutToSize.Initial * 20 + 460}^FD" : string.Empty)}{localizer.Grid["Header_Pieces"]}: {(lineBreak == LineBreak.Zpl ? string.Empty : BoldMarkerEnd)}{HtmlText(orderCutToSize.Pieces, onHtml)}{Value(lineBreak)}{(lineBreak == LineBreak.Zpl ? "^FS" : string.Empty)}{(onHtml ? "</div>" : string.Empty)}"
                 : null,
             _ => throw new ArgumentOutOfRangeException(nameof(value), value, null)
         } ?? string.Empty;
@@ -363,6 +363,6 @@ public static partial class Extensions
         };
 
         // If nothing is produced, the text "not applicable" is shown instead of an empty list.
-        return (MarkupString)$"{(onHtml ? "<div class=\"list-group list-group-flush\">" : string.Empty)}{(String.IsNullOrEmpty(specs) ? localizer.Shared[Localization.Shared.App.Resources.Not_Applicable] : specs)}{(onHtml ? "</div>" : string.Empty)}";
+        return (MarkupString)$"{(onHtml ? "<div class=\"list-group list-group-flush\">" : string.Empty)}{(String.IsNullOrEmpty(specs) ? localizer.Shared["Not_Applicable"] : specs)}{(onHtml ? "</div>" : string.Empty)}";
     }
 }

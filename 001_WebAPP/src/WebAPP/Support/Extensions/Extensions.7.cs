@@ -99,6 +99,7 @@ public static partial class Extensions
             NavigationPath.SaleControl => "/v/sale/control",
             NavigationPath.SaleViewer => "/v/sale/viewer",
             NavigationPath.Statement => "/v/statement",
+            NavigationPath.StatementIncomeStatement => "/v/statement/income-statement",
             _ => throw new ArgumentOutOfRangeException(nameof(navigationPath), navigationPath, null)
         };
     }
@@ -126,7 +127,7 @@ public static partial class Extensions
     /// </summary>
     public static string ToCurrency(this float? value, ILocalizer? localizer = null, bool canBeNegative = false)
     {
-        return value is not null ? value.Value.ToCurrency(localizer, canBeNegative) : localizer is not null ? localizer.Shared[Message.Not_Applicable] : ((float)0).ToCurrency();
+        return value is not null ? value.Value.ToCurrency(localizer, canBeNegative) : localizer is not null ? localizer.Shared["Not_Applicable"] : ((float)0).ToCurrency();
     }
 
     /// <summary>
@@ -136,19 +137,19 @@ public static partial class Extensions
     /// </summary>
     public static string ToCurrency(this float value, ILocalizer? localizer = null, bool hasNegative = false)
     {
-        return value >= 0 ? value.ToString("C", CultureInfo.CurrentCulture) : hasNegative ? value.ToString("C", CultureInfo.CurrentCulture) : localizer is not null ? localizer.Shared[Message.Not_Applicable] : value.ToString("C", CultureInfo.CurrentCulture);
+        return value >= 0 ? value.ToString("C", CultureInfo.CurrentCulture) : hasNegative ? value.ToString("C", CultureInfo.CurrentCulture) : localizer is not null ? localizer.Shared["Not_Applicable"] : value.ToString("C", CultureInfo.CurrentCulture);
     }
 
     public static string ToCurrency(this decimal? value, ILocalizer? localizer = null, bool canBeNegative = false)
     {
         // The null fallback formats zero through the float overload, so it uses the same
         // current-culture currency format as the decimal path.
-        return value is not null ? value.Value.ToCurrency(localizer, canBeNegative) : localizer is not null ? localizer.Shared[Message.Not_Applicable] : ((float)0).ToCurrency();
+        return value is not null ? value.Value.ToCurrency(localizer, canBeNegative) : localizer is not null ? localizer.Shared["Not_Applicable"] : ((float)0).ToCurrency();
     }
 
     public static string ToCurrency(this decimal value, ILocalizer? localizer = null, bool hasNegative = false)
     {
-        return value >= 0 ? value.ToString("C", CultureInfo.CurrentCulture) : hasNegative ? value.ToString("C", CultureInfo.CurrentCulture) : localizer is not null ? localizer.Shared[Message.Not_Applicable] : value.ToString("C", CultureInfo.CurrentCulture);
+        return value >= 0 ? value.ToString("C", CultureInfo.CurrentCulture) : hasNegative ? value.ToString("C", CultureInfo.CurrentCulture) : localizer is not null ? localizer.Shared["Not_Applicable"] : value.ToString("C", CultureInfo.CurrentCulture);
     }
 
     #endregion Currency
@@ -250,7 +251,7 @@ public static partial class Extensions
             _ => throw new ArgumentOutOfRangeException(nameof(selector), selector, null)
         };
 
-        return string.IsNullOrEmpty(result) ? localizer.Shared[Message.Not_Applicable] : result;
+        return string.IsNullOrEmpty(result) ? localizer.Shared["Not_Applicable"] : result;
     }
 
     /// <summary>

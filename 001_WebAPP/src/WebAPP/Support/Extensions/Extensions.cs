@@ -33,7 +33,7 @@ namespace WebApp.Support.Extensions
         /// Sizes are in pixels as (width, height). Containers and bars return (0, 0), so their size
         /// has to come from elsewhere; an unknown context throws.
         /// </summary>
-        public static (int Width, int Height) Dimensions(this CanvasContext canvasContext) => canvasContext switch {
+        public static (int width, int height) Dimensions(this CanvasContext canvasContext) => canvasContext switch {
             CanvasContext.Container => (0, 0),
             CanvasContext.BaseRegular => (516, 1016),
             CanvasContext.BaseSmall => (300, 815),

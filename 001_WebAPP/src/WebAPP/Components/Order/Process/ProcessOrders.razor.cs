@@ -35,6 +35,7 @@ using static WebApp.Support.Enums.PriorityType;
 using static WebApp.Support.Enums.ProcessOrder;
 using static WebApp.Support.Enums.UserRole;
 using static WebApp.Support.Extensions.Extensions;
+using Extensions = WebApp.Support.Extensions.Extensions;
 
 namespace WebApp.Components.Order.Process;
 
@@ -65,12 +66,12 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
     protected override async Task OnInitializedAsync()
     {
         // Initialize runs first because the storage keys below are built from Settings.
-        Initialize(GetRole((await AuthenticationState).User));
+        Initialize(Extensions.GetRole((await AuthenticationState).User));
 
         // The page size and the selected process persist in local storage. Page size is stored per
         // component and role; the first page size and the Cut stage are the defaults.
-        _itemsPerPage = LocalStorage.Get(ItemsPerPage(Settings.Component, Settings.UserRole), Constants.ItemsPerPage[0]);
-        _process = LocalStorage.Get("process", ToInt(ProcessOrder.Cut));
+        _itemsPerPage = LocalStorage.Get(Extensions.ItemsPerPage(Settings.Component, Settings.UserRole), Constants.ItemsPerPage[0]);
+        _process = LocalStorage.Get("process", Extensions.ToInt(ProcessOrder.Cut));
 
         await DataProvider();
     }
@@ -101,10 +102,10 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
     {
         // Normal priority cards are coloured by process status and high priority cards by the
         // priority itself. Any other priority value throws while rendering.
-        var color = To<PriorityType>(value.Priority) switch
+        var color = Extensions.To<PriorityType>(value.Priority) switch
         {
-            Normal => GetName<ProcessOrder>(To<ProcessOrder>(value.Status), false, true),
-            PriorityType.High => GetName<PriorityType>(PriorityType.High, false, true),
+            Normal => Extensions.GetName<ProcessOrder>(Extensions.To<ProcessOrder>(value.Status), false, true),
+            PriorityType.High => Extensions.GetName<PriorityType>(PriorityType.High, false, true),
             _ => throw new ArgumentOutOfRangeException(nameof(value.Priority), value.Priority, null)
         };
         
@@ -129,14 +130,14 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
         {
             if (await DataService.Post(_processError) is not null)
             {
-                NotificationService.Show(NotificationMessage.Add, Success, null, Preposition(ProcessErrorReport, Loc), Singular(ProcessErrorReport, Loc));
+                NotificationService.Show(NotificationMessage.Add, Success, null, Extensions.Preposition(ProcessErrorReport, Loc), Extensions.Singular(ProcessErrorReport, Loc));
             }
         }
         else if (!new ObjectsComparer.Comparer<ProcessError>().Compare(_processError, _processErrorSource))
         {
             if (await DataService.Put(_processError))
             {
-                NotificationService.Show(NotificationMessage.Update, Success, null, Preposition(ProcessErrorReport, Loc), Singular(ProcessErrorReport, Loc));
+                NotificationService.Show(NotificationMessage.Update, Success, null, Extensions.Preposition(ProcessErrorReport, Loc), Extensions.Singular(ProcessErrorReport, Loc));
             }
         }
 
@@ -150,7 +151,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
         // the dialog stays open with the chosen value.
         if (await DataService.Put(_orderProcessView!, "/status"))
         {
-            NotificationService.Show(NotificationMessage.Update, Success, null, Preposition(ProcessErrorReport, Loc), Singular(ProcessErrorReport, Loc));
+            NotificationService.Show(NotificationMessage.Update, Success, null, Extensions.Preposition(ProcessErrorReport, Loc), Extensions.Singular(ProcessErrorReport, Loc));
             await _modalManualProcessControl!.HideAsync();
             await DataProvider();
         }
@@ -159,7 +160,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
     private async Task OnItemsPerPageChanged(int value)
     {
         _itemsPerPage = value;
-        LocalStorage.Set(ItemsPerPage(Settings.Component, Settings.UserRole), value);
+        LocalStorage.Set(Extensions.ItemsPerPage(Settings.Component, Settings.UserRole), value);
         // A different page size changes the page count, so paging restarts at the first page.
         _currentPageIndex = 0;
         await DataProvider();
@@ -228,7 +229,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
     {
        // Every sale concept maps to one of the three detail views. A concept missing from this
        // switch throws, so new concepts must be listed here.
-       _model = To<SaleConcept>(order.Concept) switch
+       _model = Extensions.To<SaleConcept>(order.Concept) switch
         {
             SaleConcept.CutToSize or SaleConcept.FlatEdgeTempered or SaleConcept.SeamedEdgeTempered or 
                 SaleConcept.TemplateTempered or SaleConcept.TemplateNotTempered or SaleConcept.LaminateTempered or
@@ -262,7 +263,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
             _ => throw new ArgumentOutOfRangeException(nameof(_model), _model, null)
         };
 
-        return processes.Select(i => new KeyValuePair<int, string>(ToInt(i), Extensions.ToString(i, Loc)));
+        return processes.Select(i => new KeyValuePair<int, string>(Extensions.ToInt(i), Extensions.ToString(i, Loc)));
     }
     
     private async Task Details(OrderProcessView order, bool asAdmin = false)
@@ -322,7 +323,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
         builder.AddAttribute(12, "Label", "Process");
         builder.AddAttribute(13, "Nullable", false);
         builder.AddAttribute(14, "AutoSort", false);
-        builder.AddAttribute(15, "Data", ToCollection<ProcessOrder>(Loc));
+        builder.AddAttribute(15, "Data", Extensions.ToCollection<ProcessOrder>(Loc));
         builder.AddAttribute(16, "Value", _process);
         builder.AddAttribute(17, "ValueExpression", (Expression<Func<int>>)(() => _process));
         builder.AddAttribute(18, "ValueChanged", EventCallback.Factory.Create<int>(this, async value =>
@@ -359,7 +360,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
                 builder.AddAttribute(30, "HeaderCssClass", HeaderCss(item));
                 builder.AddAttribute(31, "HeaderTemplate", (RenderFragment)(header =>
                 {
-                    header.AddContent(32, Selector(item, "Id", Loc));
+                    header.AddContent(32, Extensions.Selector(item, "Id", Loc));
 
                     if (item.ReportId.HasValue)
                     {
@@ -422,7 +423,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
                         form.OpenComponent<ComplexInput>(66);
                         form.AddAttribute(67, "Label", Loc.Form["Label_Note"].Value);
                         form.AddAttribute(68, "ContainerCssClass", "w-100");
-                        form.AddAttribute(69, "Value", Selector(item, "NoteId", Loc));
+                        form.AddAttribute(69, "Value", Extensions.Selector(item, "NoteId", Loc));
                         form.CloseComponent();
                         form.CloseElement();
 
@@ -430,7 +431,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
                         form.AddAttribute(72, "class", "col-6 mb-3");
                         form.OpenComponent<ComplexInput>(73);
                         form.AddAttribute(74, "Label", Loc.Form["Label_Priority"].Value);
-                        form.AddAttribute(75, "Value", Selector(item, "Priority", Loc));
+                        form.AddAttribute(75, "Value", Extensions.Selector(item, "Priority", Loc));
                         form.CloseComponent();
                         form.CloseElement();
 
@@ -438,7 +439,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
                         form.AddAttribute(78, "class", "col-12 mb-3");
                         form.OpenComponent<ComplexInput>(79);
                         form.AddAttribute(80, "Label", Loc.Form["Label_Customer"].Value);
-                        form.AddAttribute(81, "Value", Selector(item, "Customer", Loc));
+                        form.AddAttribute(81, "Value", Extensions.Selector(item, "Customer", Loc));
                         form.CloseComponent();
                         form.CloseElement();
 
@@ -446,7 +447,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
                         form.AddAttribute(84, "class", "col-12 mb-3");
                         form.OpenComponent<ComplexInput>(85);
                         form.AddAttribute(86, "Label", Loc.Form["Label_PriorityDate"].Value);
-                        form.AddAttribute(87, "Value", Selector(item, "Date", Loc));
+                        form.AddAttribute(87, "Value", Extensions.Selector(item, "Date", Loc));
                         form.CloseComponent();
                         form.CloseElement();
 
@@ -454,7 +455,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
                         form.AddAttribute(90, "class", "col-12");
                         form.OpenComponent<ComplexInput>(91);
                         form.AddAttribute(92, "Label", Loc.Form["Label_Concept"].Value);
-                        form.AddAttribute(93, "Value", Selector(item, "Concept", Loc));
+                        form.AddAttribute(93, "Value", Extensions.Selector(item, "Concept", Loc));
                         form.CloseComponent();
                         form.CloseElement();
 
@@ -510,7 +511,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
 
             // _model is used unchecked here, so the details dialog must only be shown after _model
             // has been loaded.
-            header.AddContent(117, Loc.Modal["OrderDetails_Title", Selector(_model!, "Id", Loc)].Value);
+            header.AddContent(117, Loc.Modal["OrderDetails_Title", Extensions.Selector(_model!, "Id", Loc)].Value);
             header.CloseElement();
         }));
         builder.AddAttribute(118, "BodyTemplate", (RenderFragment)(body =>
@@ -564,7 +565,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
         builder.CloseComponent();
 
         builder.OpenComponent<HxModal>(148);
-        builder.AddAttribute(149, "Title", ModalTitle(ProcessErrorReport, ModalType, Loc));
+        builder.AddAttribute(149, "Title", Extensions.ModalTitle(ProcessErrorReport, ModalType, Loc));
         builder.AddAttribute(150, "DialogCssClass", ModalCss);
         builder.AddAttribute(151, "ShowCloseButton", ShouldCall);
         builder.AddAttribute(152, "BodyTemplate", (RenderFragment)(body =>
@@ -589,7 +590,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
                 form.AddAttribute(163, "class", "col-12 col-sm-3 mb-3");
                 form.OpenComponent<ComplexInput>(164);
                 form.AddAttribute(165, "Label", Loc.Form["Label_Id"].Value);
-                form.AddAttribute(166, "Value", Selector(_processError!, "Id", Loc));
+                form.AddAttribute(166, "Value", Extensions.Selector(_processError!, "Id", Loc));
                 form.CloseComponent();
                 form.CloseElement();
 
@@ -597,7 +598,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
                 form.AddAttribute(169, "class", "col-12 col-sm-5 mb-3");
                 form.OpenComponent<ComplexInput>(170);
                 form.AddAttribute(171, "Label", Loc.Form["Label_Order"].Value);
-                form.AddAttribute(172, "Value", Selector(_processError!, "OrderId", Loc));
+                form.AddAttribute(172, "Value", Extensions.Selector(_processError!, "OrderId", Loc));
                 form.CloseComponent();
                 form.CloseElement();
 
@@ -636,7 +637,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
                 form.OpenComponent<HxSelect<int?, KeyValuePair<int, string>>>(202);
                 form.AddAttribute(203, "Label", Loc.Form["Label_Process"].Value);
                 // NotApplicable is not offered as the process for a report.
-                form.AddAttribute(204, "Data", ToCollection<ProcessOrder>(Loc).Where(i => i.Key != ToInt(ProcessOrder.NotApplicable)));
+                form.AddAttribute(204, "Data", Extensions.ToCollection<ProcessOrder>(Loc).Where(i => i.Key != Extensions.ToInt(ProcessOrder.NotApplicable)));
                 form.AddAttribute(205, "TextSelector", new Func<KeyValuePair<int, string>, string>(i => i.Value));
                 form.AddAttribute(206, "ValueSelector", new Func<KeyValuePair<int, string>, int?>(i => i.Key));
                 form.AddAttribute(207, "Nullable", false);

@@ -244,16 +244,16 @@ public partial class SalesControl : TabComponent<Note, Note>
                         {
                             OrderCutToSize o => await DataService.Delete<OrderCutToSize>(o.Id)
                                 ? NotificationType.Success
-                                : NotificationType.Error,
+                                : NotificationType.Danger,
                             OrderGlassFitting o => await DataService.Delete<OrderGlassFitting>(o.Id)
                                 ? NotificationType.Success
-                                : NotificationType.Error,
+                                : NotificationType.Danger,
                             OrderGlassSheet o => await DataService.Delete<OrderGlassSheet>(o.Id)
                                 ? NotificationType.Success
-                                : NotificationType.Error,
+                                : NotificationType.Danger,
                             OrderMeasure o => await DataService.Delete<OrderMeasure>(o.Id)
                                 ? NotificationType.Success
-                                : NotificationType.Error,
+                                : NotificationType.Danger,
                             _ => type
                         };
                         message = NotificationMessage.DeleteOrder;

@@ -102,7 +102,7 @@ namespace WebApp.Components.Sales.Control
                             return false;
                         }
 
-                        var comparer = new Comparer<OrderCutToSize>();
+                        var comparer = new ObjectsComparer.Comparer<OrderCutToSize>();
                         // Differences is written back onto the same object on each pass, so it is
                         // excluded along with the status fields. Otherwise the previous result
                         // would count as a change.
@@ -132,7 +132,7 @@ namespace WebApp.Components.Sales.Control
                             return false;
                         }
 
-                        var comparer = new Comparer<OrderGlassFitting>();
+                        var comparer = new ObjectsComparer.Comparer<OrderGlassFitting>();
                         comparer.AddComparerOverride(() => thisOrder.Differences, DoNotCompareValueComparer.Instance);
                         comparer.IgnoreMember(nameof(OrderGlassFitting.ItemStatus));
                         comparer.IgnoreMember(nameof(OrderGlassFitting.Differences));
@@ -156,7 +156,7 @@ namespace WebApp.Components.Sales.Control
                             return false;
                         }
 
-                        var comparer = new Comparer<OrderGlassSheet>();
+                        var comparer = new ObjectsComparer.Comparer<OrderGlassSheet>();
                         comparer.AddComparerOverride(() => thisOrder.Differences, DoNotCompareValueComparer.Instance);
                         comparer.IgnoreMember(nameof(OrderGlassSheet.ItemStatus));
                         comparer.IgnoreMember(nameof(OrderGlassSheet.Differences));
@@ -180,7 +180,7 @@ namespace WebApp.Components.Sales.Control
                             return false;
                         }
 
-                        var comparer = new Comparer<OrderMeasure>();
+                        var comparer = new ObjectsComparer.Comparer<OrderMeasure>();
                         comparer.AddComparerOverride(() => thisOrder.Differences, DoNotCompareValueComparer.Instance);
                         comparer.IgnoreMember(nameof(OrderMeasure.ItemStatus));
                         comparer.IgnoreMember(nameof(OrderMeasure.Differences));
