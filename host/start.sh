@@ -68,7 +68,6 @@ lines host/sites.txt | while read -r name port root; do
       include /etc/nginx/fastcgi_params;
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
       fastcgi_param PATH_INFO "";
-      fastcgi_index Default.aspx;
       fastcgi_pass 127.0.0.1:$fport;
     }
   }
