@@ -25,9 +25,11 @@ builder.Services.ConfigureHttpJsonOptions(o => o.SerializerOptions.PropertyNamin
 var app = builder.Build();
 app.UseCors(p => p.AllowAnyOrigin().AllowAnyHeader().AllowAnyMethod());
 
-// The published app (its wwwroot) under the base path of its index.html, ahead of the routes.
+// The published app (its wwwroot; a relative AppRoot is taken from this project's folder) under
+// the base path of its index.html, ahead of the routes.
 var appRoot = app.Configuration["AppRoot"];
-var root = string.IsNullOrEmpty(appRoot) || !Directory.Exists(appRoot) ? null : Path.GetFullPath(appRoot);
+var root = string.IsNullOrEmpty(appRoot) ? null : Path.GetFullPath(appRoot, app.Environment.ContentRootPath);
+if (!Directory.Exists(root)) root = null;
 if (root is not null)
     app.UseStaticFiles(new StaticFileOptions { RequestPath = "/v", FileProvider = new PhysicalFileProvider(root), ServeUnknownFileTypes = true });
 app.UseRouting();
