@@ -10,7 +10,7 @@ public class Store
 {
     /// <summary>Every Data.Models class with an int Id, under its lower-cased name (the app's endpoint).</summary>
     public static readonly Dictionary<string, Type> Sets = typeof(IDatabaseModel).Assembly.GetTypes()
-        .Where(t => t.IsClass && !t.IsAbstract && t.Namespace == "Data.Models" && t.GetProperty("Id")?.PropertyType == typeof(int))
+        .Where(t => t.IsClass && !t.IsAbstract && !t.IsNested && t.Namespace == "Data.Models" && t.GetProperty("Id")?.PropertyType == typeof(int))
         .ToDictionary(t => t.Name.ToLowerInvariant());
 
     /// <summary>The order lists of a note and the sets they are kept in.</summary>

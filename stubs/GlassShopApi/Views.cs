@@ -12,7 +12,7 @@ public static class Views
 {
     /// <summary>Every Data.Views type by its endpoint name (CustomerView → customer).</summary>
     public static readonly Dictionary<string, Type> Types = typeof(IViewModel).Assembly.GetTypes()
-        .Where(t => t.Namespace == "Data.Views" && t.Name.EndsWith("View"))
+        .Where(t => !t.IsNested && t.Namespace == "Data.Views" && t.Name.EndsWith("View"))
         .ToDictionary(t => t.Name[..^4].ToLowerInvariant());
 
     /// <summary>Filter names the grids send for a field of another name.</summary>
