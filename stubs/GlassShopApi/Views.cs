@@ -15,7 +15,7 @@ public static class Views
         .Where(t => !t.IsNested && t.Namespace == "Data.Views" && t.Name.EndsWith("View"))
         .ToDictionary(t => t.Name[..^4].ToLowerInvariant());
 
-    /// <summary>Filter names the grids send for a field of another name.</summary>
+    /// <summary>Fields the grids' filter names stand for where a row has no field of that name.</summary>
     private static readonly Dictionary<string, string> FilterFields = new()
     {
         ["SaleConcept"] = "Concept", ["PriorityType"] = "Priority", ["GlassFittingPriceType"] = "PriceType", ["Period"] = "Date", ["Process"] = "Status"
@@ -143,16 +143,17 @@ public static class Views
         {
             var pair = part.Split(':', 2);
             if (pair.Length < 2) continue;
-            var field = FilterFields.GetValueOrDefault(pair[0], pair[0]);
+            var name = pair[0];
+            var alias = FilterFields.GetValueOrDefault(name, name);
             var values = pair[1].Split('_');
             if (pair[0] == "Period")
             {
                 var format = CultureInfo.GetCultureInfo(string.IsNullOrEmpty(culture) ? "en-US" : culture);
                 if (!DateTime.TryParse(values[0], format, out var start) || !DateTime.TryParse(values[^1], format, out var end)) continue;
-                rows = rows.Where(i => Lookup(i, field) is { } date && (DateTime)date >= start && (DateTime)date < end.AddDays(1));
+                rows = rows.Where(i => Lookup(i, alias) is not { } date || ((DateTime)date >= start && (DateTime)date < end.AddDays(1)));
             }
             else
-                rows = rows.Where(i => Lookup(i, field) is not { } value || values.Contains(value.ToString()));
+                rows = rows.Where(i => (Lookup(i, name) ?? Lookup(i, alias)) is not { } value || values.Contains(value.ToString()));
         }
         return rows;
     }
