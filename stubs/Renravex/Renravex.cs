@@ -163,9 +163,10 @@ namespace Renravex.Comm.InterfaceValidate
                 return BitConverter.ToString(h.ComputeHash(Encoding.UTF8.GetBytes(text))).Replace("-", "");
         }
 
+        /// <summary>The site's own key encoding (InterfaceWeb_Globals), so values keyed in the browser through it read back here.</summary>
         public static string SetKey(string text)
         {
-            return Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
+            return InterfaceWeb.InterfaceWeb_Globals.SetKey(text);
         }
 
         public static string SetKey(string sessionID, string sessionKey, string key)
@@ -175,7 +176,7 @@ namespace Renravex.Comm.InterfaceValidate
 
         public static string GetKey(string text)
         {
-            return Encoding.UTF8.GetString(Convert.FromBase64String(text));
+            return InterfaceWeb.InterfaceWeb_Globals.GetKey(text);
         }
 
         public static string GetParam(string sessionID, string sessionKey, int productID, string extra)

@@ -1,6 +1,6 @@
 -- Fax site database (MariaDB behind the SQL Server stand-in). Money in 1/10000 yuan.
 -- Fax_Send_Bill.Sts: 111 waiting, 112 sending, 1 sent, 2 failed, 3 could not be sent.
--- IB_SerUser.UserType: 1 personal user, 3 enterprise admin, 4 extension.
+-- IB_SerUser.UserType: 1 personal user, 3 enterprise admin (CompID = the company's number), 4 extension (CompID = its company).
 CREATE TABLE IB_SerUser (SeqNo INT AUTO_INCREMENT PRIMARY KEY, CompID INT NOT NULL DEFAULT 0, UserType INT NOT NULL, UserAccount VARCHAR(50) NOT NULL UNIQUE,
   UserName VARCHAR(50), UserPassword VARCHAR(64), LineNum VARCHAR(30), Extension VARCHAR(10) NOT NULL DEFAULT '', AreaCode VARCHAR(10), BeginDate DATETIME, EndDate DATETIME,
   IAppCode VARCHAR(30), ServicePath VARCHAR(100), ParentServiceID INT NOT NULL DEFAULT 0, Theme INT NOT NULL DEFAULT 0, State INT NOT NULL DEFAULT 1, LastModifyedTime DATETIME);
@@ -50,7 +50,7 @@ CREATE TABLE Fax_UserSealList (SealID INT AUTO_INCREMENT PRIMARY KEY, SeqNo INT,
 
 -- Seed: one company (its admin, SeqNo 1), one personal user (2), one extension of the company (3).
 INSERT INTO IB_SerUser (SeqNo,CompID,UserType,UserAccount,UserName,UserPassword,LineNum,Extension,AreaCode,BeginDate,EndDate,IAppCode,ServicePath,ParentServiceID,Theme,State,LastModifyedTime) VALUES
- (1,0,3,'demo_corp','Demo Admin','E10ADC3949BA59ABBE56E057F20F883E','01085550001','','010','2026-01-01','2030-12-31','renravex','0001.',1,0,1,NOW()),
+ (1,1,3,'demo_corp','Demo Admin','E10ADC3949BA59ABBE56E057F20F883E','01085550001','','010','2026-01-01','2030-12-31','renravex','0001.',1,0,1,NOW()),
  (2,0,1,'demo_user','Demo User','E10ADC3949BA59ABBE56E057F20F883E','01085550002','','010','2026-01-01','2030-12-31','renravex','0001.',1,0,1,NOW()),
  (3,1,4,'demo_ext','Demo Extension','E10ADC3949BA59ABBE56E057F20F883E','01085550001','801','010','2026-01-01','2030-12-31','renravex','0001.',1,0,1,NOW());
 INSERT INTO IB_SerUserInfo (SeqNo,IdentityCard,Email,Mobile,JobPhone,HomePhone,Fax,Address,PostCode,Sex,Remark) VALUES

@@ -179,7 +179,7 @@ namespace Fax.BLL
         /// <summary>type 0 and 2 (send): all of the user's voices; 1 (receive): those marked for playing to callers (VoiceState 1).</summary>
         public DataSet Get_FaxUserVoiceFile_List(int seqNo, int type, int userType, string lineNum)
         {
-            return DbHelperSQL.Query("SELECT VoiceNo, FileName, SrcFileName, VoiceType, VoiceState, CrDate FROM Fax_Voice_List WHERE SeqNo=@p0 AND IsDelete=0 AND (@p1<>1 OR VoiceState=1) ORDER BY CrDate", seqNo, type);
+            return DbHelperSQL.Query("SELECT VoiceNo, SeqNo, FileName, SrcFileName, VoiceType, VoiceState, CrDate FROM Fax_Voice_List WHERE SeqNo=@p0 AND IsDelete=0 AND (@p1<>1 OR VoiceState=1) ORDER BY CrDate", seqNo, type);
         }
 
         public DataSet Get_FaxUserVoiceFile_Set(int seqNo)

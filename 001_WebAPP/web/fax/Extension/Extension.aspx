@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Extension_Extension" %>
 <!DOCTYPE html>
 <html>
-<head><meta charset="utf-8" /><title>Fax</title></head>
+<head><meta charset="utf-8" /><title>Fax</title><link href="../Styles/Default.css" rel="stylesheet" /><script src="../Scripts/fax.js"></script></head>
 <body>
 <form id="form1" runat="server">
   <asp:TextBox ID="txtExtension" runat="server" />
@@ -11,7 +11,7 @@
   <asp:TextBox ID="txtUserPassword" runat="server" />
   <asp:TextBox ID="txtRepeatUserPassword" runat="server" />
   <asp:TextBox ID="txtUserName" runat="server" />
-  <asp:DropDownList ID="selSex" runat="server" />
+  <asp:DropDownList ID="selSex" runat="server"><asp:ListItem Value="1">男</asp:ListItem><asp:ListItem Value="2">女</asp:ListItem></asp:DropDownList>
   <asp:TextBox ID="txtIdentityCard" runat="server" />
   <asp:TextBox ID="txtPostCode" runat="server" />
   <asp:TextBox ID="txtEmail" runat="server" />

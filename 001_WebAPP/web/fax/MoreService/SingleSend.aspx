@@ -2,7 +2,7 @@
 <%@ Register Assembly="Fax" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <!DOCTYPE html>
 <html>
-<head id="Head1" runat="server"><meta charset="utf-8" /><title>Fax</title></head>
+<head id="Head1" runat="server"><meta charset="utf-8" /><title>Fax</title><link href="../Styles/Default.css" rel="stylesheet" /><script src="../Scripts/fax.js"></script></head>
 <body>
 <form id="form1" runat="server">
   <asp:Button ID="selexport" runat="server" Text="selexport" OnClick="selexport_Click" />

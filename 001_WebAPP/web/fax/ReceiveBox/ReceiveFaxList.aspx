@@ -27,6 +27,7 @@
   <asp:BoundField DataField="Subject" HeaderText="主题" />
   <asp:TemplateField HeaderText="查看"><ItemTemplate><a href='../TiffViewer.Html?isSn=0&sourceUrl=<%# Eval("FaxFile") %>&virtualDir=<%= FaxVirtualPath %>' target="_blank" onclick="ReceiveFaxAjax.UpdateFaxViewSts('<%# Eval("SysID") %>')">查看</a></ItemTemplate></asp:TemplateField>
   <asp:TemplateField HeaderText="下载"><ItemTemplate><a href='../BrowseFile/UpDownFiles.aspx?url=<%# Server.UrlEncode(recFilePath + Eval("FaxFile")) %>&filename=<%# Eval("SysID") %>'>下载</a></ItemTemplate></asp:TemplateField>
+  <asp:TemplateField HeaderText="转发"><ItemTemplate><a href='../SendFax/TransFax.aspx?FaxFile=<%# Server.UrlEncode(Eval("FaxFile").ToString()) %>&SysID=<%# Eval("SysID") %>'>转发</a></ItemTemplate></asp:TemplateField>
   <asp:BoundField DataField="SysID" HeaderText="编号" />
 </Columns>
 </asp:GridView>

@@ -52,3 +52,4 @@ function pickRow(box) {
     for (var i = 0; i < inputs.length; i++) if (inputs[i].type == 'checkbox' && inputs[i].checked && inputs[i].value) ids.push(inputs[i].value);
     byId('hidList').value = ['&nbsp;'].concat(ids).join(',');
 }
+function transFax() { return chkform(document.forms[0]); }
