@@ -77,11 +77,11 @@ public static class Views
                 return row;
             })));
 
-    /// <summary>The details of one order for a process stage (-1: any stage), or null.</summary>
+    /// <summary>The details of one order for a process stage (-1: any stage), or null when the order has passed that stage.</summary>
     public static JsonObject? Details(Store store, string set, int id, int process)
     {
         var order = store.Find(set, id);
-        if (order is null || (process != -1 && (int?)order["Status"] != process)) return null;
+        if (order is null || (process != -1 && ((int?)order["Status"] ?? 0) > process)) return null;
 
         var row = store.Expand(set, order);
         var note = store.Find("note", (int?)order["NoteId"]);

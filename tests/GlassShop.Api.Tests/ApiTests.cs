@@ -137,9 +137,10 @@ public class ApiTests(WebApplicationFactory<Program> factory) : IClassFixture<We
         var grid = await Get(client, $"/api/orderprocess/view?page=1&pageSize=10&orderBy=Priority;DESC&search=&filterBy=OrderConcept:65;Id:{orderId}&culture=es-MX");
         var row = grid!["Items"]!.AsArray().Single()!.AsObject();
         Assert.Equal("Claro 6 mm", (string?)row["Specs"]);
-        Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"/api/ordercuttosize/{orderId}/2")).StatusCode);
 
         Assert.Equal(HttpStatusCode.NoContent, (await Send(client, HttpMethod.Put, $"/api/orderprocess/status/{orderId}", new { Id = orderId, Concept = 0, Status = 2 })).StatusCode);
+        // An order past a process stage is not found there.
+        Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"/api/ordercuttosize/{orderId}/1")).StatusCode);
         var details = await Get(client, $"/api/ordercuttosize/{orderId}/2");
         Assert.Equal(1, (int)details!["Priority"]!);
         Assert.Equal("1 x 0.5", (string?)details["Dimensions"]);
