@@ -51,13 +51,16 @@ public static class Views
         "orderprocess" => ProcessOrders(store),
         "customer" => All(store, name).Select(i => { i["PersonType"] = i["Type"]?.DeepClone(); i["RFC"] = i["Rfc"]?.DeepClone(); return i; }),
         "payroll" => All(store, name).Select(i => { i["Period"] = $"{(DateTime?)Lookup(i, "StartDate"):yyyy-MM-dd} - {(DateTime?)Lookup(i, "EndDate"):yyyy-MM-dd}"; return i; }),
-        "note" => Notes(store).Select(i => { i["Customer"] = (string?)i["CustomerName"] ?? (string?)Lookup(i, "Customer"); i["Process"] = i["Status"]?.DeepClone(); return i; }),
+        "note" => All(store, name).Select(i => { i["Customer"] = (string?)i["CustomerName"] ?? (string?)Lookup(i, "Customer"); i["Process"] = i["Status"]?.DeepClone(); return i; }),
         _ => All(store, name)
     };
 
     private static IEnumerable<JsonObject> All(Store store, string set) => store.Rows(set).Select(i => store.Expand(set, i)).ToList();
 
-    public static IEnumerable<JsonObject> Notes(Store store) => All(store, "note").Where(i => (bool)i["IsActive"]!);
+    private static IEnumerable<JsonObject> Notes(Store store) => All(store, "note").Where(i => (bool)i["IsActive"]!);
+
+    /// <summary>The active notes as the sales grid shows them.</summary>
+    private static IEnumerable<JsonObject> Sales(Store store) => Source(store, "note").Where(i => (bool)i["IsActive"]!);
 
     /// <summary>Every active order of the active notes, as the process grid shows it.</summary>
     private static IEnumerable<JsonObject> ProcessOrders(Store store) =>
@@ -66,8 +69,7 @@ public static class Views
             .Select(order =>
             {
                 var row = store.Expand(set.Key, order);
-                var concept = (int?)order["Concept"] ?? 11;
-                row["Concept"] = concept;
+                row["Concept"] = (int?)order["Concept"] ?? 11;
                 row["OrderConcept"] = set.Value;
                 row["Date"] = note["Date"]!.DeepClone();
                 row["Priority"] = note["Priority"]?.DeepClone();
@@ -97,11 +99,11 @@ public static class Views
     /// <summary>Rows per customer of the filtered notes, the glass fittings sold, the process errors.</summary>
     public static IEnumerable<JsonObject> Report(Store store, string name, Func<IEnumerable<JsonObject>, IEnumerable<JsonObject>> filter) => name switch
     {
-        "customer" => filter(Source(store, "note")).GroupBy(i => (int?)i["CustomerId"] ?? 0).Select(g => new JsonObject
+        "customer" => filter(Sales(store)).GroupBy(i => (int?)i["CustomerId"] ?? 0).Select(g => new JsonObject
         {
             ["Id"] = g.Key, ["IsActive"] = true, ["Name"] = (string?)g.First()["Customer"], ["Total"] = g.Sum(i => (double?)i["Total"] ?? 0)
         }),
-        "glass-fitting" => filter(Source(store, "note").SelectMany(note => note["GlassFittingOrders"]!.AsArray().Select(i =>
+        "glass-fitting" => filter(Sales(store).SelectMany(note => note["GlassFittingOrders"]!.AsArray().Select(i =>
         {
             var row = i!.AsObject().DeepClone().AsObject();
             row["Date"] = note["Date"]!.DeepClone();
@@ -115,7 +117,7 @@ public static class Views
     /// <summary>The income statement rows (one per note) and the takings per day by payment type.</summary>
     public static IEnumerable<JsonObject> Statement(Store store, string name, Func<IEnumerable<JsonObject>, IEnumerable<JsonObject>> filter)
     {
-        var notes = filter(Source(store, "note")).ToList();
+        var notes = filter(Sales(store)).ToList();
         if (name == "all")
             return notes.Select(note =>
             {
