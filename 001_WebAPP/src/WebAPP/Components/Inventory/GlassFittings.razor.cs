@@ -217,7 +217,7 @@ public class GlassFittings : GridComponent<GlassFittingView, GlassFitting>
         builder.AddAttribute(121, "SortKeySelector", SortKey("Minimum"));
         // The Minimum column is shown only to Admin and Warehouse roles. The stock badge still
         // uses the minimum for every role.
-        builder.AddAttribute(122, "Visible", Settings.UserRole is UserRole.Admin or UserRole.Warehouse);
+        builder.AddAttribute(122, "Visible", Settings.UserRole is UserRole.Administration or UserRole.Warehouse);
         builder.AddAttribute(123, "ItemTemplate", GridItemTemplate(124, "Minimum"));
         builder.CloseComponent();
         builder.AddMarkupContent(127, "\n        ");

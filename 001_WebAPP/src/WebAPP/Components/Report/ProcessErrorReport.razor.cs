@@ -125,7 +125,7 @@ public class ProcessErrorReport : GridComponent<ProcessErrorReportView, ProcessE
                     formBuilder.AddAttribute(139, "ShowPredefinedDates", (object)(bool?)false);
                     // Only administrators and accounting can change the date. Other roles see the
                     // stored value but cannot alter it.
-                    formBuilder.AddAttribute(140, "Enabled", (object)(bool?)(Settings.UserRole is UserRole.Administrator or UserRole.Accounting));
+                    formBuilder.AddAttribute(140, "Enabled", (object)(bool?)(Settings.UserRole is UserRole.Administration or UserRole.Accounting));
                     formBuilder.AddAttribute(141, "Value", (object)ModelItem.Date);
                     formBuilder.AddAttribute(142, "ValueChanged", EventCallback.Factory.Create<DateTime?>(this, value => ModelItem.Date = value));
                     // ValueExpression tells the input which model field it is bound to. Validation
@@ -172,7 +172,7 @@ public class ProcessErrorReport : GridComponent<ProcessErrorReportView, ProcessE
                     // collection rather than being sorted alphabetically.
                     formBuilder.AddAttribute(167, "AutoSort", false);
                     // The same role rule as the date applies to the process field.
-                    formBuilder.AddAttribute(168, "Enabled", (object)(bool?)(Settings.UserRole is UserRole.Administrator or UserRole.Accounting));
+                    formBuilder.AddAttribute(168, "Enabled", (object)(bool?)(Settings.UserRole is UserRole.Administration or UserRole.Accounting));
                     formBuilder.AddAttribute(169, "Value", (object)ModelItem.Process);
                     formBuilder.AddAttribute(170, "ValueChanged", EventCallback.Factory.Create<int?>(this, value => ModelItem.Process = value));
                     formBuilder.AddAttribute(171, "ValueExpression", (Expression<Func<int?>>)(() => ModelItem.Process));

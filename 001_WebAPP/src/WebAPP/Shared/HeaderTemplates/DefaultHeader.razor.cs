@@ -255,7 +255,7 @@ namespace WebApp.Shared.HeaderTemplates
             // A missing role claim gives null, which never equals Administrator, so the section is
             // hidden.
             var role = context.User.FindFirst(ClaimTypes.Role)?.Value.To<UserRole>();
-            if (role == UserRole.Administrator)
+            if (role == UserRole.Administration)
             {
                 builder.OpenComponent<HorizontalDivider>(82);
                 builder.CloseComponent();

@@ -16,6 +16,6 @@ public enum ComponentDisplayMode
     List = 2,
     Grid = 3,
     CreateOrUpdate = 4,
-    Desktop = 5
+    ReadOnly = 5
 }
 #endregion

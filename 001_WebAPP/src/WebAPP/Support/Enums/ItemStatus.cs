@@ -14,10 +14,6 @@ public enum ItemStatus
     Added,
     Modified,
     Deleted,
-    // Other names the code uses for the same states.
-    NotModified = Unchanged,
-    New = Added,
-    Updated = Modified,
     Empty
 }
 #endregion

@@ -11,8 +11,6 @@ public enum ModalType
     /// Add is zero, so the default modal type is Add.
     /// </summary>
     Add,
-    Update,
-    // Names the code uses that this enum lacked.
-    Insert = Add
+    Update
 }
 #endregion

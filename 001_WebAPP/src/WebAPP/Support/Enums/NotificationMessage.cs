@@ -68,8 +68,6 @@ public enum NotificationMessage
     [StringValue("Se detectó un mensaje de error inesperado.")]
     Unknown,
 
-    #endregion,
-    // Names the code uses that this enum lacked.
-    Create = Add
+    #endregion
 }
 #endregion

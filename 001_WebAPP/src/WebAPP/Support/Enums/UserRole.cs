@@ -9,15 +9,12 @@ public enum UserRole
 {
     /// <summary>
     /// The numbers are the ones the role filters send ("Role:0_1_2_3_4" for every employee role).
-    /// Administrator and Admin are other names the code uses for Administration.
     /// </summary>
     Administration = 0,
     Sales = 1,
     Accounting = 2,
     Warehouse = 3,
     Operation = 4,
-    Unknown = 5,
-    Administrator = Administration,
-    Admin = Administration
+    Unknown = 5
 }
 #endregion

@@ -199,7 +199,7 @@ public static partial class Extensions
     /// </summary>
     public static bool Modified(this IOrderModel value)
     {
-        return value.ItemStatus.To<ItemStatus>() is ItemStatus.New or ItemStatus.Updated or ItemStatus.Deleted && value.IsActive;
+        return value.ItemStatus.To<ItemStatus>() is ItemStatus.Added or ItemStatus.Modified or ItemStatus.Deleted && value.IsActive;
     }
 
     /// <summary>
@@ -212,7 +212,7 @@ public static partial class Extensions
         {
             null => string.Empty,
             ComponentDisplayMode.Full => string.Empty,
-            ComponentDisplayMode.Minimal => value.ItemStatus.To<ItemStatus>() is ItemStatus.Empty or ItemStatus.Updated or ItemStatus.Deleted && value.IsActive ? $"Mark" : string.Empty,
+            ComponentDisplayMode.Minimal => value.ItemStatus.To<ItemStatus>() is ItemStatus.Empty or ItemStatus.Modified or ItemStatus.Deleted && value.IsActive ? $"Mark" : string.Empty,
             _ => throw new ArgumentOutOfRangeException(nameof(settings.DisplayMode), settings.DisplayMode, null)
         };
     }

@@ -272,7 +272,7 @@ namespace WebApp.Support.Extensions
         /// </summary>
         public static string ModalTitle(this Component value, ModalType type, ILocalizer localizer) =>
             localizer.Modal[type.GetName() + "_Title",
-                type == ModalType.Insert
+                type == ModalType.Add
                     ? value.DefiniteArticle(localizer)
                     : value.Preposition(localizer),
                 localizer.Shared["New" + (value.IsFeminine() ? "-Fem" : string.Empty)].Value.ToLower(),

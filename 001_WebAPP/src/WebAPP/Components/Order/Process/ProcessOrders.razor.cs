@@ -87,7 +87,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
             _query = 
             (
                 string.Empty, 
-                LocalStorage.Get(GridFilters(Settings.Component, Settings.UserRole), new FilterModel()).FilterString(Settings.Component, DisplayMode)
+                LocalStorage.Get(Extensions.GridFilters(Settings.Component, Settings.UserRole), new FilterModel()).FilterString(Settings.Component, DisplayMode)
             );
         }
         
@@ -257,9 +257,9 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
         // have set _model first, or this throws.
         var processes = _model switch
         {
-            OrderCutToSizeDetailsView item => GetProcessList(item),
-            OrderGlassSheetDetailsView => GetProcessList(),
-            OrderMeasureDetailsView item => GetProcessList(item),
+            OrderCutToSizeDetailsView item => Extensions.GetProcessList(item),
+            OrderGlassSheetDetailsView => Extensions.GetProcessList(),
+            OrderMeasureDetailsView item => Extensions.GetProcessList(item),
             _ => throw new ArgumentOutOfRangeException(nameof(_model), _model, null)
         };
 
@@ -276,7 +276,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
     {
         // The employee list is loaded before the dialog opens so the employee select has data on
         // first render.
-        await ListService.GetEmployees(includeNull: true);
+        await ListService.GetEmployees(onlyActive: true);
         
         // An order without a report id gets a new report, filled with defaults and tied to the
         // selected process, the order's concept and its id.

@@ -72,7 +72,7 @@ public partial class SalesControl : TabComponent<Note, Note>
 
     private void RenderMeasure(RenderTreeBuilder builder)
     {
-        builder.OpenComponent<Measure>(163);
+        builder.OpenComponent<Tabs.Measure>(163);
         builder.AddAttribute(164, "TabTypeChanged", EventCallback.Factory.Create<TabType>(this, OnTabChanged));
         builder.AddAttribute(165, "SystemModel", SystemModel);
         builder.AddAttribute(166, "DisplayMode", DisplayMode);

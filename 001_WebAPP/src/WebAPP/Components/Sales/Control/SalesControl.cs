@@ -77,7 +77,7 @@ namespace WebApp.Components.Sales.Control
 
         private bool SearchForModifications(IOrderModel orderModel)
         {
-            if (DisplayMode == FormDisplayMode.ReadOnly || ModelItem is null)
+            if (DisplayMode == ComponentDisplayMode.ReadOnly || ModelItem is null)
             {
                 return false;
             }
@@ -114,7 +114,7 @@ namespace WebApp.Components.Sales.Control
                         // Compare returns true when no member differs. The enum status is stored
                         // as its int form.
                         thisOrder.ItemStatus = (comparer.Compare(thisNote, thisOrder, out var differences) 
-                                                    ? ItemStatus.NotModified 
+                                                    ? ItemStatus.Unchanged 
                                                     : ItemStatus.Modified)
                                                     .ToInt<ItemStatus>();
 
@@ -138,7 +138,7 @@ namespace WebApp.Components.Sales.Control
                         comparer.IgnoreMember(nameof(OrderGlassFitting.Differences));
 
                         thisOrder.ItemStatus = (comparer.Compare(thisNote, thisOrder, out var differences)
-                                                    ? ItemStatus.NotModified
+                                                    ? ItemStatus.Unchanged
                                                     : ItemStatus.Modified)
                                                     .ToInt<ItemStatus>();
 
@@ -162,7 +162,7 @@ namespace WebApp.Components.Sales.Control
                         comparer.IgnoreMember(nameof(OrderGlassSheet.Differences));
 
                         thisOrder.ItemStatus = (comparer.Compare(thisNote, thisOrder, out var differences)
-                                                    ? ItemStatus.NotModified
+                                                    ? ItemStatus.Unchanged
                                                     : ItemStatus.Modified)
                                                     .ToInt<ItemStatus>();
 
@@ -212,7 +212,7 @@ namespace WebApp.Components.Sales.Control
                         comparer.IgnoreMember(nameof(OrderMeasure.GlassTypeCutToSizeLaminateArmored));
 
                         thisOrder.ItemStatus = (comparer.Compare(thisNote, thisOrder, out var differences)
-                                                    ? ItemStatus.NotModified
+                                                    ? ItemStatus.Unchanged
                                                     : ItemStatus.Modified)
                                                     .ToInt<ItemStatus>();
 
@@ -244,7 +244,7 @@ namespace WebApp.Components.Sales.Control
                 IsUpdated: orderModel.ItemStatus.To<ItemStatus>() == ItemStatus.Modified ||
                          orderModel.ItemStatus.To<ItemStatus>() == ItemStatus.Deleted ||
                          orderModel.ItemStatus.To<ItemStatus>() == ItemStatus.Deleted && !orderModel.IsActive,
-                IsActive: orderModel.ItemStatus.To<ItemStatus>() == ItemStatus.NotModified ||
+                IsActive: orderModel.ItemStatus.To<ItemStatus>() == ItemStatus.Unchanged ||
                           orderModel.ItemStatus.To<ItemStatus>() == ItemStatus.Added ||
                           orderModel.ItemStatus.To<ItemStatus>() == ItemStatus.Deleted && !orderModel.IsActive,
                 IsNew: orderModel.ItemStatus.To<ItemStatus>() == ItemStatus.Added

@@ -160,7 +160,7 @@ public partial class SalesControl : TabComponent<Note, Note>
             content.AddAttribute(12, "Note", ViewItem);
             content.AddAttribute(13, "DisplayMode", DisplayMode);
             content.AddAttribute(14, "OrderAdded", EventCallback.Factory.Create<(IOrderModel, IOrderModel, bool)>(this, OnOrderAdded));
-            content.AddAttribute(15, "OrderSelected", EventCallback.Factory.Create<IOrderModel>(this, async i => await OnOrderSelected(i)));
+            content.AddAttribute(15, "OrderSelected", EventCallback.Factory.Create<IOrderModel>(this, async i => await OnOrderEdit(i)));
             content.AddAttribute(16, "OrderDeleted", EventCallback.Factory.Create<IOrderModel>(this, OnOrderDeleted));
             content.AddAttribute(17, "OrderRestored", EventCallback.Factory.Create<IOrderModel>(this, OnOrderRestored));
             // The async lambda lets InitializeNote receive its true argument while still being

@@ -571,7 +571,7 @@ public abstract class GridComponent<TView, TModel> : BaseComponent<TView, TModel
 
         ModalType = modalType;
 
-        if (modalType == ModalType.Insert)
+        if (modalType == ModalType.Add)
         {
             ModelItem = await EntityService.GetDefaults(default(TModel));
             if (typeof(TModel) == typeof(Payroll))
@@ -695,7 +695,7 @@ public abstract class GridComponent<TView, TModel> : BaseComponent<TView, TModel
         var success = false;
         var warning = false;
 
-        if (ModalType == ModalType.Insert)
+        if (ModalType == ModalType.Add)
         {
             if (typeof(TModel) != typeof(TemperedPrice))
             {
@@ -739,7 +739,7 @@ public abstract class GridComponent<TView, TModel> : BaseComponent<TView, TModel
         // warning is never set, so the notice shown is always Success.
         if (success)
         {
-            NotificationService.Show(ModalType == ModalType.Insert ? NotificationMessage.Create : NotificationMessage.Update, 
+            NotificationService.Show(ModalType == ModalType.Add ? NotificationMessage.Add : NotificationMessage.Update, 
                 warning ? NotificationType.Warning : NotificationType.Success, null, Settings.Component.Preposition(Loc),
                 Settings.Component.Singular(Loc));
 

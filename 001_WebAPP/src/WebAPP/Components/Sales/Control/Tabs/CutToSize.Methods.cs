@@ -345,8 +345,8 @@ public partial class CutToSize
     {
         if (Settings.Component == Component.CutToSize)
         {
-            await ListService.GetGlassTypes(currentlyImplemented: true, SaleConcept);
-            await ListService.GetGlassSpecs(currentlyImplemented: true, ModelItem.GlassTypeId);
+            await ListService.GetGlassTypes(onlyActive: true, SaleConcept);
+            await ListService.GetGlassSpecs(onlyActive: true, ModelItem.GlassTypeId);
         }
 
         await _modalGlassSpecs!.ShowAsync();
@@ -365,7 +365,7 @@ public partial class CutToSize
         ModelItem.GlassType = ListService.GlassTypes.FirstOrDefault(i => i.Id == ModelItem.GlassTypeId);
         ModelItem.GlassSpecs = null;
         
-        await ListService.GetGlassSpecs(currentlyImplemented: true, ModelItem.GlassTypeId);
+        await ListService.GetGlassSpecs(onlyActive: true, ModelItem.GlassTypeId);
     }
     
     private void OnGlassThicknessChanged(int? value)

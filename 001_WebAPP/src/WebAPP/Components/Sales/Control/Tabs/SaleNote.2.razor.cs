@@ -79,7 +79,7 @@ namespace WebApp.Components.Sales.Control.Tabs
                 builder2.AddAttribute(28, "CssClass", "bg-transparent");
                 // The date input is disabled, yet AllowClear still depends on the role. Only
                 // Administrator and Accounting get the clear option.
-                builder2.AddAttribute(29, "AllowClear", Settings.UserRole is UserRole.Administrator || Settings.UserRole is UserRole.Accounting);
+                builder2.AddAttribute(29, "AllowClear", Settings.UserRole is UserRole.Administration || Settings.UserRole is UserRole.Accounting);
                 builder2.AddAttribute(30, "Value", Note.Date);
                 builder2.AddAttribute<DateTime?>(31, "ValueChanged", EventCallback.Factory.Create<DateTime?>(this, __value => Note.Date = __value));
                 builder2.AddAttribute(32, "ValueExpression", (Expression<Func<DateTime?>>)(() => Note.Date));
@@ -450,7 +450,7 @@ namespace WebApp.Components.Sales.Control.Tabs
                 // other mode only Administrator and Accounting can. The same ternary is repeated
                 // for branch, adjustments, advance, priority and freight, so a change to the rule
                 // has to be made in every copy.
-                builder2.AddAttribute(238, "Enabled", Settings.DisplayMode is not ComponentDisplayMode.Grid ? Settings.UserRole is UserRole.Administrator || Settings.UserRole is UserRole.Accounting : true);
+                builder2.AddAttribute(238, "Enabled", Settings.DisplayMode is not ComponentDisplayMode.Grid ? Settings.UserRole is UserRole.Administration || Settings.UserRole is UserRole.Accounting : true);
                 builder2.AddAttribute(239, "Value", Note.PaymentType);
                 builder2.AddAttribute<int?>(240, "ValueChanged", EventCallback.Factory.Create<int?>(this, __value => Note.PaymentType = __value));
                 builder2.AddAttribute(241, "ValueExpression", (Expression<Func<int?>>)(() => Note.PaymentType));
@@ -469,7 +469,7 @@ namespace WebApp.Components.Sales.Control.Tabs
                 builder2.AddAttribute(251, "AutoSort", false);
                 // This uses a pattern combinator ("or") where the sibling fields use ||. Both
                 // forms mean the same role test.
-                builder2.AddAttribute(252, "Enabled", Settings.DisplayMode is not ComponentDisplayMode.Grid ? Settings.UserRole is UserRole.Administrator or UserRole.Accounting : true);
+                builder2.AddAttribute(252, "Enabled", Settings.DisplayMode is not ComponentDisplayMode.Grid ? Settings.UserRole is UserRole.Administration or UserRole.Accounting : true);
                 builder2.AddAttribute(253, "Value", Note.BranchOffice);
                 builder2.AddAttribute<int?>(254, "ValueChanged", EventCallback.Factory.Create<int?>(this, __value => Note.BranchOffice = __value));
                 builder2.AddAttribute(255, "ValueExpression", (Expression<Func<int?>>)(() => Note.BranchOffice));
@@ -530,7 +530,7 @@ namespace WebApp.Components.Sales.Control.Tabs
                 // recompute.
                 builder2.AddAttribute<float?>(288, "ValueChanged", EventCallback.Factory.Create<float?>(this, OnAdjustmentsChanged));
                 builder2.AddAttribute(289, "ValueExpression", (Expression<Func<float?>>)(() => Note.Adjustments));
-                builder2.AddAttribute(290, "Enabled", Settings.DisplayMode is not ComponentDisplayMode.Grid ? Settings.UserRole is UserRole.Administrator || Settings.UserRole is UserRole.Accounting : true);
+                builder2.AddAttribute(290, "Enabled", Settings.DisplayMode is not ComponentDisplayMode.Grid ? Settings.UserRole is UserRole.Administration || Settings.UserRole is UserRole.Accounting : true);
                 builder2.CloseComponent();
                 builder2.CloseElement();
                 builder2.CloseElement();
@@ -564,7 +564,7 @@ namespace WebApp.Components.Sales.Control.Tabs
                 // the balance on screen.
                 builder2.AddAttribute<float?>(311, "ValueChanged", EventCallback.Factory.Create<float?>(this, OnAdvancedChanged));
                 builder2.AddAttribute(312, "ValueExpression", (Expression<Func<float?>>)(() => Note.Advance));
-                builder2.AddAttribute(313, "Enabled", Settings.DisplayMode is not ComponentDisplayMode.Grid ? Settings.UserRole is UserRole.Administrator || Settings.UserRole is UserRole.Accounting : true);
+                builder2.AddAttribute(313, "Enabled", Settings.DisplayMode is not ComponentDisplayMode.Grid ? Settings.UserRole is UserRole.Administration || Settings.UserRole is UserRole.Accounting : true);
                 builder2.CloseComponent();
                 builder2.CloseElement();
                 builder2.AddMarkupContent(314, "\n                        ");
@@ -629,7 +629,7 @@ namespace WebApp.Components.Sales.Control.Tabs
                 // && binds tighter than ||, so this reads as: Grid mode, or Minimal mode for an
                 // Administrator, or Minimal mode for Accounting. Any other role in Minimal mode,
                 // and every other display mode, gets no submit button.
-                if (Settings.DisplayMode is ComponentDisplayMode.Grid || (Settings.DisplayMode is ComponentDisplayMode.Minimal && Settings.UserRole is UserRole.Administrator || Settings.DisplayMode is ComponentDisplayMode.Minimal && Settings.UserRole is UserRole.Accounting))
+                if (Settings.DisplayMode is ComponentDisplayMode.Grid || (Settings.DisplayMode is ComponentDisplayMode.Minimal && Settings.UserRole is UserRole.Administration || Settings.DisplayMode is ComponentDisplayMode.Minimal && Settings.UserRole is UserRole.Accounting))
                 {
                     builder2.OpenComponent<HxSubmit>(338);
                     // The text key is built from the display mode. Grid mode gives
@@ -750,7 +750,7 @@ namespace WebApp.Components.Sales.Control.Tabs
                     builder3.AddAttribute(396, "TextSelector", (Func<KeyValuePair<int, string>, string?>)((i) => i.Value));
                     builder3.AddAttribute(397, "Nullable", false);
                     builder3.AddAttribute(398, "AutoSort", false);
-                    builder3.AddAttribute(399, "Enabled", Settings.DisplayMode is not ComponentDisplayMode.Grid ? Settings.UserRole is UserRole.Administrator || Settings.UserRole is UserRole.Accounting : true);
+                    builder3.AddAttribute(399, "Enabled", Settings.DisplayMode is not ComponentDisplayMode.Grid ? Settings.UserRole is UserRole.Administration || Settings.UserRole is UserRole.Accounting : true);
                     builder3.CloseComponent();
                     builder3.CloseElement();
                     builder3.AddMarkupContent(400, "\n                ");
@@ -764,7 +764,7 @@ namespace WebApp.Components.Sales.Control.Tabs
                     // Credit. Then the role or mode rule also applies. Unlike the other fields,
                     // Grid mode is one alternative inside the && rather than the ternary's true
                     // branch, so Grid mode still needs Credit.
-                    builder3.AddAttribute(406, "Enabled", Note.Priority == (int)PriorityType.Credit && (Settings.DisplayMode is ComponentDisplayMode.Grid || Settings.UserRole is UserRole.Administrator || Settings.UserRole is UserRole.Accounting));
+                    builder3.AddAttribute(406, "Enabled", Note.Priority == (int)PriorityType.Credit && (Settings.DisplayMode is ComponentDisplayMode.Grid || Settings.UserRole is UserRole.Administration || Settings.UserRole is UserRole.Accounting));
                     builder3.AddAttribute(407, "Value", Note.PriorityPayment);
                     builder3.AddAttribute<float?>(408, "ValueChanged", EventCallback.Factory.Create<float?>(this, __value => Note.PriorityPayment = __value));
                     builder3.AddAttribute(409, "ValueExpression", (Expression<Func<float?>>)(() => Note.PriorityPayment));
@@ -781,7 +781,7 @@ namespace WebApp.Components.Sales.Control.Tabs
                     builder3.AddAttribute(416, "Label", Loc.Form["Label_PriorityDate"]);
                     builder3.AddAttribute(417, "Autocomplete", false);
                     builder3.AddAttribute(418, "AllowClear", false);
-                    builder3.AddAttribute(419, "Enabled", Note.Priority == (int)PriorityType.Credit && (Settings.DisplayMode is ComponentDisplayMode.Grid || Settings.UserRole is UserRole.Administrator || Settings.UserRole is UserRole.Accounting));
+                    builder3.AddAttribute(419, "Enabled", Note.Priority == (int)PriorityType.Credit && (Settings.DisplayMode is ComponentDisplayMode.Grid || Settings.UserRole is UserRole.Administration || Settings.UserRole is UserRole.Accounting));
                     builder3.AddAttribute(420, "Value", Note.PriorityDate);
                     builder3.AddAttribute<DateTime?>(421, "ValueChanged", EventCallback.Factory.Create<DateTime?>(this, __value => Note.PriorityDate = __value));
                     builder3.AddAttribute(422, "ValueExpression", (Expression<Func<DateTime?>>)(() => Note.PriorityDate));
@@ -793,7 +793,7 @@ namespace WebApp.Components.Sales.Control.Tabs
                     builder3.AddAttribute(425, "class", "col-6");
                     builder3.OpenComponent<HxInputText>(426);
                     builder3.AddAttribute(427, "Label", Loc.Form["Label_PriorityHour"]);
-                    builder3.AddAttribute(428, "Enabled", Note.Priority == (int)PriorityType.Credit && (Settings.DisplayMode is ComponentDisplayMode.Grid || Settings.UserRole is UserRole.Administrator || Settings.UserRole is UserRole.Accounting));
+                    builder3.AddAttribute(428, "Enabled", Note.Priority == (int)PriorityType.Credit && (Settings.DisplayMode is ComponentDisplayMode.Grid || Settings.UserRole is UserRole.Administration || Settings.UserRole is UserRole.Accounting));
                     builder3.AddAttribute(429, "Value", Note.PriorityHour);
                     builder3.AddAttribute<string?>(430, "ValueChanged", EventCallback.Factory.Create<string?>(this, __value => Note.PriorityHour = __value));
                     builder3.AddAttribute(431, "ValueExpression", (Expression<Func<string?>>)(() => Note.PriorityHour));
@@ -807,7 +807,7 @@ namespace WebApp.Components.Sales.Control.Tabs
                     builder3.OpenComponent<HxInputNumber<float?>>(435);
                     builder3.AddAttribute(436, "Label", Loc.Form["Label_Freight"]);
                     builder3.AddAttribute(437, "InputGroupStartText", "$");
-                    builder3.AddAttribute(438, "Enabled", Settings.DisplayMode is not ComponentDisplayMode.Grid ? Settings.UserRole is UserRole.Administrator || Settings.UserRole is UserRole.Accounting : true);
+                    builder3.AddAttribute(438, "Enabled", Settings.DisplayMode is not ComponentDisplayMode.Grid ? Settings.UserRole is UserRole.Administration || Settings.UserRole is UserRole.Accounting : true);
                     builder3.AddAttribute(439, "Value", Note.Freight);
                     builder3.AddAttribute<float?>(440, "ValueChanged", EventCallback.Factory.Create<float?>(this, __value => Note.Freight = __value));
                     builder3.AddAttribute(441, "ValueExpression", (Expression<Func<float?>>)(() => Note.Freight));
@@ -1138,9 +1138,9 @@ namespace WebApp.Components.Sales.Control.Tabs
             builder.OpenComponent<HxModal>(609);
             builder.AddAttribute(610, "Title", Loc.Modal["SystemGenerator_Title"]);
             builder.AddAttribute(611, "ShowCloseButton", false);
-            // The body comes from SystemGeneratorBodyTemplate. The capture uses number 627, so
+            // The body comes from SystemGeneratorContent. The capture uses number 627, so
             // 613–626 stay free for frames that template may emit.
-            builder.AddAttribute(612, "BodyTemplate", (RenderFragment)SystemGeneratorBodyTemplate);
+            builder.AddAttribute(612, "BodyTemplate", (RenderFragment)SystemGeneratorContent);
             builder.AddComponentReferenceCapture(627, __value => _modalSystemGenerator = (HxModal)__value);
             builder.CloseComponent();
             #endregion

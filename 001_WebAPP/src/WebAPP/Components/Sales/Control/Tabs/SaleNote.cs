@@ -42,12 +42,12 @@ public partial class SaleNote : GridComponent<IOrderModel, IOrderModel>
 
         ((OrderMeasure)Convert.ChangeType(orderMeasure, typeof(OrderMeasure))).Disaggregated = _wrapper.MeasureModel?.Disaggregated;
 
-        // Recursion through GenerateSystemModel re-enters this handler, so the print step runs
+        // Recursion through OnPagerChangedAsync re-enters this handler, so the print step runs
         // exactly once, after the last index.
         if (_measureOrderIndex < _measureOrders.Count - 1)
         {
             _measureOrderIndex++;
-            await GenerateSystemModel();
+            await OnPagerChangedAsync();
             return;
         }
 
@@ -64,7 +64,7 @@ public partial class SaleNote : GridComponent<IOrderModel, IOrderModel>
 
         await PdfService.Print(_note ?? Note, PrintOption.Order);
         // Only desktop mode clears the note and grid data after printing a PDF.
-        if (Settings.DisplayMode == DisplayMode.Desktop)
+        if (Settings.DisplayMode == ComponentDisplayMode.Full)
         {
             _note = null;
             _data = new List<IOrderModel>();

@@ -692,7 +692,7 @@ public partial class SaleNote : GridComponent<IOrderModel, IOrderModel>
             _measureOrders      = _data.Where(i => i.GetType() == typeof(OrderMeasure)).Cast<OrderMeasure>().ToList();
             _measureOrderIndex  = 0;
             await ListService.GetSystemModels(true);
-            await GenerateSystemModel();
+            await OnPagerChangedAsync();
         }
         else if (_hasGlassSheetOrders || _hasCutToSizeOrders)
         {
@@ -751,7 +751,7 @@ public partial class SaleNote : GridComponent<IOrderModel, IOrderModel>
             {
                 //Generate System models
                 await ListService.GetSystemModels(true);
-                await GenerateSystemModel();
+                await OnPagerChangedAsync();
             }
             else
             {

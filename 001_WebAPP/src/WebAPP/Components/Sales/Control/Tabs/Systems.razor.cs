@@ -21,9 +21,9 @@ public partial class Systems : BaseComponent<SystemModel, SystemModel>
 
     protected override async Task OnInitializedAsync()
 	{
-		ShowProgress(reason: ProgressReason.Transition);
+		ShowProgress(progressReason: ProgressReason.Transition);
 
-		Initialize(Role: (await AuthenticationState).User.GetRole());
+		Initialize(userRole: (await AuthenticationState).User.GetRole());
 	}
 
         	[Parameter]
