@@ -36,10 +36,10 @@ public partial class GridDialog<TItem> : HxDialogBase<int>
         {
             // Each order type picks a content key ending in its OnlyMark suffix and shows its
             // Concept, HTML-encoded and wrapped in strong.
-            if (Item is Models.OrderCutToSize ctsOrder) return (MarkupString)(string)Localizer.Dialog[$"{Type.GetName()}_Content-Order{ctsOrder.OnlyMark(Settings)}", Encode(ctsOrder.Concept(Localizer)).WrapIn("strong")];
-            else if (Item is Models.OrderGlassFitting ghfOrder) return (MarkupString)(string)Localizer.Dialog[$"{Type.GetName()}_Content-Order{ghfOrder.OnlyMark(Settings)}", Encode(ghfOrder.Concept(Localizer)).WrapIn("strong")];
-            else if (Item is Models.OrderGlassSheet ghsOrder) return (MarkupString)(string)Localizer.Dialog[$"{Type.GetName()}_Content-Order{ghsOrder.OnlyMark(Settings)}", Encode(ghsOrder.Concept(Localizer)).WrapIn("strong")];
-            else if (Item is Models.OrderMeasure meaOrder) return (MarkupString)(string)Localizer.Dialog[$"{Type.GetName()}_Content-Order{meaOrder.OnlyMark(Settings)}", Encode(meaOrder.Concept(Localizer)).WrapIn("strong")];
+            if (Item is Data.Models.OrderCutToSize ctsOrder) return (MarkupString)(string)Localizer.Dialog[$"{Type.GetName()}_Content-Order{ctsOrder.OnlyMark(Settings)}", Encode(ctsOrder.Concept(Localizer)).WrapIn("strong")];
+            else if (Item is Data.Models.OrderGlassFitting ghfOrder) return (MarkupString)(string)Localizer.Dialog[$"{Type.GetName()}_Content-Order{ghfOrder.OnlyMark(Settings)}", Encode(ghfOrder.Concept(Localizer)).WrapIn("strong")];
+            else if (Item is Data.Models.OrderGlassSheet ghsOrder) return (MarkupString)(string)Localizer.Dialog[$"{Type.GetName()}_Content-Order{ghsOrder.OnlyMark(Settings)}", Encode(ghsOrder.Concept(Localizer)).WrapIn("strong")];
+            else if (Item is Data.Models.OrderMeasure meaOrder) return (MarkupString)(string)Localizer.Dialog[$"{Type.GetName()}_Content-Order{meaOrder.OnlyMark(Settings)}", Encode(meaOrder.Concept(Localizer)).WrapIn("strong")];
             else if (Item is int || Item is null) return (MarkupString)(string)Localizer.Dialog[$"{Type.GetName()}_Content"];
             else return (MarkupString)Localizer.Dialog[$"{Type.GetName()}{Extra}_Content", Settings?.Component.Preposition(Localizer) ?? string.Empty, Settings?.Component.SingularFromCulture(Localizer) ?? string.Empty, _style, Encode(Type.ToGridOption().PropertyName(Item, Localizer)), Encode(Type.ToGridOption().PropertyValue(Item, Localizer))].ToString();
         }

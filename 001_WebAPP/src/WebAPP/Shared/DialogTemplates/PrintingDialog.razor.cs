@@ -22,7 +22,7 @@ namespace WebApp.Shared.DialogTemplates
 		protected override void BuildRenderTree(RenderTreeBuilder builder)
 		{
 			builder.OpenComponent<HxModal>(0);
-			builder.AddAttribute(1, "Title", (string)Loc.Dialog[Title(ModalDialogType.Printing), PageTitle(Component, Loc)]);
+			builder.AddAttribute(1, "Title", (string)Loc.Dialog[Title(ModalDialogType.Printing), Component.PageTitle(Loc)]);
 			builder.AddAttribute(2, "BodyTemplate", (RenderFragment)(bodyBuilder =>
 			{
 				bodyBuilder.OpenElement(3, "div");

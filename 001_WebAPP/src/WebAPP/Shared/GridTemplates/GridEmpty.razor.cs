@@ -33,7 +33,7 @@ namespace WebApp.Shared.GridTemplates
         /// sale concept's extended name, lowercased, takes precedence over the component's plural
         /// or singular name.
         /// </summary>
-        private MarkupString Content() => (MarkupString)(SearchQuery.Length > 1 ? Localizer.Grid["Empty_Search", WebUtility.HtmlEncode(SearchQuery)].Value : Localizer.Grid["Empty_Data", new object[] { !SaleConcept.HasValue ? Settings?.Component.PluralOrSingularFromCulture(Localizer) ?? string.Empty : Localizer.Enum[$"{SaleConcept.Value.GetName(extended: true)}-Extended"].Value.ToLower() }].Value);
+        private MarkupString Content() => (MarkupString)(SearchQuery.Length > 1 ? Localizer.Grid["Empty_Search", WebUtility.HtmlEncode(SearchQuery)].Value : Localizer.Grid["Empty_Data", new object[] { !SaleConcept.HasValue ? Settings?.Component.PluralOrSingularFromCulture(Localizer) ?? string.Empty : Localizer.Enum[$"{SaleConcept.Value.GetName(localization: true)}-Extended"].Value.ToLower() }].Value);
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {

@@ -439,6 +439,20 @@ namespace WebApp.Shared.SidebarTemplates
 
         }
         /// <summary>
+        /// Expands or collapses the sidebar from outside it (header button, menu links); the saved
+        /// choice is left as it is.
+        /// </summary>
+        public Task OpenSidebar() => SetCollapsed(false);
+
+        public Task CloseSidebar() => SetCollapsed(true);
+
+        private Task SetCollapsed(bool value)
+        {
+            _collapsed = value;
+            return InvokeAsync(StateHasChanged);
+        }
+
+        /// <summary>
         /// Handles the HxSidebar toggle. It keeps the field in sync for the footer and persists the
         /// choice so the next page load can restore it.
         /// </summary>

@@ -11,6 +11,7 @@ using Microsoft.JSInterop;
 using WebApp.Localization.Di;
 using WebApp.Support.Enums;
 using Hx = Havit.Blazor.Components.Web.Bootstrap;
+using SystemPosition = WebApp.Support.Systems.SystemPosition;
 
 namespace WebApp.Shared.Systems;
 

@@ -86,7 +86,7 @@ namespace WebApp.Support.Extensions
         };
 
         // CanvasStyle
-        public static string Value(this CanvasStyle canvasStyle, float alpha) => canvasStyle switch {
+        public static string Value(this CanvasStyle canvasStyle, float alpha = 1) => canvasStyle switch {
             CanvasStyle.Black => $"rgba(0, 0, 0, {alpha})",
             CanvasStyle.DarkGray => $"rgba(53, 53, 53, {alpha})",
             CanvasStyle.White => $"rgba(255, 255, 255, {alpha})",

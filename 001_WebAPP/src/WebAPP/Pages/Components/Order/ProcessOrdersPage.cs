@@ -23,7 +23,7 @@ namespace WebApp.Pages.Components.Order
             builder.OpenComponent<HxCard>(0);
             builder.AddAttribute(1, "BodyTemplate", (RenderFragment)(bodyBuilder =>
             {
-                bodyBuilder.OpenComponent<ProcessOrders>(2);
+                bodyBuilder.OpenComponent<WebApp.Components.Order.Process.ProcessOrders>(2);
                 bodyBuilder.CloseComponent();
             }));
             builder.CloseComponent();

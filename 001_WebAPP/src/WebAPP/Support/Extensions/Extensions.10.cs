@@ -17,4 +17,11 @@ public static partial class Extensions
 
     public static string ChipSelector(this DateTimeRange value, ILocalizer localizer, string filter) =>
         $"{localizer.Filter["Header_Period"]}: {value.StartDate:d} – {value.EndDate:d}";
+
+    /// <summary>
+    /// Dialog resource keys of a dialog type: "Delete_Title", "DeleteSaleNote_Title_Fem"...
+    /// </summary>
+    public static string Title(ModalDialogType value, bool isFeminine = false) => $"{value.GetName()}_Title{(isFeminine ? "_Fem" : string.Empty)}";
+
+    public static string Content(ModalDialogType value, bool isFeminine = false) => $"{value.GetName()}_Content{(isFeminine ? "_Fem" : string.Empty)}";
 }
