@@ -12,12 +12,4 @@ namespace WebApp.Components.Inventory;
 
 public partial class MissingGlassFittings : GridComponent<MissingGlassFittingView, MissingGlassFitting>
 {
-    /// <summary>
-    /// Sets which component this page is before the first render, so the grid header, options,
-    /// modals and empty template all receive a non-default value.
-    /// </summary>
-    protected override void OnInitialized()
-    {
-        Component = Support.Enums.Component.MissingGlassFittings;
-    }
 }

@@ -17,6 +17,7 @@ using WebApp.Services.List;
 using WebApp.Support.Enums;
 using WebApp.Support.Extensions;
 using SaleConcept = WebApp.Support.Enums.SaleConcept;
+using ProcessOrder = WebApp.Support.Enums.ProcessOrder;
 
 namespace WebApp.Shared.OrderTemplates
 {

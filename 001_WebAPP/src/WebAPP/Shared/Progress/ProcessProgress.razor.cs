@@ -5,6 +5,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using WebApp.Localization.Di;
 using WebApp.Support.Enums;
 using static WebApp.Support.Extensions.Extensions;
+using ProcessOrder = WebApp.Support.Enums.ProcessOrder;
 
 namespace WebApp.Shared.Progress
 {

@@ -15,6 +15,8 @@ public enum PriorityType
     [Description("Normal")]
     Normal,
     [Description("Alta")]
-    High
+    High,
+    // A name the code uses that this enum lacked.
+    Credit
 }
 #endregion

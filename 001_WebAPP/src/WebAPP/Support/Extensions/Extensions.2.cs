@@ -112,7 +112,7 @@ public static partial class Extensions
     /// opening tag name only, with null treated as 0, e.g. wrapper "b" and index 2 give
     /// "&lt;b2&gt;x&lt;/b&gt;".
     /// </summary>
-    private static string WrapIn(object value, string wrapper, int? index, bool wrap) => !wrap ? $"{value}" : $"<{wrapper}{index.GetValueOrDefault()}>{value}</{wrapper}>";
+    private static string WrapIn(this object value, string wrapper, int? index, bool wrap) => !wrap ? $"{value}" : $"<{wrapper}{index.GetValueOrDefault()}>{value}</{wrapper}>";
     public static string WrapIn(this object value, string wrapper) => $"<{wrapper}>{value}</{wrapper}>";
 
     public static GridOption ToGridOption(this GridDialogType value) => value switch
@@ -319,7 +319,7 @@ public static partial class Extensions
             Disaggregated disaggregated => propertyName switch
             {
                 nameof(Disaggregated.MeasureType) => disaggregated.MeasureType == (int)FinisherMeasure.Finished ? localizer.Shared["Finished_Measure"] : localizer.Shared["Gap_Measure"],
-                nameof(Disaggregated.HeightType) => disaggregated.HeightType == (int)Vp.Free ? localizer.Shared["Free_Measure"] : localizer.Shared["Celling_Measure"],
+                nameof(Disaggregated.HeightType) => disaggregated.HeightType == (int)MeasureType.Free ? localizer.Shared["Free_Measure"] : localizer.Shared["Celling_Measure"],
                 _ => value.GetPropertyValue(propertyName, localizer, type)
             },
             ExtraPrice prices => propertyName switch
@@ -338,7 +338,7 @@ public static partial class Extensions
     private static string SeamedEdge(
         this IOrderModel value,
         ILocalizer localizer,
-        LineBreak lineBreak,
+        LineBreak lineBreak = LineBreak.Empty,
         bool onHtml = true)
         => value switch
         {

@@ -98,7 +98,7 @@ public static partial class Extensions
     /// otherwise, and reading Name then throws NullReferenceException. FrostedGlassSide must also
     /// be set whenever the type is.
     /// </summary>
-    private static string FrostedGlass(this IOrderModel value, ILocalizer localizer, IEnumerable<Data.Models.FrostedGlass> list, LineBreak lineBreak, bool onHtml = true)
+    private static string FrostedGlass(this IOrderModel value, ILocalizer localizer, IEnumerable<Data.Models.FrostedGlass> list, LineBreak lineBreak = LineBreak.Empty, bool onHtml = true)
     {
         // Measure orders place their rows without the +40 offset used for cut-to-size. For the
         // same Initial, a measure line lands 40 dots higher than a cut-to-size line.
@@ -138,7 +138,7 @@ public static partial class Extensions
     /// The design line appears when either the per-meter or the total design price is set. Both
     /// being null yields an empty string.
     /// </summary>
-    private static string GlassDesign(this IOrderModel value, ILocalizer localizer, LineBreak lineBreak, bool onHtml = true)
+    private static string GlassDesign(this IOrderModel value, ILocalizer localizer, LineBreak lineBreak = LineBreak.Empty, bool onHtml = true)
     {
         // The cut-to-size and measure arms differ only in the +40 y offset.
         return value switch
@@ -199,7 +199,7 @@ public static partial class Extensions
     /// Prints the drilling type followed by DrillingNumber. DrillingType non-null is the only gate,
     /// so a null DrillingNumber prints as nothing after the separator.
     /// </summary>
-    private static string Drilling(this IOrderModel value, ILocalizer localizer, LineBreak lineBreak, bool onHtml = true)
+    private static string Drilling(this IOrderModel value, ILocalizer localizer, LineBreak lineBreak = LineBreak.Empty, bool onHtml = true)
     {
         // Types other than OrderCutToSize and OrderMeasure throw ArgumentOutOfRangeException with
         // the order as the actual value.

@@ -32,7 +32,7 @@ public static partial class Extensions
     /// second result lower on the label.
     /// </summary>
     private static string Perforation(this IOrderModel value,
-        ILocalizer localizer, LineBreak lineBreak, bool onHtml = true)
+        ILocalizer localizer, LineBreak lineBreak = LineBreak.Empty, bool onHtml = true)
     {
         return value switch
         {
@@ -127,7 +127,7 @@ public static partial class Extensions
         return value switch
         {
             OrderCutToSize orderCutToSize => orderCutToSize.Concept.To<SaleConcept>().ToString(localizer),
-            OrderGlassFitting orderGlassFitting => SaleConcept.GlassFitting.ToString(localizer, $" ({orderGlassFitting.GlassFitting?.Key}{(isPdf ? Separator + orderGlassFitting.GlassFitting?.Name : string.Empty)})"),
+            OrderGlassFitting orderGlassFitting => SaleConcept.GlassFitting.ToString(localizer, true, $" ({orderGlassFitting.GlassFitting?.Key}{(isPdf ? Separator + orderGlassFitting.GlassFitting?.Name : string.Empty)})"),
             OrderGlassSheet => SaleConcept.GlassSheet.ToString(localizer),
             OrderMeasure orderMeasure => orderMeasure.Concept.To<SaleConcept>().ToString(localizer),
             _ => throw new ArgumentOutOfRangeException(nameof(value), value, null)
@@ -187,7 +187,7 @@ public static partial class Extensions
         return (value switch
         {
             OrderCutToSize orderCutToSize => orderCutToSize.Concept.To<SaleConcept>().ToString(localizer),
-            OrderGlassFitting => SaleConcept.GlassFitting.ToString(localizer, string.Empty),
+            OrderGlassFitting => SaleConcept.GlassFitting.ToString(localizer, true, string.Empty),
             OrderGlassSheet => SaleConcept.GlassSheet.ToString(localizer),
             OrderMeasure orderMeasure => orderMeasure.Concept.To<SaleConcept>().ToString(localizer),
             _ => throw new ArgumentOutOfRangeException(nameof(value), value, null)

@@ -9,6 +9,7 @@ using WebApp.Localization.Di;
 using WebApp.Support.Enums;
 using static System.Text.RegularExpressions.Regex;
 using Type = System.Type;
+using ProcessOrder = WebApp.Support.Enums.ProcessOrder;
 
 namespace WebApp.Support.Extensions;
 

@@ -13,6 +13,7 @@ using FrostedGlass = Data.Models.FrostedGlass;
 using LineBreak = WebApp.Support.Enums.LineBreak;
 using SaleConcept = WebApp.Support.Enums.SaleConcept;
 using ServiceType = WebApp.Support.Enums.ServiceType;
+using ProcessOrder = WebApp.Models.ProcessOrder;
 
 namespace WebApp.Support.Extensions;
 

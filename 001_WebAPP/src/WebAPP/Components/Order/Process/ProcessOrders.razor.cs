@@ -383,7 +383,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
 
                     // Only admins get the card menu for details, error reports and manual stage
                     // changes.
-                    if (Settings.UserRole == Admin)
+                    if (Settings.UserRole == Administration)
                     {
                         header.OpenComponent<HxContextMenu>(42);
                         header.AddAttribute(43, "ChildContent", (RenderFragment)(menu =>
@@ -578,7 +578,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
             {
                 // Date and process can be edited only by admins or accounting and only while the
                 // report is active. Employee and annotations need only an active report.
-                var canEditRestricted = (Settings.UserRole == Admin || Settings.UserRole == Accounting) && _processError!.IsActive;
+                var canEditRestricted = (Settings.UserRole == Administration || Settings.UserRole == Accounting) && _processError!.IsActive;
 
                 form.OpenComponent<DataAnnotationsValidator>(158);
                 form.CloseComponent();
@@ -642,7 +642,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
                 form.AddAttribute(206, "ValueSelector", new Func<KeyValuePair<int, string>, int?>(i => i.Key));
                 form.AddAttribute(207, "Nullable", false);
                 form.AddAttribute(208, "AutoSort", false);
-                form.AddAttribute(209, "Enabled", (Settings.UserRole == Admin || Settings.UserRole == Accounting) && _processError!.IsActive);
+                form.AddAttribute(209, "Enabled", (Settings.UserRole == Administration || Settings.UserRole == Accounting) && _processError!.IsActive);
                 form.AddAttribute(210, "Value", _processError!.Process);
                 form.AddAttribute(211, "ValueChanged", EventCallback.Factory.Create<int?>(this, value => _processError!.Process = value));
                 form.AddAttribute(212, "ValueExpression", (Expression<Func<int?>>)(() => _processError!.Process));

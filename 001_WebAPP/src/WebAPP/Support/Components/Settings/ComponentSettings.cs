@@ -250,6 +250,25 @@ public class ComponentSettings
                 );
                 break;
 
+            case Component.MissingGlassFittings:
+                // Same rights as the glass sheets: the warehouse keeps the list.
+                Action = new ComponentAction(
+                    search: true,
+                    print: userRole is UserRole.Administration or UserRole.Warehouse && displayMode == ComponentDisplayMode.Full,
+                    add: userRole is UserRole.Administration or UserRole.Warehouse && displayMode == ComponentDisplayMode.Full
+                );
+
+                Grid = new ComponentGrid(
+                    status: userRole is UserRole.Administration && displayMode == ComponentDisplayMode.Full,
+                    options: new ComponentGrid.GridOptions(
+                        restoreDelete: userRole is UserRole.Administration && displayMode == ComponentDisplayMode.Full,
+                        update: userRole is UserRole.Administration or UserRole.Warehouse && displayMode == ComponentDisplayMode.Full,
+                        savePrice: false
+                    )
+                );
+                break;
+
+            case Component.IncomeStatement:
             case Component.Statement:
                 // Only Action is set. Grid stays null for this component.
                 Action = new ComponentAction(
