@@ -10,13 +10,14 @@ namespace Fax.Tests;
 public sealed class FaxSite : IDisposable
 {
     private readonly HttpClient http;
+    private readonly CookieContainer cookies = new();
 
-    public string Html { get; private set; } = "";
+    public string Html { get; set; } = "";
     public Uri Url { get; private set; } = new("http://127.0.0.1/");
 
     public FaxSite()
     {
-        http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = WebHost.Site("fax") };
+        http = new HttpClient(new HttpClientHandler { CookieContainer = cookies }) { BaseAddress = WebHost.Site("fax") };
     }
 
     /// <summary>Signs the seeded user in: 1 company admin, 2 personal user, 3 extension.</summary>
@@ -36,10 +37,14 @@ public sealed class FaxSite : IDisposable
     }
 
     /// <summary>Posts the current page's form back with its hidden fields and the given fields (multipart when files are given).</summary>
-    public async Task<string> Post(Dictionary<string, string> fields, Dictionary<string, (string Name, string Text)>? files = null, string? url = null)
+    public async Task<string> Post(Dictionary<string, string> fields, Dictionary<string, (string Name, byte[] Data)>? files = null, string? url = null)
     {
-        var all = Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-            .ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+        var all = new Dictionary<string, string>();
+        foreach (Match input in Regex.Matches(Html, "<input[^>]*type=\"hidden\"[^>]*>"))
+        {
+            var name = Regex.Match(input.Value, " name=\"([^\"]+)\"");
+            if (name.Success) all[name.Groups[1].Value] = WebUtility.HtmlDecode(Regex.Match(input.Value, " value=\"([^\"]*)\"").Groups[1].Value);
+        }
         foreach (var f in fields) all[f.Key] = f.Value;
         HttpContent body;
         if (files == null) body = new FormUrlEncodedContent(all);
@@ -50,7 +55,7 @@ public sealed class FaxSite : IDisposable
             foreach (var f in files)
             {
                 // set by hand: a browser sends filename="" for an empty file field, which Add(content, name, fileName) refuses
-                var part = new ByteArrayContent(Encoding.UTF8.GetBytes(f.Value.Text));
+                var part = new ByteArrayContent(f.Value.Data);
                 part.Headers.TryAddWithoutValidation("Content-Disposition", $"form-data; name=\"{f.Key}\"; filename=\"{f.Value.Name}\"");
                 mp.Add(part);
             }
@@ -74,7 +79,44 @@ public sealed class FaxSite : IDisposable
         return doc.RootElement.GetProperty("value").Clone();
     }
 
+    /// <summary>Posts fields alone (a form of another site or a script call), as a first request to the page.</summary>
+    public async Task<string> PostPlain(string url, Dictionary<string, string> fields)
+    {
+        using var r = await http.PostAsync(url, new FormUrlEncodedContent(fields));
+        return await Keep(r);
+    }
+
+    /// <summary>True when the sent list shows the number's fax as sent (status 1), within its own row.</summary>
+    public static bool Sent(string html, string number, string extra = "") =>
+        Regex.IsMatch(html, Regex.Escape(number) + "</td>(?:(?!</tr>).)*class=\"sts\">1<" + extra, RegexOptions.Singleline);
+
+    public static byte[] Bytes(string text) => Encoding.UTF8.GetBytes(text);
+
+    public string Cookie(string name) => cookies.GetCookies(http.BaseAddress!)[name]!.Value;
+
     public async Task<HttpResponseMessage> Raw(string url) => await http.GetAsync(url);
+
+    /// <summary>Sends a typed-text fax from the single-send page (extra form fields may be given).</summary>
+    public async Task SendText(string number, string text, Dictionary<string, string>? extra = null)
+    {
+        await Get("SendFax/SendSingleFax.aspx");
+        var f = new Dictionary<string, string> { ["txtLinenum0"] = number, ["txtExtention0"] = "", ["txtSendTime"] = "定时发送", ["do_btnSend"] = "true", ["content"] = "rbText", ["hidtext"] = text };
+        for (int i = 1; i < 5; i++) { f["txtLinenum" + i] = ""; f["txtExtention" + i] = ""; }
+        foreach (var e in extra ?? new()) f[e.Key] = e.Value;
+        await Post(f);
+        Assert.EndsWith("/showsendinfo1.aspx", Url.AbsolutePath);
+    }
+
+    /// <summary>The name of a postback control (by its ID) in the first table row holding the text.</summary>
+    public string InRow(string text, string control)
+    {
+        foreach (Match row in Regex.Matches(Html, "<tr.*?</tr>", RegexOptions.Singleline))
+        {
+            var m = Regex.Match(row.Value, "(?:name=\"|__doPostBack\\(&#39;)([^\"&]*\\$" + control + ")[\"&]");
+            if (row.Value.Contains(text) && m.Success) return m.Groups[1].Value;
+        }
+        throw new InvalidOperationException($"no {control} in a row with {text}");
+    }
 
     /// <summary>Waits for the fax server stand-in (it works every two seconds) until the condition holds on a fresh load of the page.</summary>
     public async Task<string> Until(string url, Func<string, bool> done)

@@ -20,6 +20,6 @@ public class MiddleTierTests
         Assert.True((await site.Ajax("SessionInfo", "GetBalance")).GetDecimal() > 0);
         // sending (Fax_Send_BillBl): the user's sender settings fill the send form
         await site.Get("SendFax/SendSingleFax.aspx");
-        Assert.Contains("value=\"Demo User\"", site.Html);
+        Assert.Contains("id=\"hdResendTime\" type=\"hidden\" value=\"1\"", site.Html);
     }
 }

@@ -23,7 +23,7 @@ public class SendTests
         f["hidtext"] = "Price list";
         await site.Post(f);
         Assert.EndsWith("/showsendinfo1.aspx", site.Url.AbsolutePath);
-        var html = await site.Until("SendFax/SingleSend.aspx?IsDelete=0", h => Regex.IsMatch(h, "01077770001</td>.*?class=\"sts\">1<", RegexOptions.Singleline));
+        var html = await site.Until("SendFax/SingleSend.aspx?IsDelete=0", h => FaxSite.Sent(h, "01077770001"));
         Assert.Contains(".html</a>", html);
     }
 
@@ -34,9 +34,9 @@ public class SendTests
         await site.Get("SendFax/SendSingleFax.aspx");
         var f = Numbers("01077770002");
         f["content"] = "rbFile";
-        await site.Post(f, new() { ["file0"] = ("offer.txt", "offer") });
+        await site.Post(f, new() { ["file0"] = ("offer.txt", FaxSite.Bytes("offer")) });
         Assert.EndsWith("/showsendinfo1.aspx", site.Url.AbsolutePath);
-        await site.Until("SendFax/SingleSend.aspx?IsDelete=0", h => Regex.IsMatch(h, "01077770002</td>.*?class=\"sts\">1<", RegexOptions.Singleline));
+        await site.Until("SendFax/SingleSend.aspx?IsDelete=0", h => FaxSite.Sent(h, "01077770002"));
     }
 
     [Fact]
@@ -46,7 +46,7 @@ public class SendTests
         await site.Get("SendFax/SendFax.aspx");
         Assert.Contains("Customers(6条)", site.Html);
         await site.Post(new() { ["Hid_Excel"] = "1", ["Hid_ExcelText"] = "Customers", ["content"] = "rbText", ["hidtext"] = "Group notice",
-            ["txtSendTime"] = "定时发送", ["do_btnSend"] = "true" }, new() { ["addrFile"] = ("", "") });
+            ["txtSendTime"] = "定时发送", ["do_btnSend"] = "true" }, new() { ["addrFile"] = ("", FaxSite.Bytes("")) });
         Assert.EndsWith("/showsendinfo1.aspx", site.Url.AbsolutePath);
         var list = await site.Get("SendFax/GroupSendFax.aspx?IsDelete=0");
         var batch = Regex.Match(list, "<td>Customers</td>.*?GroupSendFaxDetail.aspx\\?BatchNo=(\\w+)", RegexOptions.Singleline).Groups[1].Value;
@@ -60,7 +60,7 @@ public class SendTests
         using var site = await FaxSite.SignIn(2);
         await site.Get("SendFax/SendFax.aspx");
         await site.Post(new() { ["content"] = "rbText", ["hidtext"] = "List notice", ["txtSendTime"] = "定时发送", ["do_btnSend"] = "true" },
-            new() { ["addrFile"] = ("list.txt", "Wang;01088880001\r\nLi;01088880002\r\n") });
+            new() { ["addrFile"] = ("list.txt", FaxSite.Bytes("Wang;01088880001\r\nLi;01088880002\r\n")) });
         Assert.EndsWith("/showsendinfo1.aspx", site.Url.AbsolutePath);
         await site.Until("SendFax/GroupSendFax.aspx?IsDelete=0", h => h.Contains(">2/0</td>"));
     }

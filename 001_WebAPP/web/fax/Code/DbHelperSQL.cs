@@ -1,5 +1,5 @@
 // Data access of the fax site: System.Data.SqlClient on connection string "FaxConnection".
-// Values go as parameters @p0, @p1 ... in the order given; an array value becomes a list
+// Values go as parameters @p0, @p1 ... in the order given (null and an unset DateTime as NULL); an array value becomes a list
 // (@p3 -> @p3_0,@p3_1 ...) for IN (...).
 using System;
 using System.Collections;
@@ -34,7 +34,7 @@ namespace Fax.SQLServerDAL
                     }
                     sql = Regex.Replace(sql, name + @"\b", names);
                 }
-                else cmd.Parameters.AddWithValue(name, args[i] ?? DBNull.Value);
+                else cmd.Parameters.AddWithValue(name, args[i] == null || args[i] is DateTime && (DateTime)args[i] == DateTime.MinValue ? DBNull.Value : args[i]);
             }
             cmd.CommandText = sql;
             return cmd;

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
 using System.Text;
 using System.Web;
 using System.Web.UI.WebControls;
@@ -50,11 +49,7 @@ public static class Global
         }
     }
 
-    public static string GetMD5String(string s)
-    {
-        using (MD5 md5 = MD5.Create())
-            return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(s ?? ""))).Replace("-", "");
-    }
+    public static string GetMD5String(string s) { return UserAjax.GetMD5String(s); }
 
     /// <summary>True when the user's area code is in the comma list.</summary>
     public static bool getBanState(string list)
@@ -145,11 +140,13 @@ public class AddrPublic
     }
 }
 
-/// <summary>Turns an uploaded seal image into a grey JPEG and into black-and-white fax TIFFs.</summary>
+/// <summary>Turns an uploaded seal image into a grey JPEG and into black-and-white fax TIFFs (paths as SysFile gives them, see there).</summary>
 public class BitmapConverter
 {
     public void Bitmap2Gray(string src, string dest)
     {
+        src = src.Replace('\\', '/');
+        dest = dest.Replace('\\', '/');
         using (Bitmap b = new Bitmap(src))
         using (Bitmap g = Gray(b, b.Width, b.Height))
             g.Save(dest, ImageFormat.Jpeg);
@@ -157,14 +154,13 @@ public class BitmapConverter
 
     public void Bitmap2Tif(string src, string dest, int dpiX, int dpiY)
     {
+        src = src.Replace('\\', '/');
+        dest = dest.Replace('\\', '/');
         using (Bitmap b = new Bitmap(src))
         using (Bitmap g = Gray(b, b.Width * dpiX / 100, b.Height * dpiY / 100))
         {
             g.SetResolution(dpiX, dpiY);
-            ImageCodecInfo tif = ImageCodecInfo.GetImageEncoders().First(c => c.MimeType == "image/tiff");
-            EncoderParameters p = new EncoderParameters(1);
-            p.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)EncoderValue.CompressionCCITT4);
-            g.Save(dest, tif, p);
+            g.Save(dest, ImageFormat.Tiff);
         }
     }
 

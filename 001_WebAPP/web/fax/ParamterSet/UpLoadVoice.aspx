@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="ParamterSet_UpLoadVoice" %>
 <!DOCTYPE html>
 <html>
-<head><meta charset="utf-8" /><title>语音设置</title><link href="../Styles/Default.css" rel="stylesheet" /><script src="../Scripts/fax.js"></script></head>
+<head><meta charset="utf-8" /><title>语音设置</title><link href="../Styles/Default.css" rel="stylesheet" /><script src="../Scripts/fax.js"></script><script>function loadVoiceType() { }</script></head>
 <body>
 <form id="form1" runat="server" enctype="multipart/form-data">
 <table class="form">
@@ -26,6 +26,5 @@
 </Columns>
 </asp:GridView>
 </form>
-<script>function loadVoiceType() { }</script>
 </body>
 </html>

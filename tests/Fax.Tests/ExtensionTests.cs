@@ -1,0 +1,65 @@
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace Fax.Tests;
+
+public class ExtensionTests
+{
+    [Fact]
+    public async Task AdminOpensAnExtensionAfterTheUniquenessChecks()
+    {
+        using var admin = await FaxSite.SignIn(1);
+        var ext = (DateTime.Now.Ticks % 9000 + 1000).ToString();
+        await admin.Get("Extension/ExtensionIndex.aspx");
+        Assert.Contains("<td class=\"ext\">801</td>", admin.Html);
+        await admin.Get("Extension/Extension.aspx?abc=0");
+        Assert.False((await admin.Ajax("Extension_Extension", "btnCheckExtension_Click", new { Extension = "801" })).GetBoolean());
+        Assert.True((await admin.Ajax("Extension_Extension", "btnCheckUserAccount_Click", new { UserAccount = "ext" + ext })).GetBoolean());
+        await admin.Post(new() { ["txtExtension"] = ext, ["txtUserAccountNo"] = "ext" + ext, ["txtUserPassword"] = "pw", ["txtRepeatUserPassword"] = "pw",
+            ["txtUserName"] = "Second Extension", ["selSex"] = "2", ["txtEmail"] = "ext2@corp.example", ["BtnOk"] = "BtnOk" });
+        Assert.Contains("增加分机成功", admin.Html);
+        await admin.Get("Extension/ExtensionIndex.aspx");
+        Assert.Contains($"<td class=\"ext\">{ext}</td>", admin.Html);
+        Assert.False((await admin.Ajax("Extension_Extension", "btnCheckExtension_Click", new { Extension = ext })).GetBoolean());
+    }
+
+    [Fact]
+    public async Task CompanyChargesAnExtensionThroughThePartnerPage()
+    {
+        using var admin = await FaxSite.SignIn(1);
+        await admin.Get("Extension/ExtensionIndex.aspx");
+        await admin.PostBack(admin.InRow(">801<", "lkbtn_Charge"));
+        var query = Regex.Match(admin.Html, "Btn_Charge_Click\\('([^']+)'\\)").Groups[1].Value;
+        await admin.Get("InterfaceWeb/FaxExtension/ChargeFaxCompToSub.aspx?" + query + "&ext=801");
+        Assert.Contains("<option selected=\"selected\" value=\"3\">801</option>", admin.Html);
+        string Key(string s) => admin.Ajax("InterfaceWeb.InterfaceWeb_Globals", "SetKey", new { str = s }).Result.GetString()!;
+        string ext = Key("3"), comp = Key("1"), account = Key("1");
+        decimal before = decimal.Parse((await admin.Ajax("InterfaceWeb.FaxExtension.ChargeFaxCompToSub", "GetExtClientBalance", new { _subSeqNo = ext })).GetString()!);
+        Assert.Equal(1, (await admin.Ajax("InterfaceWeb.FaxExtension.ChargeFaxCompToSub", "ClientRecharge", new { _subSeqNo = ext, _CompID = comp, _Account_Out = account, _ChargeMoney = "10" })).GetInt32());
+        decimal after = decimal.Parse((await admin.Ajax("InterfaceWeb.FaxExtension.ChargeFaxCompToSub", "GetExtClientBalance", new { _subSeqNo = ext })).GetString()!);
+        Assert.InRange(after - before, 9.5m, 10m); // the extension may be sending a fax meanwhile
+        // more than the company holds is refused
+        Assert.Equal(-1, (await admin.Ajax("InterfaceWeb.FaxExtension.ChargeFaxCompToSub", "ClientRecharge", new { _subSeqNo = ext, _CompID = comp, _Account_Out = account, _ChargeMoney = "100000" })).GetInt32());
+    }
+
+    [Fact]
+    public async Task PartnerAccountQueryNeedsAValidSignature()
+    {
+        using var admin = await FaxSite.SignIn(1);
+        var id = admin.Cookie("YtSessionID");
+        var key = admin.Cookie("YtSessionKey");
+        var product = (await admin.Ajax("InterfaceWeb.InterfaceWeb_Globals", "SetKey", new { str = "71" })).GetString()!;
+        using var hmac = new HMACSHA1(Encoding.UTF8.GetBytes("fax-site-key"));
+        var sign = Convert.ToHexString(hmac.ComputeHash(Encoding.UTF8.GetBytes($"{id}|{key}|71")));
+        string Url(string s) => $"InterfaceWeb/AccountManage/AccountQue.aspx?i_wert={id}&k_asdz={key}&p_jklrw={Uri.EscapeDataString(product)}&s_qwesd={s}";
+        await admin.Get(Url("BAD"));
+        Assert.Contains("非法访问", admin.Html);
+        await admin.Get(Url(sign));
+        Assert.Contains("demo_corp", admin.Html);
+        Assert.Contains("<option selected=\"selected\" value=\"71\">Fax</option>", admin.Html);
+        var seq = Regex.Match(admin.Html, "HidSeqNo\" value=\"([^\"]+)\"").Groups[1].Value;
+        await admin.PostPlain("InterfaceWeb/Data/AccountQueData.aspx", new() { ["SeqNo"] = seq, ["productId"] = "71" });
+        Assert.StartsWith("{page:1,total:1,rows:[{\"ID\":1", admin.Html);
+    }
+}

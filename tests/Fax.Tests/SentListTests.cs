@@ -1,0 +1,48 @@
+using System.Net;
+using System.Text.RegularExpressions;
+
+namespace Fax.Tests;
+
+public class SentListTests
+{
+    [Fact]
+    public async Task TrashThenResendMovesAFaxBackToTheOutbox()
+    {
+        using var site = await FaxSite.SignIn(2);
+        var number = "0107" + DateTime.Now.Ticks % 10000000;
+        await site.SendText(number, "To trash");
+        await site.Until("SendFax/SingleSend.aspx?IsDelete=0", h => FaxSite.Sent(h, number));
+        await site.Post(new() { [site.InRow(number, "CheckBox2")] = "on", ["putIntoGabage"] = "放入垃圾箱" });
+        Assert.DoesNotContain(number, await site.Get("SendFax/SingleSend.aspx?IsDelete=0"));
+        await site.Get("SendFax/SingleSend.aspx?IsDelete=1");
+        await site.Post(new() { [site.InRow(number, "CheckBox2")] = "on", ["Comim_ReSend"] = "重发" });
+        await site.Get("SendFax/SingleSend.aspx?IsDelete=1");
+        Assert.False(site.Html.Contains(number), site.Html);
+        await site.Until("SendFax/SingleSend.aspx?IsDelete=0", h => FaxSite.Sent(h, number));
+    }
+
+    [Fact]
+    public async Task ForwardedFaxIsSentWithTheReceivedFile()
+    {
+        using var site = await FaxSite.SignIn(2);
+        await site.Get("ReceiveBox/ReceiveFaxList.aspx?IsDelete=0");
+        var link = WebUtility.HtmlDecode(Regex.Match(site.Html, "href='\\.\\./(SendFax/TransFax\\.aspx[^']+)'").Groups[1].Value);
+        await site.Get(link);
+        var f = new Dictionary<string, string> { ["txtLinenum0"] = "01079990003", ["txtExtention0"] = "", ["txtSendTime"] = "定时发送", ["btnSend"] = "转发" };
+        for (int i = 1; i < 5; i++) { f["txtLinenum" + i] = ""; f["txtExtention" + i] = ""; }
+        await site.Post(f);
+        Assert.EndsWith("/showsendinfo1.aspx", site.Url.AbsolutePath);
+        await site.Until("SendFax/SingleSend.aspx?IsDelete=0", h => FaxSite.Sent(h, "01079990003", "(?:(?!</tr>).)*sample\\.tif"));
+    }
+
+    [Fact]
+    public async Task PreviewRendersTheUploadedFileForTheViewer()
+    {
+        using var site = await FaxSite.SignIn(2);
+        site.Html = "";
+        await site.Post(new() { ["txtLinenum0"] = "01079990004" }, new() { ["file0"] = ("note.txt", FaxSite.Bytes("preview me")) }, "BrowseFile/PreviewFile.aspx");
+        var file = Regex.Match(site.Html, "TiffViewer\\.Html\\?isSn=0&sourceUrl=([^&]+)&").Groups[1].Value;
+        using var page = await site.Raw("TiffViewer.ashx?page=0&file=" + Uri.EscapeDataString(file));
+        Assert.Equal("image/png", page.Content.Headers.ContentType!.MediaType);
+    }
+}
