@@ -24,4 +24,13 @@ public class AddressBookTests
         Assert.Contains("Zhao Min 01066660007", site.Html);
         Assert.DoesNotContain("Li Lei", site.Html);
     }
+
+    [Fact]
+    public async Task GroupContactsComeFromTheAddressBookService()
+    {
+        using var site = await FaxSite.SignIn(2);
+        await site.Get("SendFax/GroupContactor.aspx");
+        Assert.Contains("<option selected=\"selected\" value=\"1\">Customers</option>", site.Html);
+        Assert.Contains("<td>Li Lei</td><td>01066660001</td><td>Alpha Ltd</td>", site.Html);
+    }
 }
