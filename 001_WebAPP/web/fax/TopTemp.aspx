@@ -8,7 +8,7 @@
   <asp:Literal ID="Literal1" runat="server" />
   <asp:Literal ID="Literal2" runat="server" />
   <div id="span_balance" runat="server"></div>
-  <asp:LinkButton ID="LinkLoginOut" runat="server" Text="LinkLoginOut" OnClick="LinkLoginOut_Click" />
+  <asp:LinkButton ID="LinkLoginOut" runat="server" Text="退出" OnClick="LinkLoginOut_Click" />
   <div id="tooltipDiv" runat="server"></div>
   <input type="hidden" id="hd_endDate" runat="server" />
 </form>

@@ -188,15 +188,15 @@ namespace Fax.BLL
         }
     }
 
-    /// <summary>Bills: fees of sent faxes (1/10000 yuan) by year and month; a company's admin sees the whole line.</summary>
+    /// <summary>Bills: fees of sent faxes in yuan (stored in 1/10000 yuan) by year and month; a company's admin sees the whole line.</summary>
     public class Fax_MoreServiceBll
     {
         const string Owner = "s.SeqNo IN (SELECT SeqNo FROM IB_SerUser WHERE (@p0<>'' AND LineNum=@p0) OR (@p0='' AND SeqNo=@p1))";
 
         DataSet Sum(int seqNo, string lineNum, int year)
         {
-            return DbHelperSQL.Query("SELECT IFNULL(SUM(CASE WHEN s.JobBatchNo IS NULL THEN s.Fee ELSE 0 END),0) AS Single_OriAmount,"
-                + " IFNULL(SUM(CASE WHEN s.JobBatchNo IS NULL THEN 0 ELSE s.Fee END),0) AS Group_OriAmount FROM Fax_Send_Bill s WHERE " + Owner + " AND YEAR(s.FinishTime)=@p2",
+            return DbHelperSQL.Query("SELECT IFNULL(SUM(CASE WHEN s.JobBatchNo IS NULL THEN s.Fee ELSE 0 END),0)/10000 AS Single_OriAmount,"
+                + " IFNULL(SUM(CASE WHEN s.JobBatchNo IS NULL THEN 0 ELSE s.Fee END),0)/10000 AS Group_OriAmount FROM Fax_Send_Bill s WHERE " + Owner + " AND YEAR(s.FinishTime)=@p2",
                 lineNum, seqNo, year);
         }
 
@@ -204,7 +204,7 @@ namespace Fax.BLL
 
         public DataSet Get_SendFax_SumMoney(int seqNo, string lineNum, int year) { return Sum(seqNo, lineNum, year); }
 
-        const string BillCols = "SELECT s.BatchNo, s.JobBatchNo, s.FaxNum, s.Receiver, s.Subject, s.Pages, s.Fee, s.FinishTime, u.UserAccount, u.Extension";
+        const string BillCols = "SELECT s.BatchNo, s.JobBatchNo, s.FaxNum, s.Receiver, s.Subject, s.Pages, s.Fee/10000 AS Fee, s.FinishTime, u.UserAccount, u.Extension";
 
         string MonthWhere(bool group)
         {
