@@ -15,7 +15,6 @@ global using Havit.Blazor.Components.Web.Bootstrap;
 global using Data;
 global using WebApp;
 global using WebApp.Components;
-global using WebApp.Models;
 global using WebApp.Services;
 global using WebApp.Services.Firebase;
 global using WebApp.Shared;

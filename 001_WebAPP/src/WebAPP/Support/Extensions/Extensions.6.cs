@@ -28,7 +28,7 @@ public static partial class Extensions
 
 		// Only the out enum type is kept, and it is handed to GetPropertyValue on every fallback
 		// branch. The returned bool is ignored.
-		map.IsLocalizableForeignKey( out Type enumType );
+		IsLocalizableForeignKey( out Type enumType, map );
 
 		// Case order matters. A type pattern matches subclasses too, so a more specific view must
 		// come before any view it derives from, or the earlier case takes it.

@@ -14,6 +14,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.Localization;
 using WebApp.Models;
+using ProcessOrder = WebApp.Support.Enums.ProcessOrder;
 using WebApp.Services;
 using WebApp.Shared.Controls;
 using WebApp.Shared.GridTemplates;

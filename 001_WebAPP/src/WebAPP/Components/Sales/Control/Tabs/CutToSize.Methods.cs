@@ -499,6 +499,27 @@ public partial class CutToSize
         await ListService.GetFrostedGlasses();
         await _modalFrostedGlass!.ShowAsync();
     }
+
+    /// <summary>
+    /// A frosted glass needs both its type and its side; otherwise the option is cleared, as the
+    /// bevel is without its type.
+    /// </summary>
+    private async Task FrostedGlassSave()
+    {
+        if (ModelItem is null)
+            return;
+
+        ModelItem.FrostedGlass = ModelItem.FrostedGlassType is not null && ModelItem.FrostedGlassSide is not null;
+        if (!ModelItem.FrostedGlass)
+            ModelItem.FrostedGlassType = ModelItem.FrostedGlassSide = null;
+
+        await Calculate();
+
+        await _modalFrostedGlass.HideAsync();
+        await RefreshGrid();
+    }
+
+    private IEnumerable<KeyValuePair<int, string>> GetFrostedGlassSide() => Loc.ToCollection<FrostedGlassSide>();
     
     #endregion
     

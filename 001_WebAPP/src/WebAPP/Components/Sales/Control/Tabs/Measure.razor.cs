@@ -667,6 +667,60 @@ public partial class Measure : BaseComponent<OrderMeasure, OrderMeasure>
         ModelItem.FrostedGlassType = value;
     }
 
+    /// <summary>
+    /// As in the cut-to-size tab: a new glass type clears the thickness and reloads the thicknesses
+    /// of that type.
+    /// </summary>
+    private async Task OnGlassTypeChanged(int? value)
+    {
+        if (ModelItem is null) return;
+
+        ModelItem.GlassTypeId = value;
+        ModelItem.GlassType = ListService.GlassTypes.FirstOrDefault(i => i.Id == value);
+        ModelItem.GlassSpecsId = null;
+        ModelItem.GlassSpecs = null;
+
+        await ListService.GetGlassSpecs(onlyActive: true, value);
+        await Calculate();
+    }
+
+    /// <summary>
+    /// Content of the frosted glass form: the type, then its side once a type is chosen.
+    /// </summary>
+    private void BuildFrostedGlassForm(RenderTreeBuilder builder)
+    {
+        builder.OpenComponent<FluentValidationValidator>(349);
+        builder.AddAttribute(350, "Validator", _validatorFrostedGlass);
+        builder.AddAttribute(351, "DisableAssemblyScanning", true);
+        builder.CloseComponent();
+        builder.OpenComponent<HxSelect<int?, FrostedGlass>>(352);
+        builder.AddAttribute(353, "Label", (string)Loc.Form["Label_FrostedGlassType"]);
+        builder.AddAttribute(354, "Data", ListService.FrostedGlasses);
+        builder.AddAttribute(355, "ValueSelector", (Func<FrostedGlass, int?>)(i => i.Id));
+        builder.AddAttribute(356, "TextSelector", (Func<FrostedGlass, string>)(i => i.Name));
+        builder.AddAttribute(357, "Nullable", (bool?)true);
+        builder.AddAttribute(358, "NullText", (string)Loc.Form["Select_NullItem"]);
+        builder.AddAttribute(359, "Value", ModelItem.FrostedGlassType);
+        builder.AddAttribute(360, "ValueChanged", EventCallback.Factory.Create<int?>(this, OnFrostedGlassTypeChanged));
+        builder.AddAttribute(361, "ValueExpression", (Expression<Func<int?>>)(() => ModelItem.FrostedGlassType));
+        builder.CloseComponent();
+
+        if (ModelItem.FrostedGlassType is null) return;
+
+        builder.OpenComponent<HxSelect<int?, KeyValuePair<int, string>>>(362);
+        builder.AddAttribute(363, "CssClass", "mt-3");
+        builder.AddAttribute(364, "Label", (string)Loc.Form["Label_FrostedGlassSide"]);
+        builder.AddAttribute(365, "Data", Loc.ToCollection<FrostedGlassSide>());
+        builder.AddAttribute(366, "ValueSelector", (Func<KeyValuePair<int, string>, int?>)(i => i.Key));
+        builder.AddAttribute(367, "TextSelector", (Func<KeyValuePair<int, string>, string>)(i => i.Value));
+        builder.AddAttribute(368, "Nullable", (bool?)true);
+        builder.AddAttribute(369, "NullText", (string)Loc.Form["Select_NullItem"]);
+        builder.AddAttribute(370, "Value", ModelItem.FrostedGlassSide);
+        builder.AddAttribute(371, "ValueChanged", EventCallback.Factory.Create<int?>(this, value => ModelItem.FrostedGlassSide = value));
+        builder.AddAttribute(372, "ValueExpression", (Expression<Func<int?>>)(() => ModelItem.FrostedGlassSide));
+        builder.CloseComponent();
+    }
+
     private async Task OpenFrostedGlassModal()
     {
         if (ModelItem is null) return;
