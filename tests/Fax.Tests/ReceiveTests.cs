@@ -19,4 +19,18 @@ public class ReceiveTests
         var bytes = await body.Content.ReadAsByteArrayAsync();
         Assert.True(bytes.Length > 100 && bytes[0] == (byte)'I' && bytes[1] == (byte)'I', "a TIFF file");
     }
+
+    [Fact]
+    public async Task ViewedFaxLeavesTheUnreadViewAndTrashedFaxTheInbox()
+    {
+        using var site = await FaxSite.SignIn(2);
+        await site.Get("ReceiveBox/ReceiveFaxList.aspx?IsDelete=0");
+        var id = Regex.Match(site.Html, "<td>01066660002</td>(?:(?!</tr>).)*UpdateFaxViewSts\\('(\\d+)'\\)", RegexOptions.Singleline).Groups[1].Value;
+        await site.Ajax("ReceiveFaxAjax", "UpdateFaxViewSts", new { sysID = id });
+        await site.PostBack("btnNoRead");
+        Assert.DoesNotContain(">Catalogue<", site.Html);
+        await site.Post(new() { ["hidList"] = "&nbsp;," + id, ["btnDele"] = "放入垃圾箱" });
+        Assert.DoesNotContain(">Catalogue<", await site.Get("ReceiveBox/ReceiveFaxList.aspx?IsDelete=0"));
+        Assert.Contains(">Catalogue<", await site.Get("ReceiveBox/ReceiveFaxList.aspx?IsDelete=1"));
+    }
 }

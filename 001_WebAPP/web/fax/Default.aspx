@@ -5,6 +5,7 @@
 <body>
 <form id="form1" runat="server">
   <input type="hidden" id="outputText" runat="server" />
+  <a href="Test.aspx">登录</a> | <a href="index.aspx">进入传真</a>
 </form>
 </body>
 </html>

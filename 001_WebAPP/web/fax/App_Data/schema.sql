@@ -80,4 +80,5 @@ INSERT INTO Fax_Contactor (SeqNo,CompID,SendGroupID,ContactorName,Company,PhoneN
  (2,0,1,'Liu Yang','Epsilon Ltd','01066660005'),(2,0,1,'Chen Jing','Zeta Ltd','01066660006'),(2,0,1,'Zhao Min','Eta Ltd','01066660007'),(1,1,2,'Wang Fang','Gamma Ltd','01066660003');
 INSERT INTO Fax_Recv_Bill (IAppCode,SeqNo,CallerNum,LineNum,Extension,Subject,Pages,FaxFile,RecvTime,ViewSts,RecvType,IsDelete) VALUES
  ('renravex',2,'01066660001','01085550002','','Quotation',1,'recv/2/sample.tif',NOW(),0,0,0),
- ('renravex',3,'01066660003','01085550001','801','Invoice',1,'recv/3/invoice.tif',NOW(),0,0,0);
+ ('renravex',3,'01066660003','01085550001','801','Invoice',1,'recv/3/invoice.tif',NOW(),0,0,0),
+ ('renravex',2,'01066660002','01085550002','','Catalogue',1,'recv/2/catalogue.tif',NOW(),0,0,0);

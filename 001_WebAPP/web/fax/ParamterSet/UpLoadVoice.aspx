@@ -1,7 +1,8 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="ParamterSet_UpLoadVoice" %>
 <!DOCTYPE html>
 <html>
-<head><meta charset="utf-8" /><title>语音设置</title><link href="../Styles/Default.css" rel="stylesheet" /><script src="../Scripts/fax.js"></script><script>function loadVoiceType() { }</script></head>
+<head><meta charset="utf-8" /><title>语音设置</title><link href="../Styles/Default.css" rel="stylesheet" /><script src="../Scripts/fax.js"></script><script>function loadVoiceType() { }
+function checkBeenVoice() { if (byId('txtFileName').value == '' || byId('txtFileContent').value == '') { alert('请输入语音名称和内容！'); return false; } return true; }</script></head>
 <body>
 <form id="form1" runat="server" enctype="multipart/form-data">
 <table class="form">

@@ -29,6 +29,10 @@ function UpdateUserMsg() {
         var box = byId(['cb_sendfax', 'cb_sendfail', 'cb_recivefax', 'cb_beforethree', 'cb_belowone'][i]); v += '<' + n + '>' + (box && box.checked ? 1 : 0) + '</' + n + '>'; });
     done(UserAjax.UpUseridMsg(v).value);
 }
+function UpdateUserEmail() { done(UserAjax.UpUseridEmail(byId('emailNeed') && byId('emailNeed').checked ? '1' : '0').value); }
+function UpdateEmailState() { UpdateUserEmail(); }
+function UpdateEmailSendFax() { done(UserAjax.UpdateEmailSendFax(byId('emailNeed') && byId('emailNeed').checked ? '1' : '0', val('email_addr')).value); }
+function UpdateEmailSendFaxState() { UpdateEmailSendFax(); }
 show('basicinfo');
 </script>
 </body>
