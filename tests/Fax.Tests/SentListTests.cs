@@ -22,6 +22,17 @@ public class SentListTests
     }
 
     [Fact]
+    public async Task SentListIsExportedAsASpreadsheet()
+    {
+        using var site = await FaxSite.SignIn(2);
+        await site.SendText("01079990007", "Exported");
+        await site.Get("SendFax/SingleSend.aspx?IsDelete=0");
+        await site.Post(new() { ["exporttype"] = "0", ["selexport"] = "导出" });
+        Assert.Contains("mso-number-format", site.Html);
+        Assert.Contains("01079990007", site.Html);
+    }
+
+    [Fact]
     public async Task ForwardedFaxIsSentWithTheReceivedFile()
     {
         using var site = await FaxSite.SignIn(2);
