@@ -43,7 +43,7 @@ public class SentListTests
         for (int i = 1; i < 5; i++) { f["txtLinenum" + i] = ""; f["txtExtention" + i] = ""; }
         await site.Post(f);
         Assert.EndsWith("/showsendinfo1.aspx", site.Url.AbsolutePath);
-        await site.Until("SendFax/SingleSend.aspx?IsDelete=0", h => FaxSite.Sent(h, "01079990003", "(?:(?!</tr>).)*sample\\.tif"));
+        await site.Until("SendFax/SingleSend.aspx?IsDelete=0", h => FaxSite.Sent(h, "01079990003", "(?:(?!</tr>).)*recv.2.\\w+\\.tif"));
     }
 
     [Fact]
