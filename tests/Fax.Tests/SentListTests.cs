@@ -22,6 +22,20 @@ public class SentListTests
     }
 
     [Fact]
+    public async Task GroupBatchGoesToTheTrash()
+    {
+        using var site = await FaxSite.SignIn(2);
+        await site.Get("SendFax/SendFax.aspx");
+        await site.Post(new() { ["content"] = "rbText", ["hidtext"] = "Old offer", ["txtSendTime"] = "定时发送", ["do_btnSend"] = "true" },
+            new() { ["addrFile"] = ("list.txt", FaxSite.Bytes("Zhou;01088880003\r\n")) });
+        var batch = Regex.Match(await site.Get("SendFax/GroupSendFax.aspx?IsDelete=0"), "GroupSendFaxDetail.aspx\\?BatchNo=(\\w+)").Groups[1].Value;
+        await site.PostBack(site.InRow(batch, "lbDeleteToGabage"));
+        Assert.Contains("成功放入垃圾箱1条记录", site.Html);
+        Assert.DoesNotContain(batch, site.Html);
+        Assert.Contains(batch, await site.Get("SendFax/GroupSendFax.aspx?IsDelete=1"));
+    }
+
+    [Fact]
     public async Task SentListIsExportedAsASpreadsheet()
     {
         using var site = await FaxSite.SignIn(2);
