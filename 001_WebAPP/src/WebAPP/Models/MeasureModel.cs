@@ -3,7 +3,7 @@ using WebApp.Services.List;
 using WebApp.Support.Enums;
 using WebApp.Support.Extensions;
 using WebApp.Support.Systems;
-using SystemModel = Data.Models.SystemModel;
+using SystemModel = WebApp.Support.Systems.SystemModel;
 
 namespace WebApp.Models;
 

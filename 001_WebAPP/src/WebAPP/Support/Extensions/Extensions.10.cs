@@ -1,3 +1,5 @@
+using Data.Models;
+using Data.Support.Enums;
 using Havit;
 using WebApp.Localization.Di;
 using WebApp.Support.Enums;
@@ -24,4 +26,9 @@ public static partial class Extensions
     public static string Title(ModalDialogType value, bool isFeminine = false) => $"{value.GetName()}_Title{(isFeminine ? "_Fem" : string.Empty)}";
 
     public static string Content(ModalDialogType value, bool isFeminine = false) => $"{value.GetName()}_Content{(isFeminine ? "_Fem" : string.Empty)}";
+
+    /// <summary>
+    /// A measured system needs the frosted-glass list when its order carries frosted glass.
+    /// </summary>
+    public static bool HasGlassSheet(this SystemType value, OrderMeasure order) => order.FrostedGlassType is not null;
 }

@@ -133,11 +133,11 @@ public class CutToSizeValidator : AbstractValidator<OrderCutToSize>
         }));
         // Perforations are checked only when a perforation type is set. The type itself has no
         // rule.
-        When(i => i.PerforationType.HasValue, (() =>
+        When(i => !string.IsNullOrEmpty(i.PerforationType), (() =>
         {
             RuleFor(i => i.PerforationNumber).NotEmpty().WithMessage(localizer.Shared["Validation_Required"]).GreaterThan(0).WithMessage(localizer.Shared["Validation_Check"]);
         }));
-        When(i => i.PerforationType.HasValue, (() =>
+        When(i => !string.IsNullOrEmpty(i.PerforationType), (() =>
         {
             RuleFor(i => i.PerforationPrice).NotEmpty().WithMessage(localizer.Shared["Validation_Required"]).GreaterThan(0).WithMessage(localizer.Shared["Validation_Check"]);
         }));

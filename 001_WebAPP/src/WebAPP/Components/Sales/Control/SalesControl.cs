@@ -278,11 +278,11 @@ namespace WebApp.Components.Sales.Control
                 modelItemToList.AddRange(ModelItem.GlassSheetOrders);
                 modelItemToList.AddRange(ModelItem.MeasureOrders);
 
-                // The Guid is reset to 0 on the live lines before the snapshots are cloned, so the
+                // The Guid is reset to empty on the live lines before the snapshots are cloned, so the
                 // copies in _data share the same Guid values the comparison later matches on.
                 modelItemToList.ToList().ForEach(i =>
                 {
-                    i.Guid = 0;
+                    i.Guid = Guid.Empty;
                 });
 
                 // These deep copies are the baseline for modification checks. They are cloned so
