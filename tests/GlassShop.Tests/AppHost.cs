@@ -1,0 +1,81 @@
+using System.Diagnostics;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Hosting.Server;
+using Microsoft.AspNetCore.Hosting.Server.Features;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace GlassShop.Tests;
+
+/// <summary>
+/// Serves the built app under /v/ (its base href) from its static web assets, as a browser gets
+/// it, and opens pages in headless Chromium.
+/// </summary>
+public sealed class AppHost : IAsyncLifetime
+{
+    private WebApplication _app;
+
+    public string BaseUrl { get; private set; }
+
+    public async Task InitializeAsync()
+    {
+        // tests/GlassShop.Tests/bin/<Configuration>/net10.0 -> the app's own build of the same configuration.
+        var bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/'));
+        var configuration = bin.Parent!.Name;
+        var repo = bin.Parent.Parent!.Parent!.Parent!.Parent!.FullName;
+        var appDir = Path.Combine(repo, "001_WebAPP", "src", "WebAPP");
+        var manifest = Path.Combine(appDir, "bin", configuration, "net10.0", "WebApp.staticwebassets.runtime.json");
+
+        var builder = WebApplication.CreateBuilder(new WebApplicationOptions
+        {
+            ApplicationName = "WebApp",
+            ContentRootPath = appDir,
+            WebRootPath = Path.Combine(appDir, "wwwroot"),
+            EnvironmentName = "Development"
+        });
+        builder.WebHost.UseSetting(WebHostDefaults.StaticWebAssetsKey, manifest);
+        builder.WebHost.UseStaticWebAssets();
+        builder.WebHost.UseUrls("http://127.0.0.1:0");
+
+        _app = builder.Build();
+        _app.UsePathBase("/v");
+        _app.UseRouting();
+        _app.UseStaticFiles(new StaticFileOptions { ServeUnknownFileTypes = true });
+        _app.MapFallbackToFile("index.html");
+        await _app.StartAsync();
+
+        BaseUrl = _app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>()!.Addresses.First() + "/v/";
+    }
+
+    /// <summary>
+    /// The page's DOM once the app has rendered it.
+    /// </summary>
+    public async Task<string> RenderAsync(string path)
+    {
+        var profile = Directory.CreateTempSubdirectory("chromium-");
+        try
+        {
+            var start = new ProcessStartInfo("chromium")
+            {
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            foreach (var arg in new[] { "--headless", "--no-sandbox", "--disable-gpu", "--disable-background-networking",
+                         "--disable-component-update", "--disable-sync", "--no-first-run", $"--user-data-dir={profile.FullName}",
+                         "--virtual-time-budget=60000", "--dump-dom", BaseUrl + path })
+                start.ArgumentList.Add(arg);
+
+            using var chromium = Process.Start(start)!;
+            var dom = chromium.StandardOutput.ReadToEndAsync();
+            _ = chromium.StandardError.ReadToEndAsync();
+            await chromium.WaitForExitAsync(new CancellationTokenSource(TimeSpan.FromMinutes(3)).Token);
+            return await dom;
+        }
+        finally
+        {
+            profile.Delete(true);
+        }
+    }
+
+    public async Task DisposeAsync() => await _app.DisposeAsync();
+}
