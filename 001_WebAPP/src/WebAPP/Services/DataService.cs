@@ -31,7 +31,8 @@ public class DataService : IDataService
     /// </summary>
     private DateTime? _globalDateTime;
 
-    private const string Logo = "https://assets.example/v/img/logo.png";
+    // Served by the app itself, under its base address (/v/).
+    private const string Logo = "img/logo.png";
 
     public DataService(HttpClient httpClient, NavigationManager navigationManager, Notification.INotificationService notificationService, ILocalStorage localStorage, ILogger<DataService> logger)
     {
@@ -265,10 +266,10 @@ public class DataService : IDataService
     {
         try
         {
-            // A separate client is used because the logo is on an external host, not the API base
-            // address.
+            // A separate client is used because the logo comes from the app's own host, not the
+            // API base address.
             var client = new System.Net.Http.HttpClient();
-            var response = await client.GetByteArrayAsync(Logo);
+            var response = await client.GetByteArrayAsync(_navigationManager.ToAbsoluteUri(Logo));
             var stored = _localStorage.Get("logo", response);
 
             return new Image(ImageDataFactory.CreatePng(stored));

@@ -13,7 +13,7 @@ public class Logo : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenElement(0, "img");
-        builder.AddAttribute(1, "src", "img/logo.svg");
+        builder.AddAttribute(1, "src", "img/logo.png");
         builder.AddAttribute(2, "alt", "Logo");
         builder.AddAttribute(3, "width", Size);
         builder.AddAttribute(4, "height", Size);

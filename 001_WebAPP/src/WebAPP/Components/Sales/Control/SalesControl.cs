@@ -295,7 +295,7 @@ namespace WebApp.Components.Sales.Control
                 // Frosted glass types, or measured systems that need a glass sheet, require the
                 // frosted-glass list to be loaded before the note is shown.
                 var isGlassSheetNeeded = ModelItem.CutToSizeOrders
-                                .Any(i => i.GlassType is 
+                                .Any(i => i.GlassTypeId is 
                                     GlassType.FrostedFineGrain or 
                                     GlassType.FrostedSandBlasting or
                                     GlassType.Fosco20 or GlassType.Fosco40 or GlassType.Fosco60 or
