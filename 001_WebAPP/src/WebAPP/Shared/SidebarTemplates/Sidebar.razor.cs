@@ -25,6 +25,14 @@ namespace WebApp.Shared.SidebarTemplates
         private bool _collapsed;
         private int _databaseId;
 
+        /// <summary>
+        /// SidebarContainer's markup still hands over the templates of an older sidebar wrapper
+        /// (header, items, footer); this component builds the same menu itself, so they are taken
+        /// and not rendered.
+        /// </summary>
+        [Parameter(CaptureUnmatchedValues = true)]
+        public Dictionary<string, object> OlderTemplates { get; set; }
+
         [Inject]
         private IUtilityService UtilityService { get; set; }
 
