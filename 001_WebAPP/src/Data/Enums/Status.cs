@@ -2,5 +2,6 @@ namespace Data.Enums;
 
 public enum Status
 {
-    Started
+    Inactive,
+    Active
 }

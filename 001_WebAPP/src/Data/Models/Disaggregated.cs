@@ -1,6 +1,5 @@
 using Data.Models.Base;
 using Data.Support.Enums;
-using ObjectsComparer;
 
 namespace Data.Models;
 
@@ -9,7 +8,7 @@ public class Disaggregated : IndexedModel, IDatabaseModel
     public int Id { get; set; }
     public bool IsActive { get; set; }
     public string? SystemId { get; set; }
-    public int? SystemType { get; set; }
+    public SystemType SystemType { get; set; }
     public int? MeasureType { get; set; }
     public int? HeightType { get; set; }
     public int? Overlap { get; set; }

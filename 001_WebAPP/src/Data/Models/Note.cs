@@ -1,6 +1,4 @@
 using Data.Models.Base;
-using Data.Support.Enums;
-using ObjectsComparer;
 
 namespace Data.Models;
 
@@ -8,7 +6,7 @@ public class Note : IndexedModel, IDatabaseModel
 {
     public int Id { get; set; }
     public bool IsActive { get; set; }
-    public int? NoteNumber { get; set; }
+    public string? NoteNumber { get; set; }
     public DateTime? Date { get; set; }
     public int? BranchOffice { get; set; }
     public int? CustomerId { get; set; }

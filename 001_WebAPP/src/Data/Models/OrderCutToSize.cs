@@ -1,5 +1,4 @@
 using Data.Models.Base;
-using Data.Support.Enums;
 using ObjectsComparer;
 
 namespace Data.Models;
@@ -10,7 +9,7 @@ public class OrderCutToSize : IndexedModel, IOrderModel
     public bool IsActive { get; set; }
     public Guid Guid { get; set; }
     public int ItemStatus { get; set; }
-    public int? NoteId { get; set; }
+    public int NoteId { get; set; }
     public int NoteStatus { get; set; }
     public int? Status { get; set; }
     public int Concept { get; set; }
@@ -41,7 +40,7 @@ public class OrderCutToSize : IndexedModel, IOrderModel
     public int? DrillingType { get; set; }
     public int? DrillingNumber { get; set; }
     public float? DrillingPrice { get; set; }
-    public int? PerforationType { get; set; }
+    public string? PerforationType { get; set; }
     public int? PerforationNumber { get; set; }
     public float? PerforationPrice { get; set; }
     public int? ShapeType { get; set; }
@@ -59,7 +58,8 @@ public class OrderCutToSize : IndexedModel, IOrderModel
     public float? Price { get; set; }
     public float? Subtotal { get; set; }
     public float? Adjustments { get; set; }
-    public float? Total { get; set; }
+    public float Total { get; set; }
+    float? IOrderModel.Total { get => Total; set => Total = value ?? 0; }
     public bool IsEditable { get; set; }
     public (bool IsDeleted, bool IsCloneable, bool IsEditable) Visibility { get; set; }
     public bool Availability { get; set; }

@@ -1,5 +1,4 @@
 using Data.Models.Base;
-using Data.Support.Enums;
 using ObjectsComparer;
 
 namespace Data.Models;
@@ -10,7 +9,7 @@ public class OrderGlassFitting : IndexedModel, IOrderModel
     public bool IsActive { get; set; }
     public Guid Guid { get; set; }
     public int ItemStatus { get; set; }
-    public int? NoteId { get; set; }
+    public int NoteId { get; set; }
     public Note? Note { get; set; }
     public int NoteStatus { get; set; }
     public int? Status { get; set; }
@@ -18,7 +17,7 @@ public class OrderGlassFitting : IndexedModel, IOrderModel
     public GlassFitting? GlassFitting { get; set; }
     public int? GlassSupplyTypeId { get; set; }
     public int? GlassTypeId { get; set; }
-    public int? PriceType { get; set; }
+    public int PriceType { get; set; }
     public float? Price { get; set; }
     public int? Quantity { get; set; }
     public float? Total { get; set; }

@@ -1,5 +1,4 @@
 using Data.Models.Base;
-using Data.Support.Enums;
 using ObjectsComparer;
 
 namespace Data.Models;
@@ -10,7 +9,7 @@ public class OrderGlassSheet : IndexedModel, IOrderModel
     public bool IsActive { get; set; }
     public Guid Guid { get; set; }
     public int ItemStatus { get; set; }
-    public int? NoteId { get; set; }
+    public int NoteId { get; set; }
     public int NoteStatus { get; set; }
     public int? Status { get; set; }
     public int? GlassSheetId { get; set; }

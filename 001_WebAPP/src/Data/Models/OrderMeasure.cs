@@ -1,5 +1,5 @@
 using Data.Models.Base;
-using Data.Support.Enums;
+using Data.Support.Systems;
 using ObjectsComparer;
 
 namespace Data.Models;
@@ -10,7 +10,7 @@ public class OrderMeasure : IndexedModel, IOrderModel
     public bool IsActive { get; set; }
     public Guid Guid { get; set; }
     public int ItemStatus { get; set; }
-    public int? NoteId { get; set; }
+    public int NoteId { get; set; }
     public int NoteStatus { get; set; }
     public int? Status { get; set; }
     public int Concept { get; set; }
@@ -57,9 +57,9 @@ public class OrderMeasure : IndexedModel, IOrderModel
     public int? OverlapType { get; set; }
     public float? SpacerThicknessMinimum { get; set; }
     public int? SystemModelId { get; set; }
-    public SystemModel? SystemModel { get; set; }
+    public SystemModelC? SystemModel { get; set; }
     public byte[]? SystemModelImage { get; set; }
-    public List<Disaggregated>? Disaggregated { get; set; }
+    public List<(int Quantity, string RowUp, string RowDown)>? Disaggregated { get; set; }
     public int? GlassTypeCutToSize { get; set; }
     public int? GlassTypeCutToSizeLaminateArmored { get; set; }
     public int? GlassTypeCutToSizeLaminateNotTempered { get; set; }
@@ -77,7 +77,8 @@ public class OrderMeasure : IndexedModel, IOrderModel
     public float? Subtotal { get; set; }
     public string? SubtotalText { get; set; }
     public float? Adjustments { get; set; }
-    public float? Total { get; set; }
+    public float Total { get; set; }
+    float? IOrderModel.Total { get => Total; set => Total = value ?? 0; }
     public string? TotalText { get; set; }
     public bool IsEditable { get; set; }
     public (bool IsDeleted, bool IsCloneable, bool IsEditable) Visibility { get; set; }

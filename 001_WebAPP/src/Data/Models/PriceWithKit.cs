@@ -1,6 +1,5 @@
 using Data.Models.Base;
 using Data.Support.Enums;
-using ObjectsComparer;
 
 namespace Data.Models;
 
@@ -10,10 +9,10 @@ public class PriceWithKit : IndexedModel, IDatabaseModel
     public bool IsActive { get; set; }
     public int? SystemType { get; set; }
     public int? TorinoType { get; set; }
-    public float? Width1 { get; set; }
-    public float? Width2 { get; set; }
-    public float? Height1 { get; set; }
-    public float? Height2 { get; set; }
+    public int? Width1 { get; set; }
+    public int? Width2 { get; set; }
+    public int? Height1 { get; set; }
+    public int? Height2 { get; set; }
     public float? Glass1 { get; set; }
     public float? Glass2 { get; set; }
 }

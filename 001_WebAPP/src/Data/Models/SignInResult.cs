@@ -1,7 +1,3 @@
-using Data.Models.Base;
-using Data.Support.Enums;
-using ObjectsComparer;
-
 namespace Data.Models;
 
 public class SignInResult

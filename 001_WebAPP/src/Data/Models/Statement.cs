@@ -1,6 +1,4 @@
 using Data.Models.Base;
-using Data.Support.Enums;
-using ObjectsComparer;
 
 namespace Data.Models;
 
@@ -8,7 +6,7 @@ public class Statement : IndexedModel, IDatabaseModel
 {
     public int Id { get; set; }
     public bool IsActive { get; set; }
-    public DateTime Date { get; set; }
+    public DateTime? Date { get; set; }
     public int? Concept { get; set; }
     public float? Total { get; set; }
     public string? Annotations { get; set; }

@@ -1,6 +1,4 @@
 using Data.Models.Base;
-using Data.Support.Enums;
-using ObjectsComparer;
 
 namespace Data.Models;
 

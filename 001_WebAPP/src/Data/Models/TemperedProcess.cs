@@ -1,11 +1,8 @@
-using Data.Models.Base;
-using Data.Support.Enums;
-using ObjectsComparer;
-
 namespace Data.Models;
 
 public enum TemperedProcess
 {
-    Normal,
-    Template
+    SeamedEdge,
+    FlatEdge,
+    ProcessedTempered
 }

@@ -1,15 +1,10 @@
-using Data.Models.Base;
-using Data.Support.Enums;
-using ObjectsComparer;
-
 namespace Data.Models;
 
 public enum TorinoType
 {
-    None,
-    One,
-    Two,
-    Three,
-    Four,
-    Five
+    AcuarioDiamante = 1,
+    RioBravo = 2,
+    LibraTorino = 3,
+    AcuarioEscuadra = 4,
+    AcuarioTorino = 5
 }

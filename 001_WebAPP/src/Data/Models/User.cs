@@ -1,6 +1,4 @@
 using Data.Models.Base;
-using Data.Support.Enums;
-using ObjectsComparer;
 
 namespace Data.Models;
 
@@ -11,5 +9,5 @@ public class User : IndexedModel, IDatabaseModel
     public string? Username { get; set; }
     public string? Password { get; set; }
     public string? ConfirmPassword { get; set; }
-    public int? Role { get; set; }
+    public string? Role { get; set; }
 }

@@ -7,7 +7,7 @@ public class NoteView : IndexedModel, IViewModel
 {
     public int Id { get; set; }
     public bool IsActive { get; set; }
-    public int? NoteNumber { get; set; }
+    public string? NoteNumber { get; set; }
     public DateTime Date { get; set; }
     public string? Customer { get; set; }
     public string? BusinessName { get; set; }

@@ -3,17 +3,18 @@ using Data.Views.Base;
 
 namespace Data.Views;
 
-public class OrderCutToSizeDetailsView : IOrderDetailsView
+public class OrderCutToSizeDetailsView : IndexedModel, IOrderDetailsView
 {
     public int Id { get; set; }
+    public bool IsActive { get; set; }
     public int? Concept { get; set; }
     public string? GlassType { get; set; }
     public string? Specs { get; set; }
-    public float? Thickness { get; set; }
+    public string? Thickness { get; set; }
     public float? Width { get; set; }
     public float? Height { get; set; }
     public string? Dimensions { get; set; }
-    public string? Design { get; set; }
+    public bool Design { get; set; }
     public bool SeamedEdge { get; set; }
     public bool FlatEdge { get; set; }
     public int? BevelEdgeProcess { get; set; }

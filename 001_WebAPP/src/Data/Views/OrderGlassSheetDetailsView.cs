@@ -3,13 +3,14 @@ using Data.Views.Base;
 
 namespace Data.Views;
 
-public class OrderGlassSheetDetailsView : IOrderDetailsView
+public class OrderGlassSheetDetailsView : IndexedModel, IOrderDetailsView
 {
     public int Id { get; set; }
+    public bool IsActive { get; set; }
     public int? Concept { get; set; }
     public string? GlassType { get; set; }
     public string? Specs { get; set; }
-    public float? Thickness { get; set; }
+    public string? Thickness { get; set; }
     public float? Width { get; set; }
     public float? Height { get; set; }
     public string? Dimensions { get; set; }

@@ -3,13 +3,14 @@ using Data.Views.Base;
 
 namespace Data.Views;
 
-public class OrderMeasureDetailsView : IOrderDetailsView
+public class OrderMeasureDetailsView : IndexedModel, IOrderDetailsView
 {
     public int Id { get; set; }
+    public bool IsActive { get; set; }
     public int? Concept { get; set; }
     public string? GlassType { get; set; }
     public string? Specs { get; set; }
-    public float? Thickness { get; set; }
+    public string? Thickness { get; set; }
     public int? SystemModelId { get; set; }
     public int? MeasureType { get; set; }
     public int? OverlapType { get; set; }
@@ -22,7 +23,7 @@ public class OrderMeasureDetailsView : IOrderDetailsView
     public float? ExtraWidth { get; set; }
     public float? ExtraHeight { get; set; }
     public string? Dimensions { get; set; }
-    public string? Design { get; set; }
+    public bool Design { get; set; }
     public int? FrostedGlassType { get; set; }
     public int? FrostedGlassSide { get; set; }
     public int? DrillingType { get; set; }

@@ -14,8 +14,8 @@ public class StatementAllView : IndexedModel, IViewModel
     public string? Specs { get; set; }
     public string? CutToSizeConcepts { get; set; }
     public string? MeasureConcepts { get; set; }
-    public string? GlassFittingItems { get; set; }
-    public string? GlassSheetItems { get; set; }
+    public float? GlassFittingItems { get; set; }
+    public float? GlassSheetItems { get; set; }
     public float? BevelEdgeTotal { get; set; }
     public float? DesignTotal { get; set; }
     public float? DrillingTotal { get; set; }

@@ -1,6 +1,3 @@
-using Data.Models.Base;
-using Data.Views.Base;
-
 namespace Data.Views;
 
 public class TotalView

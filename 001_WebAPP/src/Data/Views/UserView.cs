@@ -8,5 +8,5 @@ public class UserView : IndexedModel, IViewModel
     public int Id { get; set; }
     public bool IsActive { get; set; }
     public string? Username { get; set; }
-    public int? Role { get; set; }
+    public string? Role { get; set; }
 }

@@ -1,5 +1,3 @@
-using ObjectsComparer;
-
 namespace Data.Models.Base;
 
 public interface IDatabaseModel

@@ -9,7 +9,7 @@ public interface IOrderModel
     bool IsActive { get; set; }
     Guid Guid { get; set; }
     int ItemStatus { get; set; }
-    int? NoteId { get; set; }
+    int NoteId { get; set; }
     int NoteStatus { get; set; }
     float? Price { get; set; }
     int? Quantity { get; set; }

@@ -1,5 +1,3 @@
-using Data.Support.Enums;
-
 namespace Data.Support.Systems;
 
 public class SystemMeasure

@@ -1,6 +1,6 @@
 namespace Data.Views.Base;
 
-public interface IOrderDetailsView
+public interface IOrderDetailsView : IViewModel
 {
     int? Priority { get; set; }
     int? Status { get; set; }

@@ -1,6 +1,0 @@
-namespace Data.Enums;
-
-public enum NoteStatus
-{
-    Open
-}

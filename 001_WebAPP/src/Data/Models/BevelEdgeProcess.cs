@@ -1,0 +1,7 @@
+namespace Data.Models;
+
+public enum BevelEdgeProcess
+{
+    Straight,
+    Shape
+}
