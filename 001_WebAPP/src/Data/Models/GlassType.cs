@@ -7,10 +7,10 @@ public class GlassType : IndexedModel, IDatabaseModel
     public int Id { get; set; }
     public bool IsActive { get; set; }
     public string? Name { get; set; }
-    public float? Fosco20 { get; set; }
-    public float? Fosco40 { get; set; }
-    public float? Fosco60 { get; set; }
-    public float? FoscoInRecessed { get; set; }
-    public float? FrostedFineGrain { get; set; }
-    public float? FrostedSandBlasting { get; set; }
+    public const int FrostedFineGrain = 5;
+    public const int FrostedSandBlasting = 6;
+    public const int Fosco20 = 7;
+    public const int Fosco40 = 8;
+    public const int Fosco60 = 9;
+    public const int FoscoInRecessed = 10;
 }

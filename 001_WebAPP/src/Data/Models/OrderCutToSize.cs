@@ -13,7 +13,7 @@ public class OrderCutToSize : IndexedModel, IOrderModel
     public int NoteStatus { get; set; }
     public int? Status { get; set; }
     public int Concept { get; set; }
-    public bool Initial { get; set; }
+    public int Initial { get; set; }
     public int? GlassTypeId { get; set; }
     public GlassType? GlassType { get; set; }
     public int? GlassSpecsId { get; set; }
@@ -50,6 +50,7 @@ public class OrderCutToSize : IndexedModel, IOrderModel
     public int? Quantity { get; set; }
     public int? PriceType { get; set; }
     public int? PriceTypeNoProcess { get; set; }
+    public DimensionsData? DimensionsData { get; set; }
     public bool Laminate { get; set; }
     public float? DuoventPrice { get; set; }
     public bool Gas { get; set; }

@@ -15,7 +15,7 @@ public class OrderMeasure : IndexedModel, IOrderModel
     public int? Status { get; set; }
     public int Concept { get; set; }
     public int? Index { get; set; }
-    public bool Initial { get; set; }
+    public int Initial { get; set; }
     public int? GlassTypeId { get; set; }
     public GlassType? GlassType { get; set; }
     public int? GlassSpecsId { get; set; }

@@ -1,0 +1,6 @@
+namespace Data.Models;
+
+public class DimensionsData
+{
+    public int? RoundedCornerGuid { get; set; }
+}
