@@ -6,6 +6,8 @@ public class Discount : IndexedModel, IDatabaseModel
 {
     public int Id { get; set; }
     public bool IsActive { get; set; }
+    public int? GlassTypeId { get; set; }
+    public int? ThicknessId { get; set; }
     public float? CutToSize { get; set; }
     public float? FlatEdgeBranch { get; set; }
     public float? FlatEdgeBranchTempered { get; set; }

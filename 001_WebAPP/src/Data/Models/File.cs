@@ -2,6 +2,4 @@ namespace Data.Models;
 
 public class File
 {
-    public string? Name { get; set; }
-    public byte[]? Content { get; set; }
 }

@@ -63,7 +63,6 @@ public class OrderCutToSize : IndexedModel, IOrderModel
     float? IOrderModel.Total { get => Total; set => Total = value ?? 0; }
     public bool IsEditable { get; set; }
     public (bool IsDeleted, bool IsCloneable, bool IsEditable) Visibility { get; set; }
-    public bool Availability { get; set; }
     public string? FullSpecs { get; set; }
     public List<Difference>? Differences { get; set; }
 }

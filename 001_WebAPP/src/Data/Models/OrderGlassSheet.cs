@@ -21,7 +21,6 @@ public class OrderGlassSheet : IndexedModel, IOrderModel
     public float? Total { get; set; }
     public bool IsEditable { get; set; }
     public (bool IsDeleted, bool IsCloneable, bool IsEditable) Visibility { get; set; }
-    public bool Availability { get; set; }
     public string? FullSpecs { get; set; }
     public List<Difference>? Differences { get; set; }
 }

@@ -31,8 +31,6 @@ public class OrderMeasure : IndexedModel, IOrderModel
     public float? ExtraWidth { get; set; }
     public float? ExtraHeight { get; set; }
     public int? MeasureType { get; set; }
-    public bool FixedWidthNeeded { get; set; }
-    public bool FixedHeightNeeded { get; set; }
     public bool DoorWidthNeeded { get; set; }
     public bool DoorHeightNeeded { get; set; }
     public bool WidthNeeded { get; set; }
@@ -82,7 +80,6 @@ public class OrderMeasure : IndexedModel, IOrderModel
     public string? TotalText { get; set; }
     public bool IsEditable { get; set; }
     public (bool IsDeleted, bool IsCloneable, bool IsEditable) Visibility { get; set; }
-    public bool Availability { get; set; }
     public string? FullSpecs { get; set; }
     public List<Difference>? Differences { get; set; }
 }

@@ -18,9 +18,4 @@ public class PayrollPeriod : IndexedModel, IDatabaseModel
         get => new() { StartDate = StartDate, EndDate = EndDate };
         set => (StartDate, EndDate) = (value.StartDate, value.EndDate);
     }
-
-    /// <summary>
-    /// The service date, set by the app when it loads the periods.
-    /// </summary>
-    public DateTime? CurrentDateTime { get; set; }
 }

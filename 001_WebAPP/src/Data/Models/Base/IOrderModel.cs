@@ -16,7 +16,6 @@ public interface IOrderModel
     float? Total { get; set; }
     bool IsEditable { get; set; }
     (bool IsDeleted, bool IsCloneable, bool IsEditable) Visibility { get; set; }
-    bool Availability { get; set; }
     string? FullSpecs { get; set; }
     List<Difference>? Differences { get; set; }
 }

@@ -1,6 +1,0 @@
-namespace Data.Models;
-
-public class StatementDetails
-{
-    public int Id { get; set; }
-}
