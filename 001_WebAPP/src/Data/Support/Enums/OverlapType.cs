@@ -2,6 +2,6 @@ namespace Data.Support.Enums;
 
 public enum OverlapType
 {
-    Funded,
-    FundedAndCovered
+    FundedAndCovered = 1,
+    Funded = 2
 }

@@ -2,6 +2,6 @@ namespace Data.Support.Enums;
 
 public enum SystemComponentPositionPercent
 {
-    S1,
-    S2
+    S1 = 1,
+    S2 = 2
 }
