@@ -1,6 +1,8 @@
+using Data.Models.Base;
+
 namespace Data.Models;
 
-public class StatementGeneral
+public class StatementGeneral : IndexedModel, IDatabaseModel
 {
     public int Id { get; set; }
     public bool IsActive { get; set; }

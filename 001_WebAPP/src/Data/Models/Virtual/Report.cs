@@ -1,6 +1,9 @@
+using Data.Models.Base;
+
 namespace Data.Models.Virtual;
 
-public class Report
+public class Report : IndexedModel, IDatabaseModel
 {
     public int Id { get; set; }
+    public bool IsActive { get; set; }
 }
