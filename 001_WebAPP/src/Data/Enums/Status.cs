@@ -1,5 +1,8 @@
 namespace Data.Enums;
 
+/// <summary>
+/// The active/inactive filter of the grids.
+/// </summary>
 public enum Status
 {
     Inactive,

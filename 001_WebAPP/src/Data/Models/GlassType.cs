@@ -2,6 +2,9 @@ using Data.Models.Base;
 
 namespace Data.Models;
 
+/// <summary>
+/// A glass type; the constants are the ids of the frosted kinds, which need the frosted-glass list.
+/// </summary>
 public class GlassType : IndexedModel, IDatabaseModel
 {
     public int Id { get; set; }

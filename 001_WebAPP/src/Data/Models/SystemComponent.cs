@@ -1,5 +1,8 @@
 namespace Data.Models;
 
+/// <summary>
+/// A system piece as the API sends it: the numbers of the SystemComponent* enums.
+/// </summary>
 public class SystemComponent
 {
     public int? Type { get; set; }

@@ -2,6 +2,10 @@ using ObjectsComparer;
 
 namespace Data.Models.Base;
 
+/// <summary>
+/// A line of a sale note (cut to size, measure, glass fitting, glass sheet). ItemStatus holds the app's
+/// ItemStatus number; Visibility holds the line's (deleted, cloneable, editable) flags for the grid.
+/// </summary>
 public interface IOrderModel
 {
     object? this[string propertyName] { get; set; }

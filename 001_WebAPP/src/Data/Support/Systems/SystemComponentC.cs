@@ -2,6 +2,9 @@ using Data.Support.Enums;
 
 namespace Data.Support.Systems;
 
+/// <summary>
+/// A piece of a system drawing and where it sits.
+/// </summary>
 public class SystemComponentC
 {
     public SystemComponentType Type { get; set; }

@@ -1,5 +1,8 @@
 namespace Data.Support.Systems;
 
+/// <summary>
+/// Where a measure label of a system drawing goes (canvas coordinates, bar ends, rotation).
+/// </summary>
 public class SystemMeasure
 {
     public int Index { get; set; }

@@ -2,6 +2,9 @@ using Data.Support.Enums;
 
 namespace Data.Support.Systems;
 
+/// <summary>
+/// An aluminium/glass system as the drawing code uses it, made from a SystemModel's numbers.
+/// </summary>
 public class SystemModelC
 {
     public int Id { get; set; }

@@ -1,5 +1,8 @@
 namespace Data.Views.Base;
 
+/// <summary>
+/// A read-only row of a paged list (the API's &lt;entity&gt;/view endpoints), readable by property name.
+/// </summary>
 public interface IViewModel
 {
     int Id { get; set; }
