@@ -22,7 +22,7 @@ public class OrderGlassFitting : IndexedModel, IOrderModel
     public int? Quantity { get; set; }
     public float? Total { get; set; }
     public bool IsEditable { get; set; }
-    public (bool IsDeleted, bool IsCloneable, bool IsEditable) Visibility { get; set; }
+    public (bool IsUpdated, bool IsActive, bool IsNew) Visibility { get; set; }
     public string? FullSpecs { get; set; }
     public List<Difference>? Differences { get; set; }
 }

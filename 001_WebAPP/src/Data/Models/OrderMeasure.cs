@@ -79,7 +79,7 @@ public class OrderMeasure : IndexedModel, IOrderModel
     float? IOrderModel.Total { get => Total; set => Total = value ?? 0; }
     public string? TotalText { get; set; }
     public bool IsEditable { get; set; }
-    public (bool IsDeleted, bool IsCloneable, bool IsEditable) Visibility { get; set; }
+    public (bool IsUpdated, bool IsActive, bool IsNew) Visibility { get; set; }
     public string? FullSpecs { get; set; }
     public List<Difference>? Differences { get; set; }
 }

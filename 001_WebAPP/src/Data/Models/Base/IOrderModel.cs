@@ -4,7 +4,7 @@ namespace Data.Models.Base;
 
 /// <summary>
 /// A line of a sale note (cut to size, measure, glass fitting, glass sheet). ItemStatus holds the app's
-/// ItemStatus number; Visibility holds the line's (deleted, cloneable, editable) flags for the grid.
+/// ItemStatus number; Visibility holds the line's (updated, active, new) flags for the grid.
 /// </summary>
 public interface IOrderModel
 {
@@ -19,7 +19,7 @@ public interface IOrderModel
     int? Quantity { get; set; }
     float? Total { get; set; }
     bool IsEditable { get; set; }
-    (bool IsDeleted, bool IsCloneable, bool IsEditable) Visibility { get; set; }
+    (bool IsUpdated, bool IsActive, bool IsNew) Visibility { get; set; }
     string? FullSpecs { get; set; }
     List<Difference>? Differences { get; set; }
 }
