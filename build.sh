@@ -4,7 +4,7 @@
 #   bash build.sh --no-test  build only
 set -uo pipefail
 cd "$(dirname "$0")"
-export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 MONO_IOMAP=all
+export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 MONO_IOMAP=all DOTNET_USE_POLLING_FILE_WATCHER=1
 mapfile -t projects < <(grep -v '^\s*#' projects.txt | sed '/^\s*$/d')
 mkdir -p obj
 {
