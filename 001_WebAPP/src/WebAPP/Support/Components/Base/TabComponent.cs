@@ -42,6 +42,7 @@ public abstract class TabComponent<TView, TModel> : BaseComponent<TView, TModel>
             Component.Payrolls => TabType.PayrollAll,
             Component.SalesControl => TabType.Note,
             Component.Statement => TabType.StatementSummary,
+            Component.IncomeStatement => TabType.IncomeStatementDate,
             Component.DisaggregatedMeasureValues => TabType.DisaggregatedChange,
             Component.CutToSizePrices => TabType.CutToSizeChange,
             Component.FrostedGlassPrices => TabType.FrostedGlassChange,
