@@ -31,8 +31,8 @@ public class Note : IndexedModel, IDatabaseModel
     public float? Total { get; set; }
     public float? Balance { get; set; }
     public bool HasGlassFittings { get; set; }
-    public List<OrderCutToSize>? CutToSizeOrders { get; set; }
-    public List<OrderMeasure>? MeasureOrders { get; set; }
-    public List<OrderGlassFitting>? GlassFittingOrders { get; set; }
-    public List<OrderGlassSheet>? GlassSheetOrders { get; set; }
+    public List<OrderCutToSize>? CutToSizeOrders { get; set; } = new();
+    public List<OrderMeasure>? MeasureOrders { get; set; } = new();
+    public List<OrderGlassFitting>? GlassFittingOrders { get; set; } = new();
+    public List<OrderGlassSheet>? GlassSheetOrders { get; set; } = new();
 }

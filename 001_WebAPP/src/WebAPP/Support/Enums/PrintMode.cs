@@ -22,8 +22,6 @@ public enum PrintMode
     /// </summary>
     SaleViewer,
     // Names the code uses that this enum lacked.
-    All,
-    PrintOnly,
-    SaveAndPrint
+    All
 }
 #endregion

@@ -1247,9 +1247,8 @@ namespace WebApp.Components.Sales.Control.Tabs
 
             #region PRINT DIALOG
             builder.OpenComponent<PrintDialog>(676);
-            // In Grid mode the print dialog saves before printing. In every other mode it only
-            // prints.
-            builder.AddAttribute(677, "PrintMode", Settings.DisplayMode == ComponentDisplayMode.Grid ? PrintMode.SaveAndPrint : PrintMode.PrintOnly);
+            // The viewer (Minimal) prints a saved note; the control prints a quotation or saves first.
+            builder.AddAttribute(677, "PrintMode", DisplayMode == ComponentDisplayMode.Minimal ? PrintMode.SaleViewer : PrintMode.SalesControl);
             builder.AddComponentReferenceCapture(678, __value => PrintDialog = (PrintDialog)__value);
             builder.CloseComponent();
             #endregion
