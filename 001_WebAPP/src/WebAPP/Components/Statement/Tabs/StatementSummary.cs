@@ -33,8 +33,8 @@ public class StatementSummary : BaseComponent<Data.Models.Statement, Data.Models
         // The card body holds only the graph element; all statistics content comes from it.
         builder.AddAttribute(5, "BodyTemplate", (RenderFragment)(body =>
         {
-            body.OpenElement(0, "StatementGraph");
-            body.CloseElement();
+            body.OpenComponent<StatementGraph>(0);
+            body.CloseComponent();
         }));
         builder.CloseComponent();
         builder.CloseElement();
