@@ -6,5 +6,5 @@ public class Address
     public string? Number { get; set; }
     public string? Apartment { get; set; }
     public string? Suburb { get; set; }
-    public PostalCode? PostalCode { get; set; }
+    public PostalCode? PostalCode { get; set; } = new();
 }

@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using Data.Models.Base;
 
 namespace Data.Models;
@@ -6,5 +7,6 @@ public class GlassFittingBrand : IndexedModel, IDatabaseModel
 {
     public int Id { get; set; }
     public bool IsActive { get; set; }
+    [Required]
     public string? Name { get; set; }
 }

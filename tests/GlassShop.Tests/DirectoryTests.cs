@@ -1,0 +1,61 @@
+namespace GlassShop.Tests;
+
+/// <summary>The directory grids as a signed-in administrator uses them in the browser.</summary>
+[Collection("shop")]
+public class DirectoryTests(Shop shop)
+{
+    private const string Row = "[...document.querySelectorAll('table tbody tr')]";
+
+    [Fact]
+    public async Task Employee_is_refused_empty_then_added_edited_and_deleted()
+    {
+        await shop.SignIn("admin");
+        await shop.Go("directory/employees");
+
+        await shop.Run("click('Añadir');");
+        await shop.Until("modal()");
+        await shop.Run("modal().querySelector('button[type=submit]').click();");
+        Assert.Contains("The Name field is required.", await shop.Until("modal().innerText.includes('required') && modal().innerText"));
+
+        await shop.Run("const f = modal().querySelectorAll('input.form-control'); set(f[1], 'Zoe Campos'); set(modal().querySelector('select'), '1'); modal().querySelector('button[type=submit]').click();");
+        Assert.Contains("AddTitle-Success", await shop.Until("$('.toast') && text()"));
+        await shop.Until($"{Row}.find(r => r.innerText.includes('Zoe Campos'))");
+
+        await shop.Run($"{Row}.find(r => r.innerText.includes('Zoe Campos')).querySelector('button[title=Actualizar]').click();");
+        await shop.Until("modal()");
+        await shop.Run("set(modal().querySelectorAll('input.form-control')[2], '4497778899'); modal().querySelector('button[type=submit]').click();");
+        Assert.Contains("Ventas", await shop.Until($"{Row}.find(r => r.innerText.includes('4497778899'))?.innerText"));
+
+        await shop.Run($"{Row}.find(r => r.innerText.includes('Zoe Campos')).querySelector('button[title=Eliminar]').click();");
+        await shop.Until("modal()");
+        await shop.Run("click('Aceptar', modal());");
+        await shop.Until($"!{Row}.some(r => r.innerText.includes('Zoe Campos'))");
+        Assert.False(await shop.Failed());
+    }
+
+    [Fact]
+    public async Task Customers_are_searched_sorted_and_restored()
+    {
+        await shop.SignIn("admin");
+        await shop.Go("directory/customers");
+
+        await shop.Run("search('Laura');");
+        await shop.Until($"{Row}.length === 1 && {Row}[0].innerText.includes('Laura')");
+        await shop.Run("search('');");
+        await shop.Until($"{Row}.length === 3");
+
+        await shop.Run("[...document.querySelectorAll('th')].find(h => h.innerText.includes('BusinessName')).click();");
+        Assert.Contains("Constructora Norte", await shop.Until($"{Row}[0].innerText.includes('Constructora') && {Row}[0].innerText"));
+
+        await shop.Run($"{Row}[0].querySelector('button[title=Restaurar]').click();");
+        await shop.Until("modal()");
+        await shop.Run("click('Aceptar', modal());");
+        Assert.Contains("Activo", await shop.Until($"!{Row}[0].innerText.includes('Inactivo') && {Row}[0].innerText"));
+
+        // Print the list: the PDF the app hands to the browser as a download.
+        await shop.Run("const url = URL.createObjectURL; URL.createObjectURL = b => { window.pdf = b; return url(b); }; click('Imprimir');");
+        await shop.Until("modal()");
+        await shop.Run("click('Aceptar', modal());");
+        Assert.Equal("%PDF", await shop.Until("window.pdf && window.pdf.slice(0, 4).text()"));
+    }
+}

@@ -1,0 +1,135 @@
+using System.Diagnostics;
+using System.Net.WebSockets;
+using System.Text;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+
+namespace GlassShop.Tests;
+
+[CollectionDefinition("shop")]
+public class ShopCollection : ICollectionFixture<Shop>;
+
+/// <summary>
+/// The built app (AppHost) on the REST stand-in (started on 127.0.0.1:5080 unless it answers there),
+/// open in one headless Chromium driven over its DevTools socket, as a user clicks and types.
+/// </summary>
+public sealed class Shop : IAsyncLifetime
+{
+    // Helpers every script gets: set a field (as typing and leaving it), click a button by its title
+    // or text, the page's text, the open modal.
+    private const string Prelude = """
+        const $ = s => document.querySelector(s);
+        const set = (e, v) => { e = typeof e === 'string' ? $(e) : e; e.value = v; e.dispatchEvent(new Event('input', { bubbles: true })); e.dispatchEvent(new Event('change', { bubbles: true })); };
+        const buttons = (root) => [...(root ?? document).querySelectorAll('button')].filter(b => b.offsetParent !== null || b.closest('.modal.show'));
+        const click = (t, root) => { const b = buttons(root).find(b => b.title === t || b.innerText.trim() === t); if (!b) throw new Error('no button ' + t); b.click(); };
+        const modal = () => [...document.querySelectorAll('.modal.d-block, .modal.show')].pop();
+        const search = v => { const e = $('input.grid-search-box-input-with-search-icon'); set(e, v); e.closest('form').requestSubmit(); };
+        const text = () => document.body.innerText;
+        """;
+
+    private readonly AppHost _host = new();
+    private Process _api, _chromium;
+    private ClientWebSocket _socket;
+    private int _id;
+
+    public async Task InitializeAsync()
+    {
+        await _host.InitializeAsync();
+        using var http = new HttpClient();
+        if (!await Answers(http))
+        {
+            var dir = Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/GlassShopApi");
+            var dll = Path.Combine(dir, "bin", new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/')).Parent!.Name, "net10.0", "GlassShopApi.dll");
+            _api = Process.Start(new ProcessStartInfo("dotnet", [dll, "--contentRoot", dir, "--AppRoot", ""]) { WorkingDirectory = dir });
+            for (var i = 0; i < 60 && !await Answers(http); i++) await Task.Delay(500);
+        }
+
+        var start = new ProcessStartInfo("chromium") { RedirectStandardError = true, RedirectStandardOutput = true };
+        foreach (var arg in new[] { "--headless", "--no-sandbox", "--disable-gpu", "--no-first-run", "--remote-debugging-port=0",
+                     "--window-size=1400,1000", $"--user-data-dir={Directory.CreateTempSubdirectory("chromium-").FullName}", _host.BaseUrl + "auth/sign-in" })
+            start.ArgumentList.Add(arg);
+        _chromium = Process.Start(start)!;
+        string line;
+        while ((line = await _chromium.StandardError.ReadLineAsync()) is not null && !line.StartsWith("DevTools listening on ")) { }
+        var port = new Uri(line!["DevTools listening on ".Length..]).Port;
+        var pages = JsonNode.Parse(await http.GetStringAsync($"http://127.0.0.1:{port}/json/list"))!.AsArray();
+        _socket = new ClientWebSocket();
+        await _socket.ConnectAsync(new Uri((string)pages.First(i => (string)i!["type"] == "page")!["webSocketDebuggerUrl"]!), default);
+    }
+
+    private static async Task<bool> Answers(HttpClient http)
+    {
+        try { return (await http.GetAsync("http://127.0.0.1:5080/api/date")).IsSuccessStatusCode; }
+        catch (HttpRequestException) { return false; }
+    }
+
+    /// <summary>Runs a script (its last expression, awaited, is the result) with the helpers above.</summary>
+    public async Task<string> Run(string script)
+    {
+        var id = ++_id;
+        var message = new JsonObject
+        {
+            ["id"] = id, ["method"] = "Runtime.evaluate",
+            ["params"] = new JsonObject { ["expression"] = $"(async () => {{ {Prelude} {script} }})()", ["awaitPromise"] = true, ["returnByValue"] = true }
+        };
+        await _socket.SendAsync(Encoding.UTF8.GetBytes(message.ToJsonString()), WebSocketMessageType.Text, true, default);
+        var buffer = new byte[1 << 20];
+        while (true)
+        {
+            using var data = new MemoryStream();
+            WebSocketReceiveResult part;
+            do { part = await _socket.ReceiveAsync(buffer, default); data.Write(buffer, 0, part.Count); } while (!part.EndOfMessage);
+            var reply = JsonNode.Parse(data.ToArray())!;
+            if ((int?)reply["id"] != id) continue;
+            // A navigation during the script leaves no result.
+            if (reply["result"] is not { } result) return null;
+            if (result["exceptionDetails"] is { } error) throw new InvalidOperationException(error["exception"]?["description"]?.ToString() ?? error.ToJsonString());
+            var value = result["result"]!["value"];
+            return value is JsonValue v && v.TryGetValue<string>(out var s) ? s : value?.ToJsonString();
+        }
+    }
+
+    /// <summary>Waits until the expression is truthy (up to 20 s) and returns its value.</summary>
+    public async Task<string> Until(string expression)
+    {
+        // Short rounds, so a page that reloads in between is waited for too.
+        for (var round = 0; round < 20; round++)
+            if (await Run($$"""
+                    for (let i = 0; i < 10; i++) { try { const v = await ({{expression}}); if (v) return typeof v === 'object' ? 'true' : String(v); } catch { } await new Promise(r => setTimeout(r, 100)); }
+                    return null;
+                    """) is { } value)
+                return value;
+        throw new TimeoutException(expression + "\n" + await Run("return text();"));
+    }
+
+    /// <summary>Signs in (from the sign-in page) as the user of that role and waits for the start page.</summary>
+    public async Task SignIn(string user, string branch = "0")
+    {
+        await Until("location.protocol === 'http:' && document.readyState === 'complete'");
+        await Run("localStorage.clear(); setTimeout(() => location.href = document.baseURI + 'auth/sign-in', 10);");
+        await Task.Delay(500);
+        await Until("$('#sign-in input[type=password]')");
+        await Run($"set('#sign-in input[type=text]', '{user}'); set('#sign-in input[type=password]', '{user}123'); set('#sign-in select', '{branch}'); $('#sign-in button[type=submit]').click();");
+        await Until("!location.pathname.includes('sign-in') && $('nav')");
+    }
+
+    /// <summary>Goes to an app route as the sidebar does (no reload) and waits for its grid or content.</summary>
+    public async Task Go(string path, string ready = "$('table tbody tr')")
+    {
+        await Run($"Blazor.navigateTo('/v/{path}');");
+        await Until($"location.pathname.endsWith('{path}') && {ready}");
+    }
+
+    public Task<string> Text() => Run("return text();");
+
+    /// <summary>True when the app's "unhandled error" bar shows.</summary>
+    public async Task<bool> Failed() => await Run("return getComputedStyle($('#blazor-error-ui')).display !== 'none';") == "true";
+
+    public async Task DisposeAsync()
+    {
+        _socket?.Dispose();
+        foreach (var process in new[] { _chromium, _api })
+            if (process is { HasExited: false }) { process.Kill(true); await process.WaitForExitAsync(); }
+        await _host.DisposeAsync();
+    }
+}
