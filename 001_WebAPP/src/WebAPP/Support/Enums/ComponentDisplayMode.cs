@@ -12,9 +12,9 @@ public enum ComponentDisplayMode
     /// </summary>
     Full = 0,
     Minimal = 1,
-    // Names the code uses that this enum lacked.
+    // Names the code uses that this enum lacked. The sale note's tab calls the full sale control Grid.
     List = 2,
-    Grid = 3,
+    Grid = Full,
     CreateOrUpdate = 4,
     ReadOnly = 5
 }
