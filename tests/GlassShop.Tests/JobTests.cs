@@ -1,0 +1,111 @@
+namespace GlassShop.Tests;
+
+/// <summary>
+/// Inventory, prices, payroll, reports and statements opened from the app as an administrator,
+/// each showing the stand-in's seeded rows (and totals) without the app's error bar.
+/// </summary>
+[Collection("shop")]
+public class JobTests(Shop shop)
+{
+    private async Task Shows(string path, params string[] texts)
+    {
+        await shop.Go(path, "true");
+        foreach (var text in texts)
+            await shop.Until($"text().includes('{text}')");
+        Assert.False(await shop.Failed(), path);
+    }
+
+    [Fact]
+    public async Task Inventory_lists_fittings_sheets_and_the_ones_below_minimum_and_adds_a_brand()
+    {
+        await shop.SignIn("admin");
+        await Shows("inventory/glass-fittings", "BIS-01", "Bisagra pared-vidrio", "$350.00");
+        await Shows("inventory/glass-sheets", "$1,900.00");
+        await Shows("inventory/missing-glass-fittings", "JAL-02");
+
+        await Shows("inventory/glass-fitting-brands", "Dorma");
+        await shop.Run("click('Añadir');");
+        await shop.Until("modal()");
+        await shop.Run("set(modal().querySelectorAll('input.form-control')[1], 'Cristalux'); modal().querySelector('button[type=submit]').click();");
+        await shop.Until("[...document.querySelectorAll('table tbody tr')].some(r => r.innerText.includes('Cristalux'))");
+    }
+
+    [Fact]
+    public async Task Price_tables_show_their_prices()
+    {
+        await shop.SignIn("admin");
+        await Shows("price/cut-to-size", "$450.00");
+        await Shows("price/Discount", "Activo");
+        await Shows("price/finishes", "Canto Pulido");
+        await Shows("price/frosted-glasses", "Grano fino");
+        await Shows("price/glass-fittings", "Herrajes Finos", "$210.00");
+        await Shows("price/tempered", "$1,100.00");
+    }
+
+    [Fact]
+    public async Task Payroll_lists_payrolls_and_periods()
+    {
+        await shop.SignIn("admin");
+        await Shows("payroll", "Luis Pérez", "$2,900.00", "30/11/2026 - 06/12/2026");
+        await shop.Run("[...document.querySelectorAll('.nav-link')].find(t => t.innerText.includes('PayrollPeriods')).click();");
+        await shop.Until("text().includes('Añadir')");
+        Assert.False(await shop.Failed());
+    }
+
+    [Fact]
+    public async Task Reports_show_rows_and_totals()
+    {
+        await shop.SignIn("admin");
+        await Shows("report/customers", "Laura Méndez", "Header_Total: $7,700.00");
+        await Shows("report/glass-fittings", "Header_Total: $1,400.00");
+        await Shows("report/process-errors", "Canto despostillado");
+    }
+
+    [Fact]
+    public async Task Statements_show_summary_graph_dates_details_and_concepts()
+    {
+        await shop.SignIn("admin");
+        await shop.Go("statement", "$('.statement-graph')");
+        Assert.Contains("$5,250.00", await shop.Until("$('.statement-graph').innerText"));
+
+        await Shows("statement/income-statement", "02/12/2026", "$5,250.00");
+        await shop.Run("$('table tbody tr').click();");
+        await shop.Until("text().includes('Renta del local')");
+        await shop.Run("[...document.querySelectorAll('.nav-link')].find(t => t.innerText.includes('IncomeStatementGeneral')).click();");
+        await shop.Until("text().includes('Label_Concept')");
+        Assert.False(await shop.Failed());
+    }
+}
+
+/// <summary>The header and sidebar: menu per role, language and theme, sign-out.</summary>
+[Collection("shop")]
+public class HeaderTests(Shop shop)
+{
+    [Fact]
+    public async Task Sidebar_shows_each_role_its_menu()
+    {
+        await shop.SignIn("warehouse");
+        var warehouse = await shop.Run("return $('nav').innerText;");
+        await shop.SignIn("admin");
+        var admin = await shop.Run("return $('nav').innerText;");
+
+        Assert.Contains("Payroll", admin);
+        Assert.DoesNotContain("Payroll", warehouse);
+        Assert.Contains("Inventory", warehouse);
+    }
+
+    [Fact]
+    public async Task Language_and_theme_switch_then_sign_out()
+    {
+        await shop.SignIn("admin");
+        await shop.Run("$('button[title=Configuración]').click();");
+        await shop.Until("modal()?.innerText.includes('Label_Language')");
+        await shop.Run("const s = modal().querySelectorAll('select'); set(s[0], '1'); set(s[1], '1'); click('Aceptar', modal());");
+        await shop.Until("document.documentElement.getAttribute('data-bs-theme') === 'dark' && text().includes('FiltersEmpty')");
+
+        await shop.Run("$('button[title=Session], button[title=Sesión]').click();");
+        await shop.Until("modal()");
+        await shop.Run("[...modal().querySelectorAll('button')].pop().click();");
+        await shop.Until("$('#sign-in input[type=password]')");
+    }
+}
