@@ -93,6 +93,9 @@ public static class Views
         row["Dimensions"] ??= $"{order["Width"]} x {order["Height"]}";
         row["CornerType"] = order["RoundedCornerType"]?.DeepClone();
         row["CornerNumber"] = order["RoundedCornerTotal"]?.DeepClone();
+        // The details show the glass type and thickness from "text;id" (the app splits them).
+        foreach (var name in new[] { "GlassType", "Thickness" })
+            row[name] = $"{Lookup(row, name)};{Lookup(row, name + "Id")}";
         return Project(row, Types[set + "details"]);
     }
 

@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Http;
 using System.Diagnostics;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
@@ -16,6 +17,9 @@ public sealed class AppHost : IAsyncLifetime
     private WebApplication _app;
 
     public string BaseUrl { get; private set; }
+
+    /// <summary>When set, the app's settings point it at this REST stand-in (and its label service).</summary>
+    public string ApiUrl { get; set; }
 
     public async Task InitializeAsync()
     {
@@ -39,6 +43,11 @@ public sealed class AppHost : IAsyncLifetime
 
         _app = builder.Build();
         _app.UsePathBase("/v");
+        _app.Use(async (context, next) =>
+        {
+            if (ApiUrl is null || context.Request.Path != "/appsettings.json") { await next(); return; }
+            await context.Response.WriteAsJsonAsync(new { ApiService = ApiUrl + "api/", ZplService = ApiUrl + "zpl/", FirebaseStorage = ApiUrl + "firebase/" });
+        });
         _app.UseRouting();
         _app.UseStaticFiles(new StaticFileOptions { ServeUnknownFileTypes = true });
         _app.MapFallbackToFile("index.html");
