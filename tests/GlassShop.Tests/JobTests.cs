@@ -43,12 +43,30 @@ public class JobTests(Shop shop)
     }
 
     [Fact]
-    public async Task Payroll_lists_payrolls_and_periods()
+    public async Task Payroll_period_is_added_then_a_payroll_in_it()
     {
         await shop.SignIn("admin");
         await Shows("payroll", "Luis Pérez", "$2,900.00", "30/11/2026 - 06/12/2026");
         await shop.Run("[...document.querySelectorAll('.nav-link')].find(t => t.innerText.includes('PayrollPeriods')).click();");
-        await shop.Until("text().includes('Añadir')");
+        await shop.Until("text().includes('Header_StartDate')");
+
+        // PayrollPeriodValidator: both dates, in order.
+        await shop.Run("click('Añadir');");
+        await shop.Until("modal()");
+        await shop.Run("const d = modal().querySelectorAll('input[type=date]'); set(d[0], '2026-12-14'); set(d[1], '2026-12-07'); modal().querySelector('button[type=submit]').click();");
+        await shop.Until("modal().querySelector('.invalid-feedback, .validation-message')");
+        await shop.Run("set(modal().querySelectorAll('input[type=date]')[1], '2026-12-20'); modal().querySelector('button[type=submit]').click();");
+        await shop.Until("!modal() && text().includes('14/12/2026 - 20/12/2026')");
+
+        // PayrollValidator: employee and salary; then the payroll lands in the chosen period.
+        await shop.Run("[...document.querySelectorAll('.vh-100 table tbody tr')].find(r => r.innerText.includes('14/12/2026')).querySelector('td').click();");
+        await shop.Until("[...document.querySelectorAll('.nav-link.active')].some(t => t.innerText.includes('PayrollDetails'))");
+        await shop.Run("click('Añadir');");
+        await shop.Until("modal()");
+        await shop.Run("modal().querySelector('button[type=submit]').click();");
+        Assert.Contains("Salary", await shop.Until("modal().querySelector('.invalid-feedback, .validation-message') && modal().innerText"));
+        await shop.Run("set(modal().querySelector('select'), '0'); set(modal().querySelectorAll('input.form-control')[0], '1200'); modal().querySelector('button[type=submit]').click();");
+        await shop.Until("!modal() && [...document.querySelectorAll('.vh-100 table tbody tr')].some(r => r.innerText.includes('$1,200.00') && r.innerText.includes('14/12/2026'))");
         Assert.False(await shop.Failed());
     }
 

@@ -8,12 +8,13 @@ namespace WebApp.Components.Payroll
 {
   public partial class Payrolls : TabComponent<PayrollView, Data.Models.Payroll>
   {
-    private PayrollPeriodView? _selectedPayrollPeriod;
+    // The details grid reads the period as the model it inserts payrolls for.
+    private Data.Models.PayrollPeriod? _selectedPayrollPeriod;
     private (string, string) _period = (string.Empty, string.Empty);
 
     private void OnSelectedPayrollChanged(PayrollPeriodView payrollPeriodView)
     {
-      _selectedPayrollPeriod = payrollPeriodView;
+      _selectedPayrollPeriod = new() { Id = payrollPeriodView.Id, IsActive = payrollPeriodView.IsActive, StartDate = payrollPeriodView.StartDate, EndDate = payrollPeriodView.EndDate };
 
       // Dates are formatted once here with the current culture's short date pattern ("d"), so the
       // details tab title shows them without reformatting on every render.
