@@ -20,6 +20,21 @@ public class JobTests(Shop shop)
     {
         await shop.SignIn("admin");
         await Shows("inventory/glass-fittings", "BIS-01", "Bisagra pared-vidrio", "$350.00");
+
+        // A new fitting with its picture: uploaded after the insert, its link stored and served.
+        await shop.Run("click('Añadir');");
+        await shop.Until("modal()");
+        await shop.Run("""
+            const f = modal().querySelectorAll('input.form-control'), s = modal().querySelectorAll('select');
+            set(f[1], 'TOP-10'); set(f[2], 'Tope de puerta'); set(s[0], '0'); set(s[1], '0'); set(f[3], '120'); set(f[4], '150'); set(f[5], '1'); set(f[6], '4');
+            const png = Uint8Array.from(atob('iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg=='), c => c.charCodeAt(0));
+            const files = new DataTransfer(); files.items.add(new File([png], 'tope.png', { type: 'image/png' }));
+            const input = modal().querySelector('input[type=file]'); input.files = files.files; input.dispatchEvent(new Event('change', { bubbles: true }));
+            await new Promise(r => setTimeout(r, 500));
+            modal().querySelector('button[type=submit]').click();
+            """);
+        var picture = await shop.Until("[...document.querySelectorAll('table tbody tr')].find(r => r.innerText.includes('TOP-10'))?.querySelector('img[src*=token]')?.src");
+        Assert.Equal("image/png", await shop.Run($"return (await fetch('{picture}')).headers.get('content-type');"));
         await Shows("inventory/glass-sheets", "$1,900.00");
         await Shows("inventory/missing-glass-fittings", "JAL-02");
 
