@@ -5,14 +5,37 @@ public class SalesJobsTests(SignedInApp app) : IClassFixture<SignedInApp>
 {
     private Browser Page => app.Page;
 
+    private async Task Pick(string picker)
+    {
+        await Page.EvalAsync(picker);
+        await Page.WaitAsync("!!document.querySelector('.modal.d-block tbody tr[role=button] td')");
+        await Page.EvalAsync("document.querySelector('.modal.d-block tbody tr[role=button] td').click()");
+        await Page.WaitAsync("!document.querySelector('.modal.d-block tbody tr[role=button]')");
+    }
+
     [Fact]
-    public async Task Sale_control_refuses_a_note_without_its_required_fields()
+    public async Task Sale_control_refuses_an_empty_note_then_saves_one_with_a_fitting()
     {
         await app.Open("sale/control", "button[type=submit]");
         await Page.EvalAsync("document.querySelector('button[type=submit]').click()");
+        Assert.Contains("Campo obligatorio", (string)await Page.WaitAsync("text('.validation-message, .invalid-feedback')"));
 
-        var messages = await Page.WaitAsync("text('.validation-message, .invalid-feedback')");
-        Assert.NotEmpty(messages.ToString());
+        await Pick("button('Clientes').click()");
+        await Pick("button('Empleados').click()");
+        await Pick("button('ButtonSaleOptions_Text').click(); setTimeout(() => item('Herrajes de cristalería').click(), 500)");
+        await Page.WaitAsync("!!document.querySelector('.modal.d-block button[type=submit]')");
+        await Page.EvalAsync("document.querySelector('.modal.d-block button[type=submit]').click()");
+        await Page.WaitAsync("text('tbody tr').includes('D-0')");
+        await Page.EvalAsync("choose('Label_PaymentType', 'Efectivo'); choose('Label_DeliveryType', 'Inmediato')");
+        await Page.EvalAsync("type(field('Label_Adjustments'), '0'); type(field('Label_Advance'), '100')");
+        Assert.Equal("320", (string)await Page.WaitAsync("field('Label_Balance').value == '320' && field('Label_Balance').value"));
+
+        await Page.EvalAsync("button('ButtonFinalize_Text').click()");
+        await Page.WaitAsync("!!button('Aceptar', '.modal.d-block')");
+        await Page.EvalAsync("button('Aceptar', '.modal.d-block').click()");
+        await Page.WaitAsync("document.body.textContent.includes('AddNote')");
+        await app.Open("sale/all", "tbody tr[role=button]");
+        Assert.Contains("$420.00", (string)await Page.WaitAsync("text('tbody tr').includes('$420.00') && text('tbody tr')"));
         app.AssertNoErrors();
     }
 

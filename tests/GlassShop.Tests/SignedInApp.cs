@@ -50,7 +50,10 @@ public sealed class SignedInApp : IAsyncLifetime
     // type: sets a field as the user does; button(text): the button whose text or title holds it.
     private const string Helpers = """
         window.type = (e, v) => { e.value = v; e.dispatchEvent(new Event('input', {bubbles: true})); e.dispatchEvent(new Event('change', {bubbles: true})); };
-        window.button = t => [...document.querySelectorAll('button')].find(b => (b.textContent.includes(t) || (b.title || '').includes(t)));
+        window.button = (t, s = '') => [...document.querySelectorAll(s + ' button')].find(b => (b.textContent.includes(t) || (b.title || '').includes(t)));
+        window.item = t => [...document.querySelectorAll('.offcanvas *, .modal.d-block *')].filter(e => e.textContent.trim() == t).pop();
+        window.field = t => document.getElementById([...document.querySelectorAll('label')].find(l => l.textContent.includes(t)).htmlFor);
+        window.choose = (t, o) => { const s = field(t); s.value = [...s.options].find(i => i.text == o).value; s.dispatchEvent(new Event('change', {bubbles: true})); };
         window.text = s => [...document.querySelectorAll(s)].map(e => e.textContent.trim()).join('|');
         """;
 

@@ -15,10 +15,10 @@ public class Note : IndexedModel, IDatabaseModel
     public int? EmployeeId { get; set; }
     public Employee? Employee { get; set; }
     public string? EmployeeName { get; set; }
-    public int? Status { get; set; }
+    public int? Status { get; set; } = 0;
     public int? PaymentType { get; set; }
     public int? DeliveryType { get; set; }
-    public int? DeliveryStatus { get; set; }
+    public int? DeliveryStatus { get; set; } = 0;
     public int? Priority { get; set; }
     public DateTime? PriorityDate { get; set; }
     public string? PriorityHour { get; set; }
