@@ -30,7 +30,7 @@ public class DirectoryTests(Shop shop)
         await shop.Until("modal()");
         await shop.Run("click('Aceptar', modal());");
         await shop.Until($"!{Row}.some(r => r.innerText.includes('Zoe Campos'))");
-        Assert.False(await shop.Failed());
+        Assert.Equal("", await shop.Errors());
     }
 
     [Fact]

@@ -12,7 +12,7 @@ public class JobTests(Shop shop)
         await shop.Go(path, "true");
         foreach (var text in texts)
             await shop.Until($"text().includes('{text}')");
-        Assert.False(await shop.Failed(), path);
+        Assert.Equal("", await shop.Errors());
     }
 
     [Fact]
@@ -82,7 +82,7 @@ public class JobTests(Shop shop)
         Assert.Contains("Salary", await shop.Until("modal().querySelector('.invalid-feedback, .validation-message') && modal().innerText"));
         await shop.Run("set(modal().querySelector('select'), '0'); set(modal().querySelectorAll('input.form-control')[0], '1200'); modal().querySelector('button[type=submit]').click();");
         await shop.Until("!modal() && [...document.querySelectorAll('.vh-100 table tbody tr')].some(r => r.innerText.includes('$1,200.00') && r.innerText.includes('14/12/2026'))");
-        Assert.False(await shop.Failed());
+        Assert.Equal("", await shop.Errors());
     }
 
     [Fact]
@@ -106,7 +106,7 @@ public class JobTests(Shop shop)
         await shop.Until("text().includes('Renta del local')");
         await shop.Run("[...document.querySelectorAll('.nav-link')].find(t => t.innerText.includes('IncomeStatementGeneral')).click();");
         await shop.Until("text().includes('Label_Concept')");
-        Assert.False(await shop.Failed());
+        Assert.Equal("", await shop.Errors());
     }
 }
 

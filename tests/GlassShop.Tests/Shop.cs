@@ -10,7 +10,7 @@ namespace GlassShop.Tests;
 public class ShopCollection : ICollectionFixture<Shop>;
 
 /// <summary>
-/// The built app (AppHost) on the REST stand-in (started on 127.0.0.1:5080 unless it answers there),
+/// The built app (AppHost) on its own REST stand-in,
 /// open in one headless Chromium driven over its DevTools socket, as a user clicks and types.
 /// </summary>
 public sealed class Shop : IAsyncLifetime
@@ -34,15 +34,16 @@ public sealed class Shop : IAsyncLifetime
 
     public async Task InitializeAsync()
     {
-        await _host.InitializeAsync();
+        // Its own freshly seeded REST stand-in on a free port; AppHost points the app's settings at it.
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        _host.ApiUrl = $"http://127.0.0.1:{((System.Net.IPEndPoint)listener.LocalEndpoint).Port}/";
+        listener.Stop();
+        var bin = AppContext.BaseDirectory.Replace("tests/GlassShop.Tests", "stubs/GlassShopApi");
+        _api = Process.Start(new ProcessStartInfo("dotnet", [Path.Combine(bin, "GlassShopApi.dll"), "--urls", _host.ApiUrl]) { WorkingDirectory = bin });
         using var http = new HttpClient();
-        if (!await Answers(http))
-        {
-            var dir = Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/GlassShopApi");
-            var dll = Path.Combine(dir, "bin", new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/')).Parent!.Name, "net10.0", "GlassShopApi.dll");
-            _api = Process.Start(new ProcessStartInfo("dotnet", [dll, "--contentRoot", dir, "--AppRoot", ""]) { WorkingDirectory = dir });
-            for (var i = 0; i < 60 && !await Answers(http); i++) await Task.Delay(500);
-        }
+        for (var i = 0; i < 60 && !await Answers(http); i++) await Task.Delay(500);
+        await _host.InitializeAsync();
 
         var start = new ProcessStartInfo("chromium") { RedirectStandardError = true, RedirectStandardOutput = true };
         foreach (var arg in new[] { "--headless", "--no-sandbox", "--disable-gpu", "--no-first-run", "--remote-debugging-port=0",
@@ -57,21 +58,26 @@ public sealed class Shop : IAsyncLifetime
         await _socket.ConnectAsync(new Uri((string)pages.First(i => (string)i!["type"] == "page")!["webSocketDebuggerUrl"]!), default);
     }
 
-    private static async Task<bool> Answers(HttpClient http)
+    private async Task<bool> Answers(HttpClient http)
     {
-        try { return (await http.GetAsync("http://127.0.0.1:5080/api/date")).IsSuccessStatusCode; }
+        try { return (await http.GetAsync(_host.ApiUrl + "api/date")).IsSuccessStatusCode; }
         catch (HttpRequestException) { return false; }
     }
 
     /// <summary>Runs a script (its last expression, awaited, is the result) with the helpers above.</summary>
     public async Task<string> Run(string script)
     {
+        // A navigation during the script leaves no result.
+        if (await Send("Runtime.evaluate", new JsonObject { ["expression"] = $"(async () => {{ {Prelude} {script} }})()", ["awaitPromise"] = true, ["returnByValue"] = true }) is not { } result) return null;
+        if (result["exceptionDetails"] is { } error) throw new InvalidOperationException(error["exception"]?["description"]?.ToString() ?? error.ToJsonString());
+        var value = result["result"]!["value"];
+        return value is JsonValue v && v.TryGetValue<string>(out var s) ? s : value?.ToJsonString();
+    }
+
+    private async Task<JsonNode> Send(string method, JsonObject parameters)
+    {
         var id = ++_id;
-        var message = new JsonObject
-        {
-            ["id"] = id, ["method"] = "Runtime.evaluate",
-            ["params"] = new JsonObject { ["expression"] = $"(async () => {{ {Prelude} {script} }})()", ["awaitPromise"] = true, ["returnByValue"] = true }
-        };
+        var message = new JsonObject { ["id"] = id, ["method"] = method, ["params"] = parameters };
         await _socket.SendAsync(Encoding.UTF8.GetBytes(message.ToJsonString()), WebSocketMessageType.Text, true, default);
         var buffer = new byte[1 << 20];
         while (true)
@@ -80,12 +86,7 @@ public sealed class Shop : IAsyncLifetime
             WebSocketReceiveResult part;
             do { part = await _socket.ReceiveAsync(buffer, default); data.Write(buffer, 0, part.Count); } while (!part.EndOfMessage);
             var reply = JsonNode.Parse(data.ToArray())!;
-            if ((int?)reply["id"] != id) continue;
-            // A navigation during the script leaves no result.
-            if (reply["result"] is not { } result) return null;
-            if (result["exceptionDetails"] is { } error) throw new InvalidOperationException(error["exception"]?["description"]?.ToString() ?? error.ToJsonString());
-            var value = result["result"]!["value"];
-            return value is JsonValue v && v.TryGetValue<string>(out var s) ? s : value?.ToJsonString();
+            if ((int?)reply["id"] == id) return reply["result"];
         }
     }
 
@@ -111,6 +112,8 @@ public sealed class Shop : IAsyncLifetime
         await Until("$('#sign-in input[type=password]')");
         await Run($"set('#sign-in input[type=text]', '{user}'); set('#sign-in input[type=password]', '{user}123'); set('#sign-in select', '{branch}'); $('#sign-in button[type=submit]').click();");
         await Until("!location.pathname.includes('sign-in') && $('nav')");
+        // The page keeps what the app reports as errors from here on.
+        await Run("window.errors = []; const log = console.error; console.error = (...a) => { errors.push(a.join(' ')); log(...a); };");
     }
 
     /// <summary>Goes to an app route as the sidebar does (no reload) and waits for its grid or content.</summary>
@@ -122,8 +125,8 @@ public sealed class Shop : IAsyncLifetime
 
     public Task<string> Text() => Run("return text();");
 
-    /// <summary>True when the app's "unhandled error" bar shows.</summary>
-    public async Task<bool> Failed() => await Run("return getComputedStyle($('#blazor-error-ui')).display !== 'none';") == "true";
+    /// <summary>The errors the app logged on this page (empty when none).</summary>
+    public Task<string> Errors() => Run("return window.errors.join('\\n');");
 
     public async Task DisposeAsync()
     {
