@@ -5,6 +5,12 @@ public class SalesJobsTests(SignedInApp app) : IClassFixture<SignedInApp>
 {
     private Browser Page => app.Page;
 
+    private async Task Accept()
+    {
+        await Page.WaitAsync("!!button('Aceptar', '.modal.d-block')");
+        await Page.EvalAsync("button('Aceptar', '.modal.d-block').click()");
+    }
+
     private async Task Pick(string picker)
     {
         await Page.EvalAsync(picker);
@@ -31,8 +37,7 @@ public class SalesJobsTests(SignedInApp app) : IClassFixture<SignedInApp>
         Assert.Equal("320", (string)await Page.WaitAsync("field('Label_Balance').value == '320' && field('Label_Balance').value"));
 
         await Page.EvalAsync("button('ButtonFinalize_Text').click()");
-        await Page.WaitAsync("!!button('Aceptar', '.modal.d-block')");
-        await Page.EvalAsync("button('Aceptar', '.modal.d-block').click()");
+        await Accept();
         await Page.WaitAsync("document.body.textContent.includes('AddNote')");
         await app.Open("sale/all", "tbody tr[role=button]");
         Assert.Contains("$420.00", (string)await Page.WaitAsync("text('tbody tr').includes('$420.00') && text('tbody tr')"));
@@ -40,10 +45,14 @@ public class SalesJobsTests(SignedInApp app) : IClassFixture<SignedInApp>
     }
 
     [Fact]
-    public async Task Sale_viewer_shows_a_saved_note_and_marks_a_line_deleted()
+    public async Task Sale_viewer_opens_a_saved_note_with_its_line_options()
     {
         await app.Open("sale/viewer?id=1", "tbody tr td");
         await Page.WaitAsync("text('tbody tr').includes('A-1')");
+
+        // Each saved line offers its delete option.
+        Assert.Equal(2, (int)await Page.EvalAsync("[...document.querySelectorAll('tbody tr')].filter(r => r.querySelector('button.btn-danger')).length"));
+        Assert.Contains("ButtonUpdateNote_Text", (string)await Page.EvalAsync("text('button[type=submit]')"));
         app.AssertNoErrors();
     }
 

@@ -11,6 +11,7 @@ public sealed class SignedInApp : IAsyncLifetime
     private readonly AppHost _host = new();
     private Process _api;
     public Browser Page { get; private set; }
+    public string ApiUrl => _host.ApiUrl;
 
     public async Task InitializeAsync()
     {

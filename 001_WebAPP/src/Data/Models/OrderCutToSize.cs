@@ -62,7 +62,8 @@ public class OrderCutToSize : IndexedModel, IOrderModel
     public float Total { get; set; }
     float? IOrderModel.Total { get => Total; set => Total = value ?? 0; }
     public bool IsEditable { get; set; }
-    public (bool IsUpdated, bool IsActive, bool IsNew) Visibility { get; set; }
+    [System.Text.Json.Serialization.JsonIgnore]
+    public (bool IsUpdated, bool IsActive, bool IsNew) Visibility { get; set; } = (false, true, false);
     public string? FullSpecs { get; set; }
     public List<Difference>? Differences { get; set; }
 }

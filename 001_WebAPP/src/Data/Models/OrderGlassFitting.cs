@@ -22,7 +22,8 @@ public class OrderGlassFitting : IndexedModel, IOrderModel
     public int? Quantity { get; set; }
     public float? Total { get; set; }
     public bool IsEditable { get; set; }
-    public (bool IsUpdated, bool IsActive, bool IsNew) Visibility { get; set; }
+    [System.Text.Json.Serialization.JsonIgnore]
+    public (bool IsUpdated, bool IsActive, bool IsNew) Visibility { get; set; } = (false, true, false);
     public string? FullSpecs { get; set; }
     public List<Difference>? Differences { get; set; }
 }

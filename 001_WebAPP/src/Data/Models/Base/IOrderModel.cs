@@ -5,6 +5,7 @@ namespace Data.Models.Base;
 /// <summary>
 /// A line of a sale note (cut to size, measure, glass fitting, glass sheet). ItemStatus holds the app's
 /// ItemStatus number; Visibility holds the line's (updated, active, new) flags for the grid.
+/// Visibility is the grid's own state (not sent or read): a line read from the server starts unchanged and active.
 /// </summary>
 public interface IOrderModel
 {
