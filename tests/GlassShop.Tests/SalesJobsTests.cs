@@ -68,11 +68,27 @@ public class SalesJobsTests(SignedInApp app) : IClassFixture<SignedInApp>
     }
 
     [Fact]
-    public async Task Process_orders_show_an_order_details()
+    public async Task Process_orders_show_details_change_a_status_and_report_an_error()
     {
         await app.Open("order/process", ".card");
-        await Page.EvalAsync("button('Detalles').click()");
+        await Page.EvalAsync("button('Detalles', '.card').click()");
         await Page.WaitAsync("!!document.querySelector('.modal.d-block')");
+        await Page.EvalAsync("button('Cerrar', '.modal.d-block')?.click() ?? document.querySelector('.modal.d-block .btn-close').click()");
+        await Page.WaitAsync("!document.querySelector('.modal.d-block')");
+
+        var first = (string)await Page.EvalAsync("document.querySelector('.card-header').textContent");
+        await Page.EvalAsync("button('Manual', '.card').click()");
+        await Page.WaitAsync("!!document.querySelector('.modal.d-block select')");
+        await Page.EvalAsync("const s = document.querySelector('.modal.d-block select'); s.value = s.options[s.options.length - 1].value; s.dispatchEvent(new Event('change', {bubbles: true}))");
+        await Page.EvalAsync("document.querySelector('.modal.d-block .modal-footer .btn-primary, .modal.d-block button[type=submit]').click()");
+        await Page.WaitAsync($"!document.querySelector('.modal.d-block') && document.querySelector('.card-header').textContent != {System.Text.Json.JsonSerializer.Serialize(first)}");
+
+        await Page.EvalAsync("button('Error', '.card').click()");
+        await Page.WaitAsync("!!document.querySelector('.modal.d-block select')");
+        await Page.EvalAsync("choose('Label_Employee', 'Pedro Gómez'); type(field('Label_Annotations'), 'Chipped edge')");
+        await Page.EvalAsync("button('Guardar', '.modal.d-block').click()");
+        await Page.WaitAsync("!document.querySelector('.modal.d-block')");
+        Assert.Contains("Chipped edge", await app.ApiGet("processerror"));
         app.AssertNoErrors();
     }
 

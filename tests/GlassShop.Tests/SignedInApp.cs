@@ -31,6 +31,16 @@ public sealed class SignedInApp : IAsyncLifetime
         await Page.WaitAsync("!location.pathname.includes('sign-in')");
     }
 
+    /// <summary>A GET on the stand-in with the page's own sign-in.</summary>
+    public async Task<string> ApiGet(string path)
+    {
+        var token = (string)await Page.EvalAsync("Object.entries(localStorage).find(i => i[0].startsWith('jwt_'))[1]");
+        using var http = new HttpClient();
+        http.DefaultRequestHeaders.Add("tenantId", "tg_aguascalientes");
+        http.DefaultRequestHeaders.Add("Authorization", "Bearer " + token.Trim('"'));
+        return await http.GetStringAsync(ApiUrl + "api/" + path);
+    }
+
     public void AssertNoErrors() => Assert.True(Page.Errors.Count == 0, string.Join("\n", Page.Errors));
 
     private async Task<bool> Answers(HttpClient http)
