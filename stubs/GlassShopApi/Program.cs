@@ -61,7 +61,8 @@ JsonObject? ReadToken(string? header)
 app.Use(async (context, next) =>
 {
     if (!context.Request.Path.StartsWithSegments("/api")) { await next(); return; }
-    var tenant = context.Request.Headers["tenantId"].FirstOrDefault() ?? tenants[0];
+    // Without the header (the app checks a stored token before it names its branch) the token's own branch.
+    var tenant = context.Request.Headers["tenantId"].FirstOrDefault() ?? (string?)ReadToken(context.Request.Headers.Authorization)?["tenant"] ?? tenants[0];
     if (!stores.TryGetValue(tenant, out var store)) { context.Response.StatusCode = 400; return; }
     var open = context.Request.Path.Value!.ToLowerInvariant() is "/api/user/signin" or "/api/date";
     if (!open && (string?)ReadToken(context.Request.Headers.Authorization)?["tenant"] != tenant) { context.Response.StatusCode = 401; return; }

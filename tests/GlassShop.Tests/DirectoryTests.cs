@@ -58,4 +58,20 @@ public class DirectoryTests(Shop shop)
         await shop.Run("click('Aceptar', modal());");
         Assert.Equal("%PDF", await shop.Until("window.pdf && window.pdf.slice(0, 4).text()"));
     }
+
+    [Fact]
+    public async Task User_needs_matching_passwords_and_a_free_username()
+    {
+        await shop.SignIn("admin");
+        await shop.Go("directory/users");
+        await shop.Run("click('Añadir');");
+        await shop.Until("modal()");
+        await shop.Run("const f = modal().querySelectorAll('input'); set(f[0], 'admin'); set(modal().querySelector('select'), '4'); set(f[1], 'abc'); set(f[2], 'abd'); modal().querySelector('button[type=submit]').click();");
+        await shop.Until("modal().innerText.includes('do not match')");
+
+        // The stand-in refuses a taken username; the app says so in a red toast.
+        await shop.Run("set(modal().querySelectorAll('input')[2], 'abc'); modal().querySelector('button[type=submit]').click();");
+        await shop.Until("$('.toast.text-bg-danger')");
+        Assert.Equal(5, int.Parse(await shop.Run($"return {Row}.length;")));
+    }
 }

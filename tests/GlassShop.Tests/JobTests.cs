@@ -141,4 +141,21 @@ public class HeaderTests(Shop shop)
         await shop.Run("[...modal().querySelectorAll('button')].pop().click();");
         await shop.Until("$('#sign-in input[type=password]')");
     }
+
+    [Fact]
+    public async Task Each_branch_office_keeps_its_own_rows()
+    {
+        await shop.SignIn("admin", "1");
+        await shop.Go("directory/suppliers");
+        Assert.Contains("Durango", await shop.Run("return $('nav').innerText;"));
+        await shop.Run("click('Añadir');");
+        await shop.Until("modal()");
+        await shop.Run("set(modal().querySelectorAll('input.form-control')[1], 'Aluminios Durango'); modal().querySelector('button[type=submit]').click();");
+        await shop.Until("[...document.querySelectorAll('table tbody tr')].some(r => r.innerText.includes('Aluminios Durango'))");
+
+        await shop.SignIn("admin", "0");
+        await shop.Go("directory/suppliers");
+        Assert.Contains("Aguascalientes", await shop.Run("return $('nav').innerText;"));
+        Assert.DoesNotContain("Aluminios Durango", await shop.Text());
+    }
 }
