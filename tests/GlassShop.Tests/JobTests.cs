@@ -50,6 +50,11 @@ public class JobTests(Shop shop)
     {
         await shop.SignIn("admin");
         await Shows("price/cut-to-size", "$450.00");
+        // Edited in the row: pick it, type the price, save it.
+        await shop.Run("$('table tbody tr td').click();");
+        await shop.Until("$('table tbody tr input')");
+        await shop.Run("set($('table tbody tr input'), '475'); $('table tbody tr button[title=ButtonSavePrice_Tooltip]').click();");
+        await shop.Until("$('.toast.text-bg-success') && text().includes('$475.00')");
         await Shows("price/Discount", "Activo");
         await Shows("price/finishes", "Canto Pulido");
         await Shows("price/frosted-glasses", "Grano fino");
