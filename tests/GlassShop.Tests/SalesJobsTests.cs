@@ -61,9 +61,20 @@ public class SalesJobsTests(SignedInApp app) : IClassFixture<SignedInApp>
     {
         await app.Open("sale/all", "tbody tr[role=button]");
         Assert.Contains("Laura", (string)await Page.EvalAsync("text('tbody tr')"));
-        await Page.EvalAsync("const s = document.querySelector('.grid-search-box-input-with-search-icon'); type(s, 'Laura'); s.form.requestSubmit()");
+        await Page.EvalAsync("{ const s = document.querySelector('.grid-search-box-input-with-search-icon'); type(s, 'Laura'); s.form.requestSubmit() }");
         await Page.WaitAsync("!text('tbody tr').includes('Vidrios del Centro')");
         Assert.Contains("Laura", (string)await Page.EvalAsync("text('tbody tr')"));
+
+        // Sorted by total, ascending then descending: the stand-in answers the other order.
+        await Page.EvalAsync("{ const s = document.querySelector('.grid-search-box-input-with-search-icon'); type(s, ''); s.form.requestSubmit() }");
+        await Page.WaitAsync("text('tbody tr').includes('Vidrios del Centro')");
+        var rows = "[...document.querySelectorAll('tbody tr')].map(r => r.textContent).join('|')";
+        var before = (string)await Page.EvalAsync(rows);
+        var sort = "[...document.querySelectorAll('th')].find(t => t.textContent.includes('Header_Total')).click()";
+        await Page.EvalAsync(sort);
+        await Task.Delay(1000);
+        await Page.EvalAsync(sort);
+        await Page.WaitAsync($"{rows} != {System.Text.Json.JsonSerializer.Serialize(before)}");
         app.AssertNoErrors();
     }
 
@@ -79,7 +90,7 @@ public class SalesJobsTests(SignedInApp app) : IClassFixture<SignedInApp>
         var first = (string)await Page.EvalAsync("document.querySelector('.card-header').textContent");
         await Page.EvalAsync("button('Manual', '.card').click()");
         await Page.WaitAsync("!!document.querySelector('.modal.d-block select')");
-        await Page.EvalAsync("const s = document.querySelector('.modal.d-block select'); s.value = s.options[s.options.length - 1].value; s.dispatchEvent(new Event('change', {bubbles: true}))");
+        await Page.EvalAsync("{ const s = document.querySelector('.modal.d-block select'); s.value = s.options[s.options.length - 1].value; s.dispatchEvent(new Event('change', {bubbles: true})) }");
         await Page.EvalAsync("document.querySelector('.modal.d-block .modal-footer .btn-primary, .modal.d-block button[type=submit]').click()");
         await Page.WaitAsync($"!document.querySelector('.modal.d-block') && document.querySelector('.card-header').textContent != {System.Text.Json.JsonSerializer.Serialize(first)}");
 
@@ -97,7 +108,8 @@ public class SalesJobsTests(SignedInApp app) : IClassFixture<SignedInApp>
     {
         await app.Open("order/glass-fittings", "tbody tr[role=button]");
         await Page.EvalAsync("document.querySelector('tbody tr[role=button] td').click()");
-        await Page.WaitAsync("document.querySelectorAll('tbody tr[role=button]').length > 0 && text('.nav-link.active') != ''");
+        // The details tab shows the note's fittings (four at $350.00).
+        await Page.WaitAsync("text('tbody tr').includes('$350.00')");
         app.AssertNoErrors();
     }
 
@@ -105,6 +117,8 @@ public class SalesJobsTests(SignedInApp app) : IClassFixture<SignedInApp>
     public async Task Measure_values_are_listed_per_system()
     {
         await app.Open("measure/disaggregated", "select");
+        await Page.EvalAsync("{ const s = document.querySelector('select'); s.value = [...s.options].find(i => i.value == '0').value; s.dispatchEvent(new Event('change', {bubbles: true})) }");
+        Assert.Contains("1.9", (string)await Page.WaitAsync("text('tbody tr').includes('1.9') && text('tbody tr')"));
         app.AssertNoErrors();
     }
 }

@@ -26,7 +26,7 @@ public sealed class SignedInApp : IAsyncLifetime
         await _host.InitializeAsync();
         Page = await Browser.OpenAsync();
         await Open("auth/sign-in", "#sign-in input[type=password]");
-        await Page.EvalAsync("const i = document.querySelectorAll('#sign-in input'); type(i[0], 'admin'); type(i[1], 'admin123')");
+        await Page.EvalAsync("{ const i = document.querySelectorAll('#sign-in input'); type(i[0], 'admin'); type(i[1], 'admin123') }");
         await Page.EvalAsync("document.querySelector('#sign-in button[type=submit]').click()");
         await Page.WaitAsync("!location.pathname.includes('sign-in')");
     }
