@@ -111,6 +111,11 @@ public class JobTests(Shop shop)
         await shop.Until("text().includes('Renta del local')");
         await shop.Run("[...document.querySelectorAll('.nav-link')].find(t => t.innerText.includes('IncomeStatementGeneral')).click();");
         await shop.Until("text().includes('Label_Concept')");
+        // An expense entered under its concept.
+        await shop.Run("click('Añadir');");
+        await shop.Until("modal()");
+        await shop.Run("set(modal().querySelector('select'), '1'); set(modal().querySelectorAll('input.form-control')[1], '300'); set(modal().querySelector('input[type=date]'), '2026-12-03'); set(modal().querySelector('textarea'), 'Agua'); modal().querySelector('button[type=submit]').click();");
+        await shop.Until("!modal() && text().includes('$300.00') && text().includes('Agua')");
         Assert.Equal("", await shop.Errors());
     }
 }
