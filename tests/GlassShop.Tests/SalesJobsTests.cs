@@ -45,14 +45,16 @@ public class SalesJobsTests(SignedInApp app) : IClassFixture<SignedInApp>
     }
 
     [Fact]
-    public async Task Sale_viewer_opens_a_saved_note_with_its_line_options()
+    public async Task Sale_viewer_opens_a_saved_note_with_its_line_options_and_updates_it()
     {
         await app.Open("sale/viewer?id=1", "tbody tr td");
         await Page.WaitAsync("text('tbody tr').includes('A-1')");
 
         // Each saved line offers its delete option.
         Assert.Equal(2, (int)await Page.EvalAsync("[...document.querySelectorAll('tbody tr')].filter(r => r.querySelector('button.btn-danger')).length"));
-        Assert.Contains("ButtonUpdateNote_Text", (string)await Page.EvalAsync("text('button[type=submit]')"));
+        await Page.EvalAsync("button('ButtonUpdateNote_Text').click()");
+        await Accept();
+        await Page.WaitAsync("document.body.textContent.includes('UpdateNote')");
         app.AssertNoErrors();
     }
 
