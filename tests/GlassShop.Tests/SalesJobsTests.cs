@@ -1,6 +1,8 @@
 namespace GlassShop.Tests;
 
 /// <summary>The sales and order jobs as the administrator does them in the browser, on the seeded stand-in.</summary>
+// In the browser collection: its sessions run one after another.
+[Collection("shop")]
 public class SalesJobsTests(SignedInApp app) : IClassFixture<SignedInApp>
 {
     private Browser Page => app.Page;
