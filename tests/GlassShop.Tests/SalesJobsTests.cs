@@ -54,6 +54,14 @@ public class SalesJobsTests(SignedInApp app) : IClassFixture<SignedInApp>
 
         // Each saved line offers its delete option.
         Assert.Equal(2, (int)await Page.EvalAsync("[...document.querySelectorAll('tbody tr')].filter(r => r.querySelector('button.btn-danger')).length"));
+
+        // A line is marked deleted, then restored, without opening the row's quick view.
+        await Page.EvalAsync("document.querySelector('tbody tr button.btn-danger').click()");
+        await Accept();
+        await Page.WaitAsync("!!document.querySelector('tbody tr button.btn-success') && !document.querySelector('.modal.d-block')");
+        await Page.EvalAsync("document.querySelector('tbody tr button.btn-success').click()");
+        await Accept();
+        await Page.WaitAsync("[...document.querySelectorAll('tbody tr')].filter(r => r.querySelector('button.btn-danger')).length == 2 && !document.querySelector('.modal.d-block')");
         await Page.EvalAsync("button('ButtonUpdateNote_Text').click()");
         await Accept();
         await Page.WaitAsync("document.body.textContent.includes('UpdateNote')");
