@@ -125,6 +125,19 @@ public class JobTests(Shop shop)
 public class HeaderTests(Shop shop)
 {
     [Fact]
+    public async Task Sign_in_refuses_a_wrong_password()
+    {
+        await shop.SignIn("admin");
+        await shop.Run("localStorage.clear(); setTimeout(() => location.href = document.baseURI + 'auth/sign-in', 10);");
+        await Task.Delay(500);
+        await shop.Until("$('#sign-in input[type=password]')");
+        await shop.Run("set('#sign-in input[type=text]', 'admin'); set('#sign-in input[type=password]', 'wrong'); set('#sign-in select', '0'); $('#sign-in button[type=submit]').click();");
+        // The stand-in answers 404; the app says so in a red toast and stays on the page.
+        Assert.Contains("AddTitle-Danger", await shop.Until("$('.toast.text-bg-danger')?.innerText"));
+        Assert.Contains("sign-in", await shop.Run("return location.pathname;"));
+    }
+
+    [Fact]
     public async Task Sidebar_shows_each_role_its_menu()
     {
         await shop.SignIn("warehouse");
