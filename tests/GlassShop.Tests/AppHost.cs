@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Http;
-using System.Diagnostics;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Hosting.Server;
@@ -54,36 +53,6 @@ public sealed class AppHost : IAsyncLifetime
         await _app.StartAsync();
 
         BaseUrl = _app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>()!.Addresses.First() + "/v/";
-    }
-
-    /// <summary>
-    /// The page's DOM once the app has rendered it.
-    /// </summary>
-    public async Task<string> RenderAsync(string path)
-    {
-        var profile = Directory.CreateTempSubdirectory("chromium-");
-        try
-        {
-            var start = new ProcessStartInfo("chromium")
-            {
-                RedirectStandardOutput = true,
-                RedirectStandardError = true
-            };
-            foreach (var arg in new[] { "--headless", "--no-sandbox", "--disable-gpu", "--disable-background-networking",
-                         "--disable-component-update", "--disable-sync", "--no-first-run", $"--user-data-dir={profile.FullName}",
-                         "--virtual-time-budget=60000", "--dump-dom", BaseUrl + path })
-                start.ArgumentList.Add(arg);
-
-            using var chromium = Process.Start(start)!;
-            var dom = chromium.StandardOutput.ReadToEndAsync();
-            _ = chromium.StandardError.ReadToEndAsync();
-            await chromium.WaitForExitAsync(new CancellationTokenSource(TimeSpan.FromMinutes(3)).Token);
-            return await dom;
-        }
-        finally
-        {
-            profile.Delete(true);
-        }
     }
 
     public async Task DisposeAsync() => await _app.DisposeAsync();

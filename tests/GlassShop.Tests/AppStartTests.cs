@@ -1,14 +1,16 @@
 namespace GlassShop.Tests;
 
-public class AppStartTests(AppHost host) : IClassFixture<AppHost>
+[Collection("shop")]
+public class AppStartTests(Shop shop)
 {
     [Fact]
     public async Task App_starts_and_shows_the_sign_in_page()
     {
-        var dom = await host.RenderAsync("auth/sign-in");
+        await shop.Until("location.protocol === 'http:' && document.readyState === 'complete'");
+        await shop.Run("localStorage.clear(); setTimeout(() => location.href = document.baseURI + 'auth/sign-in', 10);");
+        await Task.Delay(500);
 
-        Assert.Contains("id=\"sign-in\"", dom);
-        Assert.Contains("type=\"password\"", dom);
-        Assert.DoesNotContain("display: block", dom.Split("blazor-error-ui")[1][..80]);
+        await shop.Until("$('#sign-in input[type=password]')");
+        Assert.Equal("none", await shop.Run("return getComputedStyle($('#blazor-error-ui')).display;"));
     }
 }

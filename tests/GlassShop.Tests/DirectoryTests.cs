@@ -25,6 +25,7 @@ public class DirectoryTests(Shop shop)
         await shop.Until("modal()");
         await shop.Run("set(modal().querySelectorAll('input.form-control')[2], '4497778899'); modal().querySelector('button[type=submit]').click();");
         Assert.Contains("Ventas", await shop.Until($"{Row}.find(r => r.innerText.includes('4497778899'))?.innerText"));
+        await shop.Until("!document.querySelector('.modal')");
 
         await shop.Run($"{Row}.find(r => r.innerText.includes('Zoe Campos')).querySelector('button[title=Eliminar]').click();");
         await shop.Until("modal()");
