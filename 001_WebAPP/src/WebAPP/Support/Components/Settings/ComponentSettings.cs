@@ -234,24 +234,8 @@ public class ComponentSettings
                 break;
             
             case Component.GlassSheets:
-                Action = new ComponentAction(
-                    search: true,
-                    print: userRole is UserRole.Administration or UserRole.Warehouse && displayMode == ComponentDisplayMode.Full,
-                    add: userRole is UserRole.Administration or UserRole.Warehouse && displayMode == ComponentDisplayMode.Full
-                );
-
-                Grid = new ComponentGrid(
-                    status: userRole is UserRole.Administration && displayMode == ComponentDisplayMode.Full,
-                    options: new ComponentGrid.GridOptions(
-                        restoreDelete: userRole is UserRole.Administration && displayMode == ComponentDisplayMode.Full,
-                        update: userRole is UserRole.Administration or UserRole.Warehouse && displayMode == ComponentDisplayMode.Full,
-                        savePrice: false
-                    )
-                );
-                break;
-
+            // The warehouse keeps the list of fittings below their minimum too.
             case Component.MissingGlassFittings:
-                // Same rights as the glass sheets: the warehouse keeps the list.
                 Action = new ComponentAction(
                     search: true,
                     print: userRole is UserRole.Administration or UserRole.Warehouse && displayMode == ComponentDisplayMode.Full,
