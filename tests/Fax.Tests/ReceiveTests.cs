@@ -1,5 +1,6 @@
 using System.Net;
 using System.Text.RegularExpressions;
+using Tests.Shared;
 
 namespace Fax.Tests;
 
@@ -32,5 +33,20 @@ public class ReceiveTests
         await site.Post(new() { ["hidList"] = "&nbsp;," + id, ["btnDele"] = "放入垃圾箱" });
         Assert.DoesNotContain(">Catalogue<", await site.Get("ReceiveBox/ReceiveFaxList.aspx?IsDelete=0"));
         Assert.Contains(">Catalogue<", await site.Get("ReceiveBox/ReceiveFaxList.aspx?IsDelete=1"));
+    }
+
+    [Fact]
+    public async Task ViewerSavesTheAnnotatedFaxUnderTheFileRootOnly()
+    {
+        using var http = new HttpClient { BaseAddress = WebHost.Site("fax") };
+        var path = $"notes/{Guid.NewGuid():N}/page.tif";
+        using var saved = await http.PostAsync("UpLoadStreamHandler.ashx?savepath=" + path, new ByteArrayContent(FaxSite.Bytes("II*annotated")));
+        Assert.StartsWith("ok:", await saved.Content.ReadAsStringAsync());
+        var file = Path.Combine(WebHost.RepoRoot, "host/run/fax-files", path);
+        Assert.Equal("II*annotated", File.ReadAllText(file));
+        Directory.Delete(Path.GetDirectoryName(file)!, true);
+        using var refused = await http.PostAsync("UpLoadStreamHandler.ashx?savepath=../outside.tif", new ByteArrayContent(FaxSite.Bytes("x")));
+        Assert.StartsWith("error:", await refused.Content.ReadAsStringAsync());
+        Assert.False(File.Exists(Path.Combine(WebHost.RepoRoot, "host/run/outside.tif")));
     }
 }

@@ -1,4 +1,5 @@
 using System.Text.RegularExpressions;
+using Tests.Shared;
 
 namespace Fax.Tests;
 
@@ -63,5 +64,22 @@ public class SendTests
             new() { ["addrFile"] = ("list.txt", FaxSite.Bytes("Wang;01088880001\r\nLi;01088880002\r\n")) });
         Assert.EndsWith("/showsendinfo1.aspx", site.Url.AbsolutePath);
         await site.Until("SendFax/GroupSendFax.aspx?IsDelete=0", h => h.Contains(">2/0</td>"));
+    }
+
+    [Fact]
+    public async Task EmptyFaxNumberIsRefusedByThePageBeforeSendingOrPreviewing()
+    {
+        using var browser = await Chromium.Open(WebHost.Site("fax") + "Test.aspx");
+        await browser.Until("document.getElementById('TextBox1')");
+        await browser.Eval("TextBox1.value = '2'; Button1.click()");
+        await browser.Until("location.pathname.endsWith('/index.aspx')");
+        await browser.Eval("location.href = 'SendFax/SendSingleFax.aspx'");
+        await browser.Until("location.pathname.endsWith('/SendSingleFax.aspx')");
+        await browser.Eval("window.messages = []; alert = m => messages.push(m); rbText.checked = true; hidtext.value = 'No number';"
+            + "document.querySelector('[value=发送]').click(); document.querySelector('[value=预览]').click()");
+        await Task.Delay(1000);
+        Assert.Equal("请输入传真号码！|请输入传真号码！", await browser.Eval("messages.join('|')"));
+        Assert.Single(await browser.Pages());
+        Assert.Equal("/SendFax/SendSingleFax.aspx", await browser.Eval("location.pathname"));
     }
 }

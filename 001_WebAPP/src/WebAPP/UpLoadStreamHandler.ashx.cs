@@ -54,7 +54,7 @@ namespace WebAPP
             }
             finally
             {
-                mystream.Dispose();
+                mystream?.Dispose();
             }
         }
 
