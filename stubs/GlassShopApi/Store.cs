@@ -88,7 +88,14 @@ public class Store
         return row;
     }
 
-    public bool Delete(string set, int id) => Rows(set).Remove(Find(set, id)!);
+    /// <summary>Marks a row inactive (the app restores it through IsActive); a note's order lines go for good.</summary>
+    public bool Delete(string set, int id)
+    {
+        var row = Find(set, id);
+        if (row is null || typeof(IOrderModel).IsAssignableFrom(Sets[set])) return row is not null && Rows(set).Remove(row);
+        row["IsActive"] = false;
+        return true;
+    }
 
     /// <summary>
     /// A copy of a row with what its ids point at: XId gets its X row beside it 

@@ -7,7 +7,7 @@ public class DirectoryTests(Shop shop)
     private const string Row = "[...document.querySelectorAll('table tbody tr')]";
 
     [Fact]
-    public async Task Employee_is_refused_empty_then_added_edited_and_deleted()
+    public async Task Employee_is_refused_empty_then_added_edited_deleted_and_restored()
     {
         await shop.SignIn("admin");
         await shop.Go("directory/employees");
@@ -25,12 +25,19 @@ public class DirectoryTests(Shop shop)
         await shop.Until("modal()");
         await shop.Run("set(modal().querySelectorAll('input.form-control')[2], '4497778899'); modal().querySelector('button[type=submit]').click();");
         Assert.Contains("Ventas", await shop.Until($"{Row}.find(r => r.innerText.includes('4497778899'))?.innerText"));
+        // The edit form stays in the page while it fades out (as Bootstrap's modal does); a user deletes after that.
         await shop.Until("!document.querySelector('.modal')");
 
         await shop.Run($"{Row}.find(r => r.innerText.includes('Zoe Campos')).querySelector('button[title=Eliminar]').click();");
         await shop.Until("modal()");
         await shop.Run("click('Aceptar', modal());");
-        await shop.Until($"!{Row}.some(r => r.innerText.includes('Zoe Campos'))");
+        // A deleted row stays, inactive, until it is restored.
+        await shop.Until($"{Row}.find(r => r.innerText.includes('Zoe Campos')).innerText.includes('Inactivo')");
+
+        await shop.Run($"{Row}.find(r => r.innerText.includes('Zoe Campos')).querySelector('button[title=Restaurar]').click();");
+        await shop.Until("modal()");
+        await shop.Run("click('Aceptar', modal());");
+        await shop.Until($"!{Row}.find(r => r.innerText.includes('Zoe Campos')).innerText.includes('Inactivo')");
         Assert.Equal("", await shop.Errors());
     }
 
