@@ -60,6 +60,11 @@ public class JobTests(Shop shop)
         await Shows("price/frosted-glasses", "Grano fino");
         await Shows("price/glass-fittings", "Herrajes Finos", "$210.00");
         await Shows("price/tempered", "$1,100.00");
+        // Edited through the form; the row names its glass type.
+        await shop.Run("$('table tbody tr button[title=Actualizar]').click();");
+        await shop.Until("modal()");
+        await shop.Run("set(modal().querySelectorAll('input')[1], '980'); modal().querySelector('button[type=submit]').click();");
+        Assert.StartsWith("1\tClaro — 6", await shop.Until("!modal() && $('table tbody tr').innerText.includes('$980.00') && $('table tbody tr').innerText"));
     }
 
     [Fact]

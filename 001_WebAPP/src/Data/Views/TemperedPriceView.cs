@@ -10,7 +10,7 @@ public class TemperedPriceView : IndexedModel, IViewModel
     public string? Specs { get; set; }
     public float? Thickness { get; set; }
     public int? Process { get; set; }
-    public int? Type { get; set; }
+    public string? Type { get; set; }
     public float? NormalPrice1 { get; set; }
     public float? NormalPrice2 { get; set; }
     public float? NormalPrice3 { get; set; }
