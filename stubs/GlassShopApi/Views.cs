@@ -51,6 +51,8 @@ public static class Views
         "orderprocess" => ProcessOrders(store),
         "customer" => All(store, name).Select(i => { i["PersonType"] = i["Type"]?.DeepClone(); i["RFC"] = i["Rfc"]?.DeepClone(); return i; }),
         "payroll" => All(store, name).Select(i => { i["Period"] = $"{(DateTime?)Lookup(i, "StartDate"):yyyy-MM-dd} - {(DateTime?)Lookup(i, "EndDate"):yyyy-MM-dd}"; return i; }),
+        // The app keeps the user "administrator" out of its users grid.
+        "user" => All(store, name).Where(i => (string?)i["Username"] != "administrator"),
         "temperedprice" => All(store, name).Select(i => { i["Type"] = (string?)i["GlassSpecs"]?["GlassType"]?["Name"]; return i; }),
         "note" => All(store, name).Select(i => { i["Customer"] = (string?)i["CustomerName"] ?? (string?)Lookup(i, "Customer"); i["Process"] = i["Status"]?.DeepClone(); return i; }),
         _ => All(store, name)

@@ -171,6 +171,21 @@ public class HeaderTests(Shop shop)
     }
 
     [Fact]
+    public async Task Administrator_switches_branch_office()
+    {
+        // Only the user named "administrator" gets the branch choice; the new branch asks for its own sign-in.
+        await shop.SignIn("administrator");
+        await shop.Run("$('button[title=Configuración]').click();");
+        await shop.Until("modal()?.innerText.includes('Label_Database')");
+        await shop.Run("set(modal().querySelector('select'), '1'); click('Aceptar', modal());");
+        await shop.Until("text().includes('ButtonSignIn_Text')");
+        await shop.Run("click('ButtonSignIn_Text');");
+        await shop.Until("$('#sign-in select')?.value === '1'");
+        await shop.Run("set('#sign-in input[type=text]', 'administrator'); set('#sign-in input[type=password]', 'administrator123'); $('#sign-in button[type=submit]').click();");
+        await shop.Until("$('nav')?.innerText.includes('Durango')");
+    }
+
+    [Fact]
     public async Task Each_branch_office_keeps_its_own_rows()
     {
         await shop.SignIn("admin", "1");
