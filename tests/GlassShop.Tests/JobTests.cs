@@ -53,7 +53,7 @@ public class JobTests(Shop shop)
         // Edited in the row: pick it, type the price, save it.
         await shop.Run("$('table tbody tr td').click();");
         await shop.Until("$('table tbody tr input')");
-        await shop.Run("set($('table tbody tr input'), '475'); $('table tbody tr button[title=ButtonSavePrice_Tooltip]').click();");
+        await shop.Run("set($('table tbody tr input'), '475'); $('table tbody tr button[title=\"Guardar precio\"]').click();");
         await shop.Until("$('.toast.text-bg-success') && text().includes('$475.00')");
         await Shows("price/Discount", "Activo");
         await Shows("price/finishes", "Canto Pulido");
@@ -72,7 +72,7 @@ public class JobTests(Shop shop)
     {
         await shop.SignIn("admin");
         await Shows("payroll", "Luis Pérez", "$2,900.00", "30/11/2026 - 06/12/2026");
-        await shop.Run("[...document.querySelectorAll('.nav-link')].find(t => t.innerText.includes('PayrollPeriods')).click();");
+        await shop.Run("[...document.querySelectorAll('.nav-link')].find(t => t.innerText.includes('Periodos de nómina')).click();");
         await shop.Until("text().includes('Header_StartDate')");
 
         // PayrollPeriodValidator: both dates, in order.
@@ -114,7 +114,7 @@ public class JobTests(Shop shop)
         await Shows("statement/income-statement", "02/12/2026", "$5,250.00");
         await shop.Run("$('table tbody tr').click();");
         await shop.Until("text().includes('Renta del local')");
-        await shop.Run("[...document.querySelectorAll('.nav-link')].find(t => t.innerText.includes('IncomeStatementGeneral')).click();");
+        await shop.Run("[...document.querySelectorAll('.nav-link')].find(t => t.innerText.includes('General')).click();");
         await shop.Until("text().includes('Label_Concept')");
         // An expense entered under its concept.
         await shop.Run("click('Añadir');");
@@ -138,7 +138,7 @@ public class HeaderTests(Shop shop)
         await shop.Until("$('#sign-in input[type=password]')");
         await shop.Run("set('#sign-in input[type=text]', 'admin'); set('#sign-in input[type=password]', 'wrong'); set('#sign-in select', '0'); $('#sign-in button[type=submit]').click();");
         // The stand-in answers 404; the app says so in a red toast and stays on the page.
-        Assert.Contains("AddTitle-Danger", await shop.Until("$('.toast.text-bg-danger')?.innerText"));
+        Assert.Contains("Error al agregar", await shop.Until("$('.toast.text-bg-danger')?.innerText"));
         Assert.Contains("sign-in", await shop.Run("return location.pathname;"));
     }
 

@@ -21,11 +21,11 @@ public static partial class Extensions
         $"{localizer.Filter["Header_Period"]}: {value.StartDate:d} – {value.EndDate:d}";
 
     /// <summary>
-    /// Dialog resource keys of a dialog type: "Delete_Title", "DeleteSaleNote_Title_Fem"...
+    /// Dialog resource keys of a dialog type: "Delete_Title", "DeleteSaleNote_Title-Fem"...
     /// </summary>
-    public static string Title(ModalDialogType value, bool isFeminine = false) => $"{value.GetName()}_Title{(isFeminine ? "_Fem" : string.Empty)}";
+    public static string Title(ModalDialogType value, bool isFeminine = false) => $"{value.GetName()}_Title{(isFeminine ? "-Fem" : string.Empty)}";
 
-    public static string Content(ModalDialogType value, bool isFeminine = false) => $"{value.GetName()}_Content{(isFeminine ? "_Fem" : string.Empty)}";
+    public static string Content(ModalDialogType value, bool isFeminine = false) => $"{value.GetName()}_Content{(isFeminine ? "-Fem" : string.Empty)}";
 
     /// <summary>
     /// A measured system needs the frosted-glass list when its order carries frosted glass.
