@@ -772,8 +772,8 @@ public partial class PdfService : IPdfService
         IOrderModel order => propertyName switch
         {
             nameof(IOrderModel.FullSpecs) => asOrders
-                ? order.SpecificationsList(_localizer, _listService, lineBreak: LineBreak.Lf)
-                : order.Specifications(_localizer, _listService, lineBreak: LineBreak.Lf),
+                ? order.SpecificationsList(_localizer, _listService, false, LineBreak.Lf)
+                : order.Specifications(_localizer, _listService, false, LineBreak.Lf),
 
             _ => order.Selector(propertyName, _localizer)
         },

@@ -15,8 +15,6 @@ public enum PriorityType
     [Description("Normal")]
     Normal,
     [Description("Alta")]
-    High,
-    // A name the code uses that this enum lacked.
-    Credit
+    High
 }
 #endregion

@@ -742,7 +742,7 @@ namespace WebApp.Components.Sales.Control.Tabs
                     builder3.AddAttribute(391, "Data", Loc.ToCollection<PriorityType>());
                     builder3.AddAttribute(392, "Value", Note.Priority);
                     // Priority changes go through OnPriorityChanged instead of a plain setter. The
-                    // Credit-only fields below read Note.Priority when they render, so this
+                    // High-only fields below read Note.Priority when they render, so this
                     // handler decides what they see.
                     builder3.AddAttribute<int?>(393, "ValueChanged", EventCallback.Factory.Create<int?>(this, OnPriorityChanged));
                     builder3.AddAttribute(394, "ValueExpression", (Expression<Func<int?>>)(() => Note.Priority));
@@ -761,10 +761,10 @@ namespace WebApp.Components.Sales.Control.Tabs
                     builder3.AddAttribute(404, "Label", Loc.Form["Label_PriorityPayment"]);
                     builder3.AddAttribute(405, "InputGroupStartText", "$");
                     // The priority payment, date and hour fields unlock only when the priority is
-                    // Credit. Then the role or mode rule also applies. Unlike the other fields,
+                    // High, the paid one. Then the role or mode rule also applies. Unlike the other fields,
                     // Grid mode is one alternative inside the && rather than the ternary's true
-                    // branch, so Grid mode still needs Credit.
-                    builder3.AddAttribute(406, "Enabled", Note.Priority == (int)PriorityType.Credit && (Settings.DisplayMode is ComponentDisplayMode.Grid || Settings.UserRole is UserRole.Administration || Settings.UserRole is UserRole.Accounting));
+                    // branch, so Grid mode still needs High.
+                    builder3.AddAttribute(406, "Enabled", Note.Priority == (int)PriorityType.High && (Settings.DisplayMode is ComponentDisplayMode.Grid || Settings.UserRole is UserRole.Administration || Settings.UserRole is UserRole.Accounting));
                     builder3.AddAttribute(407, "Value", Note.PriorityPayment);
                     builder3.AddAttribute<float?>(408, "ValueChanged", EventCallback.Factory.Create<float?>(this, __value => Note.PriorityPayment = __value));
                     builder3.AddAttribute(409, "ValueExpression", (Expression<Func<float?>>)(() => Note.PriorityPayment));
@@ -781,7 +781,7 @@ namespace WebApp.Components.Sales.Control.Tabs
                     builder3.AddAttribute(416, "Label", Loc.Form["Label_PriorityDate"]);
                     builder3.AddAttribute(417, "Autocomplete", false);
                     builder3.AddAttribute(418, "AllowClear", false);
-                    builder3.AddAttribute(419, "Enabled", Note.Priority == (int)PriorityType.Credit && (Settings.DisplayMode is ComponentDisplayMode.Grid || Settings.UserRole is UserRole.Administration || Settings.UserRole is UserRole.Accounting));
+                    builder3.AddAttribute(419, "Enabled", Note.Priority == (int)PriorityType.High && (Settings.DisplayMode is ComponentDisplayMode.Grid || Settings.UserRole is UserRole.Administration || Settings.UserRole is UserRole.Accounting));
                     builder3.AddAttribute(420, "Value", Note.PriorityDate);
                     builder3.AddAttribute<DateTime?>(421, "ValueChanged", EventCallback.Factory.Create<DateTime?>(this, __value => Note.PriorityDate = __value));
                     builder3.AddAttribute(422, "ValueExpression", (Expression<Func<DateTime?>>)(() => Note.PriorityDate));
@@ -793,7 +793,7 @@ namespace WebApp.Components.Sales.Control.Tabs
                     builder3.AddAttribute(425, "class", "col-6");
                     builder3.OpenComponent<HxInputText>(426);
                     builder3.AddAttribute(427, "Label", Loc.Form["Label_PriorityHour"]);
-                    builder3.AddAttribute(428, "Enabled", Note.Priority == (int)PriorityType.Credit && (Settings.DisplayMode is ComponentDisplayMode.Grid || Settings.UserRole is UserRole.Administration || Settings.UserRole is UserRole.Accounting));
+                    builder3.AddAttribute(428, "Enabled", Note.Priority == (int)PriorityType.High && (Settings.DisplayMode is ComponentDisplayMode.Grid || Settings.UserRole is UserRole.Administration || Settings.UserRole is UserRole.Accounting));
                     builder3.AddAttribute(429, "Value", Note.PriorityHour);
                     builder3.AddAttribute<string?>(430, "ValueChanged", EventCallback.Factory.Create<string?>(this, __value => Note.PriorityHour = __value));
                     builder3.AddAttribute(431, "ValueExpression", (Expression<Func<string?>>)(() => Note.PriorityHour));

@@ -1,0 +1,270 @@
+using System.IO.Compression;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using Data.Models;
+using Microsoft.Extensions.Logging.Abstractions;
+using WebApp.Services;
+using WebApp.Services.List;
+using WebApp.Services.Price;
+using WebApp.Support.Enums;
+
+namespace GlassShop.Tests;
+
+/// <summary>
+/// The sale control's lines as the administrator adds them in the browser (cut-to-size pieces, glass
+/// sheets, extras), priced from the stand-in's price lists, and what a saved note prints: its orders
+/// as the PDF the app hands to the browser, its labels as the ZPL the label stand-in received.
+/// </summary>
+[Collection("shop")]
+public class SaleItemsTests(Shop shop)
+{
+    // Helpers of these scripts: wait for a value, a field by its label, the visible grid rows, a sale
+    // option, a cut-to-size piece (specs, 120 x 80 cm, price type) in the open tab, and the PDFs the
+    // app downloads.
+    private const string Js = """
+        const until = async f => { for (let i = 0; i < 150; i++) { const v = f(); if (v) return v; await new Promise(r => setTimeout(r, 100)); } throw new Error('timeout ' + f); };
+        const field = t => document.getElementById([...document.querySelectorAll('label')].find(l => l.textContent.includes(t)).htmlFor);
+        const rows = () => [...document.querySelectorAll('table tbody tr')].filter(r => r.offsetParent);
+        const lines = () => rows().map(r => r.innerText.replace(/\s+/g, ' ').trim()).join('\n');
+        const option = async t => { toNote(); (await until(() => buttons().find(b => b.innerText.trim() === 'ButtonSaleOptions_Text'))).click(); (await until(() => buttons().find(b => b.innerText.trim() === t))).click(); };
+        const piece = async priceType => {
+            const add = await until(() => buttons().find(b => b.innerText.trim() === 'Add'));
+            set([...document.querySelectorAll('select')].find(s => s.offsetParent), priceType); add.click();
+            (await until(() => rows().pop()?.querySelector('td'))).click();
+            (await until(() => rows().pop().querySelectorAll('td')[1].querySelector('.btn-warning'))).click();
+            await until(() => modal()?.querySelector('select'));
+            set(modal().querySelector('select'), '0');
+            await until(() => modal().querySelectorAll('select')[1].options.length === 2);
+            set(modal().querySelectorAll('select')[1], '0'); modal().querySelector('button[type=submit]').click();
+            await until(() => !modal());
+            rows().pop().querySelectorAll('td')[2].querySelector('.btn-warning').click();
+            await until(() => modal()?.querySelector('input'));
+            set(modal().querySelectorAll('input')[0], '120'); set(modal().querySelectorAll('input')[1], '80'); modal().querySelector('button[type=submit]').click();
+            await until(() => !modal());
+            return await until(() => !rows().pop().innerText.includes('N/A') && lines());
+        };
+        const sheet = async quantity => {
+            await option('Vidrio');
+            (await until(() => modal()?.querySelector('tbody tr td'))).click();
+            await until(() => modal()?.innerText.includes('Vista Rapida'));
+            set(modal().querySelectorAll('input')[2], quantity); modal().querySelector('button[type=submit]').click();
+            return await until(() => !modal() && lines().includes('Venta de Vidrio') && lines());
+        };
+        const toNote = () => [...document.querySelectorAll('.nav-link')].find(t => t.innerText.trim() === 'Note').click();
+        if (!window.pdfs) { window.pdfs = []; const create = URL.createObjectURL; URL.createObjectURL = b => { pdfs.push(b); return create(b); }; }
+        """;
+
+    private async Task Open()
+    {
+        // In the Durango branch office: the notes saved here leave the other tests' reports as seeded.
+        await shop.SignIn("admin", "1");
+        // Ready once the new note has its date (lines added before go with the blank note it replaces).
+        await shop.Go("sale/control", "$('button[type=submit]') && $('input[type=date]').value");
+    }
+
+    /// <summary>Saves the open note for a customer and seller under that note number (as the dialog confirms).</summary>
+    private async Task Save(string number)
+    {
+        await shop.Run(Js + $$"""
+            toNote();
+            for (const picker of ['Clientes', 'Empleados']) { click(picker); (await until(() => modal()?.querySelector('tbody tr[role=button] td'))).click(); await until(() => !modal()); }
+            set(field('Label_Note'), '{{number}}');
+            const pay = field('Label_PaymentType'); set(pay, [...pay.options].find(i => i.text === 'Efectivo').value);
+            set(field('Label_Adjustments'), '0'); set(field('Label_Advance'), '100');
+            pdfs.length = 0;
+            click('ButtonFinalize_Text');
+            click('Aceptar', await until(() => modal()));
+            """);
+    }
+
+    /// <summary>The text drawn in a PDF the page downloaded (its compressed content streams read back).</summary>
+    private async Task<string> Pdf(int index)
+    {
+        var bytes = Convert.FromBase64String(await shop.Run(Js + $"const b = new Uint8Array(await (await until(() => pdfs[{index}])).arrayBuffer()); let s = ''; b.forEach(c => s += String.fromCharCode(c)); return btoa(s);"));
+        var text = new StringBuilder();
+        foreach (Match stream in Regex.Matches(Encoding.Latin1.GetString(bytes), @"stream\r?\n(.*?)\r?\nendstream", RegexOptions.Singleline))
+        {
+            using var content = new StreamReader(new ZLibStream(new MemoryStream(Encoding.Latin1.GetBytes(stream.Groups[1].Value)), CompressionMode.Decompress), Encoding.Latin1);
+            try { text.AppendJoin("", Regex.Matches(content.ReadToEnd(), @"\((.*?)\) Tj").Select(i => i.Groups[1].Value)); }
+            catch (InvalidDataException) { }
+        }
+        return text.ToString();
+    }
+
+    [Fact]
+    public async Task Cut_to_size_pieces_take_their_prices_from_the_glass_and_tempered_lists()
+    {
+        await Open();
+        // A plain piece at the public price: 0.96 m² x $450 plus the public $50 per m², 480.
+        Assert.Contains("$480.00", await shop.Run(Js + "await option('Pieza solicitada'); return await piece('1');"));
+        // A seamed-edge tempered piece at the factory price of the tempered list: 0.96 m² x $900, rounded up to 865.
+        Assert.Contains("$865.00", await shop.Run(Js + """
+            await option('Templado');
+            (await until(() => [...document.querySelectorAll('.card')].find(c => c.offsetParent && c.innerText.includes('CANTEADO')))).querySelector('button').click();
+            return await piece('0');
+            """));
+
+        var note = await shop.Run(Js + "toNote(); return await until(() => lines().includes('Templado') && lines());");
+        Assert.Contains("Corte $480.00 1 $480.00", note);
+        Assert.Contains("Canteado Templado $865.00 1 $865.00", note);
+        Assert.Equal("1345", await shop.Run(Js + "return field('Label_Subtotal').value;"));
+        Assert.Equal("", await shop.Errors());
+    }
+
+    [Fact]
+    public async Task Glass_sheet_is_picked_from_the_inventory_with_its_quantity()
+    {
+        await Open();
+        Assert.Contains("Venta de Vidrio $1,900.00 2 $3,800.00", await shop.Run(Js + "return await sheet('2');"));
+        Assert.Equal("3800", await shop.Run(Js + "return field('Label_Subtotal').value;"));
+        Assert.Equal("", await shop.Errors());
+    }
+
+    [Fact]
+    public async Task Extras_add_the_high_priority_payment_and_the_freight_to_the_total()
+    {
+        await Open();
+        await shop.Run(Js + "await sheet('1');");
+        var total = await shop.Run(Js + """
+            click('Elementos extra');
+            set(await until(() => modal()?.querySelector('select')), '1');
+            await until(() => !field('Label_PriorityPayment').disabled);
+            set(field('Label_PriorityPayment'), '150'); set(field('Label_PriorityDate'), '2026-12-20'); set(field('Label_PriorityHour'), '10:30'); set(field('Label_Freight'), '50');
+            modal().querySelector('button[type=submit]').click();
+            await until(() => !modal());
+            return await until(() => field('Label_Total').value !== '1900' && field('Label_Total').value);
+            """);
+        Assert.Equal("2100", total);
+    }
+
+    [Fact]
+    public async Task Saved_note_prints_its_orders_with_their_lines()
+    {
+        await Open();
+        await shop.Run(Js + "await option('Pieza solicitada'); await piece('0'); await sheet('1');");
+        await Save("P-401");
+
+        // The note first, then its orders: one line per piece and sheet with its specs, as plain text.
+        var orders = await Pdf(1);
+        Assert.Contains("P-401", await Pdf(0));
+        Assert.Matches(@"A-\d+1Claro.*120.*80.*Corte", orders);
+        Assert.Matches(@"B-\d+1Claro.*1\.8.*2\.6", orders);
+        Assert.DoesNotContain("<div", orders);
+        Assert.Equal("", await shop.Errors());
+    }
+
+    [Fact]
+    public async Task Labels_of_a_saved_note_reach_the_label_service()
+    {
+        await Open();
+        await shop.Run(Js + "await option('Pieza solicitada'); await piece('0');");
+        await Save("L-502");
+        await shop.Run(Js + "await until(() => pdfs.length === 2);");
+
+        // Opened from the sales list, printed as labels: one per glass order, with its barcode.
+        await shop.Go("sale/all");
+        await shop.Run("search('L-502');");
+        await shop.Until("$('table tbody tr').innerText.includes('L-502')");
+        await shop.Run("$('table tbody tr td').click();");
+        await shop.Run(Js + """
+            await until(() => location.pathname.endsWith('viewer') && lines().includes('Corte'));
+            click('Imprimir');
+            set(await until(() => modal()?.querySelector('select')), '2');
+            click('Aceptar', modal());
+            """);
+        var labels = await shop.Until("""
+            (async () => {
+                const zpl = (await (await fetch(document.baseURI + 'appsettings.json')).json()).zplService;
+                return (await (await fetch(zpl + 'labels')).json()).map(i => i.Zpl).filter(i => i.includes('L-502')).join('\n');
+            })()
+            """);
+        Assert.Matches(@"^\^XA.*\^FDLabel_Note: L-502\^FS.*\^FDcorte\^FS.*\^BCN,80,Y,N,N\^FDA'\d+\^FS.*\^PQ1\^XZ$", labels);
+        Assert.Equal("", await shop.Errors());
+    }
+}
+
+/// <summary>
+/// The price rules PriceService applies to a cut-to-size piece, with the price lists the app's
+/// ListService loads (here from an in-memory data service).
+/// </summary>
+public class PriceRulesTests
+{
+    /// <summary>Answers the list service's loads with these lists.</summary>
+    public class Lists : DispatchProxy
+    {
+        private static readonly Dictionary<Type, object> Data = new()
+        {
+            [typeof(List<MaquilaProcess>)] = new List<MaquilaProcess>
+            {
+                new() { IsActive = true, Thickness = 0, Process = 0, PriceOne = 40 },
+                new() { IsActive = true, Thickness = 1, Process = 1, PriceOne = 0, PriceTwo = 50 },
+                new() { IsActive = true, Thickness = 6, Process = 0, PriceOne = 60 }
+            },
+            [typeof(List<TemperedPrice>)] = new List<TemperedPrice>
+            {
+                new() { IsActive = true, GlassSpecs = new GlassSpecs { Id = 1 }, Type = 0, NormalPrice1 = 900, NormalPrice2 = 950, TemplatePrice1 = 1100 }
+            },
+            [typeof(List<FrostedGlass>)] = new List<FrostedGlass> { new() { IsActive = true, Id = 1, Price = 150 } },
+            [typeof(List<RoundedCorner>)] = new List<RoundedCorner> { new() { IsActive = true, Id = 1, Price = 25 } }
+        };
+
+        protected override object Invoke(MethodInfo method, object[] args)
+        {
+            var type = method.ReturnType.GetGenericArguments()[0];
+            return typeof(Task).GetMethod(nameof(Task.FromResult))!.MakeGenericMethod(type).Invoke(null, [Data.GetValueOrDefault(type)]);
+        }
+    }
+
+    private static async Task<OrderCutToSize> Price(SaleConcept concept, Action<OrderCutToSize> change = null)
+    {
+        var list = new ListService();
+        list.Setup(DispatchProxy.Create<IDataService, Lists>(), Component.CutToSize);
+        var order = new OrderCutToSize
+        {
+            Concept = (int)concept, LinearMeasure = (int)LinearMeasure.CM, Width = 120, Height = 80, Quantity = 1, Adjustments = 0,
+            GlassSpecs = new GlassSpecs { Id = 1, Price = 450, Thickness = new Thickness { Value = 6 } }, PriceType = 0, PriceTypeNoProcess = 0
+        };
+        change?.Invoke(order);
+        await new PriceService(NullLogger<PriceService>.Instance, list).GetPrice(order);
+        return order;
+    }
+
+    [Fact]
+    public async Task Plain_piece_is_its_area_at_the_glass_price_rounded_up_to_five_and_the_public_pays_more()
+    {
+        // 1.2 m x 0.8 m = 0.96 m² at $450 = 432, rounded up to 435; the public adds $50 per m² (480).
+        Assert.Equal(435f, (await Price(SaleConcept.CutToSize)).Price);
+        Assert.Equal(480f, (await Price(SaleConcept.CutToSize, i => i.PriceType = (int)PriceType.Public)).Price);
+        // The same piece measured in millimetres.
+        Assert.Equal(435f, (await Price(SaleConcept.CutToSize, i => (i.LinearMeasure, i.Width, i.Height) = ((int)LinearMeasure.MM, 1200, 800))).Price);
+        // Two pieces and a discount: subtotal and total of the line.
+        var order = await Price(SaleConcept.CutToSize, i => (i.Quantity, i.Adjustments) = (2, -20));
+        Assert.Equal((870f, 850f), (order.Subtotal, order.Total));
+    }
+
+    [Fact]
+    public async Task Tempered_piece_takes_its_list_price_by_price_type_and_pays_the_risk_over_4_5_m2()
+    {
+        Assert.Equal(865f, (await Price(SaleConcept.SeamedEdgeTempered)).Price);
+        Assert.Equal(915f, (await Price(SaleConcept.SeamedEdgeTempered, i => i.PriceTypeNoProcess = (int)PriceTypeNoProcess.Public)).Price);
+        // Templates take the template column: 0.96 x 1100 = 1056, 1060.
+        Assert.Equal(1060f, (await Price(SaleConcept.TemplateTempered, i => i.SeamedEdge = true)).Price);
+        // 2.2 m x 2.1 m = 4.62 m²: 4158 plus the $100 risk, 4260.
+        Assert.Equal(4260f, (await Price(SaleConcept.SeamedEdgeTempered, i => (i.Width, i.Height) = (220, 210))).Price);
+        // No tempered price for the glass: refused rather than priced at 0.
+        await Assert.ThrowsAsync<InvalidOperationException>(() => Price(SaleConcept.FlatEdgeTempered));
+    }
+
+    [Fact]
+    public async Task Edges_frosting_corners_and_drilling_add_their_own_charges()
+    {
+        // Seamed edge: $40 per metre of the 4 m perimeter (432 + 160 = 592, 595); flat edge: $60 per metre at 6 mm.
+        Assert.Equal(595f, (await Price(SaleConcept.CutToSize, i => i.SeamedEdge = true)).Price);
+        Assert.Equal(675f, (await Price(SaleConcept.CutToSize, i => (i.FlatEdge, i.FlatType) = (true, 0))).Price);
+        // Frosting $150 per m² (144, kept on the line), two rounded corners at $25, drilling as one total of $35.
+        var order = await Price(SaleConcept.CutToSize, i =>
+            (i.FrostedGlass, i.FrostedGlassType, i.RoundedCornerType, i.RoundedCornerTotal, i.DrillingType, i.DrillingNumber, i.DrillingPrice) = (true, 1, 1, 2, 0, 3, 35));
+        Assert.Equal((144f, 665f), (order.FrostedGlassPrice, order.Price));
+    }
+}
