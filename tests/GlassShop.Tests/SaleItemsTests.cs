@@ -23,7 +23,7 @@ public class SaleItemsTests(Shop shop)
     // option, a cut-to-size piece (specs, 120 x 80 cm, price type) in the open tab, and the PDFs the
     // app downloads.
     private const string Js = """
-        const until = async f => { for (let i = 0; i < 150; i++) { const v = f(); if (v) return v; await new Promise(r => setTimeout(r, 100)); } throw new Error('timeout ' + f); };
+        const until = async f => { for (let i = 0; i < 150; i++) { try { const v = f(); if (v) return v; } catch { } await new Promise(r => setTimeout(r, 100)); } throw new Error('timeout ' + f); };
         const field = t => document.getElementById([...document.querySelectorAll('label')].find(l => l.textContent.includes(t)).htmlFor);
         const rows = () => [...document.querySelectorAll('table tbody tr')].filter(r => r.offsetParent);
         const lines = () => rows().map(r => r.innerText.replace(/\s+/g, ' ').trim()).join('\n');
@@ -96,8 +96,16 @@ public class SaleItemsTests(Shop shop)
     public async Task Cut_to_size_pieces_take_their_prices_from_the_glass_and_tempered_lists()
     {
         await Open();
-        // A plain piece at the public price: 0.96 m² x $450 plus the public $50 per m², 480.
+        // A plain piece at the public price: 0.96 m² x $450 plus the public $50 per m², 480;
+        // with its extras, two rounded corners at $25 and drilling for $35 in all, 565.
         Assert.Contains("$480.00", await shop.Run(Js + "await option('Pieza solicitada'); return await piece('1');"));
+        Assert.Contains("$565.00", await shop.Run(Js + """
+            rows().pop().querySelector('button[title="Elementos extra"]').click();
+            set(await until(() => modal() && field('Label_RoundedType')), '0'); set(field('Label_RoundedCorner'), '1');
+            set(field('Label_DrillingType'), '0'); set(field('Label_DrillingNumber'), '3'); set(field('Label_DrillingPrice'), '35');
+            modal().querySelector('button[type=submit]').click();
+            return await until(() => !modal() && lines().includes('$565.00') && lines());
+            """));
         // A seamed-edge tempered piece at the factory price of the tempered list: 0.96 m² x $900, rounded up to 865.
         Assert.Contains("$865.00", await shop.Run(Js + """
             await option('Templado');
@@ -106,9 +114,9 @@ public class SaleItemsTests(Shop shop)
             """));
 
         var note = await shop.Run(Js + "toNote(); return await until(() => lines().includes('Templado') && lines());");
-        Assert.Contains("Corte $480.00 1 $480.00", note);
+        Assert.Contains("Corte $565.00 1 $565.00", note);
         Assert.Contains("Canteado Templado $865.00 1 $865.00", note);
-        Assert.Equal("1345", await shop.Run(Js + "return field('Label_Subtotal').value;"));
+        Assert.Equal("1430", await shop.Run(Js + "return field('Label_Subtotal').value;"));
         Assert.Equal("", await shop.Errors());
     }
 
@@ -136,6 +144,7 @@ public class SaleItemsTests(Shop shop)
             return await until(() => field('Label_Total').value !== '1900' && field('Label_Total').value);
             """);
         Assert.Equal("2100", total);
+        Assert.Equal("", await shop.Errors());
     }
 
     [Fact]
