@@ -18,7 +18,7 @@ public class DirectoryTests(Shop shop)
         Assert.Contains("The Name field is required.", await shop.Until("modal().innerText.includes('required') && modal().innerText"));
 
         await shop.Run("const f = modal().querySelectorAll('input.form-control'); set(f[1], 'Zoe Campos'); set(modal().querySelector('select'), '1'); modal().querySelector('button[type=submit]').click();");
-        Assert.Contains("AddTitle-Success", await shop.Until("$('.toast') && text()"));
+        Assert.Contains("Agregado", await shop.Until("$('.toast')?.innerText"));
         await shop.Until($"{Row}.find(r => r.innerText.includes('Zoe Campos'))");
 
         await shop.Run($"{Row}.find(r => r.innerText.includes('Zoe Campos')).querySelector('button[title=Actualizar]').click();");
@@ -52,7 +52,7 @@ public class DirectoryTests(Shop shop)
         await shop.Run("search('');");
         await shop.Until($"{Row}.length === 3");
 
-        await shop.Run("[...document.querySelectorAll('th')].find(h => h.innerText.includes('BusinessName')).click();");
+        await shop.Run("[...document.querySelectorAll('th')].find(h => h.innerText.includes('Razón social')).click();");
         Assert.Contains("Constructora Norte", await shop.Until($"{Row}[0].innerText.includes('Constructora') && {Row}[0].innerText"));
 
         await shop.Run($"{Row}[0].querySelector('button[title=Restaurar]').click();");

@@ -73,7 +73,7 @@ public class JobTests(Shop shop)
         await shop.SignIn("admin");
         await Shows("payroll", "Luis Pérez", "$2,900.00", "30/11/2026 - 06/12/2026");
         await shop.Run("[...document.querySelectorAll('.nav-link')].find(t => t.innerText.includes('Periodos de nómina')).click();");
-        await shop.Until("text().includes('Header_StartDate')");
+        await shop.Until("text().includes('Fecha inicial')");
 
         // PayrollPeriodValidator: both dates, in order.
         await shop.Run("click('Añadir');");
@@ -85,7 +85,7 @@ public class JobTests(Shop shop)
 
         // PayrollValidator: employee and salary; then the payroll lands in the chosen period.
         await shop.Run("[...document.querySelectorAll('.vh-100 table tbody tr')].find(r => r.innerText.includes('14/12/2026')).querySelector('td').click();");
-        await shop.Until("[...document.querySelectorAll('.nav-link.active')].some(t => t.innerText.includes('PayrollDetails'))");
+        await shop.Until("[...document.querySelectorAll('.nav-link.active')].some(t => t.innerText.includes('Detalles de nómina'))");
         await shop.Run("click('Añadir');");
         await shop.Until("modal()");
         await shop.Run("modal().querySelector('button[type=submit]').click();");
@@ -99,8 +99,8 @@ public class JobTests(Shop shop)
     public async Task Reports_show_rows_and_totals()
     {
         await shop.SignIn("admin");
-        await Shows("report/customers", "Laura Méndez", "Header_Total: $7,700.00");
-        await Shows("report/glass-fittings", "Header_Total: $1,400.00");
+        await Shows("report/customers", "Laura Méndez", "Total: $7,700.00");
+        await Shows("report/glass-fittings", "Total: $1,400.00");
         await Shows("report/process-errors", "Canto despostillado");
     }
 
@@ -115,7 +115,7 @@ public class JobTests(Shop shop)
         await shop.Run("$('table tbody tr').click();");
         await shop.Until("text().includes('Renta del local')");
         await shop.Run("[...document.querySelectorAll('.nav-link')].find(t => t.innerText.includes('General')).click();");
-        await shop.Until("text().includes('Label_Concept')");
+        await shop.Until("[...document.querySelectorAll('.nav-link.active')].some(t => t.innerText.includes('General')) && text().includes('Concepto')");
         // An expense entered under its concept.
         await shop.Run("click('Añadir');");
         await shop.Until("modal()");
@@ -150,9 +150,9 @@ public class HeaderTests(Shop shop)
         await shop.SignIn("admin");
         var admin = await shop.Run("return $('nav').innerText;");
 
-        Assert.Contains("Payroll", admin);
-        Assert.DoesNotContain("Payroll", warehouse);
-        Assert.Contains("Inventory", warehouse);
+        Assert.Contains("Nómina", admin);
+        Assert.DoesNotContain("Nómina", warehouse);
+        Assert.Contains("Inventario", warehouse);
     }
 
     [Fact]
@@ -160,7 +160,7 @@ public class HeaderTests(Shop shop)
     {
         await shop.SignIn("admin");
         await shop.Run("$('button[title=Configuración]').click();");
-        await shop.Until("modal()?.innerText.includes('Label_Language')");
+        await shop.Until("modal()?.innerText.includes('Idioma')");
         await shop.Run("const s = modal().querySelectorAll('select'); set(s[0], '1'); set(s[1], '1'); click('Aceptar', modal());");
         await shop.Until("document.documentElement.getAttribute('data-bs-theme') === 'dark' && text().includes('FiltersEmpty')");
 
@@ -176,10 +176,10 @@ public class HeaderTests(Shop shop)
         // Only the user named "administrator" gets the branch choice; the new branch asks for its own sign-in.
         await shop.SignIn("administrator");
         await shop.Run("$('button[title=Configuración]').click();");
-        await shop.Until("modal()?.innerText.includes('Label_Database')");
+        await shop.Until("modal()?.innerText.includes('Base de datos')");
         await shop.Run("set(modal().querySelector('select'), '1'); click('Aceptar', modal());");
-        await shop.Until("text().includes('ButtonSignIn_Text')");
-        await shop.Run("click('ButtonSignIn_Text');");
+        await shop.Until("text().includes('Iniciar sesión')");
+        await shop.Run("click('Iniciar sesión');");
         await shop.Until("$('#sign-in select')?.value === '1'");
         await shop.Run("set('#sign-in input[type=text]', 'administrator'); set('#sign-in input[type=password]', 'administrator123'); $('#sign-in button[type=submit]').click();");
         await shop.Until("$('nav')?.innerText.includes('Durango')");

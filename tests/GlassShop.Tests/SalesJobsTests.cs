@@ -30,17 +30,17 @@ public class SalesJobsTests(SignedInApp app) : IClassFixture<SignedInApp>
 
         await Pick("button('Clientes').click()");
         await Pick("button('Empleados').click()");
-        await Pick("button('ButtonSaleOptions_Text').click(); setTimeout(() => item('Herrajes de cristalería').click(), 500)");
+        await Pick("button('Opciones de venta').click(); setTimeout(() => item('Herrajes de cristalería').click(), 500)");
         await Page.WaitAsync("!!document.querySelector('.modal.d-block button[type=submit]')");
         await Page.EvalAsync("document.querySelector('.modal.d-block button[type=submit]').click()");
         await Page.WaitAsync("text('tbody tr').includes('D-0')");
-        await Page.EvalAsync("choose('Label_PaymentType', 'Efectivo'); choose('Label_DeliveryType', 'Inmediato')");
-        await Page.EvalAsync("type(field('Label_Adjustments'), '0'); type(field('Label_Advance'), '100')");
-        Assert.Equal("320", (string)await Page.WaitAsync("field('Label_Balance').value == '320' && field('Label_Balance').value"));
+        await Page.EvalAsync("choose('Tipo de pago', 'Efectivo'); choose('Tipo de entrega', 'Inmediato')");
+        await Page.EvalAsync("type(field('Ajustes'), '0'); type(field('Anticipo'), '100')");
+        Assert.Equal("320", (string)await Page.WaitAsync("field('Saldo').value == '320' && field('Saldo').value"));
 
-        await Page.EvalAsync("button('ButtonFinalize_Text').click()");
+        await Page.EvalAsync("button('Finalizar').click()");
         await Accept();
-        await Page.WaitAsync("document.body.textContent.includes('AddNote')");
+        await Page.WaitAsync("document.body.textContent.includes('Nota agregada')");
         await app.Open("sale/all", "tbody tr[role=button]");
         Assert.Contains("$420.00", (string)await Page.WaitAsync("text('tbody tr').includes('$420.00') && text('tbody tr')"));
         app.AssertNoErrors();
@@ -62,9 +62,9 @@ public class SalesJobsTests(SignedInApp app) : IClassFixture<SignedInApp>
         await Page.EvalAsync("document.querySelector('tbody tr button.btn-success').click()");
         await Accept();
         await Page.WaitAsync("[...document.querySelectorAll('tbody tr')].filter(r => r.querySelector('button.btn-danger')).length == 2 && !document.querySelector('.modal.d-block')");
-        await Page.EvalAsync("button('ButtonUpdateNote_Text').click()");
+        await Page.EvalAsync("button('Actualizar nota').click()");
         await Accept();
-        await Page.WaitAsync("document.body.textContent.includes('UpdateNote')");
+        await Page.WaitAsync("document.body.textContent.includes('Nota actualizada')");
         app.AssertNoErrors();
     }
 
@@ -82,7 +82,7 @@ public class SalesJobsTests(SignedInApp app) : IClassFixture<SignedInApp>
         await Page.WaitAsync("text('tbody tr').includes('Vidrios del Centro')");
         var rows = "[...document.querySelectorAll('tbody tr')].map(r => r.textContent).join('|')";
         var before = (string)await Page.EvalAsync(rows);
-        var sort = "[...document.querySelectorAll('th')].find(t => t.textContent.includes('Header_Total')).click()";
+        var sort = "[...document.querySelectorAll('th')].find(t => t.textContent.includes('Total')).click()";
         await Page.EvalAsync(sort);
         await Task.Delay(1000);
         await Page.EvalAsync(sort);
@@ -108,7 +108,7 @@ public class SalesJobsTests(SignedInApp app) : IClassFixture<SignedInApp>
 
         await Page.EvalAsync("button('Error', '.card').click()");
         await Page.WaitAsync("!!document.querySelector('.modal.d-block select')");
-        await Page.EvalAsync("choose('Label_Employee', 'Pedro Gómez'); type(field('Label_Annotations'), 'Chipped edge')");
+        await Page.EvalAsync("choose('Empleado', 'Pedro Gómez'); type(field('Anotaciones'), 'Chipped edge')");
         await Page.EvalAsync("button('Guardar', '.modal.d-block').click()");
         await Page.WaitAsync("!document.querySelector('.modal.d-block')");
         Assert.Contains("Chipped edge", await app.ApiGet("processerror"));
