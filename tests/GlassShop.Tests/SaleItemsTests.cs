@@ -27,7 +27,7 @@ public class SaleItemsTests(Shop shop)
         const field = t => document.getElementById([...document.querySelectorAll('label')].find(l => l.textContent.includes(t)).htmlFor);
         const rows = () => [...document.querySelectorAll('table tbody tr')].filter(r => r.offsetParent);
         const lines = () => rows().map(r => r.innerText.replace(/\s+/g, ' ').trim()).join('\n');
-        const option = async t => { toNote(); (await until(() => buttons().find(b => b.innerText.trim() === 'ButtonSaleOptions_Text'))).click(); (await until(() => buttons().find(b => b.innerText.trim() === t))).click(); };
+        const option = async t => { toNote(); (await until(() => buttons().find(b => b.innerText.trim() === 'Opciones de venta'))).click(); (await until(() => buttons().find(b => b.innerText.trim() === t))).click(); };
         const piece = async priceType => {
             const add = await until(() => buttons().find(b => b.innerText.trim() === 'Add'));
             set([...document.querySelectorAll('select')].find(s => s.offsetParent), priceType); add.click();
@@ -51,7 +51,7 @@ public class SaleItemsTests(Shop shop)
             set(modal().querySelectorAll('input')[2], quantity); modal().querySelector('button[type=submit]').click();
             return await until(() => !modal() && lines().includes('Venta de Vidrio') && lines());
         };
-        const toNote = () => [...document.querySelectorAll('.nav-link')].find(t => t.innerText.trim() === 'Note').click();
+        const toNote = () => [...document.querySelectorAll('.nav-link')].find(t => t.innerText.trim() === 'Nota').click();
         if (!window.pdfs) { window.pdfs = []; const create = URL.createObjectURL; URL.createObjectURL = b => { pdfs.push(b); return create(b); }; }
         """;
 
@@ -69,11 +69,11 @@ public class SaleItemsTests(Shop shop)
         await shop.Run(Js + $$"""
             toNote();
             for (const picker of ['Clientes', 'Empleados']) { click(picker); (await until(() => modal()?.querySelector('tbody tr[role=button] td'))).click(); await until(() => !modal()); }
-            set(field('Label_Note'), '{{number}}');
-            const pay = field('Label_PaymentType'); set(pay, [...pay.options].find(i => i.text === 'Efectivo').value);
-            set(field('Label_Adjustments'), '0'); set(field('Label_Advance'), '100');
+            set(field('Nota'), '{{number}}');
+            const pay = field('Tipo de pago'); set(pay, [...pay.options].find(i => i.text === 'Efectivo').value);
+            set(field('Ajustes'), '0'); set(field('Anticipo'), '100');
             pdfs.length = 0;
-            click('ButtonFinalize_Text');
+            click('Finalizar');
             click('Aceptar', await until(() => modal()));
             """);
     }
@@ -101,8 +101,8 @@ public class SaleItemsTests(Shop shop)
         Assert.Contains("$480.00", await shop.Run(Js + "await option('Pieza solicitada'); return await piece('1');"));
         Assert.Contains("$565.00", await shop.Run(Js + """
             rows().pop().querySelector('button[title="Elementos extra"]').click();
-            set(await until(() => modal() && field('Label_RoundedType')), '0'); set(field('Label_RoundedCorner'), '1');
-            set(field('Label_DrillingType'), '0'); set(field('Label_DrillingNumber'), '3'); set(field('Label_DrillingPrice'), '35');
+            set(await until(() => modal() && field('Tipo de redondeo')), '0'); set(field('Esquina redondeada'), '1');
+            set(field('Tipo de barreno'), '0'); set(field('Número de barrenos'), '3'); set(field('Precio de barreno'), '35');
             modal().querySelector('button[type=submit]').click();
             return await until(() => !modal() && lines().includes('$565.00') && lines());
             """));
@@ -116,7 +116,7 @@ public class SaleItemsTests(Shop shop)
         var note = await shop.Run(Js + "toNote(); return await until(() => lines().includes('Templado') && lines());");
         Assert.Contains("Corte $565.00 1 $565.00", note);
         Assert.Contains("Canteado Templado $865.00 1 $865.00", note);
-        Assert.Equal("1430", await shop.Run(Js + "return field('Label_Subtotal').value;"));
+        Assert.Equal("1430", await shop.Run(Js + "return field('Subtotal').value;"));
         Assert.Equal("", await shop.Errors());
     }
 
@@ -125,7 +125,7 @@ public class SaleItemsTests(Shop shop)
     {
         await Open();
         Assert.Contains("Venta de Vidrio $1,900.00 2 $3,800.00", await shop.Run(Js + "return await sheet('2');"));
-        Assert.Equal("3800", await shop.Run(Js + "return field('Label_Subtotal').value;"));
+        Assert.Equal("3800", await shop.Run(Js + "return field('Subtotal').value;"));
         Assert.Equal("", await shop.Errors());
     }
 
@@ -137,11 +137,11 @@ public class SaleItemsTests(Shop shop)
         var total = await shop.Run(Js + """
             click('Elementos extra');
             set(await until(() => modal()?.querySelector('select')), '1');
-            await until(() => !field('Label_PriorityPayment').disabled);
-            set(field('Label_PriorityPayment'), '150'); set(field('Label_PriorityDate'), '2026-12-20'); set(field('Label_PriorityHour'), '10:30'); set(field('Label_Freight'), '50');
+            await until(() => !field('Pago de prioridad').disabled);
+            set(field('Pago de prioridad'), '150'); set(field('Fecha de prioridad'), '2026-12-20'); set(field('Hora de prioridad'), '10:30'); set(field('Flete'), '50');
             modal().querySelector('button[type=submit]').click();
             await until(() => !modal());
-            return await until(() => field('Label_Total').value !== '1900' && field('Label_Total').value);
+            return await until(() => field('Total').value !== '1900' && field('Total').value);
             """);
         Assert.Equal("2100", total);
         Assert.Equal("", await shop.Errors());
@@ -188,7 +188,7 @@ public class SaleItemsTests(Shop shop)
                 return (await (await fetch(zpl + 'labels')).json()).map(i => i.Zpl).filter(i => i.includes('L-502')).join('\n');
             })()
             """);
-        Assert.Matches(@"^\^XA.*\^FDLabel_Note: L-502\^FS.*\^FDcorte\^FS.*\^BCN,80,Y,N,N\^FDA'\d+\^FS.*\^PQ1\^XZ$", labels);
+        Assert.Matches(@"^\^XA.*\^FDNota: L-502\^FS.*\^FDcorte\^FS.*\^BCN,80,Y,N,N\^FDA'\d+\^FS.*\^PQ1\^XZ$", labels);
         Assert.Equal("", await shop.Errors());
     }
 }
