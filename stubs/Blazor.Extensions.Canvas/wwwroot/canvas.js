@@ -7,6 +7,3 @@ export function draw(canvas, ops) {
         else ctx[name](...args);
     }
 }
-
-// The app reads a drawn canvas back as PNG: toBase64(CanvasReference.Id) gives the base64 text without the data-URL prefix.
-globalThis.toBase64 ??= id => document.querySelector(`[_bl_${id}]`).toDataURL('image/png').split(',')[1];

@@ -11,8 +11,8 @@ window.clipboardCopy = {
     copyText: text => navigator.clipboard.writeText(text)
 };
 
-// SystemContainer: canvas picture as base64 without the data-URL prefix.
-window.toBase64 = id => document.getElementById(id).toDataURL('image/png').split(',')[1];
+// SystemContainer: canvas picture (by its element reference id) as base64 without the data-URL prefix.
+window.toBase64 = id => document.querySelector(`[_bl_${id}]`).toDataURL('image/png').split(',')[1];
 
 // BarcodeDialog: a scanner types its code as keys; the keys are joined until Enter and handed to
 // the registered component's BarcodeScanned.

@@ -75,6 +75,50 @@ public partial class Measure : BaseComponent<OrderMeasure, OrderMeasure>
     private MeasureValidator _validatorPrice;
 
     private OrderGlassFitting _orderGlassFitting;
+    private (SystemModelC, OrderMeasure) _shown;
+
+    protected override void OnInitialized()
+    {
+        _validator = new MeasureValidator(Loc, MeasureValidatorType.All);
+        _validatorMeasures = new MeasureValidator(Loc, MeasureValidatorType.Measures);
+        _validatorFrostedGlass = new MeasureValidator(Loc, MeasureValidatorType.FrostedGlass);
+        _validatorGlassDesign = new MeasureValidator(Loc, MeasureValidatorType.GlassDesign);
+        _validatorDrilling = new MeasureValidator(Loc, MeasureValidatorType.Drilling);
+        _validatorPerforation = new MeasureValidator(Loc, MeasureValidatorType.Perforation);
+        _validatorPrice = new MeasureValidator(Loc, MeasureValidatorType.Price);
+    }
+
+    /// <summary>
+    /// A system picked in the Systems tab starts a new line (the parent then gets it back through
+    /// OrderMeasureChanged); a line opened from the note is edited itself.
+    /// </summary>
+    protected override async Task OnParametersSetAsync()
+    {
+        var shown = _shown;
+        _shown = (SystemModel, OrderMeasure);
+        if (SystemModel is null || shown == _shown || OrderMeasure is not null && OrderMeasure == ModelItem) return;
+
+        ModelItem = OrderMeasure ?? new OrderMeasure
+        {
+            Quantity = 1, Subtotal = 0, Adjustments = 0, Total = 0, PriceType = 0,
+            Concept = SaleConcept.ToInt(),
+            Status = ProcessOrder.Cut.ToInt(),
+            SystemModelId = SystemModel.SystemModelId,
+            SystemModel = SystemModel,
+            // The form's default rows (fixed measures, an optional door) are priced as layout 1.
+            Index = 1,
+            IsActive = true,
+            Guid = Guid.NewGuid(),
+            ItemStatus = ItemStatus.Added.ToInt(),
+            IsEditable = true,
+            Visibility = (false, true, true),
+            LinearMeasure = LinearMeasure.CM.ToInt(),
+        };
+        _showMeasures = true;
+        LabelsFix();
+        SetSystemLabels();
+        await ListService.GetGlassTypes(onlyActive: true, SaleConcept);
+    }
 
     private async Task<GridDataProviderResult<Model>> SpecsProvider(GridDataProviderRequest<Model> request)
     {
@@ -681,6 +725,7 @@ public partial class Measure : BaseComponent<OrderMeasure, OrderMeasure>
         ModelItem.GlassSpecs = null;
 
         await ListService.GetGlassSpecs(onlyActive: true, value);
+        _thicknessListLoaded = true;
         await Calculate();
     }
 
