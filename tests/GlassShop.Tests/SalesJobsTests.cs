@@ -1,136 +1,214 @@
+using System.IO.Compression;
+using System.Text;
+using System.Text.RegularExpressions;
+
 namespace GlassShop.Tests;
 
 /// <summary>The sales and order jobs as the administrator does them in the browser, on the seeded stand-in.</summary>
-// In the browser collection: its sessions run one after another.
 [Collection("shop")]
-public class SalesJobsTests(SignedInApp app) : IClassFixture<SignedInApp>
+public class SalesJobsTests(Shop shop)
 {
-    private Browser Page => app.Page;
+    private const string Rows = "[...document.querySelectorAll('tbody tr')]";
+
+    // Signed in at Torreón: the notes saved here leave the other branches' seeded totals as they are.
+    // button(text, scope): the first button holding the text or title; field(label): the label's input;
+    // rows(): the table rows' text; pdfs: the files the app hands to the browser.
+    private async Task Open(string path, string ready)
+    {
+        await shop.SignIn("admin", "3");
+        await shop.Run("""
+            window.button = (t, s = '') => [...document.querySelectorAll(s + ' button')].find(b => b.textContent.includes(t) || b.title.includes(t));
+            window.field = t => document.getElementById([...document.querySelectorAll('label')].find(l => l.textContent.includes(t)).htmlFor);
+            window.choose = (t, o) => set(field(t), [...field(t).options].find(i => i.text === o).value);
+            window.rows = () => [...document.querySelectorAll('tbody tr')].map(r => r.textContent).join('|');
+            window.pdfs = []; const url = URL.createObjectURL; URL.createObjectURL = b => { pdfs.push(b); return url(b); };
+            """);
+        await shop.Run($"Blazor.navigateTo('/v/{path}');");
+        await shop.Until($"location.href.includes('{path}') && {ready}");
+    }
 
     private async Task Accept()
     {
-        await Page.WaitAsync("!!button('Aceptar', '.modal.d-block')");
-        await Page.EvalAsync("button('Aceptar', '.modal.d-block').click()");
+        await shop.Until("button('Aceptar', '.modal.d-block')");
+        await shop.Run("button('Aceptar', '.modal.d-block').click();");
     }
 
-    private async Task Pick(string picker)
+    /// <summary>Opens a picker (by the script) and takes its first row.</summary>
+    private async Task Pick(string opener)
     {
-        await Page.EvalAsync(picker);
-        await Page.WaitAsync("!!document.querySelector('.modal.d-block tbody tr[role=button] td')");
-        await Page.EvalAsync("document.querySelector('.modal.d-block tbody tr[role=button] td').click()");
-        await Page.WaitAsync("!document.querySelector('.modal.d-block tbody tr[role=button]')");
+        await shop.Run(opener);
+        await shop.Until("modal()?.querySelector('tbody tr[role=button] td')");
+        await shop.Run("modal().querySelector('tbody tr[role=button] td').click();");
+        await shop.Until("!modal()?.querySelector('tbody tr[role=button]')");
+    }
+
+    /// <summary>A sale option from the side panel.</summary>
+    private async Task Option(string name)
+    {
+        await shop.Run("click('ButtonSaleOptions_Text');");
+        await shop.Until($"button('{name}', '.offcanvas')?.offsetParent");
+        await shop.Run($"click('{name}');");
     }
 
     [Fact]
     public async Task Sale_control_refuses_an_empty_note_then_saves_one_with_a_fitting()
     {
-        await app.Open("sale/control", "button[type=submit]");
-        await Page.EvalAsync("document.querySelector('button[type=submit]').click()");
-        Assert.Contains("Campo obligatorio", (string)await Page.WaitAsync("text('.validation-message, .invalid-feedback')"));
+        await Open("sale/control", "$('button[type=submit]')");
+        await shop.Run("$('button[type=submit]').click();");
+        Assert.Contains("Campo obligatorio", await shop.Until("[...document.querySelectorAll('.validation-message, .invalid-feedback')].map(e => e.textContent).join()"));
 
-        await Pick("button('Clientes').click()");
-        await Pick("button('Empleados').click()");
-        await Pick("button('ButtonSaleOptions_Text').click(); setTimeout(() => item('Herrajes de cristalería').click(), 500)");
-        await Page.WaitAsync("!!document.querySelector('.modal.d-block button[type=submit]')");
-        await Page.EvalAsync("document.querySelector('.modal.d-block button[type=submit]').click()");
-        await Page.WaitAsync("text('tbody tr').includes('D-0')");
-        await Page.EvalAsync("choose('Label_PaymentType', 'Efectivo'); choose('Label_DeliveryType', 'Inmediato')");
-        await Page.EvalAsync("type(field('Label_Adjustments'), '0'); type(field('Label_Advance'), '100')");
-        Assert.Equal("320", (string)await Page.WaitAsync("field('Label_Balance').value == '320' && field('Label_Balance').value"));
+        await Pick("click('Clientes');");
+        await Pick("click('Empleados');");
+        await Pick("click('ButtonSaleOptions_Text'); setTimeout(() => click('Herrajes de cristalería'), 500);");
+        await shop.Until("modal()?.querySelector('button[type=submit]')");
+        await shop.Run("modal().querySelector('button[type=submit]').click();");
+        await shop.Until("rows().includes('D-0')");
+        await shop.Run("choose('Label_PaymentType', 'Efectivo'); choose('Label_DeliveryType', 'Inmediato'); set(field('Label_Adjustments'), '0'); set(field('Label_Advance'), '100');");
+        await shop.Until("field('Label_Balance').value == '320'");
 
-        await Page.EvalAsync("button('ButtonFinalize_Text').click()");
+        await shop.Run("click('ButtonFinalize_Text');");
         await Accept();
-        await Page.WaitAsync("document.body.textContent.includes('AddNote')");
-        await app.Open("sale/all", "tbody tr[role=button]");
-        Assert.Contains("$420.00", (string)await Page.WaitAsync("text('tbody tr').includes('$420.00') && text('tbody tr')"));
-        app.AssertNoErrors();
+        await shop.Until("text().includes('AddNote')");
+        await shop.Go("sale/all", "$('tbody tr[role=button]')");
+        await shop.Until("rows().includes('$420.00')");
+        Assert.Equal("", await shop.Errors());
+    }
+
+    [Fact]
+    public async Task Sale_control_draws_a_system_item_then_prints_the_note_with_it()
+    {
+        await Open("sale/control", "$('button[type=submit]')");
+        await Pick("click('Clientes');");
+        await Pick("click('Empleados');");
+        await Option("Templado");
+        await shop.Run("[...document.querySelectorAll('.card')].find(c => c.innerText.includes('BACALAR')).querySelector('button').click();");
+        await shop.Until("buttons().find(b => b.innerText.trim() === 'Medida de acabado' && !b.disabled)");
+        await shop.Run("click('Medida de acabado');");
+        await shop.Until("field('Label_GlassType').options.length > 1");
+        await shop.Run("set(field('Label_GlassType'), '0');");
+        await shop.Until("!field('Label_Thickness').disabled");
+        await shop.Run("""
+            set(field('Label_Thickness'), '0');
+            const measures = [...document.querySelectorAll('input')].filter(e => e.offsetParent && !e.disabled && !e.labels[0]?.textContent);
+            set(measures[0], '100'); set(measures[1], '200');
+            """);
+
+        // The system is drawn on the canvas beside the form (thousands of dark pixels), and priced.
+        await shop.Until("""
+            (() => { const c = $('#canvas-container-no-card canvas'), d = c.getContext('2d').getImageData(0, 0, c.width, c.height).data;
+                let n = 0; for (let i = 0; i < d.length; i += 4) if (d[i + 3] && d[i] + d[i + 1] + d[i + 2] < 600) n++;
+                return n > 1000; })()
+            """);
+        await shop.Until("[...document.querySelectorAll('input')].some(e => e.value === '$2,800.00')");
+
+        // Back on the note the line is added; saved, the note prints with it, then the orders with the drawing.
+        await shop.Run("$('button.nav-link.d-flex').click();");
+        await shop.Until("rows().includes('Medida Terminada') && rows().includes('$2,800.00')");
+        await shop.Run("choose('Label_PaymentType', 'Efectivo'); set(field('Label_Adjustments'), '0'); set(field('Label_Advance'), '0'); click('ButtonFinalize_Text');");
+        await Accept();
+        await shop.Until("pdfs.length === 2");
+        var note = await Pdf(0);
+        Assert.Contains("Medida Terminada", note);
+        Assert.Contains("Claro", note);
+        Assert.Contains("$2,800.00", note);
+        Assert.Contains("/Width 1280 /Height 1280", await Pdf(1));
+        Assert.Equal("", await shop.Errors());
+    }
+
+    /// <summary>A PDF the app handed to the browser: its text shown (Tj operands of its unpacked streams) after its own bytes.</summary>
+    private async Task<string> Pdf(int index)
+    {
+        var base64 = await shop.Run($"return btoa(new Uint8Array(await pdfs[{index}].arrayBuffer()).reduce((s, b) => s + String.fromCharCode(b), ''));");
+        var pdf = Encoding.Latin1.GetString(Convert.FromBase64String(base64));
+        var text = new StringBuilder(pdf);
+        foreach (Match stream in Regex.Matches(pdf, @"stream\r?\n(.*?)endstream", RegexOptions.Singleline))
+        {
+            using var unpacked = new MemoryStream();
+            try { new ZLibStream(new MemoryStream(Encoding.Latin1.GetBytes(stream.Groups[1].Value)), CompressionMode.Decompress).CopyTo(unpacked); }
+            catch (InvalidDataException) { continue; }
+            foreach (Match shown in Regex.Matches(Encoding.Latin1.GetString(unpacked.ToArray()), @"\((.*?)\)\s*Tj"))
+                text.Append(shown.Groups[1].Value);
+        }
+        return text.ToString();
     }
 
     [Fact]
     public async Task Sale_viewer_opens_a_saved_note_with_its_line_options_and_updates_it()
     {
-        await app.Open("sale/viewer?id=1", "tbody tr td");
-        await Page.WaitAsync("text('tbody tr').includes('A-1')");
-
-        // Each saved line offers its delete option.
-        Assert.Equal(2, (int)await Page.EvalAsync("[...document.querySelectorAll('tbody tr')].filter(r => r.querySelector('button.btn-danger')).length"));
+        await Open("sale/viewer?id=1", "rows().includes('A-1')");
+        var options = $"{Rows}.filter(r => r.querySelector('button.btn-danger')).length";
+        Assert.Equal("2", await shop.Run($"return String({options});"));
 
         // A line is marked deleted, then restored, without opening the row's quick view.
-        await Page.EvalAsync("document.querySelector('tbody tr button.btn-danger').click()");
+        await shop.Run("$('tbody tr button.btn-danger').click();");
         await Accept();
-        await Page.WaitAsync("!!document.querySelector('tbody tr button.btn-success') && !document.querySelector('.modal.d-block')");
-        await Page.EvalAsync("document.querySelector('tbody tr button.btn-success').click()");
+        await shop.Until("$('tbody tr button.btn-success') && !$('.modal.d-block')");
+        await shop.Run("$('tbody tr button.btn-success').click();");
         await Accept();
-        await Page.WaitAsync("[...document.querySelectorAll('tbody tr')].filter(r => r.querySelector('button.btn-danger')).length == 2 && !document.querySelector('.modal.d-block')");
-        await Page.EvalAsync("button('ButtonUpdateNote_Text').click()");
+        await shop.Until($"{options} == 2 && !$('.modal.d-block')");
+        await shop.Run("button('ButtonUpdateNote_Text').click();");
         await Accept();
-        await Page.WaitAsync("document.body.textContent.includes('UpdateNote')");
-        app.AssertNoErrors();
+        await shop.Until("text().includes('UpdateNote')");
+        Assert.Equal("", await shop.Errors());
     }
 
     [Fact]
-    public async Task Sales_list_is_searched()
+    public async Task Sales_list_is_searched_and_sorted()
     {
-        await app.Open("sale/all", "tbody tr[role=button]");
-        Assert.Contains("Laura", (string)await Page.EvalAsync("text('tbody tr')"));
-        await Page.EvalAsync("{ const s = document.querySelector('.grid-search-box-input-with-search-icon'); type(s, 'Laura'); s.form.requestSubmit() }");
-        await Page.WaitAsync("!text('tbody tr').includes('Vidrios del Centro')");
-        Assert.Contains("Laura", (string)await Page.EvalAsync("text('tbody tr')"));
+        await Open("sale/all", "$('tbody tr[role=button]')");
+        await shop.Run("search('Laura');");
+        await shop.Until("!rows().includes('Vidrios del Centro') && rows().includes('Laura')");
 
         // Sorted by total, ascending then descending: the stand-in answers the other order.
-        await Page.EvalAsync("{ const s = document.querySelector('.grid-search-box-input-with-search-icon'); type(s, ''); s.form.requestSubmit() }");
-        await Page.WaitAsync("text('tbody tr').includes('Vidrios del Centro')");
-        var rows = "[...document.querySelectorAll('tbody tr')].map(r => r.textContent).join('|')";
-        var before = (string)await Page.EvalAsync(rows);
-        var sort = "[...document.querySelectorAll('th')].find(t => t.textContent.includes('Header_Total')).click()";
-        await Page.EvalAsync(sort);
+        await shop.Run("search('');");
+        var before = await shop.Until("rows().includes('Vidrios del Centro') && rows()");
+        var sort = "[...document.querySelectorAll('th')].find(t => t.textContent.includes('Header_Total')).click();";
+        await shop.Run(sort);
         await Task.Delay(1000);
-        await Page.EvalAsync(sort);
-        await Page.WaitAsync($"{rows} != {System.Text.Json.JsonSerializer.Serialize(before)}");
-        app.AssertNoErrors();
+        await shop.Run(sort);
+        await shop.Until($"rows() != {System.Text.Json.JsonSerializer.Serialize(before)}");
+        Assert.Equal("", await shop.Errors());
     }
 
     [Fact]
     public async Task Process_orders_show_details_change_a_status_and_report_an_error()
     {
-        await app.Open("order/process", ".card");
-        await Page.EvalAsync("button('Detalles', '.card').click()");
-        await Page.WaitAsync("!!document.querySelector('.modal.d-block')");
-        await Page.EvalAsync("button('Cerrar', '.modal.d-block')?.click() ?? document.querySelector('.modal.d-block .btn-close').click()");
-        await Page.WaitAsync("!document.querySelector('.modal.d-block')");
+        await Open("order/process", "$('.card-header')");
+        await shop.Run("button('Detalles', '.card').click();");
+        await shop.Until("$('.modal.d-block')");
+        await shop.Run("(button('Cerrar', '.modal.d-block') ?? $('.modal.d-block .btn-close')).click();");
+        await shop.Until("!$('.modal.d-block')");
 
-        var first = (string)await Page.EvalAsync("document.querySelector('.card-header').textContent");
-        await Page.EvalAsync("button('Manual', '.card').click()");
-        await Page.WaitAsync("!!document.querySelector('.modal.d-block select')");
-        await Page.EvalAsync("{ const s = document.querySelector('.modal.d-block select'); s.value = s.options[s.options.length - 1].value; s.dispatchEvent(new Event('change', {bubbles: true})) }");
-        await Page.EvalAsync("document.querySelector('.modal.d-block .modal-footer .btn-primary, .modal.d-block button[type=submit]').click()");
-        await Page.WaitAsync($"!document.querySelector('.modal.d-block') && document.querySelector('.card-header').textContent != {System.Text.Json.JsonSerializer.Serialize(first)}");
+        var first = await shop.Run("return $('.card-header').textContent;");
+        await shop.Run("button('Manual', '.card').click();");
+        await shop.Until("$('.modal.d-block select')");
+        await shop.Run("const s = $('.modal.d-block select'); set(s, s.options[s.options.length - 1].value); $('.modal.d-block .modal-footer .btn-primary, .modal.d-block button[type=submit]').click();");
+        await shop.Until($"!$('.modal.d-block') && $('.card-header').textContent != {System.Text.Json.JsonSerializer.Serialize(first)}");
 
-        await Page.EvalAsync("button('Error', '.card').click()");
-        await Page.WaitAsync("!!document.querySelector('.modal.d-block select')");
-        await Page.EvalAsync("choose('Label_Employee', 'Pedro Gómez'); type(field('Label_Annotations'), 'Chipped edge')");
-        await Page.EvalAsync("button('Guardar', '.modal.d-block').click()");
-        await Page.WaitAsync("!document.querySelector('.modal.d-block')");
-        Assert.Contains("Chipped edge", await app.ApiGet("processerror"));
-        app.AssertNoErrors();
+        await shop.Run("button('Error', '.card').click();");
+        await shop.Until("$('.modal.d-block select')");
+        await shop.Run("choose('Label_Employee', 'Pedro Gómez'); set(field('Label_Annotations'), 'Chipped edge'); button('Guardar', '.modal.d-block').click();");
+        await shop.Until("!$('.modal.d-block')");
+        await shop.Go("report/process-errors", "text().includes('Chipped edge')");
+        Assert.Equal("", await shop.Errors());
     }
 
     [Fact]
     public async Task Glass_fitting_orders_show_a_note_fittings()
     {
-        await app.Open("order/glass-fittings", "tbody tr[role=button]");
-        await Page.EvalAsync("document.querySelector('tbody tr[role=button] td').click()");
+        await Open("order/glass-fittings", "$('tbody tr[role=button]')");
+        await shop.Run("$('tbody tr[role=button] td').click();");
         // The details tab shows the note's fittings (four at $350.00).
-        await Page.WaitAsync("text('tbody tr').includes('$350.00')");
-        app.AssertNoErrors();
+        await shop.Until("rows().includes('$350.00')");
+        Assert.Equal("", await shop.Errors());
     }
 
     [Fact]
     public async Task Measure_values_are_listed_per_system()
     {
-        await app.Open("measure/disaggregated", "select");
-        await Page.EvalAsync("{ const s = document.querySelector('select'); s.value = [...s.options].find(i => i.value == '0').value; s.dispatchEvent(new Event('change', {bubbles: true})) }");
-        Assert.Contains("1.9", (string)await Page.WaitAsync("text('tbody tr').includes('1.9') && text('tbody tr')"));
-        app.AssertNoErrors();
+        await Open("measure/disaggregated", "$('select')");
+        await shop.Run("set('select', '0');");
+        await shop.Until("rows().includes('1.9')");
+        Assert.Equal("", await shop.Errors());
     }
 }

@@ -19,7 +19,7 @@ public class Note : IndexedModel, IDatabaseModel
     public int? PaymentType { get; set; }
     public int? DeliveryType { get; set; }
     public int? DeliveryStatus { get; set; } = 0;
-    public int? Priority { get; set; }
+    public int? Priority { get; set; } = 0;
     public DateTime? PriorityDate { get; set; }
     public string? PriorityHour { get; set; }
     public float? PriorityPayment { get; set; }
