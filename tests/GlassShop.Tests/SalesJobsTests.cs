@@ -33,8 +33,8 @@ public class SalesJobsTests(Shop shop)
         await shop.Run("button('Aceptar', '.modal.d-block').click();");
     }
 
-    /// <summary>Opens a picker (by the script) and takes its first row.</summary>
-    private async Task Pick(string opener)
+    /// <summary>Opens a picker (by the script, or already open) and takes its first row.</summary>
+    private async Task Pick(string opener = "")
     {
         await shop.Run(opener);
         await shop.Until("modal()?.querySelector('tbody tr[role=button] td')");
@@ -59,7 +59,8 @@ public class SalesJobsTests(Shop shop)
 
         await Pick("click('Clientes');");
         await Pick("click('Empleados');");
-        await Pick("click('ButtonSaleOptions_Text'); setTimeout(() => click('Herrajes de cristalería'), 500);");
+        await Option("Herrajes de cristalería");
+        await Pick();
         await shop.Until("modal()?.querySelector('button[type=submit]')");
         await shop.Run("modal().querySelector('button[type=submit]').click();");
         await shop.Until("rows().includes('D-0')");
@@ -75,16 +76,38 @@ public class SalesJobsTests(Shop shop)
     }
 
     [Fact]
-    public async Task Sale_control_draws_a_system_item_then_prints_the_note_with_it()
+    public async Task Sale_control_draws_system_items_then_prints_the_note_with_them()
     {
         await Open("sale/control", "$('button[type=submit]')");
         await Pick("click('Clientes');");
         await Pick("click('Empleados');");
+        await AddSystem("BACALAR", "Medida de acabado", "Medida Terminada");
+        await AddSystem("COZUMEL", "Medida bruta", "Medida con Holgura");
+
+        // Saved, the note prints with its lines, then the orders with a drawing each.
+        await shop.Run("choose('Label_PaymentType', 'Efectivo'); set(field('Label_Adjustments'), '0'); set(field('Label_Advance'), '0'); click('ButtonFinalize_Text');");
+        await Accept();
+        await shop.Until("pdfs.length === 2");
+        var note = await Pdf(0);
+        Assert.Contains("Medida Terminada", note);
+        Assert.Contains("Medida con Holgura", note);
+        Assert.Contains("Claro", note);
+        Assert.Contains("$5,600.00", note);
+        Assert.Equal(2, Regex.Matches(await Pdf(1), "/Width 1280 /Height 1280 /ColorSpace /DeviceRGB").Count);
+        Assert.Equal("", await shop.Errors());
+    }
+
+    /// <summary>
+    /// Picks the family's system by the measure concept (the note's line names it), gives it glass and a 100 x 200 cm measure, and checks
+    /// it is drawn beside the form (thousands of dark pixels on the canvas) and priced, then back on the note.
+    /// </summary>
+    private async Task AddSystem(string family, string concept, string line)
+    {
         await Option("Templado");
-        await shop.Run("[...document.querySelectorAll('.card')].find(c => c.innerText.includes('BACALAR')).querySelector('button').click();");
-        await shop.Until("buttons().find(b => b.innerText.trim() === 'Medida de acabado' && !b.disabled)");
-        await shop.Run("click('Medida de acabado');");
-        await shop.Until("field('Label_GlassType').options.length > 1");
+        await shop.Run($"[...document.querySelectorAll('.card')].find(c => c.innerText.includes('{family}')).querySelector('button').click();");
+        await shop.Until($"buttons().find(b => b.innerText.trim() === '{concept}' && !b.disabled)");
+        await shop.Run($"click('{concept}');");
+        await shop.Until("field('Label_GlassType').options.length > 1 && field('Label_Thickness').disabled");
         await shop.Run("set(field('Label_GlassType'), '0');");
         await shop.Until("!field('Label_Thickness').disabled");
         await shop.Run("""
@@ -92,27 +115,14 @@ public class SalesJobsTests(Shop shop)
             const measures = [...document.querySelectorAll('input')].filter(e => e.offsetParent && !e.disabled && !e.labels[0]?.textContent);
             set(measures[0], '100'); set(measures[1], '200');
             """);
-
-        // The system is drawn on the canvas beside the form (thousands of dark pixels), and priced.
         await shop.Until("""
             (() => { const c = $('#canvas-container-no-card canvas'), d = c.getContext('2d').getImageData(0, 0, c.width, c.height).data;
                 let n = 0; for (let i = 0; i < d.length; i += 4) if (d[i + 3] && d[i] + d[i + 1] + d[i + 2] < 600) n++;
                 return n > 1000; })()
             """);
         await shop.Until("[...document.querySelectorAll('input')].some(e => e.value === '$2,800.00')");
-
-        // Back on the note the line is added; saved, the note prints with it, then the orders with the drawing.
         await shop.Run("$('button.nav-link.d-flex').click();");
-        await shop.Until("rows().includes('Medida Terminada') && rows().includes('$2,800.00')");
-        await shop.Run("choose('Label_PaymentType', 'Efectivo'); set(field('Label_Adjustments'), '0'); set(field('Label_Advance'), '0'); click('ButtonFinalize_Text');");
-        await Accept();
-        await shop.Until("pdfs.length === 2");
-        var note = await Pdf(0);
-        Assert.Contains("Medida Terminada", note);
-        Assert.Contains("Claro", note);
-        Assert.Contains("$2,800.00", note);
-        Assert.Contains("/Width 1280 /Height 1280", await Pdf(1));
-        Assert.Equal("", await shop.Errors());
+        await shop.Until($"rows().includes('{line}')");
     }
 
     /// <summary>A PDF the app handed to the browser: its text shown (Tj operands of its unpacked streams) after its own bytes.</summary>

@@ -127,6 +127,11 @@ public partial class SystemGenerator : ComponentBase
                         t.SystemComponents
                     })
                     .Select(t => new SystemModelC {
+                        Id = t.t.Id,
+                        Uid = t.t.Uid ?? -1,
+                        Type = (t.t.Type ?? -1).ToSystemType(),
+                        SubType = (t.t.Subtype ?? -1).ToSystemSubType(),
+                        Remark = (t.t.Remark ?? -1).ToSystemRemark(),
                         Name = t.t.Name,
                         Disabled = t.t.Disabled,
                         Components = t.SystemComponents,

@@ -103,7 +103,7 @@ public partial class Measure : BaseComponent<OrderMeasure, OrderMeasure>
             Quantity = 1, Subtotal = 0, Adjustments = 0, Total = 0, PriceType = 0,
             Concept = SaleConcept.ToInt(),
             Status = ProcessOrder.Cut.ToInt(),
-            SystemModelId = SystemModel.SystemModelId,
+            SystemModelId = SystemModel.Id,
             SystemModel = SystemModel,
             // The form's default rows (fixed measures, an optional door) are priced as layout 1.
             Index = 1,
@@ -118,6 +118,9 @@ public partial class Measure : BaseComponent<OrderMeasure, OrderMeasure>
         LabelsFix();
         SetSystemLabels();
         await ListService.GetGlassTypes(onlyActive: true, SaleConcept);
+        // Thicknesses are offered once the line has a glass type (an edited line has one).
+        _thicknessListLoaded = ModelItem.GlassTypeId is not null;
+        if (_thicknessListLoaded) await ListService.GetGlassSpecs(onlyActive: true, ModelItem.GlassTypeId);
     }
 
     private async Task<GridDataProviderResult<Model>> SpecsProvider(GridDataProviderRequest<Model> request)
