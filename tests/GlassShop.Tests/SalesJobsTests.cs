@@ -11,14 +11,14 @@ public class SalesJobsTests(Shop shop)
     private const string Rows = "[...document.querySelectorAll('tbody tr')]";
 
     // Signed in at Torreón: the notes saved here leave the other branches' seeded totals as they are.
-    // button(text, scope): the first button holding the text or title; field(label): the label's input;
+    // button(text, scope): the first button holding the text or title; field(label): the last such label's input;
     // rows(): the table rows' text; pdfs: the files the app hands to the browser.
     private async Task Open(string path, string ready)
     {
         await shop.SignIn("admin", "3");
         await shop.Run("""
             window.button = (t, s = '') => [...document.querySelectorAll(s + ' button')].find(b => b.textContent.includes(t) || b.title.includes(t));
-            window.field = t => document.getElementById([...document.querySelectorAll('label')].find(l => l.textContent.includes(t)).htmlFor);
+            window.field = t => document.getElementById([...document.querySelectorAll('label')].filter(l => l.textContent.includes(t)).pop().htmlFor);
             window.choose = (t, o) => set(field(t), [...field(t).options].find(i => i.text === o).value);
             window.rows = () => [...document.querySelectorAll('tbody tr')].map(r => r.textContent).join('|');
             window.pdfs = []; const url = URL.createObjectURL; URL.createObjectURL = b => { pdfs.push(b); return url(b); };
@@ -84,6 +84,16 @@ public class SalesJobsTests(Shop shop)
         await AddSystem("BACALAR", "Medida de acabado", "Medida Terminada");
         await AddSystem("COZUMEL", "Medida bruta", "Medida con Holgura");
 
+        // A line reopened from its quick view shows its drawing again; two pieces double its price.
+        await shop.Run("$('tbody tr[role=button] td').click();");
+        await shop.Until("button('Actualizar', '.modal.d-block')");
+        await shop.Run("button('Actualizar', '.modal.d-block').click();");
+        await shop.Until("$('#canvas-container-no-card canvas') && field('Label_Quantity').value === '1'");
+        await shop.Run("set(field('Label_Quantity'), '2');");
+        await shop.Until("[...document.querySelectorAll('input')].some(e => e.value === '$5,600.00')");
+        await shop.Run("$('button.nav-link.d-flex').click();");
+        await shop.Until("rows().includes('$5,600.00')");
+
         // Saved, the note prints with its lines, then the orders with a drawing each.
         await shop.Run("choose('Label_PaymentType', 'Efectivo'); set(field('Label_Adjustments'), '0'); set(field('Label_Advance'), '0'); click('ButtonFinalize_Text');");
         await Accept();
@@ -92,7 +102,7 @@ public class SalesJobsTests(Shop shop)
         Assert.Contains("Medida Terminada", note);
         Assert.Contains("Medida con Holgura", note);
         Assert.Contains("Claro", note);
-        Assert.Contains("$5,600.00", note);
+        Assert.Contains("$8,400.00", note);
         Assert.Equal(2, Regex.Matches(await Pdf(1), "/Width 1280 /Height 1280 /ColorSpace /DeviceRGB").Count);
         Assert.Equal("", await shop.Errors());
     }
