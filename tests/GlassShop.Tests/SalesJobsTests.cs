@@ -108,8 +108,9 @@ public class SalesJobsTests(Shop shop)
     }
 
     /// <summary>
-    /// Picks the family's system by the measure concept (the note's line names it), gives it glass and a 100 x 200 cm measure, and checks
-    /// it is drawn beside the form (thousands of dark pixels on the canvas) and priced, then back on the note.
+    /// Picks the family's system by the measure concept (the note's line names it), gives it glass and a
+    /// 100 x 200 cm measure, checks it is drawn beside the form (thousands of dark pixels on the canvas)
+    /// and priced, then goes back to the note.
     /// </summary>
     private async Task AddSystem(string family, string concept, string line)
     {
