@@ -20,21 +20,6 @@ public class JobTests(Shop shop)
     {
         await shop.SignIn("admin");
         await Shows("inventory/glass-fittings", "BIS-01", "Bisagra pared-vidrio", "$350.00");
-
-        // A new fitting with its picture: uploaded after the insert, its link stored and served.
-        await shop.Run("click('Añadir');");
-        await shop.Until("modal()");
-        await shop.Run("""
-            const f = modal().querySelectorAll('input.form-control'), s = modal().querySelectorAll('select');
-            set(f[1], 'TOP-10'); set(f[2], 'Tope de puerta'); set(s[0], '0'); set(s[1], '0'); set(f[3], '120'); set(f[4], '150'); set(f[5], '1'); set(f[6], '4');
-            const png = Uint8Array.from(atob('iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg=='), c => c.charCodeAt(0));
-            const files = new DataTransfer(); files.items.add(new File([png], 'tope.png', { type: 'image/png' }));
-            const input = modal().querySelector('input[type=file]'); input.files = files.files; input.dispatchEvent(new Event('change', { bubbles: true }));
-            await new Promise(r => setTimeout(r, 500));
-            modal().querySelector('button[type=submit]').click();
-            """);
-        var picture = await shop.Until("[...document.querySelectorAll('table tbody tr')].find(r => r.innerText.includes('TOP-10'))?.querySelector('img[src*=token]')?.src");
-        Assert.Equal("image/png", await shop.Run($"return (await fetch('{picture}')).headers.get('content-type');"));
         await Shows("inventory/glass-sheets", "$1,900.00");
         await Shows("inventory/missing-glass-fittings", "JAL-02");
 
@@ -43,6 +28,29 @@ public class JobTests(Shop shop)
         await shop.Until("modal()");
         await shop.Run("set(modal().querySelectorAll('input.form-control')[1], 'Cristalux'); modal().querySelector('button[type=submit]').click();");
         await shop.Until("[...document.querySelectorAll('table tbody tr')].some(r => r.innerText.includes('Cristalux'))");
+    }
+
+    [Fact]
+    public async Task Warehouse_adds_a_glass_fitting_with_its_picture()
+    {
+        // The picture goes to the storage stand-in after the insert; the row shows its link, which serves the same bytes.
+        const string png = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==";
+        await shop.SignIn("warehouse");
+        await Shows("inventory/glass-fittings", "BIS-01");
+        await shop.Run("click('Añadir');");
+        await shop.Until("modal()");
+        await shop.Run($$"""
+            const field = t => document.getElementById([...modal().querySelectorAll('label')].find(l => l.textContent === t).htmlFor);
+            set(field('Clave'), 'TOP-10'); set(field('Nombre'), 'Tope de puerta'); set(field('Color de herraje'), '0'); set(field('Marca de herraje'), '0');
+            set(field('Precio con vidrio'), '120'); set(field('Precio sin vidrio'), '150'); set(field('Existencia'), '1'); set(field('Mínimo'), '4');
+            const files = new DataTransfer(); files.items.add(new File([Uint8Array.from(atob('{{png}}'), c => c.charCodeAt(0))], 'tope.png', { type: 'image/png' }));
+            const input = field('Imagen'); input.files = files.files; input.dispatchEvent(new Event('change', { bubbles: true }));
+            await new Promise(r => setTimeout(r, 500));
+            modal().querySelector('button[type=submit]').click();
+            """);
+        var picture = await shop.Until("[...document.querySelectorAll('table tbody tr')].find(r => r.innerText.includes('TOP-10') && r.innerText.includes('Tope de puerta'))?.querySelector('img[src*=token]')?.src");
+        Assert.Equal(png, await shop.Run($"const b = await (await fetch('{picture}')).arrayBuffer(); return btoa(String.fromCharCode(...new Uint8Array(b)));"));
+        Assert.Equal("", await shop.Errors());
     }
 
     [Fact]
