@@ -174,7 +174,7 @@ public class SalesJobsTests(Shop shop)
     }
 
     [Fact]
-    public async Task Sales_list_is_searched_and_sorted()
+    public async Task Sales_list_is_paged_searched_and_sorted()
     {
         await Open("sale/all", "$('tbody tr[role=button]')");
         await shop.Run("search('Laura');");
@@ -188,6 +188,14 @@ public class SalesJobsTests(Shop shop)
         await Task.Delay(1000);
         await shop.Run(sort);
         await shop.Until($"rows() != {System.Text.Json.JsonSerializer.Serialize(before)}");
+
+        // One note a page (the page size the app keeps per grid and role): the pager shows the next one.
+        await shop.Run("localStorage.setItem('sales_items_per_page_administration', '1');");
+        await shop.Go("report/process-errors", "$('nav')");
+        await shop.Go("sale/all", "$('.pagination')");
+        var page = System.Text.Json.JsonSerializer.Serialize(await shop.Run("return rows();"));
+        await shop.Run("$('.pagination li:last-child button').click();");
+        await shop.Until($"$('.pagination .active').textContent == '2' && rows() != {page}");
         Assert.Equal("", await shop.Errors());
     }
 
@@ -197,6 +205,15 @@ public class SalesJobsTests(Shop shop)
         await Open("order/process", "$('.card-header')");
         await shop.Run("button('Detalles', '.card').click();");
         await shop.Until("$('.modal.d-block')");
+        await shop.Run("(button('Cerrar', '.modal.d-block') ?? $('.modal.d-block .btn-close')).click();");
+        await shop.Until("!$('.modal.d-block')");
+
+        // Found by its label's barcode (A'1, the cut-to-size order): the scanner types it as keys, ending
+        // with Shift and one key as the dialog's pattern reads a scan; its details open.
+        await shop.Run("button('Código de barras').click();");
+        await shop.Until("$('.modal.d-block.barcode')");
+        await shop.Run("for (const key of [...\"A'1\", 'Shift', '-', 'Enter']) document.dispatchEvent(new KeyboardEvent('keydown', { key }));");
+        Assert.Contains("0.8cm × 1.2cm", await shop.Until("!$('.modal.d-block.barcode') && $('.modal.d-block')?.innerText"));
         await shop.Run("(button('Cerrar', '.modal.d-block') ?? $('.modal.d-block .btn-close')).click();");
         await shop.Until("!$('.modal.d-block')");
 

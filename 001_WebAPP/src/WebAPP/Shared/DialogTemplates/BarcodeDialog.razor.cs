@@ -56,9 +56,6 @@ public partial class BarcodeDialog : HxDialogBase<(char, char, int)?>, IAsyncDis
         // The pattern allows only digits here, but a value beyond int range still makes Parse
         // throw.
         int id = int.Parse(match.Groups[2].Value);
-        if (type == 'A') id = 152;
-        if (type == 'B') id = 27;
-        if (type == 'C') id = 96;
         if (_scanStatus == ScanStatus.Idle)
         {
             _scanStatus = ScanStatus.First;
