@@ -61,10 +61,10 @@ public class DirectoryTests(Shop shop)
         Assert.Contains("Activo", await shop.Until($"!{Row}[0].innerText.includes('Inactivo') && {Row}[0].innerText"));
 
         // Print the list: the PDF the app hands to the browser as a download.
-        await shop.Run("const url = URL.createObjectURL; URL.createObjectURL = b => { window.pdf = b; return url(b); }; click('Imprimir');");
+        await shop.Run("pdfs.length = 0; click('Imprimir');");
         await shop.Until("modal()");
         await shop.Run("click('Aceptar', modal());");
-        Assert.Equal("%PDF", await shop.Until("window.pdf && window.pdf.slice(0, 4).text()"));
+        Assert.Equal("%PDF", await shop.Until("pdfs[0] && pdfs[0].slice(0, 4).text()"));
     }
 
     [Fact]

@@ -1,7 +1,4 @@
-using System.IO.Compression;
 using System.Reflection;
-using System.Text;
-using System.Text.RegularExpressions;
 using Data.Models;
 using Microsoft.Extensions.Logging.Abstractions;
 using WebApp.Services;
@@ -52,7 +49,6 @@ public class SaleItemsTests(Shop shop)
             return await until(() => !modal() && lines().includes('Venta de Vidrio') && lines());
         };
         const toNote = () => [...document.querySelectorAll('.nav-link')].find(t => t.innerText.trim() === 'Nota').click();
-        if (!window.pdfs) { window.pdfs = []; const create = URL.createObjectURL; URL.createObjectURL = b => { pdfs.push(b); return create(b); }; }
         """;
 
     private async Task Open()
@@ -76,20 +72,6 @@ public class SaleItemsTests(Shop shop)
             click('Finalizar');
             click('Aceptar', await until(() => modal()));
             """);
-    }
-
-    /// <summary>The text drawn in a PDF the page downloaded (its compressed content streams read back).</summary>
-    private async Task<string> Pdf(int index)
-    {
-        var bytes = Convert.FromBase64String(await shop.Run(Js + $"const b = new Uint8Array(await (await until(() => pdfs[{index}])).arrayBuffer()); let s = ''; b.forEach(c => s += String.fromCharCode(c)); return btoa(s);"));
-        var text = new StringBuilder();
-        foreach (Match stream in Regex.Matches(Encoding.Latin1.GetString(bytes), @"stream\r?\n(.*?)\r?\nendstream", RegexOptions.Singleline))
-        {
-            using var content = new StreamReader(new ZLibStream(new MemoryStream(Encoding.Latin1.GetBytes(stream.Groups[1].Value)), CompressionMode.Decompress), Encoding.Latin1);
-            try { text.AppendJoin("", Regex.Matches(content.ReadToEnd(), @"\((.*?)\) Tj").Select(i => i.Groups[1].Value)); }
-            catch (InvalidDataException) { }
-        }
-        return text.ToString();
     }
 
     [Fact]
@@ -155,8 +137,8 @@ public class SaleItemsTests(Shop shop)
         await Save("P-401");
 
         // The note first, then its orders: one line per piece and sheet with its specs, as plain text.
-        var orders = await Pdf(1);
-        Assert.Contains("P-401", await Pdf(0));
+        var orders = await shop.Pdf(1);
+        Assert.Contains("P-401", await shop.Pdf(0));
         Assert.Matches(@"A-\d+1Claro.*120.*80.*Corte", orders);
         Assert.Matches(@"B-\d+1Claro.*1\.8.*2\.6", orders);
         Assert.DoesNotContain("<div", orders);

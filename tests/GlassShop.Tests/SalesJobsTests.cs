@@ -1,5 +1,3 @@
-using System.IO.Compression;
-using System.Text;
 using System.Text.RegularExpressions;
 
 namespace GlassShop.Tests;
@@ -12,7 +10,7 @@ public class SalesJobsTests(Shop shop)
 
     // Signed in at Torreón: the notes saved here leave the other branches' seeded totals as they are.
     // button(text, scope): the first button holding the text or title; field(label): the last such label's input;
-    // rows(): the table rows' text; pdfs: the files the app hands to the browser.
+    // rows(): the table rows' text.
     private async Task Open(string path, string ready)
     {
         await shop.SignIn("admin", "3");
@@ -21,7 +19,6 @@ public class SalesJobsTests(Shop shop)
             window.field = t => document.getElementById([...document.querySelectorAll('label')].filter(l => l.textContent.includes(t)).pop().htmlFor);
             window.choose = (t, o) => set(field(t), [...field(t).options].find(i => i.text === o).value);
             window.rows = () => [...document.querySelectorAll('tbody tr')].map(r => r.textContent).join('|');
-            window.pdfs = []; const url = URL.createObjectURL; URL.createObjectURL = b => { pdfs.push(b); return url(b); };
             """);
         await shop.Run($"Blazor.navigateTo('/v/{path}');");
         await shop.Until($"location.href.includes('{path}') && {ready}");
@@ -98,12 +95,12 @@ public class SalesJobsTests(Shop shop)
         await shop.Run("choose('Tipo de pago', 'Efectivo'); set(field('Ajustes'), '0'); set(field('Anticipo'), '0'); click('Finalizar');");
         await Accept();
         await shop.Until("pdfs.length === 2");
-        var note = await Pdf(0);
+        var note = await shop.Pdf(0);
         Assert.Contains("Medida Terminada", note);
         Assert.Contains("Medida con Holgura", note);
         Assert.Contains("Claro", note);
         Assert.Contains("$8,400.00", note);
-        Assert.Equal(2, Regex.Matches(await Pdf(1), "/Width 1280 /Height 1280 /ColorSpace /DeviceRGB").Count);
+        Assert.Equal(2, Regex.Matches(await shop.Pdf(1), "/Width 1280 /Height 1280 /ColorSpace /DeviceRGB").Count);
         Assert.Equal("", await shop.Errors());
     }
 
@@ -134,23 +131,6 @@ public class SalesJobsTests(Shop shop)
         await shop.Until("[...document.querySelectorAll('input')].some(e => e.value === '$2,800.00')");
         await shop.Run("$('button.nav-link.d-flex').click();");
         await shop.Until($"rows().includes('{line}')");
-    }
-
-    /// <summary>A PDF the app handed to the browser: its text shown (Tj operands of its unpacked streams) after its own bytes.</summary>
-    private async Task<string> Pdf(int index)
-    {
-        var base64 = await shop.Run($"return btoa(new Uint8Array(await pdfs[{index}].arrayBuffer()).reduce((s, b) => s + String.fromCharCode(b), ''));");
-        var pdf = Encoding.Latin1.GetString(Convert.FromBase64String(base64));
-        var text = new StringBuilder(pdf);
-        foreach (Match stream in Regex.Matches(pdf, @"stream\r?\n(.*?)endstream", RegexOptions.Singleline))
-        {
-            using var unpacked = new MemoryStream();
-            try { new ZLibStream(new MemoryStream(Encoding.Latin1.GetBytes(stream.Groups[1].Value)), CompressionMode.Decompress).CopyTo(unpacked); }
-            catch (InvalidDataException) { continue; }
-            foreach (Match shown in Regex.Matches(Encoding.Latin1.GetString(unpacked.ToArray()), @"\((.*?)\)\s*Tj"))
-                text.Append(shown.Groups[1].Value);
-        }
-        return text.ToString();
     }
 
     [Fact]

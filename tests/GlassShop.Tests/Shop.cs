@@ -1,8 +1,10 @@
 using System.Diagnostics;
+using System.IO.Compression;
 using System.Net.WebSockets;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 
 namespace GlassShop.Tests;
 
@@ -16,7 +18,7 @@ public class ShopCollection : ICollectionFixture<Shop>;
 public sealed class Shop : IAsyncLifetime
 {
     // Helpers every script gets: set a field (as typing and leaving it), click a button by its title
-    // or text, the page's text, the open modal.
+    // or text, the page's text, the open modal; pdfs: the files the app hands to the browser.
     private const string Prelude = """
         const $ = s => document.querySelector(s);
         const set = (e, v) => { e = typeof e === 'string' ? $(e) : e; e.value = v; e.dispatchEvent(new Event('input', { bubbles: true })); e.dispatchEvent(new Event('change', { bubbles: true })); };
@@ -25,6 +27,7 @@ public sealed class Shop : IAsyncLifetime
         const modal = () => [...document.querySelectorAll('.modal.d-block, .modal.show')].pop();
         const search = v => { const e = $('input.grid-search-box-input-with-search-icon'); set(e, v); e.closest('form').requestSubmit(); };
         const text = () => document.body.innerText;
+        if (!window.pdfs) { window.pdfs = []; const url = URL.createObjectURL; URL.createObjectURL = b => { pdfs.push(b); return url(b); }; }
         """;
 
     private readonly AppHost _host = new();
@@ -121,6 +124,24 @@ public sealed class Shop : IAsyncLifetime
     {
         await Run($"Blazor.navigateTo('/v/{path}');");
         await Until($"location.pathname.endsWith('{path}') && {ready}");
+    }
+
+    /// <summary>A PDF the app handed to the browser: its own bytes, then the text it shows (Tj operands of its unpacked streams).</summary>
+    public async Task<string> Pdf(int index)
+    {
+        await Until($"pdfs[{index}]");
+        var base64 = await Run($"return btoa(new Uint8Array(await pdfs[{index}].arrayBuffer()).reduce((s, b) => s + String.fromCharCode(b), ''));");
+        var pdf = Encoding.Latin1.GetString(Convert.FromBase64String(base64));
+        var text = new StringBuilder(pdf);
+        foreach (Match stream in Regex.Matches(pdf, @"stream\r?\n(.*?)endstream", RegexOptions.Singleline))
+        {
+            using var unpacked = new MemoryStream();
+            try { new ZLibStream(new MemoryStream(Encoding.Latin1.GetBytes(stream.Groups[1].Value)), CompressionMode.Decompress).CopyTo(unpacked); }
+            catch (InvalidDataException) { continue; }
+            foreach (Match shown in Regex.Matches(Encoding.Latin1.GetString(unpacked.ToArray()), @"\((.*?)\)\s*Tj"))
+                text.Append(shown.Groups[1].Value);
+        }
+        return text.ToString();
     }
 
     public Task<string> Text() => Run("return text();");
