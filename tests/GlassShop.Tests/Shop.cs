@@ -1,10 +1,9 @@
 using System.Diagnostics;
 using System.IO.Compression;
-using System.Net.WebSockets;
 using System.Text;
-using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
+using Tests.Shared;
 
 namespace GlassShop.Tests;
 
@@ -31,9 +30,8 @@ public sealed class Shop : IAsyncLifetime
         """;
 
     private readonly AppHost _host = new();
-    private Process _api, _chromium;
-    private ClientWebSocket _socket;
-    private int _id;
+    private Process _api;
+    private Chromium _browser;
 
     public async Task InitializeAsync()
     {
@@ -48,17 +46,7 @@ public sealed class Shop : IAsyncLifetime
         for (var i = 0; i < 60 && !await Answers(http); i++) await Task.Delay(500);
         await _host.InitializeAsync();
 
-        var start = new ProcessStartInfo("chromium") { RedirectStandardError = true, RedirectStandardOutput = true };
-        foreach (var arg in new[] { "--headless", "--no-sandbox", "--disable-gpu", "--no-first-run", "--remote-debugging-port=0",
-                     "--window-size=1400,1000", $"--user-data-dir={Directory.CreateTempSubdirectory("chromium-").FullName}", _host.BaseUrl + "auth/sign-in" })
-            start.ArgumentList.Add(arg);
-        _chromium = Process.Start(start)!;
-        string line;
-        while ((line = await _chromium.StandardError.ReadLineAsync()) is not null && !line.StartsWith("DevTools listening on ")) { }
-        var port = new Uri(line!["DevTools listening on ".Length..]).Port;
-        var pages = JsonNode.Parse(await http.GetStringAsync($"http://127.0.0.1:{port}/json/list"))!.AsArray();
-        _socket = new ClientWebSocket();
-        await _socket.ConnectAsync(new Uri((string)pages.First(i => (string)i!["type"] == "page")!["webSocketDebuggerUrl"]!), default);
+        _browser = await Chromium.Open(_host.BaseUrl + "auth/sign-in");
     }
 
     private async Task<bool> Answers(HttpClient http)
@@ -71,26 +59,10 @@ public sealed class Shop : IAsyncLifetime
     public async Task<string> Run(string script)
     {
         // A navigation during the script leaves no result.
-        if (await Send("Runtime.evaluate", new JsonObject { ["expression"] = $"(async () => {{ {Prelude} {script} }})()", ["awaitPromise"] = true, ["returnByValue"] = true }) is not { } result) return null;
+        if (await _browser.Send("Runtime.evaluate", new JsonObject { ["expression"] = $"(async () => {{ {Prelude} {script} }})()", ["awaitPromise"] = true, ["returnByValue"] = true }) is not { } result) return null;
         if (result["exceptionDetails"] is { } error) throw new InvalidOperationException(error["exception"]?["description"]?.ToString() ?? error.ToJsonString());
         var value = result["result"]!["value"];
         return value is JsonValue v && v.TryGetValue<string>(out var s) ? s : value?.ToJsonString();
-    }
-
-    private async Task<JsonNode> Send(string method, JsonObject parameters)
-    {
-        var id = ++_id;
-        var message = new JsonObject { ["id"] = id, ["method"] = method, ["params"] = parameters };
-        await _socket.SendAsync(Encoding.UTF8.GetBytes(message.ToJsonString()), WebSocketMessageType.Text, true, default);
-        var buffer = new byte[1 << 20];
-        while (true)
-        {
-            using var data = new MemoryStream();
-            WebSocketReceiveResult part;
-            do { part = await _socket.ReceiveAsync(buffer, default); data.Write(buffer, 0, part.Count); } while (!part.EndOfMessage);
-            var reply = JsonNode.Parse(data.ToArray())!;
-            if ((int?)reply["id"] == id) return reply["result"];
-        }
     }
 
     /// <summary>Waits until the expression is truthy (up to 20 s) and returns its value.</summary>
@@ -151,9 +123,8 @@ public sealed class Shop : IAsyncLifetime
 
     public async Task DisposeAsync()
     {
-        _socket?.Dispose();
-        foreach (var process in new[] { _chromium, _api })
-            if (process is { HasExited: false }) { process.Kill(true); await process.WaitForExitAsync(); }
+        _browser?.Dispose();
+        if (_api is { HasExited: false }) { _api.Kill(true); await _api.WaitForExitAsync(); }
         await _host.DisposeAsync();
     }
 }
