@@ -35,7 +35,7 @@ done
 # SQL Server stand-in (TDS) on 127.0.0.1:14330
 tds=stubs/SqlServer/bin/Release/net10.0/SqlServer.dll
 if [ -f "$tds" ]; then
-  nohup dotnet "$tds" 14330 >"$run/sqlserver.log" 2>&1 9>&- &
+  nohup dotnet "$top/$tds" 14330 >"$run/sqlserver.log" 2>&1 9>&- &
   echo $! >"$run/sqlserver.pid"
   wait_port 14330 "SQL Server stand-in"
 fi

@@ -7,9 +7,10 @@ for f in *.pid; do
   [ -f "$f" ] || continue
   kill "$(cat "$f")" 2>/dev/null; rm -f "$f"
 done
-pkill -f 'fastcgi-mono-server4.exe' 2>/dev/null
+top=$(cd .. && cd .. && pwd)
+pkill -f "fastcgi-mono-server4.exe --applications=/:$top/" 2>/dev/null
 for _ in $(seq 1 60); do
-  pgrep -f "fastcgi-mono-server4.exe|mariadbd --user=root --datadir=$PWD|nginx -c $PWD|SqlServer.dll" >/dev/null || break
+  pgrep -f "fastcgi-mono-server4.exe --applications=/:$top/|mariadbd --user=root --datadir=$PWD|nginx -c $PWD|dotnet $top/stubs/SqlServer" >/dev/null || break
   sleep 0.5
 done
 exit 0
