@@ -183,17 +183,9 @@ public class httpRequest: System.Web.IHttpModule {
             string[] charsetTest = headers.AllKeys;
             application.Response.ContentType = contentType;
             
-            System.IO.Stream stream = null;
-            if ((application.Request.ReadEntityBodyMode == System.Web.ReadEntityBodyMode.Buffered)) {
-                // if Buffered Stream mode selected, use InputStream from the
-                // BufferedInputStream
-                stream = Request.GetBufferedInputStream();
-            }
-            else {
-                // otherwise use the InputStream to
-                // read the entity body
-                stream = Request.InputStream;
-            }
+            // Mono's HttpRequest has no ReadEntityBodyMode (asking for it fails this whole method) and nothing
+            // reads the body buffered before this module, so the entity body is read from the InputStream.
+            System.IO.Stream stream = Request.InputStream;
             
             
             // Read the InputStream as a byte[] and construct a Unicode string
