@@ -1,6 +1,7 @@
 // Stands in for System.Data.OracleClient (Oracle's ADO.NET provider, which needs Oracle's native
 // client): the same class names, handing each call on to MariaDB through MySqlConnector. Every
-// connection runs with sql_mode=ORACLE; ":name" parameter markers become "@name".
+// connection runs with sql_mode=ORACLE and strict mode (an invalid date or number is refused, as
+// Oracle refuses it); ":name" parameter markers become "@name".
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -24,7 +25,7 @@ namespace System.Data.OracleClient
         public override void Open()
         {
             Inner.Open();
-            using (var c = new MySqlCommand("SET SESSION sql_mode='ORACLE'", Inner)) c.ExecuteNonQuery();
+            using (var c = new MySqlCommand("SET SESSION sql_mode='ORACLE,STRICT_ALL_TABLES'", Inner)) c.ExecuteNonQuery();
         }
         public new OracleTransaction BeginTransaction() => new OracleTransaction(this, Inner.BeginTransaction());
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) => new OracleTransaction(this, Inner.BeginTransaction(isolationLevel));

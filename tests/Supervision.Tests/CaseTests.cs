@@ -146,6 +146,7 @@ public class CaseTests
         using var rpc = new Rpc();
         string name = Unique("郑某");
         New(rpc, "PersonBriberySetting", "SaveXHBribery", ("title", name), ("name", name), ("bribery", "500"));
+        Assert.False((bool)rpc.Json("PersonBriberySetting", "SaveXHBribery", ("title", name), ("bribery", "abc"))["success"]!);
         Assert.Contains(name, rpc.Call("PersonBriberySetting", "GetListData", ("query", name)));
         Assert.Equal("1", rpc.Call("BasicSearch", "SearchCount", ("queryJson", "{\"name\":\"" + name + "\"}")));
         foreach (var (cls, table) in new[] { ("ProjectListSetting", "tab_s_hzprojects"), ("AuditListSetting", "tab_projectinfo"), ("AuditInfoListSetting", "tab_s_auditinfo"), ("ProbityAlarmSetting", "tab_person_awardpunish"), ("UnitsListSetting", "tab_unit") })

@@ -18,6 +18,7 @@ public class PetitionClueTests
         using var rpc = new Rpc();
         string title = "反映钱某公车私用" + Guid.NewGuid().ToString("N");
         string id = Save(rpc, "XFSetting", "SaveXF", ("title", title), ("xfdate", "2024-06-01"), ("xfperson", "匿名"));
+        Assert.False((bool)rpc.Json("XFSetting", "SaveXF", ("title", title), ("xfdate", "notadate"))["success"]!);
         var list = rpc.Json("XFListSetting", "GetListData", ("query", title), ("start", "0"), ("limit", "10"));
         Assert.Equal(1, (int)list["totalCount"]!);
         Assert.Equal("1", rpc.Call("XFListSetting", "InitUICount", ("query", title)));
