@@ -1,4 +1,5 @@
 using System.Text.Json;
+using Tests.Shared;
 using Xunit;
 using static Mvc.Tests.MvcSite;
 
@@ -23,6 +24,18 @@ public class InventoryJobsTests(AdminSession site) : IClassFixture<AdminSession>
         });
         Assert.True(result.GetProperty("Status").GetBoolean(), result.ToString());
         return invoice;
+    }
+
+    /// <summary>A browser signed in as admin, on the given page.</summary>
+    static async Task<Chromium> Browser(string path)
+    {
+        var browser = await Chromium.Open(WebHost.Site("mvc") + "Login/Index");
+        await browser.Until("login.pwd");
+        await browser.Eval("document.querySelector('[name=name]').value = 'admin'; login.pwd.value = 'admin123'; login.requestSubmit()");
+        await browser.Until("location.pathname == '/Login/Dashboard'");
+        await browser.Eval($"location = '{path}'");
+        await browser.Until($"location.pathname == '{path}'");
+        return browser;
     }
 
     [Fact]
@@ -131,6 +144,14 @@ public class InventoryJobsTests(AdminSession site) : IClassFixture<AdminSession>
         Assert.Equal(2, bill.GetProperty("PaymentDetails").GetArrayLength());
         await site.Post("/Bill/Delete", new { ID = int.Parse(S(row, "sysid")) });
         Assert.Empty(Rows(await site.Get("/Bill/Getlist?draw=1&search[value]=" + invoice)));
+        using var browser = await Browser("/Bill/Index");
+        await browser.Until("customer.options.length > 1");
+        await browser.Eval($"Object.entries({{ '#customer': '1', 'label [name=invoiceno]': '{invoice}', 'label [name=entrydate]': '2024-03-01', 'label [name=total]': '240', 'label [name=description]': 'by hand', '#lines [name=spare_sysid]': '1',"
+            + " '#lines [name=salesprice]': '120', '#lines [name=qty]': '2', '#lines [name=amount]': '240', '#payments [name=amount]': '40', '#payments [name=description]': 'cash paid' }).forEach(f => document.querySelector(f[0]).value = f[1]);"
+            + " entry.requestSubmit()");
+        await browser.Until("msg.textContent");
+        var typed = (await site.Get("/Bill/Get_Edit?sysid=" + S(Rows(await site.Get("/Bill/Getlist?draw=1&search[value]=" + invoice)).Single(), "sysid"))).GetProperty("aData");
+        Assert.Equal(("by hand", "240.00", "cash paid"), (S(typed, "description"), S(typed, "total"), S(typed.GetProperty("PaymentDetails")[0], "description")));
     }
 
     [Fact]

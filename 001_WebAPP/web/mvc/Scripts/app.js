@@ -1,8 +1,9 @@
-// Page helpers for the MVC views: forms post as JSON to the actions, lists read the actions' data-table JSON.
+// Page helpers for the MVC views: forms post as JSON to the actions (a form's fields apart from its tables' rows),
+// lists read the actions' data-table JSON.
 function q(id) { return document.getElementById(id); }
 function formData(formId) {
     var o = {};
-    q(formId).querySelectorAll('input,select,textarea').forEach(function (e) { if (e.name && e.value !== '') o[e.name] = e.value; });
+    q(formId).querySelectorAll('input,select,textarea').forEach(function (e) { if (e.name && e.value !== '' && !e.closest('table')) o[e.name] = e.value; });
     return o;
 }
 function post(url, data, done) {
