@@ -189,6 +189,13 @@ public class InventoryJobsTests(AdminSession site) : IClassFixture<AdminSession>
         Assert.Equal("3", S(Rows(await site.Get("/Spare_Purchase_Sales/Getlist" + q)).First(r => S(r, "sparename") == "Oil filter"), "salesqty"));
         foreach (var report in new[] { "SalesReport", "CustomerBalance" })
             AssertWorkbook(await site.Get($"/{report}/Downloadex" + q));
+        string dir = Directory.CreateTempSubdirectory("xlsx-").FullName;
+        using var browser = await Browser("/SalesReport/Index");
+        await browser.Send("Page.setDownloadBehavior", new() { ["behavior"] = "allow", ["downloadPath"] = dir });
+        await browser.Eval($"filter.FROM_DATE.value = filter.TO_DATE.value = '{day}'; [...document.links].find(a => a.text == 'Excel').click()");
+        for (int i = 0; i < 80 && !Directory.EnumerateFiles(dir, "Sales Report*.xlsx").Any(); i++) await Task.Delay(250);
+        using var sheet = System.IO.Compression.ZipFile.OpenRead(Directory.EnumerateFiles(dir, "Sales Report*.xlsx").Single());
+        Assert.Contains(invoice, new StreamReader(sheet.GetEntry("xl/sharedStrings.xml")!.Open()).ReadToEnd());
     }
 
     [Fact]

@@ -1,5 +1,5 @@
 // Page helpers for the MVC views: forms post as JSON to the actions (a form's fields apart from its tables' rows),
-// lists read the actions' data-table JSON.
+// lists read the actions' data-table JSON, Excel links save the file the actions answer as JSON bytes.
 function q(id) { return document.getElementById(id); }
 function formData(formId) {
     var o = {};
@@ -20,6 +20,11 @@ function load(table) {
     fetch(table.getAttribute('data-url') + '?' + params, { credentials: 'same-origin' }).then(function (r) { return r.json(); }).then(function (j) {
         var rows = Array.isArray(j) ? j : (j.data || j.aaData || j.AaData || []), cols = table.getAttribute('data-cols').split(',');
         table.tBodies[0].innerHTML = rows.map(function (r) { return '<tr>' + cols.map(function (c) { return '<td>' + (r[c] == null ? '' : r[c]) + '</td>'; }).join('') + '</tr>'; }).join('');
+    });
+}
+function excel(url, filterId) {
+    fetch(url + (filterId ? '?' + new URLSearchParams(formData(filterId)) : ''), { credentials: 'same-origin' }).then(function (r) { return r.json(); }).then(function (j) {
+        var a = document.createElement('a'); a.href = URL.createObjectURL(new Blob([new Uint8Array(j.FileContents)], { type: j.ContentType })); a.download = j.FileDownloadName; a.click();
     });
 }
 function fill(url, selectId) {
