@@ -7,7 +7,11 @@ public class EnterpriseTests
     [Fact]
     public async Task AdminSeesTheExtensionsFaxes()
     {
-        using (var ext = await FaxSite.SignIn(3)) await ext.SendText("01079990005", "From the extension");
+        using (var ext = await FaxSite.SignIn(3))
+        {
+            Assert.Contains("demo_ext", await ext.Get("User/home.aspx"));
+            await ext.SendText("01079990005", "From the extension");
+        }
         using var admin = await FaxSite.SignIn(1);
         await admin.Until("SendFax/SingleSendE.aspx", h => Regex.IsMatch(h, "<td>801</td><td>demo_ext</td><td>01079990005</td>"));
         await admin.Get("ReceiveBox/ReceiveFaxListP.aspx?IsDelete=0");

@@ -22,6 +22,14 @@ public class ExtensionTests
         await admin.Get("Extension/ExtensionIndex.aspx");
         Assert.Contains($"<td class=\"ext\">{ext}</td>", admin.Html);
         Assert.False((await admin.Ajax("Extension_Extension", "btnCheckExtension_Click", new { Extension = ext })).GetBoolean());
+        var seq = int.Parse(Regex.Match(admin.Html, $">{ext}</td>.*?abc=(\\d+)", RegexOptions.Singleline).Groups[1].Value);
+        using (var user = await FaxSite.SignIn(seq)) Assert.Contains("ext" + ext, await user.Get("User/home.aspx"));
+        // editing without touching the password keeps it: the browser posts back what the password box shows
+        await admin.Get("Extension/Extension.aspx?abc=" + seq);
+        var shown = Regex.Match(admin.Html, "value=\"([^\"]*)\" name=\"txtUserPassword\"").Groups[1].Value;
+        await admin.Post(new() { ["txtUserPassword"] = shown, ["txtRepeatUserPassword"] = shown, ["txtUserName"] = "Second Extension", ["btnModify"] = "btnModify" });
+        await admin.Get("Extension/Extension.aspx?abc=" + seq);
+        Assert.Contains($"value=\"{Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes("pw")))}\"", Regex.Match(admin.Html, "<input[^>]*hdPassWord[^>]*>").Value);
     }
 
     [Fact]

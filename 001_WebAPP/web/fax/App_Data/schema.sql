@@ -52,7 +52,7 @@ CREATE TABLE Fax_UserSealList (SealID INT AUTO_INCREMENT PRIMARY KEY, SeqNo INT,
 INSERT INTO IB_SerUser (SeqNo,CompID,UserType,UserAccount,UserName,UserPassword,LineNum,Extension,AreaCode,BeginDate,EndDate,IAppCode,ServicePath,ParentServiceID,Theme,State,LastModifyedTime) VALUES
  (1,1,3,'demo_corp','Demo Admin','E10ADC3949BA59ABBE56E057F20F883E','01085550001','','010','2026-01-01','2030-12-31','renravex','0001.',1,0,1,NOW()),
  (2,0,1,'demo_user','Demo User','E10ADC3949BA59ABBE56E057F20F883E','01085550002','','010','2026-01-01','2030-12-31','renravex','0001.',1,0,1,NOW()),
- (3,1,4,'demo_ext','Demo Extension','E10ADC3949BA59ABBE56E057F20F883E','01085550001','801','010','2026-01-01','2030-12-31','renravex','0001.',1,0,1,NOW());
+ (3,1,4,'demo_ext','Demo Extension','E10ADC3949BA59ABBE56E057F20F883E','01085550001','801','010','2026-01-01','2030-12-31','renravex','0001.-1-801',1,0,1,NOW());
 INSERT INTO IB_SerUserInfo (SeqNo,IdentityCard,Email,Mobile,JobPhone,HomePhone,Fax,Address,PostCode,Sex,Remark) VALUES
  (1,'','admin@corp.example','13800000001','010-85550000','','01085550001','1 Demo Road','100000',1,''),
  (2,'','user@mail.example','13800000002','','','01085550002','2 Demo Road','100000',1,''),

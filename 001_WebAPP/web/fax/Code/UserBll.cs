@@ -124,7 +124,7 @@ namespace Fax.BLL
                 { err = "account or extension exists"; return; }
                 DbHelperSQL.Execute("INSERT INTO IB_SerUser (CompID,UserType,UserAccount,UserName,UserPassword,LineNum,Extension,AreaCode,BeginDate,EndDate,IAppCode,ServicePath,ParentServiceID,Theme,State,LastModifyedTime)"
                     + " VALUES (@p0,4,@p1,@p2,@p3,@p4,@p5,@p6,NOW(),@p7,@p8,@p9,@p10,0,1,NOW())",
-                    compID, p["UserAccount"], p["LinkMan"], p["UserPassword"], c["LineNum"], p["Extension"], c["AreaCode"], c["EndDate"], c["IAppCode"], c["ServicePath"], c["ParentServiceID"]);
+                    compID, p["UserAccount"], p["LinkMan"], p["UserPassword"], c["LineNum"], p["Extension"], c["AreaCode"], c["EndDate"], c["IAppCode"], c["ServicePath"] + "-" + compID + "-" + p["Extension"], c["ParentServiceID"]);
                 int seq = Convert.ToInt32(DbHelperSQL.Scalar("SELECT SeqNo FROM IB_SerUser WHERE UserAccount=@p0", p["UserAccount"]));
                 DbHelperSQL.Execute("INSERT INTO IB_SerUserInfo (SeqNo,Sex,IdentityCard,Email,PostCode,HomePhone,Mobile,JobPhone,Address,Fax,Remark) VALUES (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10)",
                     seq, p["Sex"], p["IdCardNo"], p["Email"], p["PostCode"], p["HomePhone"], p["Mobile"], p["JobPhone"], p["Address"], p["Fax"], p["Remark"]);

@@ -8,8 +8,8 @@
   <asp:Button ID="btnCheckExtension" runat="server" Text="btnCheckExtension" />
   <asp:TextBox ID="txtUserAccountNo" runat="server" />
   <asp:Button ID="btnCheckUserAccount" runat="server" Text="btnCheckUserAccount" />
-  <asp:TextBox ID="txtUserPassword" runat="server" />
-  <asp:TextBox ID="txtRepeatUserPassword" runat="server" />
+  <asp:TextBox ID="txtUserPassword" runat="server" TextMode="Password" />
+  <asp:TextBox ID="txtRepeatUserPassword" runat="server" TextMode="Password" />
   <asp:TextBox ID="txtUserName" runat="server" />
   <asp:DropDownList ID="selSex" runat="server"><asp:ListItem Value="1">男</asp:ListItem><asp:ListItem Value="2">女</asp:ListItem></asp:DropDownList>
   <asp:TextBox ID="txtIdentityCard" runat="server" />
