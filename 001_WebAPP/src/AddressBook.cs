@@ -102,6 +102,7 @@ public class AddressBook
         HttpWebResponse response = (HttpWebResponse)request.GetResponse();
         StreamReader sr = new StreamReader(response.GetResponseStream(), System.Text.Encoding.GetEncoding("utf-8"));
         string result = sr.ReadToEnd();
+        response.Close();
         return result;
     }
 

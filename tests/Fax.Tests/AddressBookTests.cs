@@ -29,7 +29,7 @@ public class AddressBookTests
     public async Task GroupContactsComeFromTheAddressBookService()
     {
         using var site = await FaxSite.SignIn(2);
-        await site.Get("SendFax/GroupContactor.aspx");
+        for (int i = 0; i < 3; i++) await site.Get("SendFax/GroupContactor.aspx"); // each opening calls the service
         Assert.Contains("<option selected=\"selected\" value=\"1\">Customers</option>", site.Html);
         Assert.Contains("<td>Li Lei</td><td>01066660001</td><td>Alpha Ltd</td>", site.Html);
     }
