@@ -30,6 +30,7 @@ public class AccountTests
         // refused numbers
         Assert.Equal(1, (await site.Ajax("UserAjax", "AddRefuseFaxNum", new { callernum = "01055550001" })).GetInt32());
         Assert.Equal(0, (await site.Ajax("UserAjax", "FaxUserRejectNumExist", new { line_num = "01055550001" })).GetInt32());
+        Assert.Contains(">01055550001</td>", (await site.Ajax("UserAjax", "GetUserSetRejectFaxNumInfo")).GetString());
         // reminder numbers: at most five
         for (int i = 0; i < 6; i++) await site.Ajax("UserAjax", "DeleteFaxUserSms", new { RemindItem = "1390000000" + i });
         var added = new List<int>();

@@ -114,7 +114,7 @@ namespace Fax.BLL
         /// <summary>Refused caller numbers of a user (ID first).</summary>
         public DataSet GetFaxUserRejectNumListDbList(int seqNo)
         {
-            return DbHelperSQL.Query("SELECT ID, CallerNum, LineNum, Extension FROM Fax_UserRejectNum_List WHERE SeqNo=@p0 ORDER BY ID", seqNo);
+            return DbHelperSQL.Query("SELECT ID, LineNum, CallerNum, Extension FROM Fax_UserRejectNum_List WHERE SeqNo=@p0 ORDER BY ID", seqNo);
         }
 
         public Fax_UserRejectNum_ListInf FaxUserRejectNumExist(int id)
