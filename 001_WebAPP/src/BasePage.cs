@@ -265,7 +265,7 @@ public class BasePage : System.Web.UI.Page
     protected void BrowseFile(string filename)
     {
         // filename is relative to FilePath and is trimmed before it is joined.
-        string fileUri = FilePath + filename.Trim();
+        string fileUri = FilePath + filename.Trim().Replace('\\', '/');
         string browseFullName = System.IO.Path.GetFileName(fileUri);
 
         // The file's existence is checked only after its path is confirmed to lie inside FilePath.

@@ -41,6 +41,9 @@ public class SentListTests
         using var site = await FaxSite.SignIn(2);
         await site.SendText("01079990007", "Exported");
         await site.Get("SendFax/SingleSend.aspx?IsDelete=0");
+        await site.PostBack(site.InRow("01079990007", "lbFile"));
+        Assert.Equal("Exported", site.Html); // the stored file, not the list with "文件不存在!"
+        await site.Get("SendFax/SingleSend.aspx?IsDelete=0");
         await site.Post(new() { ["exporttype"] = "0", ["selexport"] = "导出" });
         Assert.Contains("mso-number-format", site.Html);
         Assert.Contains("01079990007", site.Html);
