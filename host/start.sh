@@ -2,7 +2,7 @@
 # Web host for the Mono parts: MariaDB (own data folder), the databases of host/databases.txt
 # (re-created at every start), the SQL Server stand-in, then one fastcgi-mono-server4 per web root
 # of host/sites.txt behind nginx, each on its own port of 127.0.0.1.
-#   host/sites.txt:      <name> <port> <web root, from the repo root>
+#   host/sites.txt:      <name> <port> <web root, from the repo root> [<url>=<folder served there> ...]
 #   host/databases.txt:  <database> <sql file> [<sql file> ...]
 set -euo pipefail
 cd "$(dirname "$0")/.."
@@ -55,7 +55,7 @@ http {
   proxy_temp_path $run/tmp/proxy; uwsgi_temp_path $run/tmp/uwsgi; scgi_temp_path $run/tmp/scgi;
   fastcgi_read_timeout 300;
 NGINX
-lines host/sites.txt | while read -r name port root; do
+lines host/sites.txt | while read -r name port root folders; do
   fport=$((port + 1000))
   nohup fastcgi-mono-server4 --applications="/:$top/$root" --socket="tcp:127.0.0.1:$fport" \
     --logfile="$run/$name-fastcgi.log" --loglevels=Standard >"$run/$name.log" 2>&1 9>&- &
@@ -64,6 +64,7 @@ lines host/sites.txt | while read -r name port root; do
   server {
     listen 127.0.0.1:$port;
     root $top/$root;
+$(for f in $folders; do echo "    location ${f%%=*} { alias $top/${f#*=}; }"; done)
     location / {
       include /etc/nginx/fastcgi_params;
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
