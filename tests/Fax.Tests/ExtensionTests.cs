@@ -1,6 +1,7 @@
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
+using Tests.Shared;
 
 namespace Fax.Tests;
 
@@ -39,16 +40,23 @@ public class ExtensionTests
         await admin.Get("Extension/ExtensionIndex.aspx");
         await admin.PostBack(admin.InRow(">801<", "lkbtn_Charge"));
         var query = Regex.Match(admin.Html, "Btn_Charge_Click\\('([^']+)'\\)").Groups[1].Value;
-        await admin.Get("InterfaceWeb/FaxExtension/ChargeFaxCompToSub.aspx?" + query + "&ext=801");
-        Assert.Contains("<option selected=\"selected\" value=\"3\">801</option>", admin.Html);
-        string Key(string s) => admin.Ajax("InterfaceWeb.InterfaceWeb_Globals", "SetKey", new { str = s }).Result.GetString()!;
-        string ext = Key("3"), comp = Key("1"), account = Key("1");
-        decimal before = decimal.Parse((await admin.Ajax("InterfaceWeb.FaxExtension.ChargeFaxCompToSub", "GetExtClientBalance", new { _subSeqNo = ext })).GetString()!);
-        Assert.Equal(1, (await admin.Ajax("InterfaceWeb.FaxExtension.ChargeFaxCompToSub", "ClientRecharge", new { _subSeqNo = ext, _CompID = comp, _Account_Out = account, _ChargeMoney = "10" })).GetInt32());
-        decimal after = decimal.Parse((await admin.Ajax("InterfaceWeb.FaxExtension.ChargeFaxCompToSub", "GetExtClientBalance", new { _subSeqNo = ext })).GetString()!);
-        Assert.InRange(after - before, 9.5m, 10m); // the extension may be sending a fax meanwhile
-        // more than the company holds is refused
-        Assert.Equal(-1, (await admin.Ajax("InterfaceWeb.FaxExtension.ChargeFaxCompToSub", "ClientRecharge", new { _subSeqNo = ext, _CompID = comp, _Account_Out = account, _ChargeMoney = "100000" })).GetInt32());
+        // the partner page in a browser signed in as the admin: amount, recharge and balance query
+        using var browser = await Chromium.Open(WebHost.Site("fax") + "Test.aspx");
+        await browser.Until("document.getElementById('TextBox1')");
+        await browser.Eval("TextBox1.value = '1'; Button1.click()");
+        await browser.Until("location.pathname.endsWith('/index.aspx')");
+        await browser.Eval($"location.href = 'InterfaceWeb/FaxExtension/ChargeFaxCompToSub.aspx?{query}&ext=801'");
+        await browser.Until("window.ddlExt && ddlExt.options[ddlExt.selectedIndex].text == '801'");
+        async Task<decimal> Balance() => decimal.Parse((await browser.Eval("btnBalance.click(); lblBalance.innerText"))!);
+        Task<string?> Charge(string money) => browser.Eval($"alert = m => said = m; txtMoney.value = '{money}'; btnCharge.click(); said");
+        decimal before = await Balance();
+        Assert.Equal("充值成功！", await Charge("10"));
+        Assert.InRange(await Balance() - before, 9.5m, 10m); // the extension may be sending a fax meanwhile
+        Assert.Equal("充值失败！", await Charge("100000")); // more than the company holds
+        // the test page's button leads to the partner page
+        await admin.Get("InterfaceWeb/FaxExtension/ChargeFaxTest.aspx");
+        await admin.Post(new() { ["bt_redirect"] = "分机充值" });
+        Assert.EndsWith("/ChargeFaxCompToSub.aspx", admin.Url.AbsolutePath);
     }
 
     [Fact]
@@ -69,5 +77,9 @@ public class ExtensionTests
         var seq = Regex.Match(admin.Html, "HidSeqNo\" value=\"([^\"]+)\"").Groups[1].Value;
         await admin.PostPlain("InterfaceWeb/Data/AccountQueData.aspx", new() { ["SeqNo"] = seq, ["productId"] = "71" });
         Assert.StartsWith("{page:1,total:1,rows:[{\"ID\":1", admin.Html);
+        // the test page's button builds the signed link (for the keys written in its code)
+        await admin.Get("InterfaceWeb/AccountManage/TestAccount.aspx");
+        await admin.Post(new() { ["Button1"] = "账户查询" });
+        Assert.EndsWith("&s_qwesd=" + Convert.ToHexString(hmac.ComputeHash(Encoding.UTF8.GetBytes("YOUR_PRIVATE_KEY|YOUR_USER_KEY|71"))), admin.Url.Query);
     }
 }

@@ -24,6 +24,8 @@ public class SendTests
         f["hidtext"] = "Price list";
         await site.Post(f);
         Assert.EndsWith("/showsendinfo1.aspx", site.Url.AbsolutePath);
+        await Record.ExceptionAsync(() => site.Post(new() { ["Button1"] = "查看发送中的传真" })); // the page it leads to is not in the product
+        Assert.EndsWith("/SendFax/sendingfax.aspx", site.Url.AbsolutePath);
         var html = await site.Until("SendFax/SingleSend.aspx?IsDelete=0", h => FaxSite.Sent(h, "01077770001"));
         Assert.Contains(".html</a>", html);
     }
