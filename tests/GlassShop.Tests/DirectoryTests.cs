@@ -60,11 +60,16 @@ public class DirectoryTests(Shop shop)
         await shop.Run("click('Aceptar', modal());");
         Assert.Contains("Activo", await shop.Until($"!{Row}[0].innerText.includes('Inactivo') && {Row}[0].innerText"));
 
-        // Print the list: the PDF the app hands to the browser as a download.
+        // Print the list: the PDF the app hands to the browser as a download; the page, then every row (the dialog's other option).
         await shop.Run("pdfs.length = 0; click('Imprimir');");
         await shop.Until("modal()");
         await shop.Run("click('Aceptar', modal());");
         Assert.Equal("%PDF", await shop.Until("pdfs[0] && pdfs[0].slice(0, 4).text()"));
+        await shop.Until("!document.querySelector('.modal')");
+        await shop.Run("click('Imprimir');");
+        await shop.Until("modal()");
+        await shop.Run("const s = modal().querySelector('select'); set(s, [...s.options].find(o => !o.selected).value); click('Aceptar', modal());");
+        Assert.Equal("%PDF", await shop.Until("pdfs[1] && pdfs[1].slice(0, 4).text()"));
     }
 
     [Fact]

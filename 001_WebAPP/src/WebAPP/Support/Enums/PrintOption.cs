@@ -31,8 +31,6 @@ public enum PrintOption
     Label,
 
     [Description(nameof(Help))]
-    Help,
-    // Names the code uses that this enum lacked.
-    Div
+    Help
 }
 #endregion
