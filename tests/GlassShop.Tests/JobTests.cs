@@ -73,6 +73,9 @@ public class JobTests(Shop shop)
         await shop.Until("modal()");
         await shop.Run("set(modal().querySelectorAll('input')[1], '980'); modal().querySelector('button[type=submit]').click();");
         Assert.StartsWith("1\tClaro — 6", await shop.Until("!modal() && $('table tbody tr').innerText.includes('$980.00') && $('table tbody tr').innerText"));
+        await shop.Run("click('Añadir');");
+        await shop.Until("modal()");
+        Assert.Equal("", await shop.Errors());
     }
 
     [Fact]

@@ -7,7 +7,7 @@ public class TemperedPrice : IndexedModel, IDatabaseModel
     public int Id { get; set; }
     public bool IsActive { get; set; }
     public int? GlassSpecsId { get; set; }
-    public GlassSpecs? GlassSpecs { get; set; }
+    public GlassSpecs? GlassSpecs { get; set; } = new();
     public int? Type { get; set; }
     public int? Process { get; set; }
     public float? NormalPrice1 { get; set; }
