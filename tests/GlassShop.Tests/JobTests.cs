@@ -103,6 +103,12 @@ public class JobTests(Shop shop)
         Assert.Contains("Salary", await shop.Until("modal().querySelector('.invalid-feedback, .validation-message') && modal().innerText"));
         await shop.Run("set(modal().querySelector('select'), '0'); set(modal().querySelectorAll('input.form-control')[0], '1200'); modal().querySelector('button[type=submit]').click();");
         await shop.Until("!modal() && [...document.querySelectorAll('.vh-100 table tbody tr')].some(r => r.innerText.includes('$1,200.00') && r.innerText.includes('14/12/2026'))");
+
+        // The period's payrolls printed.
+        await shop.Run("pdfs.length = 0; click('Imprimir');");
+        await shop.Until("modal()");
+        await shop.Run("click('Aceptar', modal());");
+        Assert.Contains("$1,200.00", await shop.Pdf(0));
         Assert.Equal("", await shop.Errors());
     }
 
