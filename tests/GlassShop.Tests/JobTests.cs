@@ -133,9 +133,11 @@ public class JobTests(Shop shop)
         await shop.Until("text().includes('Renta del local')");
         await shop.Run("[...document.querySelectorAll('.nav-link')].find(t => t.innerText.includes('General')).click();");
         await shop.Until("[...document.querySelectorAll('.nav-link.active')].some(t => t.innerText.includes('General')) && text().includes('Concepto')");
-        // An expense entered under its concept.
+        // An expense needs its concept and amount; then it is entered under its concept.
         await shop.Run("click('Añadir');");
         await shop.Until("modal()");
+        await shop.Run("modal().querySelector('button[type=submit]').click();");
+        Assert.Contains("The Concept field is required.", await shop.Until("modal().innerText.includes('required') && modal().innerText"));
         await shop.Run("set(modal().querySelector('select'), '1'); set(modal().querySelectorAll('input.form-control')[1], '300'); set(modal().querySelector('input[type=date]'), '2026-12-03'); set(modal().querySelector('textarea'), 'Agua'); modal().querySelector('button[type=submit]').click();");
         await shop.Until("!modal() && text().includes('$300.00') && text().includes('Agua')");
         Assert.Equal("", await shop.Errors());

@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using Data.Models.Base;
 
 namespace Data.Models;
@@ -6,8 +7,11 @@ public class Statement : IndexedModel, IDatabaseModel
 {
     public int Id { get; set; }
     public bool IsActive { get; set; }
+    [Required]
     public DateTime? Date { get; set; }
+    [Required]
     public int? Concept { get; set; }
+    [Required]
     public float? Total { get; set; }
     public string? Annotations { get; set; }
 }
