@@ -13,4 +13,21 @@ public class AppStartTests(Shop shop)
         await shop.Until("$('#sign-in input[type=password]')");
         Assert.Equal("none", await shop.Run("return getComputedStyle($('#blazor-error-ui')).display;"));
     }
+
+    [Fact]
+    public async Task Icon_page_shows_each_listed_icon_at_its_size()
+    {
+        await shop.SignIn("admin");
+        // The first name that does not show (an svg as wide as the size in the name), if any.
+        Assert.Equal("", await shop.Run($$"""
+            for (const name of {{System.Text.Json.JsonSerializer.Serialize(WebApp.Shared.Icons.All)}}) {
+                // One each 60 ms: Chromium drops history changes past 200 in 10 s.
+                Blazor.navigateTo('/v/Icon/' + name);
+                let svg = null;
+                for (let i = 0; i < 50 && !svg; i++) { await new Promise(r => setTimeout(r, 60)); svg = $('#usage')?.innerText.trim() === name && $('.w-3 svg'); }
+                if (!svg || svg.getAttribute('width') !== name.match(/\d+$/)[0]) return name;
+            }
+            return '';
+            """));
+    }
 }
