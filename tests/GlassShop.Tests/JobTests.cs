@@ -168,6 +168,8 @@ public class HeaderTests(Shop shop)
         var warehouse = await shop.Run("return $('nav').innerText;");
         await shop.SignIn("admin");
         var admin = await shop.Run("return $('nav').innerText;");
+        // Beside the content, as MainLayout places them (the sidebar, then the scrolling content).
+        Assert.Equal("true", await shop.Run("const s = $('nav').getBoundingClientRect(), c = $('.vh-100.overflow-scroll').getBoundingClientRect(); return s.right <= c.left && s.top === c.top;"));
 
         Assert.Contains("Nómina", admin);
         Assert.DoesNotContain("Nómina", warehouse);
