@@ -73,6 +73,9 @@ public class JobTests(Shop shop)
         await shop.Until("modal()");
         await shop.Run("set(modal().querySelectorAll('input')[1], '980'); modal().querySelector('button[type=submit]').click();");
         Assert.StartsWith("1\tClaro — 6", await shop.Until("!modal() && $('table tbody tr').innerText.includes('$980.00') && $('table tbody tr').innerText"));
+        await shop.Run("click('Añadir');");
+        await shop.Until("modal()");
+        Assert.Equal("", await shop.Errors());
     }
 
     [Fact]
@@ -100,6 +103,12 @@ public class JobTests(Shop shop)
         Assert.Contains("Salary", await shop.Until("modal().querySelector('.invalid-feedback, .validation-message') && modal().innerText"));
         await shop.Run("set(modal().querySelector('select'), '0'); set(modal().querySelectorAll('input.form-control')[0], '1200'); modal().querySelector('button[type=submit]').click();");
         await shop.Until("!modal() && [...document.querySelectorAll('.vh-100 table tbody tr')].some(r => r.innerText.includes('$1,200.00') && r.innerText.includes('14/12/2026'))");
+
+        // The period's payrolls printed.
+        await shop.Run("pdfs.length = 0; click('Imprimir');");
+        await shop.Until("modal()");
+        await shop.Run("click('Aceptar', modal());");
+        Assert.Contains("$1,200.00", await shop.Pdf(0));
         Assert.Equal("", await shop.Errors());
     }
 
@@ -124,9 +133,11 @@ public class JobTests(Shop shop)
         await shop.Until("text().includes('Renta del local')");
         await shop.Run("[...document.querySelectorAll('.nav-link')].find(t => t.innerText.includes('General')).click();");
         await shop.Until("[...document.querySelectorAll('.nav-link.active')].some(t => t.innerText.includes('General')) && text().includes('Concepto')");
-        // An expense entered under its concept.
+        // An expense needs its concept and amount; then it is entered under its concept.
         await shop.Run("click('Añadir');");
         await shop.Until("modal()");
+        await shop.Run("modal().querySelector('button[type=submit]').click();");
+        Assert.Contains("The Concept field is required.", await shop.Until("modal().innerText.includes('required') && modal().innerText"));
         await shop.Run("set(modal().querySelector('select'), '1'); set(modal().querySelectorAll('input.form-control')[1], '300'); set(modal().querySelector('input[type=date]'), '2026-12-03'); set(modal().querySelector('textarea'), 'Agua'); modal().querySelector('button[type=submit]').click();");
         await shop.Until("!modal() && text().includes('$300.00') && text().includes('Agua')");
         Assert.Equal("", await shop.Errors());
@@ -157,6 +168,8 @@ public class HeaderTests(Shop shop)
         var warehouse = await shop.Run("return $('nav').innerText;");
         await shop.SignIn("admin");
         var admin = await shop.Run("return $('nav').innerText;");
+        // Beside the content, as MainLayout places them (the sidebar, then the scrolling content).
+        Assert.Equal("true", await shop.Run("const s = $('nav').getBoundingClientRect(), c = $('.vh-100.overflow-scroll').getBoundingClientRect(); return s.right <= c.left && s.top === c.top;"));
 
         Assert.Contains("Nómina", admin);
         Assert.DoesNotContain("Nómina", warehouse);
