@@ -79,10 +79,10 @@ public class Store
         }
 
         foreach (var (orderSet, items) in orders)
-        foreach (var item in items)
         {
-            item!["NoteId"] = (int)row["Id"]!;
-            Save(orderSet, item.AsObject());
+            var saved = items.Select(item => { item!["NoteId"] = (int)row["Id"]!; return Save(orderSet, item.AsObject()); }).ToList();
+            // A note keeps the lines it is saved with: a line taken out of it is gone.
+            Rows(orderSet).RemoveAll(i => (int?)i["NoteId"] == (int)row["Id"]! && !saved.Contains(i));
         }
 
         return row;

@@ -76,6 +76,7 @@ public static class Views
                 row["OrderConcept"] = set.Value;
                 row["Date"] = note["Date"]!.DeepClone();
                 row["Priority"] = note["Priority"]?.DeepClone();
+                row["Customer"] = (string?)note["CustomerName"] ?? (string?)Lookup(note, "Customer");
                 row["Specs"] = (string?)order["FullSpecs"] ?? (string?)Lookup(row, "Specs");
                 row["ReportId"] = store.Rows("processerror")
                     .FirstOrDefault(i => (int?)i["OrderId"] == (int)order["Id"]! && OrderSet((int?)i["Concept"]) == set.Key)?["Id"]?.DeepClone();

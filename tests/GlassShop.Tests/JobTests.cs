@@ -22,6 +22,10 @@ public class JobTests(Shop shop)
         await Shows("inventory/glass-fittings", "BIS-01", "Bisagra pared-vidrio", "$350.00");
         await Shows("inventory/glass-sheets", "$1,900.00");
         await Shows("inventory/missing-glass-fittings", "JAL-02");
+        await shop.Run("pdfs.length = 0; click('Imprimir');");
+        await shop.Until("modal()?.querySelector('select')");
+        await shop.Run("click('Aceptar', modal());");
+        Assert.Matches("(?s)^Reporte de herrajes faltantes\\.pdf\n.*Herrajes faltantes.*JAL-02", await shop.Pdf(0));
 
         await Shows("inventory/glass-fitting-brands", "Dorma");
         await shop.Run("click('Añadir');");

@@ -17,8 +17,8 @@ namespace GlassShop.Tests;
 public class SaleItemsTests(Shop shop)
 {
     // Helpers of these scripts: wait for a value, a field by its label, the visible grid rows, a sale
-    // option, a cut-to-size piece (specs, 120 x 80 cm, price type) in the open tab, and the PDFs the
-    // app downloads.
+    // option, a cut-to-size piece (specs, 120 x 80 cm, price type) in the open tab or of a tempered
+    // card, and the PDFs the app downloads.
     private const string Js = """
         const until = async f => { for (let i = 0; i < 150; i++) { try { const v = f(); if (v) return v; } catch { } await new Promise(r => setTimeout(r, 100)); } throw new Error('timeout ' + f); };
         const field = t => document.getElementById([...document.querySelectorAll('label')].find(l => l.textContent.includes(t)).htmlFor);
@@ -40,6 +40,11 @@ public class SaleItemsTests(Shop shop)
             set(modal().querySelectorAll('input')[0], '120'); set(modal().querySelectorAll('input')[1], '80'); modal().querySelector('button[type=submit]').click();
             await until(() => !modal());
             return await until(() => !rows().pop().innerText.includes('N/A') && lines());
+        };
+        const tempered = async card => {
+            await option('Templado');
+            (await until(() => [...document.querySelectorAll('.card')].find(c => c.offsetParent && c.innerText.includes(card)))).querySelector('button').click();
+            return await piece('0');
         };
         const sheet = async quantity => {
             await option('Vidrio');
@@ -78,27 +83,32 @@ public class SaleItemsTests(Shop shop)
     public async Task Cut_to_size_pieces_take_their_prices_from_the_glass_and_tempered_lists()
     {
         await Open();
-        // A plain piece at the public price: 0.96 m² x $450 plus the public $50 per m², 480;
-        // with its extras, two rounded corners at $25 and drilling for $35 in all, 565.
-        Assert.Contains("$480.00", await shop.Run(Js + "await option('Pieza solicitada'); return await piece('1');"));
-        Assert.Contains("$565.00", await shop.Run(Js + """
+        // The empty tab says so; a plain piece at the public price: 0.96 m² x $450 plus the public $50
+        // per m², 480; with its extras, two rounded corners at $25 and drilling for $35 in all, 565.
+        Assert.Equal("No hay corte de vidrio.", await shop.Run(Js + "await option('Pieza solicitada'); return await until(() => text().match(/(No hay|Sin resultados)[^.]*\\./)?.[0]);"));
+        Assert.Contains("$480.00", await shop.Run(Js + "return await piece('1');"));
+        var extras = await shop.Run(Js + """
             rows().pop().querySelector('button[title="Elementos extra"]').click();
             set(await until(() => modal() && field('Tipo de redondeo')), '0'); set(field('Esquina redondeada'), '1');
+            const drillings = [...field('Tipo de barreno').options].map(o => o.text).join();
             set(field('Tipo de barreno'), '0'); set(field('Número de barrenos'), '3'); set(field('Precio de barreno'), '35');
             modal().querySelector('button[type=submit]').click();
-            return await until(() => !modal() && lines().includes('$565.00') && lines());
-            """));
-        // A seamed-edge tempered piece at the factory price of the tempered list: 0.96 m² x $900, rounded up to 865.
-        Assert.Contains("$865.00", await shop.Run(Js + """
-            await option('Templado');
-            (await until(() => [...document.querySelectorAll('.card')].find(c => c.offsetParent && c.innerText.includes('CANTEADO')))).querySelector('button').click();
-            return await piece('0');
-            """));
+            return drillings + '\n' + await until(() => !modal() && lines().includes('$565.00') && lines());
+            """);
+        Assert.Contains("$565.00", extras);
+        Assert.Contains("Otros,Longitudinal,Transversal", extras);
+        // Tempered pieces at the factory price of their rows of the tempered list, 0.96 m² rounded up to
+        // five: seamed edge x $900, 865; flat edge x $1,200, 1155; processed (MAQUILA) x $1,400, 1345.
+        Assert.Contains("$865.00", await shop.Run(Js + "return await tempered('CANTEADO');"));
+        Assert.Contains("$1,155.00", await shop.Run(Js + "return await tempered('PLANO');"));
+        Assert.Contains("$1,345.00", await shop.Run(Js + "return await tempered('MAQUILA');"));
 
-        var note = await shop.Run(Js + "toNote(); return await until(() => lines().includes('Templado') && lines());");
+        var note = await shop.Run(Js + "toNote(); return await until(() => lines().includes('Despachado') && lines());");
         Assert.Contains("Corte $565.00 1 $565.00", note);
         Assert.Contains("Canteado Templado $865.00 1 $865.00", note);
-        Assert.Equal("1430", await shop.Run(Js + "return field('Subtotal').value;"));
+        Assert.Contains("Plano Templado $1,155.00 1 $1,155.00", note);
+        Assert.Contains("Vidrio Despachado $1,345.00 1 $1,345.00", note);
+        Assert.Equal("3930", await shop.Run(Js + "return field('Subtotal').value;"));
         Assert.Equal("", await shop.Errors());
     }
 
@@ -136,9 +146,13 @@ public class SaleItemsTests(Shop shop)
         await shop.Run(Js + "await option('Pieza solicitada'); await piece('0'); await sheet('1');");
         await Save("P-401");
 
-        // The note first, then its orders: one line per piece and sheet with its specs, as plain text.
+        // The note first, then its orders (each named with the note's id): one line per piece and
+        // sheet with its specs, as plain text.
+        var note = await shop.Pdf(0);
         var orders = await shop.Pdf(1);
-        Assert.Contains("P-401", await shop.Pdf(0));
+        Assert.Contains("P-401", note);
+        Assert.Matches(@"^Nota de venta N°\d+\.pdf\n", note);
+        Assert.Matches(@"^Reporte de Pedido N°\d+\.pdf\n", orders);
         Assert.Matches(@"A-\d+1Claro.*120.*80.*Corte", orders);
         Assert.Matches(@"B-\d+1Claro.*1\.8.*2\.6", orders);
         Assert.DoesNotContain("<div", orders);
@@ -146,20 +160,45 @@ public class SaleItemsTests(Shop shop)
     }
 
     [Fact]
-    public async Task Labels_of_a_saved_note_reach_the_label_service()
+    public async Task Saved_note_opened_in_the_viewer_drops_a_line_then_prints_its_note_orders_and_labels()
     {
         await Open();
-        await shop.Run(Js + "await option('Pieza solicitada'); await piece('0');");
+        await shop.Run(Js + """
+            await option('Pieza solicitada'); await piece('0');
+            rows().pop().querySelector('button[title="Elementos extra"]').click();
+            set(await until(() => modal() && field('Tipo de redondeo')), '0'); set(field('Esquina redondeada'), '1');
+            modal().querySelector('button[type=submit]').click();
+            await until(() => !modal());
+            await sheet('1');
+            """);
         await Save("L-502");
         await shop.Run(Js + "await until(() => pdfs.length === 2);");
 
-        // Opened from the sales list, printed as labels: one per glass order, with its barcode.
+        // Opened from the sales list in a new session: the sheet taken out, the note updated (and
+        // read back), then printed as note and orders: the piece alone, with its rounded corners.
+        await shop.SignIn("admin", "1");
         await shop.Go("sale/all");
         await shop.Run("search('L-502');");
         await shop.Until("$('table tbody tr').innerText.includes('L-502')");
         await shop.Run("$('table tbody tr td').click();");
         await shop.Run(Js + """
-            await until(() => location.pathname.endsWith('viewer') && lines().includes('Corte'));
+            await until(() => location.pathname.endsWith('viewer') && lines().includes('Venta de Vidrio'));
+            rows().find(r => r.innerText.includes('Venta de Vidrio')).querySelector('button.btn-danger').click();
+            click('Aceptar', await until(() => modal()));
+            await until(() => !modal() && !lines().includes('Venta de Vidrio'));
+            click('Actualizar nota'); click('Aceptar', await until(() => modal()));
+            await until(() => text().includes('Nota actualizada'));
+            pdfs.length = 0;
+            for (const print of ['0', '1']) { click('Imprimir'); set(await until(() => modal()?.querySelector('select')), print); click('Aceptar', modal()); await until(() => pdfs.length > print); }
+            """);
+        var note = await shop.Pdf(0);
+        Assert.Contains("Esquinas Redondeadas: Chico", note);
+        Assert.Contains("Total:$485.00", note);
+        Assert.DoesNotContain("Venta de Vidrio", note);
+        Assert.Contains("Esquinas Redondeadas: Chico", await shop.Pdf(1));
+
+        // Printed as labels: one per glass order, with its barcode.
+        await shop.Run(Js + """
             click('Imprimir');
             set(await until(() => modal()?.querySelector('select')), '2');
             click('Aceptar', modal());

@@ -100,7 +100,9 @@ public class SalesJobsTests(Shop shop)
         Assert.Contains("Medida con Holgura", note);
         Assert.Contains("Claro", note);
         Assert.Contains("$8,400.00", note);
-        Assert.Equal(2, Regex.Matches(await shop.Pdf(1), "/Width 1280 /Height 1280 /ColorSpace /DeviceRGB").Count);
+        var orders = await shop.Pdf(1);
+        Assert.Equal(2, Regex.Matches(orders, "/Width 1280 /Height 1280 /ColorSpace /DeviceRGB").Count);
+        Assert.DoesNotContain("MeasureType_", orders);
         Assert.Equal("", await shop.Errors());
     }
 
@@ -157,6 +159,11 @@ public class SalesJobsTests(Shop shop)
     public async Task Sales_list_is_paged_searched_and_sorted()
     {
         await Open("sale/all", "$('tbody tr[role=button]')");
+        // Printed, the page of notes under its own title.
+        await shop.Run("pdfs.length = 0; click('Imprimir');");
+        await shop.Until("modal()?.querySelector('select')");
+        await shop.Run("click('Aceptar', modal());");
+        Assert.Matches("Notas de venta.*Vidrios del Centro", await shop.Pdf(0));
         await shop.Run("search('Laura');");
         await shop.Until("!rows().includes('Vidrios del Centro') && rows().includes('Laura')");
 
@@ -183,6 +190,8 @@ public class SalesJobsTests(Shop shop)
     public async Task Process_orders_show_details_change_a_status_and_report_an_error()
     {
         await Open("order/process", "$('.card-header')");
+        // Each card names its note and customer.
+        Assert.Matches(@"Nota\s+2\s+Prioridad\s+Alta\s+Cliente\s+Laura Méndez", await shop.Text());
         await shop.Run("button('Detalles', '.card').click();");
         await shop.Until("$('.modal.d-block')");
         await shop.Run("(button('Cerrar', '.modal.d-block') ?? $('.modal.d-block .btn-close')).click();");
@@ -192,6 +201,7 @@ public class SalesJobsTests(Shop shop)
         // with Shift and one key as the dialog's pattern reads a scan; its details open.
         await shop.Run("button('Código de barras').click();");
         await shop.Until("$('.modal.d-block.barcode')");
+        Assert.Equal("0", await shop.Run("return $('.modal.d-block.barcode').querySelectorAll('barcodeanim').length;"));
         await shop.Run("for (const key of [...\"A'1\", 'Shift', '-', 'Enter']) document.dispatchEvent(new KeyboardEvent('keydown', { key }));");
         Assert.Contains("0.8cm × 1.2cm", await shop.Until("!$('.modal.d-block.barcode') && $('.modal.d-block')?.innerText"));
         await shop.Run("(button('Cerrar', '.modal.d-block') ?? $('.modal.d-block .btn-close')).click();");
@@ -227,6 +237,11 @@ public class SalesJobsTests(Shop shop)
         await Open("measure/disaggregated", "$('select')");
         await shop.Run("set('select', '0');");
         await shop.Until("rows().includes('1.9')");
+        // A row picked is saved from its options.
+        await shop.Run("$('tbody tr td').click();");
+        await shop.Until("$('tbody tr.table-active button[title=\"Guardar precio\"]')");
+        await shop.Run("$('tbody tr button[title=\"Guardar precio\"]').click();");
+        await shop.Until("$('.toast.text-bg-success')");
         Assert.Equal("", await shop.Errors());
     }
 }

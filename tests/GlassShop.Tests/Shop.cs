@@ -17,7 +17,8 @@ public class ShopCollection : ICollectionFixture<Shop>;
 public sealed class Shop : IAsyncLifetime
 {
     // Helpers every script gets: set a field (as typing and leaving it), click a button by its title
-    // or text, the page's text, the open modal; pdfs: the files the app hands to the browser.
+    // or text, the page's text, the open modal; pdfs: the files the app hands to the browser (with the
+    // name it saves each under).
     private const string Prelude = """
         const $ = s => document.querySelector(s);
         const set = (e, v) => { e = typeof e === 'string' ? $(e) : e; e.value = v; e.dispatchEvent(new Event('input', { bubbles: true })); e.dispatchEvent(new Event('change', { bubbles: true })); };
@@ -26,7 +27,8 @@ public sealed class Shop : IAsyncLifetime
         const modal = () => [...document.querySelectorAll('.modal.d-block, .modal.show')].pop();
         const search = v => { const e = $('input.grid-search-box-input-with-search-icon'); set(e, v); e.closest('form').requestSubmit(); };
         const text = () => document.body.innerText;
-        if (!window.pdfs) { window.pdfs = []; const url = URL.createObjectURL; URL.createObjectURL = b => { pdfs.push(b); return url(b); }; }
+        if (!window.pdfs) { window.pdfs = []; const url = URL.createObjectURL; URL.createObjectURL = b => { pdfs.push(b); return url(b); };
+            const save = HTMLAnchorElement.prototype.click; HTMLAnchorElement.prototype.click = function () { if (pdfs.length) pdfs.at(-1).name ??= this.download; save.call(this); }; }
         """;
 
     private readonly AppHost _host = new();
@@ -98,13 +100,13 @@ public sealed class Shop : IAsyncLifetime
         await Until($"location.pathname.endsWith('{path}') && {ready}");
     }
 
-    /// <summary>A PDF the app handed to the browser: its own bytes, then the text it shows (Tj operands of its unpacked streams).</summary>
+    /// <summary>A PDF the app handed to the browser: its file name and a line break, its own bytes, then the text it shows (Tj operands of its unpacked streams).</summary>
     public async Task<string> Pdf(int index)
     {
         await Until($"pdfs[{index}]");
         var base64 = await Run($"return btoa(new Uint8Array(await pdfs[{index}].arrayBuffer()).reduce((s, b) => s + String.fromCharCode(b), ''));");
         var pdf = Encoding.Latin1.GetString(Convert.FromBase64String(base64));
-        var text = new StringBuilder(pdf);
+        var text = new StringBuilder(await Run($"return pdfs[{index}].name;") + "\n" + pdf);
         foreach (Match stream in Regex.Matches(pdf, @"stream\r?\n(.*?)endstream", RegexOptions.Singleline))
         {
             using var unpacked = new MemoryStream();

@@ -50,7 +50,6 @@ public class OrderCutToSize : IndexedModel, IOrderModel
     public int? Quantity { get; set; }
     public int? PriceType { get; set; }
     public int? PriceTypeNoProcess { get; set; }
-    public DimensionsData? DimensionsData { get; set; }
     public bool Laminate { get; set; }
     public float? DuoventPrice { get; set; }
     public bool Gas { get; set; }

@@ -8,6 +8,8 @@ public class OrderProcessView : IndexedModel, IViewModel
     public int Id { get; set; }
     public bool IsActive { get; set; }
     public int? ReportId { get; set; }
+    public int? NoteId { get; set; }
+    public string? Customer { get; set; }
     public DateTime Date { get; set; }
     public int? Concept { get; set; }
     public string? Specs { get; set; }

@@ -397,10 +397,10 @@ public partial class PdfService : IPdfService
     private string GetTitle(MemberInfo type) => _localizer.Component[type.Name + "_DocumentTitle"];
 
     /// <summary>
-    /// The localised filename pattern receives args positionally, so callers must pass them in the
-    /// order the resource expects.
+    /// The localised filename pattern (with its .pdf) receives args positionally, so callers must
+    /// pass them in the order the resource expects.
     /// </summary>
-    private string GetFilename(MemberInfo type, params object[] args) => $"{_localizer.Component[type.Name + "_DocumentFilename", args]}.pdf";
+    private string GetFilename(MemberInfo type, params object[] args) => _localizer.Component[type.Name + "_DocumentFilename", args];
 
     private async Task<Table> GetHeader(MemberInfo type, float width)
     {

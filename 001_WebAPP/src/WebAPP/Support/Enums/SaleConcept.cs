@@ -47,8 +47,8 @@ public enum SaleConcept
     FinishedMeasure,
     [Description("Moldura")]
     GapMeasure,
-    // Names the code uses that this enum lacked.
-    New,
+    // Names the code uses that this enum lacked, numbered after ProcessTempered.
+    New = 15,
     None,
     Repair,
     Glass,

@@ -305,7 +305,7 @@ namespace WebApp.Components.Sales.Control
 
                 // The rounded-corner list is only fetched when some line refers to a rounded
                 // corner.
-                var hasRoundedCorners = ModelItem.CutToSizeOrders.Any(i => i.DimensionsData?.RoundedCornerGuid > 0);
+                var hasRoundedCorners = ModelItem.CutToSizeOrders.Any(i => i.RoundedCornerType is not null);
 
                 if (isGlassSheetNeeded || isMeasure)
                 {
