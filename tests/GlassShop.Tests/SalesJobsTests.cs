@@ -237,9 +237,8 @@ public class SalesJobsTests(Shop shop)
         await Open("measure/disaggregated", "$('select')");
         await shop.Run("set('select', '0');");
         await shop.Until("rows().includes('1.9')");
-        // A row picked is saved from its options.
-        await shop.Run("$('tbody tr td').click();");
-        await shop.Until("$('tbody tr.table-active button[title=\"Guardar precio\"]')");
+        // A row picked (picked again while the grid reloads) is saved from its options.
+        await shop.Until("($('tbody tr:not(.table-active) td')?.click(), $('tbody tr.table-active button[title=\"Guardar precio\"]'))");
         await shop.Run("$('tbody tr button[title=\"Guardar precio\"]').click();");
         await shop.Until("$('.toast.text-bg-success')");
         Assert.Equal("", await shop.Errors());
