@@ -70,6 +70,7 @@ $(for f in $folders; do echo "    location ${f%%=*} { alias $top/${f#*=}; }"; do
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
       fastcgi_param PATH_INFO "";
       fastcgi_pass 127.0.0.1:$fport;
+      charset utf-8; # Mono leaves the charset out of Content-Type; the sites answer in UTF-8 (their responseEncoding)
     }
   }
 NGINX

@@ -71,6 +71,7 @@ public class ExtensionTests
         string Url(string s) => $"InterfaceWeb/AccountManage/AccountQue.aspx?i_wert={id}&k_asdz={key}&p_jklrw={Uri.EscapeDataString(product)}&s_qwesd={s}";
         await admin.Get(Url("BAD"));
         Assert.Contains("非法访问", admin.Html);
+        Assert.Equal("utf-8", (await admin.Raw(Url("BAD"))).Content.Headers.ContentType?.CharSet); // the refusal has no meta charset
         await admin.Get(Url(sign));
         Assert.Contains("demo_corp", admin.Html);
         Assert.Contains("<option selected=\"selected\" value=\"71\">Fax</option>", admin.Html);

@@ -14,6 +14,7 @@ public class WebHostTests
         {
             var response = await http.GetAsync($"http://127.0.0.1:{port}/");
             Assert.True(response.Headers.Contains("X-AspNet-Version"), $"{name}: {(int)response.StatusCode} not from ASP.NET");
+            Assert.True(response.Content.Headers.ContentType?.CharSet == "utf-8", $"{name}: {response.Content.Headers.ContentType} names not the pages' charset");
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Net;
 using System.Text.RegularExpressions;
+using Tests.Shared;
 using Xunit;
 
 namespace Supervision.Tests;
@@ -43,14 +44,20 @@ public class ForumTests
     [Fact]
     public async Task PostedTopicIsFoundUnderItsType()
     {
-        using var http = Browser();
-        await http.GetStringAsync("look_leave.aspx?user=admin&pagetype=bath");
+        // in the browser, which sends the form in the charset the page came with
         string title = "初核体会" + Guid.NewGuid().ToString("N")[..6];
-        string form = await http.GetStringAsync("leave.aspx?pagetype=bath");
-        Assert.Contains("发 表 主 题", form);
-        string done = await PostBack(http, "leave.aspx?pagetype=bath", form, ("leave_name", title), ("TextBox1", "管理员"), ("TextBox2", "科员"), ("TextBox3", "市纪委"), ("content", "先查清事实。"), ("Button1", "发 表"));
-        Assert.Contains("window.location.href = 'index.aspx?user=admin&pagetype=bath'", done);
-        Assert.Contains(title, await Search(http, "bath", title));
+        using var browser = await Chromium.Open(Browser().BaseAddress + "msg.aspx");
+        await browser.Until("location.pathname == '/msg.aspx'");
+        await browser.Eval($"document.cookie = 'supervision_UserId=admin'; document.cookie = 'supervision_UserName={Uri.EscapeDataString("管理员")}'; location = 'look_leave.aspx?user=admin&pagetype=bath'");
+        await browser.Until("window.leave_name");
+        await browser.Eval("location = 'leave.aspx?pagetype=bath'");
+        await browser.Until("location.pathname == '/leave.aspx' && document.body.innerText.includes('发 表 主 题')");
+        await browser.Eval($"leave_name.value = '{title}'; TextBox2.value = '科员'; TextBox3.value = '市纪委'; content.value = '先查清事实。'; Button1.click()");
+        await browser.Until("location.pathname == '/index.aspx'");
+        await browser.Eval("location = 'look_leave.aspx?user=admin&pagetype=bath'");
+        await browser.Until("window.leave_name");
+        await browser.Eval($"leave_name.value = '{title}'; Button1.click()");
+        await browser.Until($"GridView1.innerText.includes('{title}')");
     }
 
     [Fact]
