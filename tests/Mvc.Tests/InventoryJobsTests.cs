@@ -196,6 +196,9 @@ public class InventoryJobsTests(AdminSession site) : IClassFixture<AdminSession>
         for (int i = 0; i < 80 && !Directory.EnumerateFiles(dir, "Sales Report*.xlsx").Any(); i++) await Task.Delay(250);
         using var sheet = System.IO.Compression.ZipFile.OpenRead(Directory.EnumerateFiles(dir, "Sales Report*.xlsx").Single());
         Assert.Contains(invoice, new StreamReader(sheet.GetEntry("xl/sharedStrings.xml")!.Open()).ReadToEnd());
+        await browser.Eval($"filter.FROM_DATE.value = filter.TO_DATE.value = '{FreshDay()}'; [...document.links].find(a => a.text == 'Excel').click()");
+        await browser.Until("msg.textContent == 'Nothing to export'");
+        Assert.Single(Directory.EnumerateFiles(dir));
     }
 
     [Fact]

@@ -1,5 +1,5 @@
 // Page helpers for the MVC views: forms post as JSON to the actions (a form's fields apart from its tables' rows),
-// lists read the actions' data-table JSON, Excel links save the file the actions answer as JSON bytes.
+// lists read the actions' data-table JSON, Excel links save the file the actions answer as JSON bytes (or show why none came).
 function q(id) { return document.getElementById(id); }
 function formData(formId) {
     var o = {};
@@ -24,6 +24,7 @@ function load(table) {
 }
 function excel(url, filterId) {
     fetch(url + (filterId ? '?' + new URLSearchParams(formData(filterId)) : ''), { credentials: 'same-origin' }).then(function (r) { return r.json(); }).then(function (j) {
+        if (!j.FileContents) { q('msg').textContent = j.Message || 'Nothing to export'; return; }
         var a = document.createElement('a'); a.href = URL.createObjectURL(new Blob([new Uint8Array(j.FileContents)], { type: j.ContentType })); a.download = j.FileDownloadName; a.click();
     });
 }
