@@ -250,10 +250,10 @@ public class httpRequest: System.Web.IHttpModule {
             // text.
             if ((statusCode == 200)) {
                 application.Response.Write(responseXML);
-                contentLength = responseXML.Length;
+                contentLength = application.Response.ContentEncoding.GetByteCount(responseXML);
             }else {
                 application.Response.Write(statusMessage);
-                contentLength = statusMessage.Length;
+                contentLength = application.Response.ContentEncoding.GetByteCount(statusMessage);
                 this.WriteLogToDisk(("Status Code: " + (statusCode.ToString() + (", " + statusMessage))));
             }
             

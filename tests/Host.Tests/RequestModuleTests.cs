@@ -16,8 +16,8 @@ public class RequestModuleTests
             var r = await http.PostAsync($"?VendorID={vendor}&propertyID={property}", new StringContent(body, Encoding.UTF8, "text/xml"));
             return ((int)r.StatusCode, await r.Content.ReadAsStringAsync());
         }
-        Assert.Equal((200, $"<OTA_HotelAvailRS EchoToken=\"7\" VendorID=\"{vendor}\" propertyID=\"H1\"><Success /></OTA_HotelAvailRS>"),
-            await Post("H1", "<OTA_HotelAvailRQ EchoToken=\"7\"><AvailRequestSegments /></OTA_HotelAvailRQ>"));
+        Assert.Equal((200, $"<OTA_HotelAvailRS EchoToken=\"7\" GuestName=\"café 预订\" VendorID=\"{vendor}\" propertyID=\"H1\"><Success /></OTA_HotelAvailRS>"),
+            await Post("H1", "<OTA_HotelAvailRQ EchoToken=\"7\" GuestName=\"café 预订\"><AvailRequestSegments /></OTA_HotelAvailRQ>"));
         Assert.Equal((200, $"<OTA_HotelResRS VendorID=\"{vendor}\" propertyID=\"H2\"><Success /></OTA_HotelResRS>"),
             await Post("H2", "<OTA_HotelResRQ><HotelReservations /></OTA_HotelResRQ>"));
         Assert.Equal((400, "Empty request"), await Post("H3", ""));
