@@ -37,15 +37,19 @@ public class ExtensionTests
     public async Task CompanyChargesAnExtensionThroughThePartnerPage()
     {
         using var admin = await FaxSite.SignIn(1);
-        await admin.Get("Extension/ExtensionIndex.aspx");
-        await admin.PostBack(admin.InRow(">801<", "lkbtn_Charge"));
-        var query = Regex.Match(admin.Html, "Btn_Charge_Click\\('([^']+)'\\)").Groups[1].Value;
-        // the partner page in a browser signed in as the admin: amount, recharge and balance query
+        // in a browser signed in as the admin, the extension list's charge link opens the partner page: amount, recharge and balance query
         using var browser = await Chromium.Open(WebHost.Site("fax") + "Test.aspx");
         await browser.Until("document.getElementById('TextBox1')");
         await browser.Eval("TextBox1.value = '1'; Button1.click()");
         await browser.Until("location.pathname.endsWith('/index.aspx')");
-        await browser.Eval($"location.href = 'InterfaceWeb/FaxExtension/ChargeFaxCompToSub.aspx?{query}&ext=801'");
+        await browser.Eval("location.href = 'Extension/ExtensionIndex.aspx'");
+        await browser.Until("document.querySelector('td.ext')");
+        await browser.Eval("[...document.querySelectorAll('tr')].find(r => r.cells[0].innerText == '801').querySelector('a[id*=lkbtn_Charge]').click()");
+        string? opened = null;
+        for (int i = 0; i < 40 && opened == null; i++, await Task.Delay(250))
+            opened = (await browser.Pages()).Select(p => (string)p["url"]!).FirstOrDefault(u => u.Contains("/ChargeFaxCompToSub.aspx?") && u.EndsWith("&ext=801"));
+        Assert.NotNull(opened);
+        await browser.Eval($"location.href = '{opened}'");
         await browser.Until("window.ddlExt && ddlExt.options[ddlExt.selectedIndex].text == '801'");
         async Task<decimal> Balance() => decimal.Parse((await browser.Eval("btnBalance.click(); lblBalance.innerText"))!);
         Task<string?> Charge(string money) => browser.Eval($"alert = m => said = m; txtMoney.value = '{money}'; btnCharge.click(); said");

@@ -16,7 +16,7 @@ public sealed class Chromium : IDisposable
     private Chromium(string url)
     {
         var start = new ProcessStartInfo("chromium") { RedirectStandardError = true, RedirectStandardOutput = true };
-        foreach (var a in new[] { "--headless", "--no-sandbox", "--disable-gpu", "--no-first-run", "--remote-debugging-port=0", "--window-size=1400,1000", "--user-data-dir=" + profile.FullName, url })
+        foreach (var a in new[] { "--headless", "--no-sandbox", "--disable-gpu", "--no-first-run", "--disable-popup-blocking", "--remote-debugging-port=0", "--window-size=1400,1000", "--user-data-dir=" + profile.FullName, url })
             start.ArgumentList.Add(a);
         process = Process.Start(start)!;
     }

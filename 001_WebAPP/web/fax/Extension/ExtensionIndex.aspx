@@ -4,6 +4,7 @@
 <html>
 <head><meta charset="utf-8" /><title>分机管理</title><link href="../Styles/Default.css" rel="stylesheet" /><script src="../Scripts/fax.js"></script></head>
 <body>
+<script>function Btn_Charge_Click(p) { window.open('../InterfaceWeb/FaxExtension/ChargeFaxCompToSub.aspx?' + p + '&ext=' + sessionStorage.ext); }</script>
 <form id="form1" runat="server">
 <asp:Label ID="lblMessage" runat="server" />
 <asp:Button ID="BtnAdd" runat="server" Text="新增分机" UseSubmitBehavior="false" OnClientClick="window.open('Extension.aspx?abc=0');return false;" />
@@ -19,6 +20,5 @@
 <webdiyer:AspNetPager ID="AspNetPager1" runat="server" PageSize="10" OnPageChanged="AspNetPager1_PageChanged" />
 <asp:HiddenField ID="HiddenFieldAccountFlag" runat="server" />
 </form>
-<script>function Btn_Charge_Click(p) { window.open('../InterfaceWeb/FaxExtension/ChargeFaxCompToSub.aspx?' + p + '&ext=' + sessionStorage.ext); }</script>
 </body>
 </html>
