@@ -32,6 +32,8 @@ public class UpDownFile
             response.ContentType = "application/octet-stream";
             response.AddHeader("Content-Disposition", "attachment;FileName=" + filename);
             response.BinaryWrite(bytes);
+            response.Flush();
+            response.SuppressContent = true; // drops the page's later output: Mono's End() stops the page only when it can abort the thread
             response.End();
         }
         catch

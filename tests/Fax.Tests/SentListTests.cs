@@ -42,7 +42,7 @@ public class SentListTests
         await site.SendText("01079990007", "Exported");
         await site.Get("SendFax/SingleSend.aspx?IsDelete=0");
         await site.PostBack(site.InRow("01079990007", "lbFile"));
-        Assert.StartsWith("Exported", site.Html); // the stored file, not the list with "文件不存在!" (under Mono, Response.End now and then lets the page render after it)
+        Assert.Equal("Exported", site.Html); // the stored file alone: no list page after it
         await site.Get("SendFax/SingleSend.aspx?IsDelete=0");
         await site.Post(new() { ["exporttype"] = "0", ["selexport"] = "导出" });
         Assert.Contains("mso-number-format", site.Html);
