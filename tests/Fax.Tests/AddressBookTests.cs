@@ -32,5 +32,10 @@ public class AddressBookTests
         for (int i = 0; i < 3; i++) await site.Get("SendFax/GroupContactor.aspx"); // each opening calls the service
         Assert.Contains("<option selected=\"selected\" value=\"1\">Customers</option>", site.Html);
         Assert.Contains("<td>Li Lei</td><td>01066660001</td><td>Alpha Ltd</td>", site.Html);
+        await site.Post(new() { ["__EVENTTARGET"] = "ddlGroup", ["ddlGroup"] = "3" });
+        Assert.Contains("<td>Partner 10</td>", site.Html);
+        await site.Post(new() { ["__EVENTTARGET"] = "AspNetPager1", ["__EVENTARGUMENT"] = "2", ["ddlGroup"] = "3" });
+        Assert.Contains("<td>Partner 11</td>", site.Html);
+        Assert.DoesNotContain("<td>Partner 01</td>", site.Html);
     }
 }

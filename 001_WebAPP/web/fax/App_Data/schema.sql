@@ -74,10 +74,14 @@ INSERT INTO Sys_Common_Code VALUES ('1',0),('2',0),('6',0),('7',0),('13',0);
 INSERT INTO Sys_Notice (ServiceID,Title,Content,Foot,CrDate) VALUES (0,'Welcome','The fax service is open.','Service desk',NOW());
 INSERT INTO Sys_Login_Domain VALUES (6,'http://127.0.0.1:8081/User/home.aspx');
 INSERT INTO Sys_Server_Tran_List VALUES ('127.0.0.1','N01');
-INSERT INTO Fax_SendGroup (SendGroupID,SeqNo,CompID,GroupName) VALUES (1,2,0,'Customers'),(2,1,1,'Suppliers');
+INSERT INTO Fax_SendGroup (SendGroupID,SeqNo,CompID,GroupName) VALUES (1,2,0,'Customers'),(2,1,1,'Suppliers'),(3,2,0,'Partners');
 INSERT INTO Fax_Contactor (SeqNo,CompID,SendGroupID,ContactorName,Company,PhoneNo) VALUES
  (2,0,1,'Li Lei','Alpha Ltd','01066660001'),(2,0,1,'Han Mei','Beta Ltd','01066660002'),(2,0,1,'Zhang Wei','Delta Ltd','01066660004'),
  (2,0,1,'Liu Yang','Epsilon Ltd','01066660005'),(2,0,1,'Chen Jing','Zeta Ltd','01066660006'),(2,0,1,'Zhao Min','Eta Ltd','01066660007'),(1,1,2,'Wang Fang','Gamma Ltd','01066660003');
+INSERT INTO Fax_Contactor (SeqNo,CompID,SendGroupID,ContactorName,Company,PhoneNo) VALUES
+ (2,0,3,'Partner 01','Omega Ltd','01068880001'),(2,0,3,'Partner 02','Omega Ltd','01068880002'),(2,0,3,'Partner 03','Omega Ltd','01068880003'),(2,0,3,'Partner 04','Omega Ltd','01068880004'),
+ (2,0,3,'Partner 05','Omega Ltd','01068880005'),(2,0,3,'Partner 06','Omega Ltd','01068880006'),(2,0,3,'Partner 07','Omega Ltd','01068880007'),(2,0,3,'Partner 08','Omega Ltd','01068880008'),
+ (2,0,3,'Partner 09','Omega Ltd','01068880009'),(2,0,3,'Partner 10','Omega Ltd','01068880010'),(2,0,3,'Partner 11','Omega Ltd','01068880011');
 INSERT INTO Fax_Recv_Bill (IAppCode,SeqNo,CallerNum,LineNum,Extension,Subject,Pages,FaxFile,RecvTime,ViewSts,RecvType,IsDelete) VALUES
  ('renravex',2,'01066660001','01085550002','','Quotation',1,'recv/2/sample.tif',NOW(),0,0,0),
  ('renravex',3,'01066660003','01085550001','801','Invoice',1,'recv/3/invoice.tif',NOW(),0,0,0),
