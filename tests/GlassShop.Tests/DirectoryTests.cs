@@ -29,7 +29,7 @@ public class DirectoryTests(Shop shop)
         await shop.Until("!document.querySelector('.modal')");
 
         await shop.Run($"{Row}.find(r => r.innerText.includes('Zoe Campos')).querySelector('button[title=Eliminar]').click();");
-        await shop.Until("modal()");
+        Assert.Contains("¿Está seguro de eliminar este empleado?", await shop.Until("modal()?.innerText.includes('?') && modal().innerText"));
         await shop.Run("click('Aceptar', modal());");
         // A deleted row stays, inactive, until it is restored.
         await shop.Until($"{Row}.find(r => r.innerText.includes('Zoe Campos')).innerText.includes('Inactivo')");
@@ -64,7 +64,10 @@ public class DirectoryTests(Shop shop)
         await shop.Run("pdfs.length = 0; click('Imprimir');");
         await shop.Until("modal()");
         await shop.Run("click('Aceptar', modal());");
-        Assert.Equal("%PDF", await shop.Until("pdfs[0] && pdfs[0].slice(0, 4).text()"));
+        // Each value under its header.
+        var pdf = await shop.Pdf(0);
+        Assert.Contains("\nId\tNombre\tTipo de persona\tRFC\tCorreo\tTeléfono\n", pdf);
+        Assert.Contains("\n3\tConstructora Norte\tMoral\tCNO990101CD3\tobra@cnorte.example\t4491112233\n", pdf);
         await shop.Until("!document.querySelector('.modal')");
         await shop.Run("click('Imprimir');");
         await shop.Until("modal()");

@@ -15,6 +15,17 @@ public class JobTests(Shop shop)
         Assert.Equal("", await shop.Errors());
     }
 
+    /// <summary>Prints the shown page of the grid; the PDF (as Shop.Pdf reads it), once the dialog is gone.</summary>
+    private async Task<string> Print(int index)
+    {
+        await shop.Run($"pdfs.length = {index}; click('Imprimir');");
+        await shop.Until("modal()?.querySelector('select')");
+        await shop.Run("click('Aceptar', modal());");
+        var pdf = await shop.Pdf(index);
+        await shop.Until("!document.querySelector('.modal')");
+        return pdf;
+    }
+
     [Fact]
     public async Task Inventory_lists_fittings_sheets_and_the_ones_below_minimum_and_adds_a_brand()
     {
@@ -72,6 +83,8 @@ public class JobTests(Shop shop)
         await Shows("price/frosted-glasses", "Grano fino");
         await Shows("price/glass-fittings", "Herrajes Finos", "$210.00");
         await Shows("price/tempered", "$1,100.00");
+        // Printed, each row's nine values under the nine headers: specs, process, then its six prices.
+        Assert.Contains("6mm\tCanteado\t$1,400.00\t$1,450.00\t$1,500.00\t$1,600.00\t$1,650.00\t$1,700.00\n", await Print(0));
         // Edited through the form; the row names its glass type.
         await shop.Run("$('table tbody tr button[title=Actualizar]').click();");
         await shop.Until("modal()");
@@ -108,11 +121,11 @@ public class JobTests(Shop shop)
         await shop.Run("set(modal().querySelector('select'), '0'); set(modal().querySelectorAll('input.form-control')[0], '1200'); modal().querySelector('button[type=submit]').click();");
         await shop.Until("!modal() && [...document.querySelectorAll('.vh-100 table tbody tr')].some(r => r.innerText.includes('$1,200.00') && r.innerText.includes('14/12/2026'))");
 
-        // The period's payrolls printed.
+        // The period's payrolls printed, under the report's title and file name.
         await shop.Run("pdfs.length = 0; click('Imprimir');");
         await shop.Until("modal()");
         await shop.Run("click('Aceptar', modal());");
-        Assert.Contains("$1,200.00", await shop.Pdf(0));
+        Assert.Matches("^Reporte de nómina\\.pdf\n(?s).*Reporte de nómina.*\\$1,200\\.00", await shop.Pdf(0));
         Assert.Equal("", await shop.Errors());
     }
 
@@ -144,6 +157,16 @@ public class JobTests(Shop shop)
         Assert.Contains("The Concept field is required.", await shop.Until("modal().innerText.includes('required') && modal().innerText"));
         await shop.Run("set(modal().querySelector('select'), '1'); set(modal().querySelectorAll('input.form-control')[1], '300'); set(modal().querySelector('input[type=date]'), '2026-12-03'); set(modal().querySelector('textarea'), 'Agua'); modal().querySelector('button[type=submit]').click();");
         await shop.Until("!modal() && text().includes('$300.00') && text().includes('Agua')");
+
+        // Printed under their titles and headers: the general entries, then (opened again) the notes.
+        Assert.Matches("^Reporte de estado de resultados\\.pdf\n(?s).*Reporte de estado de resultadosIdFechaConcepto", await Print(0));
+        await shop.Go("statement", "$('.statement-graph')");
+        await Shows("statement/income-statement", "02/12/2026");
+        await shop.Run("[...document.querySelectorAll('.nav-link')].filter(t => t.innerText.trim() === 'Estado de resultados').pop().click();");
+        await shop.Until("text().includes('Sucursal')");
+        var notes = await Print(0);
+        Assert.Matches("^Notas del estado de resultados\\.pdf\n(?s).*Notas del estado de resultadosIdFechaSucursal.*Total de prioridadTotal", notes);
+        Assert.DoesNotContain("Header_", notes);
         Assert.Equal("", await shop.Errors());
     }
 }
@@ -176,6 +199,7 @@ public class HeaderTests(Shop shop)
         Assert.Equal("true", await shop.Run("const s = $('nav').getBoundingClientRect(), c = $('.vh-100.overflow-scroll').getBoundingClientRect(); return s.right <= c.left && s.top === c.top;"));
 
         Assert.Contains("Nómina", admin);
+        Assert.All(new[] { "Estado de resultados", "Pedidos", "Reportes" }, t => Assert.Contains(t, admin));
         Assert.DoesNotContain("Nómina", warehouse);
         Assert.Contains("Inventario", warehouse);
     }

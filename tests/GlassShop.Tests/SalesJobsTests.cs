@@ -159,11 +159,11 @@ public class SalesJobsTests(Shop shop)
     public async Task Sales_list_is_paged_searched_and_sorted()
     {
         await Open("sale/all", "$('tbody tr[role=button]')");
-        // Printed, the page of notes under its own title.
+        // Printed, the page of notes under its own title, each value under its header.
         await shop.Run("pdfs.length = 0; click('Imprimir');");
         await shop.Until("modal()?.querySelector('select')");
         await shop.Run("click('Aceptar', modal());");
-        Assert.Matches("Notas de venta.*Vidrios del Centro", await shop.Pdf(0));
+        Assert.Contains("\nNotas de venta\nId\tNúmero de nota\tFecha\tRazón social\tProceso\tTotal\tSaldo\n1\t1001\t02/12/2026\tVidrios del Centro\tNo Aplica\t$2,450.00\t$1,450.00\n", await shop.Pdf(0));
         await shop.Run("search('Laura');");
         await shop.Until("!rows().includes('Vidrios del Centro') && rows().includes('Laura')");
 

@@ -100,22 +100,29 @@ public sealed class Shop : IAsyncLifetime
         await Until($"location.pathname.endsWith('{path}') && {ready}");
     }
 
-    /// <summary>A PDF the app handed to the browser: its file name and a line break, its own bytes, then the text it shows (Tj operands of its unpacked streams).</summary>
+    /// <summary>
+    /// A PDF the app handed to the browser: its file name and a line break, its own bytes, then the text it shows (Tj operands of its unpacked streams),
+    /// then that text by lines, top down (one line a height on each page; a tab where a word does not go on with the one before, as at a cell's start).
+    /// </summary>
     public async Task<string> Pdf(int index)
     {
         await Until($"pdfs[{index}]");
         var base64 = await Run($"return btoa(new Uint8Array(await pdfs[{index}].arrayBuffer()).reduce((s, b) => s + String.fromCharCode(b), ''));");
         var pdf = Encoding.Latin1.GetString(Convert.FromBase64String(base64));
         var text = new StringBuilder(await Run($"return pdfs[{index}].name;") + "\n" + pdf);
+        var lines = new StringBuilder();
         foreach (Match stream in Regex.Matches(pdf, @"stream\r?\n(.*?)endstream", RegexOptions.Singleline))
         {
             using var unpacked = new MemoryStream();
             try { new ZLibStream(new MemoryStream(Encoding.Latin1.GetBytes(stream.Groups[1].Value)), CompressionMode.Decompress).CopyTo(unpacked); }
             catch (InvalidDataException) { continue; }
-            foreach (Match shown in Regex.Matches(Encoding.Latin1.GetString(unpacked.ToArray()), @"\((.*?)\)\s*Tj"))
-                text.Append(shown.Groups[1].Value);
+            var shown = Regex.Matches(Encoding.Latin1.GetString(unpacked.ToArray()), @"(\S+) Td \((.*?)\)\s*Tj");
+            foreach (Match word in shown)
+                text.Append(word.Groups[2].Value);
+            foreach (var line in shown.GroupBy(w => double.Parse(w.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture)).OrderByDescending(l => l.Key))
+                lines.Append('\n').Append(line.Select(w => w.Groups[2].Value).Aggregate((a, b) => a + (a.EndsWith(' ') ? "" : "\t") + b));
         }
-        return text.ToString();
+        return text.Append(lines).ToString();
     }
 
     public Task<string> Text() => Run("return text();");

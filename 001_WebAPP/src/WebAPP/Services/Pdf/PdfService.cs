@@ -704,10 +704,12 @@ public partial class PdfService : IPdfService
         );
 
     /// <summary>
-    /// Distinct removes duplicates created by the mapping, keeping header and data columns in step.
+    /// Distinct removes duplicates created by the mapping, keeping header and data columns in step;
+    /// a header's data is read from the first property mapped to it.
     /// </summary>
     private static IEnumerable<string> GetProperties(Type type, bool isHeader) => type.GetProperties()
         .ExceptBy(ExcludedProperties(type), static i => i.Name)
+        .DistinctBy(i => MapProperty(type, i.Name))
         .Select(i => isHeader ? MapProperty(type, i.Name) : MapDataProperty(type, i.Name))
         .Distinct();
 
