@@ -94,6 +94,7 @@ public static class Views
         row["Concept"] ??= 11;
         row["Priority"] = note?["Priority"]?.DeepClone();
         row["PriorityDate"] = note?["PriorityDate"]?.DeepClone();
+        row["Customer"] = (string?)note?["CustomerName"] ?? (string?)store.Find("customer", (int?)note?["CustomerId"])?["Name"];
         row["Dimensions"] ??= $"{order["Width"]} x {order["Height"]}";
         row["CornerType"] = order["RoundedCornerType"]?.DeepClone();
         row["CornerNumber"] = order["RoundedCornerTotal"]?.DeepClone();

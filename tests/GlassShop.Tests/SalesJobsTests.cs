@@ -203,7 +203,10 @@ public class SalesJobsTests(Shop shop)
         await shop.Until("$('.modal.d-block.barcode')");
         Assert.Equal("0", await shop.Run("return $('.modal.d-block.barcode').querySelectorAll('barcodeanim').length;"));
         await shop.Run("for (const key of [...\"A'1\", 'Shift', '-', 'Enter']) document.dispatchEvent(new KeyboardEvent('keydown', { key }));");
-        Assert.Contains("0.8cm × 1.2cm", await shop.Until("!$('.modal.d-block.barcode') && $('.modal.d-block')?.innerText"));
+        var details = await shop.Until("!$('.modal.d-block.barcode') && $('.modal.d-block')?.innerText");
+        Assert.Contains("0.8cm × 1.2cm", details);
+        // Its note, customer and quantity.
+        Assert.Matches(@"Nota\s+1\s+Cliente\s+Vidrios del Centro\s[\s\S]*Cantidad\s+2\s", details);
         await shop.Run("(button('Cerrar', '.modal.d-block') ?? $('.modal.d-block .btn-close')).click();");
         await shop.Until("!$('.modal.d-block')");
 

@@ -7,6 +7,8 @@ public class OrderCutToSizeDetailsView : IndexedModel, IOrderDetailsView
 {
     public int Id { get; set; }
     public bool IsActive { get; set; }
+    public int? NoteId { get; set; }
+    public string? Customer { get; set; }
     public int? Concept { get; set; }
     public string? GlassType { get; set; }
     public string? Specs { get; set; }
@@ -28,6 +30,7 @@ public class OrderCutToSizeDetailsView : IndexedModel, IOrderDetailsView
     public string? PerforationType { get; set; }
     public int? PerforationNumber { get; set; }
     public bool Processed { get; set; }
+    public int? Quantity { get; set; }
     public int? Priority { get; set; }
     public DateTime? PriorityDate { get; set; }
     public int? Status { get; set; }

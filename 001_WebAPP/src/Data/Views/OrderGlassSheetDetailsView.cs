@@ -7,6 +7,8 @@ public class OrderGlassSheetDetailsView : IndexedModel, IOrderDetailsView
 {
     public int Id { get; set; }
     public bool IsActive { get; set; }
+    public int? NoteId { get; set; }
+    public string? Customer { get; set; }
     public int? Concept { get; set; }
     public string? GlassType { get; set; }
     public string? Specs { get; set; }
@@ -14,6 +16,7 @@ public class OrderGlassSheetDetailsView : IndexedModel, IOrderDetailsView
     public float? Width { get; set; }
     public float? Height { get; set; }
     public string? Dimensions { get; set; }
+    public int? Quantity { get; set; }
     public int? Priority { get; set; }
     public DateTime? PriorityDate { get; set; }
     public int? Status { get; set; }

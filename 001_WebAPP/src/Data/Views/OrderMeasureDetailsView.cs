@@ -7,6 +7,8 @@ public class OrderMeasureDetailsView : IndexedModel, IOrderDetailsView
 {
     public int Id { get; set; }
     public bool IsActive { get; set; }
+    public int? NoteId { get; set; }
+    public string? Customer { get; set; }
     public int? Concept { get; set; }
     public string? GlassType { get; set; }
     public string? Specs { get; set; }
