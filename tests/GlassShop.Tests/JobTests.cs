@@ -97,6 +97,11 @@ public class JobTests(Shop shop)
         await shop.Until("modal().querySelector('.invalid-feedback, .validation-message')");
         await shop.Run("set(modal().querySelectorAll('input[type=date]')[1], '2026-12-20'); modal().querySelector('button[type=submit]').click();");
         await shop.Until("!modal() && text().includes('14/12/2026 - 20/12/2026')");
+        // The periods printed.
+        await shop.Run("pdfs.length = 0; click('Imprimir');");
+        await shop.Until("modal()?.querySelector('select')");
+        await shop.Run("click('Aceptar', modal());");
+        Assert.Matches("(?s)^Reporte de periodos de nómina\\.pdf\n.*Periodos de nómina.*14/12/2026", await shop.Pdf(0));
 
         // PayrollValidator: employee and salary; then the payroll lands in the chosen period.
         await shop.Run("[...document.querySelectorAll('.vh-100 table tbody tr')].find(r => r.innerText.includes('14/12/2026')).querySelector('td').click();");

@@ -37,12 +37,11 @@ public class PayrollPeriods : GridComponent<PayrollPeriodView, PayrollPeriod>
         __builder.AddAttribute(4, "ItemsPerPage", ItemsPerPage);
         __builder.AddAttribute(5, "ItemsPerPageChanged", EventCallback.Factory.Create<int>(this, OnItemsPerPageChanged));
         __builder.AddAttribute(6, "AddClicked", EventCallback.Factory.Create(this, async () => await OpenModal(ModalType.Add)));
+        __builder.AddAttribute(7, "PrintClicked", EventCallback.Factory.Create(this, async () => await PrintPdf()));
         // Holds the header instance so the base component can reach it after rendering. The field
         // is null until the first render completes.
-        __builder.AddComponentReferenceCapture(7, (__value) => { GridHeader = (GridHeader)__value; });
+        __builder.AddComponentReferenceCapture(8, (__value) => { GridHeader = (GridHeader)__value; });
         __builder.CloseComponent();
-        
-        __builder.AddMarkupContent(8, "\n\n\n\n");
 
         __builder.OpenComponent<HxGrid<PayrollPeriodView>>(9);
         __builder.AddAttribute(10, "DataProvider", (GridDataProviderDelegate<PayrollPeriodView>)ViewDataProvider);
@@ -257,6 +256,10 @@ public class PayrollPeriods : GridComponent<PayrollPeriodView, PayrollPeriod>
         // The dialog is rendered for every row action, and Type picks which dialog it shows.
         // ViewItem must be set before the dialog is opened, or it shows the previous row.
         __builder.AddComponentReferenceCapture(119, (__value) => { GridDialog = (GridDialog<PayrollPeriodView>)__value; });
+        __builder.CloseComponent();
+
+        __builder.OpenComponent<PrintDialog>(120);
+        __builder.AddComponentReferenceCapture(121, (__value) => { PrintDialog = (PrintDialog)__value; });
         __builder.CloseComponent();
     }
     
