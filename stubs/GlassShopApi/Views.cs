@@ -53,7 +53,8 @@ public static class Views
         "payroll" => All(store, name).Select(i => { i["Period"] = $"{(DateTime?)Lookup(i, "StartDate"):yyyy-MM-dd} - {(DateTime?)Lookup(i, "EndDate"):yyyy-MM-dd}"; return i; }),
         // The app keeps the user "administrator" out of its users grid.
         "user" => All(store, name).Where(i => (string?)i["Username"] != "administrator"),
-        "temperedprice" => All(store, name).Select(i => { i["Type"] = (string?)i["GlassSpecs"]?["GlassType"]?["Name"]; return i; }),
+        // The view's Process is the price's tempered type (seamed edge, flat edge, process), its Type the glass type.
+        "temperedprice" => All(store, name).Select(i => { i["Process"] = i["Type"]?.DeepClone(); i["Type"] = (string?)i["GlassSpecs"]?["GlassType"]?["Name"]; return i; }),
         "note" => All(store, name).Select(i => { i["Customer"] = (string?)i["CustomerName"] ?? (string?)Lookup(i, "Customer"); i["Process"] = i["Status"]?.DeepClone(); return i; }),
         _ => All(store, name)
     };

@@ -77,8 +77,25 @@ public class JobTests(Shop shop)
         await shop.Until("modal()");
         await shop.Run("set(modal().querySelectorAll('input')[1], '980'); modal().querySelector('button[type=submit]').click();");
         Assert.StartsWith("1\tClaro — 6", await shop.Until("!modal() && $('table tbody tr').innerText.includes('$980.00') && $('table tbody tr').innerText"));
-        await shop.Run("click('Añadir');");
-        await shop.Until("modal()");
+        // Added with its glass type, thickness and tempered type: listed after a reload, it prices a tempered piece
+        // of that glass (Espejo, second by name; 0.96 m² x $800, 770); the same glass and type again is refused.
+        static string Add(string glass, string thickness) => SaleItemsTests.Js + $$"""
+            click('Añadir');
+            const s = await until(() => modal()?.querySelectorAll('select').length === 3 && modal().querySelectorAll('select'));
+            const pick = (i, t) => set(s[i], [...s[i].options].find(o => o.text.startsWith(t)).value);
+            pick(0, '{{glass}}'); await until(() => [...s[1].options].every(o => o.text.startsWith('{{thickness}}'))); pick(1, '{{thickness}}'); pick(2, 'Canteado');
+            [...modal().querySelectorAll('input')].slice(1).forEach(e => set(e, '800')); modal().querySelector('button[type=submit]').click();
+            """;
+        await shop.Run(Add("Espejo", "3"));
+        await shop.Until("[...document.querySelectorAll('.toast')].some(t => t.innerText.includes('Agregado'))");
+        await shop.SignIn("admin");
+        await shop.Go("price/tempered");
+        Assert.Contains("Espejo — 3mm\tCanteado\t$800.00", await shop.Until("$('table tbody').innerText.includes('Espejo') && $('table tbody').innerText"));
+        await shop.Run(Add("Claro", "6"));
+        Assert.Contains("Aviso al agregar", await shop.Until("$('.toast.text-bg-warning')?.innerText"));
+        Assert.Equal("6", await shop.Run("return String(document.querySelectorAll('table tbody tr').length);"));
+        await shop.Go("sale/control", "$('button[type=submit]') && $('input[type=date]').value");
+        Assert.Contains("$770.00", await shop.Run(SaleItemsTests.Js + "return await tempered('CANTEADO', '1');"));
         Assert.Equal("", await shop.Errors());
     }
 

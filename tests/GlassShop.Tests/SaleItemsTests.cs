@@ -17,21 +17,21 @@ namespace GlassShop.Tests;
 public class SaleItemsTests(Shop shop)
 {
     // Helpers of these scripts: wait for a value, a field by its label, the visible grid rows, a sale
-    // option, a cut-to-size piece (specs, 120 x 80 cm, price type) in the open tab or of a tempered
-    // card, and the PDFs the app downloads.
-    private const string Js = """
+    // option, a cut-to-size piece (specs of the first glass type or the given one, 120 x 80 cm, price type)
+    // in the open tab or of a tempered card, and the PDFs the app downloads.
+    internal const string Js = """
         const until = async f => { for (let i = 0; i < 150; i++) { try { const v = f(); if (v) return v; } catch { } await new Promise(r => setTimeout(r, 100)); } throw new Error('timeout ' + f); };
         const field = t => document.getElementById([...document.querySelectorAll('label')].find(l => l.textContent.includes(t)).htmlFor);
         const rows = () => [...document.querySelectorAll('table tbody tr')].filter(r => r.offsetParent);
         const lines = () => rows().map(r => r.innerText.replace(/\s+/g, ' ').trim()).join('\n');
         const option = async t => { toNote(); (await until(() => buttons().find(b => b.innerText.trim() === 'Opciones de venta'))).click(); (await until(() => buttons().find(b => b.innerText.trim() === t))).click(); };
-        const piece = async priceType => {
+        const piece = async (priceType, glass = '0') => {
             const add = await until(() => buttons().find(b => b.innerText.trim() === 'Add'));
             set([...document.querySelectorAll('select')].find(s => s.offsetParent), priceType); add.click();
             (await until(() => rows().pop()?.querySelector('td'))).click();
             (await until(() => rows().pop().querySelectorAll('td')[1].querySelector('.btn-warning'))).click();
             await until(() => modal()?.querySelector('select'));
-            set(modal().querySelector('select'), '0');
+            set(modal().querySelector('select'), glass);
             await until(() => modal().querySelectorAll('select')[1].options.length === 2);
             set(modal().querySelectorAll('select')[1], '0'); modal().querySelector('button[type=submit]').click();
             await until(() => !modal());
@@ -41,10 +41,10 @@ public class SaleItemsTests(Shop shop)
             await until(() => !modal());
             return await until(() => !rows().pop().innerText.includes('N/A') && lines());
         };
-        const tempered = async card => {
+        const tempered = async (card, glass) => {
             await option('Templado');
             (await until(() => [...document.querySelectorAll('.card')].find(c => c.offsetParent && c.innerText.includes(card)))).querySelector('button').click();
-            return await piece('0');
+            return await piece('0', glass);
         };
         const sheet = async quantity => {
             await option('Vidrio');

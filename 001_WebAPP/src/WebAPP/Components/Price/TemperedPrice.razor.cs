@@ -21,7 +21,7 @@ public partial class TemperedPrices : GridComponent<TemperedPriceView, TemperedP
 
     /// <summary>
     /// Wired to the header's AddClicked; opens the shared modal in add mode, where the razor form
-    /// shows the type and thickness pickers only while ModelItem.Id is below zero.
+    /// shows the glass type, thickness and tempered type pickers.
     /// </summary>
     private async Task OnAddButtonClicked()
     {

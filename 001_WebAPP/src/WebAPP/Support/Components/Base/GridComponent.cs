@@ -682,9 +682,9 @@ public abstract class GridComponent<TView, TModel> : BaseComponent<TView, TModel
     }
     
     /// <summary>
-    /// The modal is hidden first, so the form is closed while the save runs. Insert posts the item,
-    /// and a TemperedPrice insert sends nothing. Update puts the item only if it differs from the
-    /// snapshot.
+    /// The modal is hidden first, so the form is closed while the save runs. Insert posts the item;
+    /// a TemperedPrice that repeats the glass specs and type of a stored one is not posted and gets
+    /// the warning notice. Update puts the item only if it differs from the snapshot.
     /// </summary>
     protected async Task Save()
     {
@@ -716,6 +716,23 @@ public abstract class GridComponent<TView, TModel> : BaseComponent<TView, TModel
                     success = await DataService.Put(item);
                 }
             }
+            else
+            {
+                var tempered = (TemperedPrice)Convert.ChangeType(ModelItem, typeof(TemperedPrice))!;
+                var prices = await DataService.Get<List<TemperedPrice>>() ?? new List<TemperedPrice>();
+                warning = prices.Any(i => i.GlassSpecs?.GlassTypeId == tempered.GlassSpecs.GlassTypeId
+                                          && i.GlassSpecs?.ThicknessId == tempered.GlassSpecs.ThicknessId
+                                          && i.Type == tempered.Type);
+
+                if (!warning)
+                {
+                    await ListService.GetGlassSpecs(true);
+                    // -1 is stored when no glass specs match the glass type and thickness.
+                    tempered.GlassSpecsId = ListService.GlassSpecs.FirstOrDefault(i => i.GlassTypeId == tempered.GlassSpecs.GlassTypeId
+                                                                                     && i.ThicknessId == tempered.GlassSpecs.ThicknessId)?.Id ?? -1;
+                    success = await DataService.Post(tempered) is not null;
+                }
+            }
         }
         else
         {
@@ -736,8 +753,8 @@ public abstract class GridComponent<TView, TModel> : BaseComponent<TView, TModel
                 success = await DataService.Put(ModelItem);
         }
 
-        // warning is never set, so the notice shown is always Success.
-        if (success)
+        // warning is set only for a refused duplicate tempered price, which gets the warning notice.
+        if (success || warning)
         {
             NotificationService.Show(ModalType == ModalType.Add ? NotificationMessage.Add : NotificationMessage.Update, 
                 warning ? NotificationType.Warning : NotificationType.Success, null, Settings.Component.Preposition(Loc),
