@@ -180,10 +180,9 @@ public class JobTests(Shop shop)
         await shop.Run("set(modal().querySelector('select'), '1'); set(modal().querySelectorAll('input.form-control')[1], '300'); set(modal().querySelector('input[type=date]'), '2026-12-03'); set(modal().querySelector('textarea'), 'Agua'); modal().querySelector('button[type=submit]').click();");
         await shop.Until("!modal() && text().includes('$300.00') && text().includes('Agua')");
 
-        // Printed under their titles and headers: the general entries, then (opened again) the notes.
+        // Printed under their titles and headers: the general entries, then (back by date) the notes.
         Assert.Matches("^Reporte de estado de resultados\\.pdf\n(?s).*Reporte de estado de resultadosIdFechaConcepto", await Print(0));
-        await shop.Go("statement", "$('.statement-graph')");
-        await Shows("statement/income-statement", "02/12/2026");
+        await shop.Run("[...document.querySelectorAll('.nav-link')].find(t => t.innerText.trim() === 'Por fecha').click();");
         await shop.Run("[...document.querySelectorAll('.nav-link')].filter(t => t.innerText.trim() === 'Estado de resultados').pop().click();");
         await shop.Until("text().includes('Sucursal')");
         var notes = await Print(0);
