@@ -84,7 +84,7 @@ public class JobTests(Shop shop)
         await Shows("price/glass-fittings", "Herrajes Finos", "$210.00");
         await Shows("price/tempered", "$1,100.00");
         // Printed, each row's nine values under the nine headers: specs, process, then its six prices.
-        Assert.Contains("6mm\tCanteado\t$1,400.00\t$1,450.00\t$1,500.00\t$1,600.00\t$1,650.00\t$1,700.00\n", await Print(0));
+        Assert.Contains("6mm\tMaquila\t$1,400.00\t$1,450.00\t$1,500.00\t$1,600.00\t$1,650.00\t$1,700.00\n", await Print(0));
         // Edited through the form; the row names its glass type.
         await shop.Run("$('table tbody tr button[title=Actualizar]').click();");
         await shop.Until("modal()");
