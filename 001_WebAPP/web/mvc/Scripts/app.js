@@ -25,7 +25,7 @@ function load(table) {
 function excel(url, filterId) {
     fetch(url + (filterId ? '?' + new URLSearchParams(formData(filterId)) : ''), { credentials: 'same-origin' }).then(function (r) { return r.json(); }).then(function (j) {
         if (!j.FileContents) { q('msg').textContent = j.Message || 'Nothing to export'; return; }
-        var a = document.createElement('a'); a.href = URL.createObjectURL(new Blob([new Uint8Array(j.FileContents)], { type: j.ContentType })); a.download = j.FileDownloadName; a.click();
+        q('msg').textContent = ''; var a = document.createElement('a'); a.href = URL.createObjectURL(new Blob([new Uint8Array(j.FileContents)], { type: j.ContentType })); a.download = j.FileDownloadName; a.click();
     });
 }
 function fill(url, selectId) {
