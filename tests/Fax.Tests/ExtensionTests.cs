@@ -38,11 +38,7 @@ public class ExtensionTests
     {
         using var admin = await FaxSite.SignIn(1);
         // in a browser signed in as the admin, the extension list's charge link opens the partner page: amount, recharge and balance query
-        using var browser = await Chromium.Open(WebHost.Site("fax") + "Test.aspx");
-        await browser.Until("document.getElementById('TextBox1')");
-        await browser.Eval("TextBox1.value = '1'; Button1.click()");
-        await browser.Until("location.pathname.endsWith('/index.aspx')");
-        await browser.Eval("location.href = 'Extension/ExtensionIndex.aspx'");
+        using var browser = await FaxSite.SignInBrowser(1, "Extension/ExtensionIndex.aspx");
         await browser.Until("document.querySelector('td.ext')");
         await browser.Eval("[...document.querySelectorAll('tr')].find(r => r.cells[0].innerText == '801').querySelector('a[id*=lkbtn_Charge]').click()");
         string? opened = null;

@@ -30,6 +30,18 @@ public sealed class FaxSite : IDisposable
         return site;
     }
 
+    /// <summary>Signs the seeded user in through the test page in Chromium and opens the given page of the site.</summary>
+    public static async Task<Chromium> SignInBrowser(int seqNo, string page)
+    {
+        var browser = await Chromium.Open(WebHost.Site("fax") + "Test.aspx");
+        await browser.Until("document.getElementById('TextBox1')");
+        await browser.Eval($"TextBox1.value = '{seqNo}'; Button1.click()");
+        await browser.Until("location.pathname.endsWith('/index.aspx')");
+        await browser.Eval($"location.href = '{page}'");
+        await browser.Until($"location.pathname.endsWith('/{page}')");
+        return browser;
+    }
+
     public async Task<string> Get(string url)
     {
         using var r = await http.GetAsync(url);

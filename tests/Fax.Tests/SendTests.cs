@@ -71,12 +71,7 @@ public class SendTests
     [Fact]
     public async Task EmptyFaxNumberIsRefusedByThePageBeforeSendingOrPreviewing()
     {
-        using var browser = await Chromium.Open(WebHost.Site("fax") + "Test.aspx");
-        await browser.Until("document.getElementById('TextBox1')");
-        await browser.Eval("TextBox1.value = '2'; Button1.click()");
-        await browser.Until("location.pathname.endsWith('/index.aspx')");
-        await browser.Eval("location.href = 'SendFax/SendSingleFax.aspx'");
-        await browser.Until("location.pathname.endsWith('/SendSingleFax.aspx')");
+        using var browser = await FaxSite.SignInBrowser(2, "SendFax/SendSingleFax.aspx");
         await browser.Eval("window.messages = []; alert = m => messages.push(m); rbText.checked = true; hidtext.value = 'No number';"
             + "document.querySelector('[value=发送]').click(); document.querySelector('[value=预览]').click()");
         await Task.Delay(1000);
