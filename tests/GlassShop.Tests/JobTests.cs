@@ -79,6 +79,15 @@ public class JobTests(Shop shop)
         await shop.Run("set($('table tbody tr input'), '475'); $('table tbody tr button[title=\"Guardar precio\"]').click();");
         await shop.Until("$('.toast.text-bg-success') && text().includes('$475.00')");
         await Shows("price/Discount", "Activo");
+        // A client-side grid printed: its page, then every row; the seeded discounts under their headers.
+        const string discount = "\n1\tN/A\tN/A\t5\tN/A\tN/A\tN/A\tN/A\tN/A\tN/A\t10\tN/A\t5\tN/A\t0\tN/A\tN/A\tN/A\tN/A\tN/A\tN/A\tN/A\t8";
+        var discounts = await Print(0);
+        Assert.Matches("^Reporte de descuentos\\.pdf\n(?s).*Reporte de descuentosIdTipo de vidrioEspesorCorte a medidaPlano sucursal", discounts);
+        Assert.EndsWith(discount, discounts);
+        await shop.Run("click('Imprimir');");
+        await shop.Until("modal()?.querySelector('select')");
+        await shop.Run("const s = modal().querySelector('select'); set(s, [...s.options].find(o => !o.selected).value); click('Aceptar', modal());");
+        Assert.EndsWith(discount, await shop.Pdf(1));
         await Shows("price/finishes", "Canto Pulido");
         await Shows("price/frosted-glasses", "Grano fino");
         await Shows("price/glass-fittings", "Herrajes Finos", "$210.00");

@@ -37,8 +37,9 @@ namespace WebApp.Components.Price
             builder.AddAttribute(4, "ItemsPerPage", ItemsPerPage);
             builder.AddAttribute(5, "ItemsPerPageChanged", EventCallback.Factory.Create<int>(this, OnItemsPerPageChanged));
             builder.AddAttribute(6, "AddClicked", EventCallback.Factory.Create(this, async () => await OpenModal(ModalType.Add)));
+            builder.AddAttribute(7, "PrintClicked", EventCallback.Factory.Create(this, async () => await PrintPdf()));
             // GridHeader is not available until after the first render.
-            builder.AddComponentReferenceCapture(7, value => GridHeader = (GridHeader)value);
+            builder.AddComponentReferenceCapture(8, value => GridHeader = (GridHeader)value);
             builder.CloseComponent();
 
             builder.OpenComponent<HxGrid<Discount>>(9);
@@ -95,6 +96,10 @@ namespace WebApp.Components.Price
             builder.AddAttribute(415, "Type", GridDialogType);
             builder.AddAttribute(416, "Settings", Settings);
             builder.AddComponentReferenceCapture(417, value => GridDialog = (GridDialog<Discount>)value);
+            builder.CloseComponent();
+
+            builder.OpenComponent<PrintDialog>(419);
+            builder.AddComponentReferenceCapture(420, value => PrintDialog = (PrintDialog)value);
             builder.CloseComponent();
         }
 

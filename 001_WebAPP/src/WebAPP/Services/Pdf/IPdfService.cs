@@ -28,7 +28,7 @@ public interface IPdfService
     /// <summary>
     /// Print.
     /// </summary>
-    Task Print(IEnumerable<IViewModel> data, params object[] titleArgs);
+    Task Print(IEnumerable<object> data, params object[] titleArgs);
 
     /// <summary>
     /// Prints a note with the given option.

@@ -647,6 +647,13 @@ public partial class PdfService : IPdfService
                 _ => propertyName
             },
 
+            nameof(Discount) => propertyName switch
+            {
+                nameof(Discount.GlassTypeId) => nameof(GlassSpecs.GlassType),
+                nameof(Discount.ThicknessId) => nameof(GlassSpecs.Thickness),
+                _ => propertyName
+            },
+
             nameof(TemperedPriceView) => propertyName switch
             {
                 nameof(TemperedPriceView.Type) => nameof(TemperedPriceView.Specs),
@@ -698,6 +705,7 @@ public partial class PdfService : IPdfService
             type.Name switch
             {
                 nameof(GlassFittingView) => new List<string> { nameof(GlassFittingView.Picture) },
+                nameof(Discount) => new List<string> { nameof(Discount.PriceWithKits), nameof(Discount.GlassFittingColors), nameof(Discount.GlassTypeList), nameof(Discount.Thicknesses) },
                 nameof(ProcessErrorReportView) => new List<string> { nameof(ProcessErrorReportView.Concept) },
                 _ => new List<string>()
             }
@@ -756,7 +764,7 @@ public partial class PdfService : IPdfService
         return data;
     }
 
-    private IEnumerable<Cell> GetTableData(IEnumerable<IViewModel> list)
+    private IEnumerable<Cell> GetTableData(IEnumerable<object> list)
     {
         // Relies on the runtime type of the collection being generic; the first type argument
         // selects columns.
@@ -764,7 +772,7 @@ public partial class PdfService : IPdfService
 
         return list.ToList()
             .SelectMany(_ => GetProperties(type, false),
-                (i, property) => GetCell(i.Selector(property, _localizer), CellStyle.TableContent));
+                (i, property) => GetCell(GetValue(i, property), CellStyle.TableContent));
     }
 
     private object GetValue<TItem>(TItem item, string propertyName, bool asOrders = false) => item switch
@@ -1144,7 +1152,7 @@ public partial class PdfService : IPdfService
         await stream.DisposeAsync();
     }
 
-    public async Task Print(IEnumerable<IViewModel> data, params object[] titleArgs)
+    public async Task Print(IEnumerable<object> data, params object[] titleArgs)
     {
         var type = data.GetType().GetGenericArguments()[0];
 

@@ -62,6 +62,9 @@ public abstract class GridComponent<TView, TModel> : BaseComponent<TView, TModel
     private bool _firstRequest = true;
     private PagedResult<TView>? _pagedResult;
     private GridDataProviderRequest<TView> _gridDataProviderRequest = null!;
+    // A client-side grid's rows and its shown page, for PrintPdf.
+    private List<TModel>? _modelItems;
+    private List<TModel>? _modelPage;
     /// <summary>
     /// Defaults to the first allowed page size until the per-user value is read from local storage.
     /// </summary>
@@ -344,7 +347,10 @@ public abstract class GridComponent<TView, TModel> : BaseComponent<TView, TModel
 
         // ApplyTo runs synchronously, so Task.FromResult only wraps its result to match the
         // provider signature.
-        return await Task.FromResult(request.ApplyTo(items));
+        _modelItems = items;
+        var result = request.ApplyTo(items);
+        _modelPage = result.Data.ToList();
+        return await Task.FromResult(result);
     }
 
     /// <summary>
@@ -821,21 +827,21 @@ public abstract class GridComponent<TView, TModel> : BaseComponent<TView, TModel
             switch (result.Value)
             {
                 case PrintOption.Grid:
-                    // Grid reruns the last request with a page size equal to the total count, so
-                    // every filtered row is fetched. It throws if the grid has never requested
-                    // data.
-                    var grid = await DataService.Get(_gridDataProviderRequest ?? throw new InvalidOperationException(), _pagedResult?.TotalItems ?? ItemsPerPage, Query);
-                    items = grid.Items!;
+                    // A client-side grid prints every row it holds. Otherwise Grid reruns the last
+                    // request with a page size equal to the total count, so every filtered row is
+                    // fetched. It throws if the grid has never requested data.
+                    items = _modelItems?.Cast<TView>().ToList()
+                            ?? (await DataService.Get(_gridDataProviderRequest ?? throw new InvalidOperationException(), _pagedResult?.TotalItems ?? ItemsPerPage, Query)).Items!;
                     break;
                 case PrintOption.Page:
-                    items = _pagedResult?.Items!;
+                    items = _pagedResult?.Items ?? _modelPage?.Cast<TView>().ToList()!;
                     break;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(result.Value), result.Value, null);
             }
 
             // HideProgress is not reached if the fetch or Print throws.
-            await PdfService.Print((items ?? new List<TView>()).Cast<IViewModel>());
+            await PdfService.Print((items ?? new List<TView>()).Cast<object>());
             HideProgress();
         }
     }
