@@ -15,11 +15,13 @@ public class JobTests(Shop shop)
         Assert.Equal("", await shop.Errors());
     }
 
-    /// <summary>Prints the shown page of the grid; the PDF (as Shop.Pdf reads it), once the dialog is gone.</summary>
-    private async Task<string> Print(int index)
+    /// <summary>Prints the shown page of the grid (or every row, the dialog's other option); the PDF (as Shop.Pdf reads it), once the dialog is gone.</summary>
+    private async Task<string> Print(int index, bool all = false)
     {
         await shop.Run($"pdfs.length = {index}; click('Imprimir');");
         await shop.Until("modal()?.querySelector('select')");
+        if (all)
+            await shop.Run("const s = modal().querySelector('select'); set(s, [...s.options].find(o => !o.selected).value);");
         await shop.Run("click('Aceptar', modal());");
         var pdf = await shop.Pdf(index);
         await shop.Until("!document.querySelector('.modal')");
@@ -84,10 +86,7 @@ public class JobTests(Shop shop)
         var discounts = await Print(0);
         Assert.Matches("^Reporte de descuentos\\.pdf\n(?s).*Reporte de descuentosIdTipo de vidrioEspesorCorte a medidaPlano sucursal", discounts);
         Assert.EndsWith(discount, discounts);
-        await shop.Run("click('Imprimir');");
-        await shop.Until("modal()?.querySelector('select')");
-        await shop.Run("const s = modal().querySelector('select'); set(s, [...s.options].find(o => !o.selected).value); click('Aceptar', modal());");
-        Assert.EndsWith(discount, await shop.Pdf(1));
+        Assert.EndsWith(discount, await Print(1, all: true));
         await Shows("price/finishes", "Canto Pulido");
         await Shows("price/frosted-glasses", "Grano fino");
         await Shows("price/glass-fittings", "Herrajes Finos", "$210.00");
