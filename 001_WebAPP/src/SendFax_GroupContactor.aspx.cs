@@ -75,6 +75,7 @@ public partial class SendFax_GroupContactor : System.Web.UI.Page
     }
     protected void ddlGroup_SelectedIndexChanged(object sender, EventArgs e)
     {
+        AspNetPager1.CurrentPageIndex = 1;
         dtPerson = addr.GetAddressInfo("application/yt-addrCode-getSGroupDetail", AspNetPager1.PageSize * (AspNetPager1.CurrentPageIndex - 1) + 1, AspNetPager1.PageSize, "0", "", int.Parse(ddlGroup.SelectedValue), out totalRows, SessionID, SessionKey);
         PageBind(dtPerson, totalRows);
     }

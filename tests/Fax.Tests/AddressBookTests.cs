@@ -37,5 +37,12 @@ public class AddressBookTests
         await site.Post(new() { ["__EVENTTARGET"] = "AspNetPager1", ["__EVENTARGUMENT"] = "2", ["ddlGroup"] = "3" });
         Assert.Contains("<td>Partner 11</td>", site.Html);
         Assert.DoesNotContain("<td>Partner 01</td>", site.Html);
+        // Another group starts at its own page 1, with its own counts; back to Partners, page 1 again.
+        await site.Post(new() { ["__EVENTTARGET"] = "ddlGroup", ["ddlGroup"] = "1" });
+        Assert.Contains("<td>Li Lei</td>", site.Html);
+        Assert.Contains("记录总数：<font color=\"blue\"><b>6</b></font> 总页数：<font color=\"blue\"><b>1</b></font> 当前页：<font color=\"red\"><b>1</b>", site.Html);
+        await site.Post(new() { ["__EVENTTARGET"] = "ddlGroup", ["ddlGroup"] = "3" });
+        Assert.Contains("<td>Partner 01</td>", site.Html);
+        Assert.DoesNotContain("<td>Partner 11</td>", site.Html);
     }
 }

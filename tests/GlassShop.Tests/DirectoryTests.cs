@@ -56,9 +56,10 @@ public class DirectoryTests(Shop shop)
         Assert.Contains("Constructora Norte", await shop.Until($"{Row}[0].innerText.includes('Constructora') && {Row}[0].innerText"));
 
         await shop.Run($"{Row}[0].querySelector('button[title=Restaurar]').click();");
-        await shop.Until("modal()");
+        Assert.Contains("¿Está seguro de restaurar el cliente?", await shop.Until("modal()?.innerText.includes('?') && modal().innerText"));
         await shop.Run("click('Aceptar', modal());");
         Assert.Contains("Activo", await shop.Until($"!{Row}[0].innerText.includes('Inactivo') && {Row}[0].innerText"));
+        Assert.Contains("Cliente: se ha restablecido correctamente.", await shop.Until("$('.toast')?.innerText"));
 
         // Print the list: the PDF the app hands to the browser as a download; the page, then every row (the dialog's other option).
         await shop.Run("pdfs.length = 0; click('Imprimir');");

@@ -106,6 +106,13 @@ public class SalesJobsTests(Shop shop)
         Assert.Equal("", await shop.Errors());
     }
 
+    /// <summary>Whether a canvas the selector finds holds a drawing: thousands of dark pixels.</summary>
+    private static string Drawn(string canvas) => $$"""
+        [...document.querySelectorAll('{{canvas}}')].some(c => { const d = c.getContext('2d').getImageData(0, 0, c.width, c.height).data;
+            let n = 0; for (let i = 0; i < d.length; i += 4) if (d[i + 3] && d[i] + d[i + 1] + d[i + 2] < 600) n++;
+            return n > 1000; })
+        """;
+
     /// <summary>
     /// Picks the family's system by the measure concept (the note's line names it), gives it glass and a
     /// 100 x 200 cm measure, checks it is drawn beside the form (thousands of dark pixels on the canvas)
@@ -125,11 +132,7 @@ public class SalesJobsTests(Shop shop)
             const measures = [...document.querySelectorAll('input')].filter(e => e.offsetParent && !e.disabled && !e.labels[0]?.textContent);
             set(measures[0], '100'); set(measures[1], '200');
             """);
-        await shop.Until("""
-            (() => { const c = $('#canvas-container-no-card canvas'), d = c.getContext('2d').getImageData(0, 0, c.width, c.height).data;
-                let n = 0; for (let i = 0; i < d.length; i += 4) if (d[i + 3] && d[i] + d[i + 1] + d[i + 2] < 600) n++;
-                return n > 1000; })()
-            """);
+        await shop.Until(Drawn("#canvas-container-no-card canvas"));
         await shop.Until("[...document.querySelectorAll('input')].some(e => e.value === '$2,800.00')");
         await shop.Run("$('button.nav-link.d-flex').click();");
         await shop.Until($"rows().includes('{line}')");
@@ -152,6 +155,7 @@ public class SalesJobsTests(Shop shop)
         await shop.Run("button('Actualizar nota').click();");
         await Accept();
         await shop.Until("text().includes('Nota actualizada')");
+
         Assert.Equal("", await shop.Errors());
     }
 
@@ -197,12 +201,8 @@ public class SalesJobsTests(Shop shop)
         await shop.Run("(button('Cerrar', '.modal.d-block') ?? $('.modal.d-block .btn-close')).click();");
         await shop.Until("!$('.modal.d-block')");
 
-        // Found by its label's barcode (A'1, the cut-to-size order): the scanner types it as keys, ending
-        // with Shift and one key as the dialog's pattern reads a scan; its details open.
-        await shop.Run("button('Código de barras').click();");
-        await shop.Until("$('.modal.d-block.barcode')");
-        Assert.Equal("0", await shop.Run("return $('.modal.d-block.barcode').querySelectorAll('barcodeanim').length;"));
-        await shop.Run("for (const key of [...\"A'1\", 'Shift', '-', 'Enter']) document.dispatchEvent(new KeyboardEvent('keydown', { key }));");
+        // Found by its label's barcode (A'1, the cut-to-size order): its details open.
+        await Scan("A'1");
         var details = await shop.Until("!$('.modal.d-block.barcode') && $('.modal.d-block')?.innerText");
         Assert.Contains("0.8cm × 1.2cm", details);
         // Its note, customer and quantity.
@@ -216,12 +216,47 @@ public class SalesJobsTests(Shop shop)
         await shop.Run("const s = $('.modal.d-block select'); set(s, s.options[s.options.length - 1].value); $('.modal.d-block .modal-footer .btn-primary, .modal.d-block button[type=submit]').click();");
         await shop.Until($"!$('.modal.d-block') && $('.card-header').textContent != {System.Text.Json.JsonSerializer.Serialize(first)}");
 
+        // B-1, now delivered, is past "No Aplica" and past "Corte": its card menu still opens its details, and
+        // its manual change moves it back to "Corte". A scan of it on "Corte" is refused.
+        const string card = "[...document.querySelectorAll('.card')].find(c => c.innerText.includes('B-1'))";
+        foreach (var stage in new[] { "No Aplica", "Corte" })
+        {
+            await shop.Run($"const s = [...document.querySelectorAll('select')].find(s => s.options[0].text === 'No Aplica'); set(s, [...s.options].find(o => o.text === '{stage}').value);");
+            await shop.Run($"[...{card}.querySelectorAll('button')].find(b => b.textContent.includes('Detalles')).click();");
+            Assert.Matches(@"Nota\s+2\s+Cliente\s+Laura Méndez\s[\s\S]*Cantidad\s+1\s", await shop.Until("$('.modal.d-block')?.innerText"));
+            await shop.Run("(button('Cerrar', '.modal.d-block') ?? $('.modal.d-block .btn-close')).click();");
+            await shop.Until("!$('.modal.d-block')");
+        }
+        await Scan("B'1");
+        await shop.Until("!$('.modal.d-block.barcode') && $('.toast.text-bg-danger')");
+        Assert.Null(await shop.Run("return $('.modal.d-block')?.innerText ?? null;"));
+        await shop.Run($"[...{card}.querySelectorAll('button')].find(b => b.textContent.includes('Manual')).click();");
+        await shop.Until("$('.modal.d-block select')");
+        await shop.Run("const s = $('.modal.d-block select'); set(s, [...s.options].find(o => o.text === 'Corte').value); $('.modal.d-block .modal-footer .btn-primary, .modal.d-block button[type=submit]').click();");
+        await shop.Until($"!$('.modal.d-block') && {card}.innerText.includes('B-1 | Corte')");
+
+        // The measure order (C'1, on the seeded "Cancel corredizo" model) opens drawn.
+        await Scan("C'1");
+        await shop.Until(Drawn(".modal.d-block canvas"));
+        Assert.Equal("", await shop.Errors());
+        await shop.Run("(button('Cerrar', '.modal.d-block') ?? $('.modal.d-block .btn-close')).click();");
+        await shop.Until("!$('.modal.d-block')");
+
         await shop.Run("button('Error', '.card').click();");
         await shop.Until("$('.modal.d-block select')");
         await shop.Run("choose('Empleado', 'Pedro Gómez'); set(field('Anotaciones'), 'Chipped edge'); button('Guardar', '.modal.d-block').click();");
         await shop.Until("!$('.modal.d-block')");
         await shop.Go("report/process-errors", "text().includes('Chipped edge')");
         Assert.Equal("", await shop.Errors());
+    }
+
+    /// <summary>A label's barcode as the scanner types it: its keys, then Shift and one key, as the dialog's pattern reads a scan.</summary>
+    private async Task Scan(string code)
+    {
+        await shop.Run("button('Código de barras').click();");
+        await shop.Until("$('.modal.d-block.barcode')");
+        Assert.Equal("0", await shop.Run("return $('.modal.d-block.barcode').querySelectorAll('barcodeanim').length;"));
+        await shop.Run($"for (const key of [...\"{code}\", 'Shift', '-', 'Enter']) document.dispatchEvent(new KeyboardEvent('keydown', {{ key }}));");
     }
 
     [Fact]

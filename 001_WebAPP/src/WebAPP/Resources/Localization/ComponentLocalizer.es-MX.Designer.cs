@@ -49,7 +49,7 @@ namespace WebApp.Resources.Localization {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Clientes .
+        ///   Looks up a localized string similar to Cliente.
         /// </summary>
         internal static string Customers_Singular {
             get {
@@ -58,7 +58,7 @@ namespace WebApp.Resources.Localization {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Cliente.
+        ///   Looks up a localized string similar to Clientes.
         /// </summary>
         internal static string Customers_Plural {
             get {

@@ -392,7 +392,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
                             menu.OpenComponent<HxContextMenuItem>(44);
                             menu.AddAttribute(45, "Text", Loc.Shared["ButtonDetails_Text"].Value);
                             menu.AddAttribute(46, "Icon", InfoCircle);
-                            menu.AddAttribute(47, "OnClick", EventCallback.Factory.Create(this, () => Details(item)));
+                            menu.AddAttribute(47, "OnClick", EventCallback.Factory.Create(this, () => Details(item, asAdmin: true)));
                             menu.CloseComponent();
 
                             menu.OpenComponent<HxContextMenuItem>(49);
@@ -404,7 +404,7 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
                             menu.OpenComponent<HxContextMenuItem>(54);
                             menu.AddAttribute(55, "Text", Loc.Shared["ButtonManualProcessControl_Text"].Value);
                             menu.AddAttribute(56, "Icon", UiChecksGrid);
-                            menu.AddAttribute(57, "OnClick", EventCallback.Factory.Create(this, () => ManualProcessControl(item)));
+                            menu.AddAttribute(57, "OnClick", EventCallback.Factory.Create(this, () => ManualProcessControl(item, asAdmin: true)));
                             menu.CloseComponent();
                         }));
                         header.CloseComponent();
