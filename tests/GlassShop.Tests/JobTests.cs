@@ -15,19 +15,6 @@ public class JobTests(Shop shop)
         Assert.Equal("", await shop.Errors());
     }
 
-    /// <summary>Prints the shown page of the grid (or every row, the dialog's other option); the PDF (as Shop.Pdf reads it), once the dialog is gone.</summary>
-    private async Task<string> Print(int index, bool all = false)
-    {
-        await shop.Run($"pdfs.length = {index}; click('Imprimir');");
-        await shop.Until("modal()?.querySelector('select')");
-        if (all)
-            await shop.Run("const s = modal().querySelector('select'); set(s, [...s.options].find(o => !o.selected).value);");
-        await shop.Run("click('Aceptar', modal());");
-        var pdf = await shop.Pdf(index);
-        await shop.Until("!document.querySelector('.modal')");
-        return pdf;
-    }
-
     [Fact]
     public async Task Inventory_lists_fittings_sheets_and_the_ones_below_minimum_and_adds_a_brand()
     {
@@ -35,10 +22,7 @@ public class JobTests(Shop shop)
         await Shows("inventory/glass-fittings", "BIS-01", "Bisagra pared-vidrio", "$350.00");
         await Shows("inventory/glass-sheets", "$1,900.00");
         await Shows("inventory/missing-glass-fittings", "JAL-02");
-        await shop.Run("pdfs.length = 0; click('Imprimir');");
-        await shop.Until("modal()?.querySelector('select')");
-        await shop.Run("click('Aceptar', modal());");
-        Assert.Matches("(?s)^Reporte de herrajes faltantes\\.pdf\n.*Herrajes faltantes.*JAL-02", await shop.Pdf(0));
+        Assert.Matches("(?s)^Reporte de herrajes faltantes\\.pdf\n.*Herrajes faltantes.*JAL-02", await shop.Print(0));
 
         await Shows("inventory/glass-fitting-brands", "Dorma");
         await shop.Run("click('Añadir');");
@@ -83,16 +67,16 @@ public class JobTests(Shop shop)
         await Shows("price/Discount", "Activo");
         // A client-side grid printed: its page, then every row; the seeded discounts under their headers.
         const string discount = "\n1\tN/A\tN/A\t5\tN/A\tN/A\tN/A\tN/A\tN/A\tN/A\t10\tN/A\t5\tN/A\t0\tN/A\tN/A\tN/A\tN/A\tN/A\tN/A\tN/A\t8";
-        var discounts = await Print(0);
+        var discounts = await shop.Print(0);
         Assert.Matches("^Reporte de descuentos\\.pdf\n(?s).*Reporte de descuentosIdTipo de vidrioEspesorCorte a medidaPlano sucursal", discounts);
         Assert.EndsWith(discount, discounts);
-        Assert.EndsWith(discount, await Print(1, all: true));
+        Assert.EndsWith(discount, await shop.Print(1, all: true));
         await Shows("price/finishes", "Canto Pulido");
         await Shows("price/frosted-glasses", "Grano fino");
         await Shows("price/glass-fittings", "Herrajes Finos", "$210.00");
         await Shows("price/tempered", "$1,100.00");
         // Printed, each row's nine values under the nine headers: specs, process, then its six prices.
-        Assert.Contains("6mm\tMaquila\t$1,400.00\t$1,450.00\t$1,500.00\t$1,600.00\t$1,650.00\t$1,700.00\n", await Print(0));
+        Assert.Contains("6mm\tMaquila\t$1,400.00\t$1,450.00\t$1,500.00\t$1,600.00\t$1,650.00\t$1,700.00\n", await shop.Print(0));
         // Edited through the form; the row names its glass type.
         await shop.Run("$('table tbody tr button[title=Actualizar]').click();");
         await shop.Until("modal()");
@@ -136,10 +120,7 @@ public class JobTests(Shop shop)
         await shop.Run("set(modal().querySelectorAll('input[type=date]')[1], '2026-12-20'); modal().querySelector('button[type=submit]').click();");
         await shop.Until("!modal() && text().includes('14/12/2026 - 20/12/2026')");
         // The periods printed.
-        await shop.Run("pdfs.length = 0; click('Imprimir');");
-        await shop.Until("modal()?.querySelector('select')");
-        await shop.Run("click('Aceptar', modal());");
-        Assert.Matches("(?s)^Reporte de periodos de nómina\\.pdf\n.*Periodos de nómina.*14/12/2026", await shop.Pdf(0));
+        Assert.Matches("(?s)^Reporte de periodos de nómina\\.pdf\n.*Periodos de nómina.*14/12/2026", await shop.Print(0));
 
         // PayrollValidator: employee and salary; then the payroll lands in the chosen period.
         await shop.Run("[...document.querySelectorAll('.vh-100 table tbody tr')].find(r => r.innerText.includes('14/12/2026')).querySelector('td').click();");
@@ -152,10 +133,7 @@ public class JobTests(Shop shop)
         await shop.Until("!modal() && [...document.querySelectorAll('.vh-100 table tbody tr')].some(r => r.innerText.includes('$1,200.00') && r.innerText.includes('14/12/2026'))");
 
         // The period's payrolls printed, under the report's title and file name.
-        await shop.Run("pdfs.length = 0; click('Imprimir');");
-        await shop.Until("modal()");
-        await shop.Run("click('Aceptar', modal());");
-        Assert.Matches("^Reporte de nómina\\.pdf\n(?s).*Reporte de nómina.*\\$1,200\\.00", await shop.Pdf(0));
+        Assert.Matches("^Reporte de nómina\\.pdf\n(?s).*Reporte de nómina.*\\$1,200\\.00", await shop.Print(0));
         Assert.Equal("", await shop.Errors());
     }
 
@@ -189,11 +167,11 @@ public class JobTests(Shop shop)
         await shop.Until("!modal() && text().includes('$300.00') && text().includes('Agua')");
 
         // Printed under their titles and headers: the general entries, then (back by date) the notes.
-        Assert.Matches("^Reporte de estado de resultados\\.pdf\n(?s).*Reporte de estado de resultadosIdFechaConcepto", await Print(0));
+        Assert.Matches("^Reporte de estado de resultados\\.pdf\n(?s).*Reporte de estado de resultadosIdFechaConcepto", await shop.Print(0));
         await shop.Run("[...document.querySelectorAll('.nav-link')].find(t => t.innerText.trim() === 'Por fecha').click();");
         await shop.Run("[...document.querySelectorAll('.nav-link')].filter(t => t.innerText.trim() === 'Estado de resultados').pop().click();");
         await shop.Until("text().includes('Sucursal')");
-        var notes = await Print(0);
+        var notes = await shop.Print(0);
         Assert.Matches("^Notas del estado de resultados\\.pdf\n(?s).*Notas del estado de resultadosIdFechaSucursal.*Total de prioridadTotal", notes);
         Assert.DoesNotContain("Header_", notes);
         Assert.Equal("", await shop.Errors());

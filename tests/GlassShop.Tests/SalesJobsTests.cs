@@ -155,7 +155,6 @@ public class SalesJobsTests(Shop shop)
         await shop.Run("button('Actualizar nota').click();");
         await Accept();
         await shop.Until("text().includes('Nota actualizada')");
-
         Assert.Equal("", await shop.Errors());
     }
 
@@ -164,10 +163,7 @@ public class SalesJobsTests(Shop shop)
     {
         await Open("sale/all", "$('tbody tr[role=button]')");
         // Printed, the page of notes under its own title, each value under its header.
-        await shop.Run("pdfs.length = 0; click('Imprimir');");
-        await shop.Until("modal()?.querySelector('select')");
-        await shop.Run("click('Aceptar', modal());");
-        Assert.Contains("\nNotas de venta\nId\tNúmero de nota\tFecha\tRazón social\tProceso\tTotal\tSaldo\n1\t1001\t02/12/2026\tVidrios del Centro\tNo Aplica\t$2,450.00\t$1,450.00\n", await shop.Pdf(0));
+        Assert.Contains("\nNotas de venta\nId\tNúmero de nota\tFecha\tRazón social\tProceso\tTotal\tSaldo\n1\t1001\t02/12/2026\tVidrios del Centro\tNo Aplica\t$2,450.00\t$1,450.00\n", await shop.Print(0));
         await shop.Run("search('Laura');");
         await shop.Until("!rows().includes('Vidrios del Centro') && rows().includes('Laura')");
 
@@ -198,8 +194,7 @@ public class SalesJobsTests(Shop shop)
         Assert.Matches(@"Nota\s+2\s+Prioridad\s+Alta\s+Cliente\s+Laura Méndez", await shop.Text());
         await shop.Run("button('Detalles', '.card').click();");
         await shop.Until("$('.modal.d-block')");
-        await shop.Run("(button('Cerrar', '.modal.d-block') ?? $('.modal.d-block .btn-close')).click();");
-        await shop.Until("!$('.modal.d-block')");
+        await Close();
 
         // Found by its label's barcode (A'1, the cut-to-size order): its details open.
         await Scan("A'1");
@@ -207,8 +202,7 @@ public class SalesJobsTests(Shop shop)
         Assert.Contains("0.8cm × 1.2cm", details);
         // Its note, customer and quantity.
         Assert.Matches(@"Nota\s+1\s+Cliente\s+Vidrios del Centro\s[\s\S]*Cantidad\s+2\s", details);
-        await shop.Run("(button('Cerrar', '.modal.d-block') ?? $('.modal.d-block .btn-close')).click();");
-        await shop.Until("!$('.modal.d-block')");
+        await Close();
 
         var first = await shop.Run("return $('.card-header').textContent;");
         await shop.Run("button('Manual', '.card').click();");
@@ -224,8 +218,7 @@ public class SalesJobsTests(Shop shop)
             await shop.Run($"const s = [...document.querySelectorAll('select')].find(s => s.options[0].text === 'No Aplica'); set(s, [...s.options].find(o => o.text === '{stage}').value);");
             await shop.Run($"[...{card}.querySelectorAll('button')].find(b => b.textContent.includes('Detalles')).click();");
             Assert.Matches(@"Nota\s+2\s+Cliente\s+Laura Méndez\s[\s\S]*Cantidad\s+1\s", await shop.Until("$('.modal.d-block')?.innerText"));
-            await shop.Run("(button('Cerrar', '.modal.d-block') ?? $('.modal.d-block .btn-close')).click();");
-            await shop.Until("!$('.modal.d-block')");
+            await Close();
         }
         await Scan("B'1");
         await shop.Until("!$('.modal.d-block.barcode') && $('.toast.text-bg-danger')");
@@ -239,8 +232,7 @@ public class SalesJobsTests(Shop shop)
         await Scan("C'1");
         await shop.Until(Drawn(".modal.d-block canvas"));
         Assert.Equal("", await shop.Errors());
-        await shop.Run("(button('Cerrar', '.modal.d-block') ?? $('.modal.d-block .btn-close')).click();");
-        await shop.Until("!$('.modal.d-block')");
+        await Close();
 
         await shop.Run("button('Error', '.card').click();");
         await shop.Until("$('.modal.d-block select')");
@@ -248,6 +240,13 @@ public class SalesJobsTests(Shop shop)
         await shop.Until("!$('.modal.d-block')");
         await shop.Go("report/process-errors", "text().includes('Chipped edge')");
         Assert.Equal("", await shop.Errors());
+    }
+
+    /// <summary>Closes the open dialog by its close button.</summary>
+    private async Task Close()
+    {
+        await shop.Run("(button('Cerrar', '.modal.d-block') ?? $('.modal.d-block .btn-close')).click();");
+        await shop.Until("!$('.modal.d-block')");
     }
 
     /// <summary>A label's barcode as the scanner types it: its keys, then Shift and one key, as the dialog's pattern reads a scan.</summary>

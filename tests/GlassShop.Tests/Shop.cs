@@ -125,6 +125,19 @@ public sealed class Shop : IAsyncLifetime
         return text.Append(lines).ToString();
     }
 
+    /// <summary>Prints the shown page of the grid (or every row, the dialog's other option); the PDF (as Pdf reads it), once the dialog is gone.</summary>
+    public async Task<string> Print(int index, bool all = false)
+    {
+        await Run($"pdfs.length = {index}; click('Imprimir');");
+        await Until("modal()?.querySelector('select')");
+        if (all)
+            await Run("const s = modal().querySelector('select'); set(s, [...s.options].find(o => !o.selected).value);");
+        await Run("click('Aceptar', modal());");
+        var pdf = await Pdf(index);
+        await Until("!document.querySelector('.modal')");
+        return pdf;
+    }
+
     public Task<string> Text() => Run("return text();");
 
     /// <summary>The errors the app logged on this page (empty when none).</summary>
