@@ -284,7 +284,7 @@ namespace DAL
 
 
         /// <summary>
-        /// Executes a query and reads the current identity value of the given table.
+        /// Executes a query and reads the last identity value generated on this connection.
         /// </summary>
         /// <param name="cmd">a valid sql command object</param>
         /// <param name="tableName">table to pick the identity from</param>
@@ -298,7 +298,7 @@ namespace DAL
             {
                 cmd.Connection = this.sqlcon;
                 rows = cmd.ExecuteNonQuery();
-                cmd.CommandText = "Select IDENT_CURRENT(@IdentTableName)";
+                cmd.CommandText = "Select @@IDENTITY";
                 cmd.Parameters.AddWithValue("@IdentTableName", "[" + tableName + "]");
                 affectedkeyvalue = cmd.ExecuteScalar().ToString();
 
@@ -400,19 +400,24 @@ namespace DAL
 
         public void SqlBulkCopy(DataTable dt, string destinationTable)
         {
-            BeginTransaction();
+            OpenConnection();
+            SqlTransaction transaction = sqlcon.BeginTransaction();
             try
             {
-                SqlBulkCopy sqlBulkCopy = new SqlBulkCopy(sqlcon);
+                SqlBulkCopy sqlBulkCopy = new SqlBulkCopy(sqlcon, SqlBulkCopyOptions.Default, transaction);
                 sqlBulkCopy.DestinationTableName = destinationTable;
                 sqlBulkCopy.WriteToServer(dt);
                 sqlBulkCopy.Close();
-                CommitTransaction();
+                transaction.Commit();
             }
             catch
             {
-                RollbackTransaction();
+                transaction.Rollback();
                 throw;
+            }
+            finally
+            {
+                this.CloseConnection();
             }
         }
 
