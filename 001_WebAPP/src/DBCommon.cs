@@ -1,4 +1,5 @@
 using System.Data;
+using System.Globalization;
 using Supervision.Biz.Security;
 using Supervision.Common.GarveVikSecurity;
 using Supervision.Common.Web.JSON;
@@ -25,11 +26,11 @@ public class DBCommon : PageBase
 
         if (isLeaf == true)
         {
-            sql += " and cases_type = " + type_id + " and cases_typeitem = " + pID;
+            sql += " and cases_type = " + long.Parse(type_id, NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) + " and cases_typeitem = " + long.Parse(pID, NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
         }
         else
         {
-            sql += " and cases_type = " + pID;
+            sql += " and cases_type = " + long.Parse(pID, NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
         }
         sql += whereClause;
         DataSet ds = new DataSet();
