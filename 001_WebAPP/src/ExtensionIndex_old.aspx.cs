@@ -71,7 +71,7 @@ public partial class Extension_ExtensionIndex_old : BasePage
         IB_AccountInf iB_AccountInf = new IB_AccountInf();
         iB_AccountInf.AddedBalance = addBalance; //通过触发器累加当前账户余额信息
         iB_AccountInf.ModifyTime = System.DateTime.Now;
-        iB_AccountInf.AccountID = Convert.ToInt32(hdAccountID.Value);
+        iB_AccountInf.AccountID = f.Get_IB_Account_Model(SeqNo).AccountID;
         hTable.Add("iB_AccountInf", iB_AccountInf);
 
         IB_AccountInf iB_CAccountInf = new IB_AccountInf();
@@ -136,7 +136,7 @@ public partial class Extension_ExtensionIndex_old : BasePage
         string loginSeqNo = SessionInfo.getLineNum();
         int SeqNo = SessionInfo.getSeqNo();
         int CompID=SessionInfo.getCompID();
-        Fax_ParameterInf faxParameterModel = extensionUser.get_Fax_Parameter_Model(SeqNo);
+        Fax_ParameterInf faxParameterModel = extensionUser.get_Fax_Parameter_Model(CompID);
         int MaxRecords = faxParameterModel.MaxSubFaxNum;
         int recordCount = 0;
         int queryFlag = 1;
