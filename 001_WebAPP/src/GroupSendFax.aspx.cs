@@ -132,7 +132,7 @@ public partial class SendFax_GroupSendFax : BasePage
         int totcount = 0;
         int Total = 0;
 
-        IsDelete = Convert.ToInt32(Request.QueryString["IsDelete"].ToString());
+        IsDelete = Convert.ToInt32(Request.QueryString["IsDelete"]);
 
         foreach (GridViewRow gr in GroupSendList.Rows)
         {
@@ -264,7 +264,7 @@ public partial class SendFax_GroupSendFax : BasePage
         }
         if (e.CommandName == "Resend")
         {
-            IsDelete = Convert.ToInt32(Request.QueryString["IsDelete"].ToString());
+            IsDelete = Convert.ToInt32(Request.QueryString["IsDelete"]);
             string bno = e.CommandArgument.ToString().Trim();
             DropDownList box_stype = (DropDownList)row.FindControl("R_BatchTypes_");
             SendBox_Sing_GroupBl mybox = new SendBox_Sing_GroupBl();
