@@ -475,7 +475,7 @@ public class SendFax_GroupSendFax1 : BasePage
                         break;
                     }
             }
-            if (_dataSet != null)
+            if (_dataSet != null && _dataSet.Tables.Count > 0)
             {
                 if (_dataSet.Tables[0].Rows.Count > 0)
                 {
@@ -506,7 +506,9 @@ public class SendFax_GroupSendFax1 : BasePage
         {           
             if (IsDelete == 1)
             {
-                Rpt_GroupSendList.Items[12].Visible = false;
+                Control GabageTd = e.Item.FindControl("gabageTd");
+                if (GabageTd != null)
+                    ((HtmlTableCell)GabageTd).Attributes["style"] = "display:none";
             }
         }
     } //--Rpt_GroupSendList_ItemDataBound
