@@ -67,7 +67,7 @@ public partial class GroupSendFax_Audit : System.Web.UI.Page
                     Public.BindGridView(GroupSendList, ds);
 
                     Pagecount = Convert.ToInt32(Total) / AspNetPager1.PageSize;
-                    if (Pagecount * AspNetPager1.PageSize > Convert.ToInt32(Total))
+                    if (Pagecount * AspNetPager1.PageSize < Convert.ToInt32(Total))
                         Pagecount++;
 
                     Global.pagerbind(AspNetPager1, Convert.ToInt32(Total), Pagecount);
@@ -169,7 +169,6 @@ public partial class GroupSendFax_Audit : System.Web.UI.Page
         if (e.CommandName == "audit_no")
         {
              SendBox_Sing_GroupBl sendBox_Sing_GroupBl = new SendBox_Sing_GroupBl();
-             sendBox_Sing_GroupBl.MultiSendInternal_Audit(e.CommandArgument.ToString(), 1);
              if (sendBox_Sing_GroupBl.MultiSendInternal_Audit(e.CommandArgument.ToString(), 1))
              {
                  ClientScript.RegisterStartupScript(typeof(string), "alert", "alert('审核已拒绝！');", true);
