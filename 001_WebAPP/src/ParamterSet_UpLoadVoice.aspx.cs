@@ -119,14 +119,24 @@ public partial class ParamterSet_UpLoadVoice : BasePage
                 }
                 else
                 {
-                    voiceFileUpload.PostedFile.SaveAs(SrcFilePath + strFileName);
+                    try
+                    {
+                        voiceFileUpload.PostedFile.SaveAs(SrcFilePath + strFileName);
+                    }
+                    catch
+                    {
+                        fax_VoiceFileBl.Delete_FaxUserVoiceFile(voiceNo);
+                        throw;
+                    }
                     ClientScript.RegisterStartupScript(this.GetType(), "update", "<script language=javascript>alert('提交成功!');</script>");
 
                 }
             }
         }
-        catch
+        catch (Exception ex)
         {
+            log.Debug(ex.ToString());
+            ClientScript.RegisterStartupScript(this.GetType(), "submiterror", "<script>alert('提交失败,语音文件提交出错');</script>");
         }
         finally
         {
