@@ -106,13 +106,24 @@ public partial class ParamterSet_UpLoadVoice1 : BasePage
                     ClientScript.RegisterStartupScript(this.GetType(), "", "<script>alert('提交失败,语音文件提交出错');</script>");
                 else
                 {
-                    voiceFileUpload.PostedFile.SaveAs(filepath + newfilename);
+                    try
+                    {
+                        voiceFileUpload.PostedFile.SaveAs(filepath + newfilename);
+                    }
+                    catch
+                    {
+                        fax_VoiceFileBl.Delete_FaxUserVoiceFile(voiceNo);
+                        throw;
+                    }
                     ClientScript.RegisterStartupScript(this.GetType(), "update", "<script language=javascript>alert('提交成功!');</script>");
                 }
            }
         }
-        catch
-        { }
+        catch (Exception err)
+        {
+            log.Debug(err.ToString());
+            ClientScript.RegisterStartupScript(this.GetType(), "error", "<script>alert('提交失败,语音文件提交出错');</script>");
+        }
         finally
         {
             ClientScript.RegisterStartupScript(this.GetType(), "voicetype", "<script>loadVoiceType();</script>");
