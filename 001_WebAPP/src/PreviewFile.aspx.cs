@@ -38,8 +38,8 @@ public partial class BrowseFile_PreviewFile : BasePage
                     this.txtCRecver.Text = Request.Form["txtCRecver"];
                 if (Request.Form["txtCRCompany"] != null)
                     this.txtCRCompany.Text = Request.Form["txtCRCompany"];
-                if (Request.Form["rbText"] != null)
-                    this.rbText.Text = Request.Form["rbText"];
+                if (Request.Form["content"] != null)
+                    this.rbText.Checked = Request.Form["content"].Equals("rbText");
                 if (Request.Form["chkPageHead"] != null)
                     this.chkPageHead.Checked = Request.Form["chkPageHead"].Equals("on");
                 if (Request.Form["chkCoverPageTest"] != null)
@@ -241,9 +241,11 @@ public partial class BrowseFile_PreviewFile : BasePage
             string batchNo = obj_fax.BatchNo;
             string fileName = batchNo + ".html";
             System.Text.Encoding code = System.Text.Encoding.GetEncoding("gb2312");
-            StreamWriter sw = new StreamWriter(fullPath + fileName, false, code);
-            sw.Write(content);
-            sw.Flush();
+            using (StreamWriter sw = new StreamWriter(fullPath + fileName, false, code))
+            {
+                sw.Write(content);
+                sw.Flush();
+            }
             obj_fax.FaxFile = subPath + fileName;
             obj_fax.UserFile = fileName;
             flag = true;
