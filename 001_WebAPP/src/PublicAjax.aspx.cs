@@ -26,9 +26,13 @@ public partial class PublicAjax : BasePage
         long size = 0;
         try
         {
-            if (System.IO.File.Exists(path))
+            string fullPath = System.IO.Path.GetFullPath(path);
+            string rootPath = System.IO.Path.GetFullPath(FilePath);
+            if (!fullPath.StartsWith(rootPath, System.StringComparison.OrdinalIgnoreCase))
+                size = -1;
+            else if (System.IO.File.Exists(fullPath))
             {
-                System.IO.FileStream fs = new System.IO.FileStream(path, System.IO.FileMode.Open);
+                System.IO.FileStream fs = new System.IO.FileStream(fullPath, System.IO.FileMode.Open);
                 size = fs.Length;
                 fs.Close();
             }
