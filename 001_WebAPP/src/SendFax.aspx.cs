@@ -31,7 +31,7 @@ public partial class SendFax_SendFax : BasePage
     protected int AddrMaxCount = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["AddrMaxNum"].ToString().Trim());//文件地址最大的个数
     long balance = 0;
     int getBalanceFlag = 0;//获取帐号余额的标识
-    static string tempBatchNo;
+    string tempBatchNo;
     private string sendTimeErrorMsg = "";//发送时间是否正确
     Fax.Model.Sys_Server_Tran_ListInf ServerInfo = new Fax.Model.Sys_Server_Tran_ListInf();
     /// <summary>
@@ -389,9 +389,11 @@ public partial class SendFax_SendFax : BasePage
             string fileName = batchno + ".html";
             //写文件
             Encoding encoding = Encoding.GetEncoding("gb2312");
-            StreamWriter writer = new StreamWriter(fullPath + fileName, false, encoding);
-            writer.Write(content);
-            writer.Flush();//刷新数据
+            using (StreamWriter writer = new StreamWriter(fullPath + fileName, false, encoding))
+            {
+                writer.Write(content);
+                writer.Flush();//刷新数据
+            }
             obj_Fax_Job.FaxFile = subPath + fileName;
             obj_Fax_Job.UserFile = fileName;
             result = true;
