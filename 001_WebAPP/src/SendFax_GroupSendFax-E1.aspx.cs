@@ -87,7 +87,7 @@ public class SendFax_GroupSendFaxE1 : BasePage
             {
                 Public.BindGridView(GroupSendList, resultDataSet);
                 pageCout = Convert.ToInt32(totalRows) / AspNetPager1.PageSize;
-                if (pageCout * AspNetPager1.PageSize > Convert.ToInt32(totalRows)) pageCout++;
+                if (pageCout * AspNetPager1.PageSize < Convert.ToInt32(totalRows)) pageCout++;
                 Global.pagerbind(AspNetPager1, Convert.ToInt32(totalRows), pageCout);
             }
             else
