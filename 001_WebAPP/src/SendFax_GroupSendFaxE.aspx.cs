@@ -76,7 +76,7 @@ public class SendFax_GroupSendFaxE : BasePage
             {
                 Public.BindGridView(GroupSendList, ds);
                 nPageCount = Convert.ToInt32(strTotal) / AspNetPager1.PageSize;
-                if (nPageCount * AspNetPager1.PageSize > Convert.ToInt32(strTotal))
+                if (nPageCount * AspNetPager1.PageSize < Convert.ToInt32(strTotal))
                     nPageCount++;
                 Global.pagerbind(AspNetPager1, Convert.ToInt32(strTotal), nPageCount);
 
