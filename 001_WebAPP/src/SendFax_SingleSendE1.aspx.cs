@@ -111,7 +111,7 @@ public class SendFax_SingleSendE1 : BasePage
             {
                 Public.BindGridView(SingleSendList, ds);
                 nPageCount = Convert.ToInt32(strTotal) / AspNetPager1.PageSize;
-                if (nPageCount * AspNetPager1.PageSize > Convert.ToInt32(strTotal))
+                if (nPageCount * AspNetPager1.PageSize < Convert.ToInt32(strTotal))
                     nPageCount++;
                 Global.pagerbind(AspNetPager1, Convert.ToInt32(strTotal), nPageCount);
             }
@@ -125,7 +125,6 @@ public class SendFax_SingleSendE1 : BasePage
             }
         }
         ds.Dispose();
-        hiddType.Value = "";
     }
     protected SingleGroupSendData GetPageParameter(int isTotal)
     {
