@@ -26,7 +26,7 @@ public partial class SendFax_SendSingleFax : BasePage
     private global::Fax.BLL.Fax_Send_BillBl obj_Send_Bill = new Fax.BLL.Fax_Send_BillBl();
     private string sendTimeErrorMsg = "";//为1时则发送时间不按要求填写
 
-    private static string tempBatchNo;  //传真批次号
+    private string tempBatchNo;  //传真批次号
     private global::Fax.Model.Sys_Server_Tran_ListInf ServerInfo = new Fax.Model.Sys_Server_Tran_ListInf();
     private string mainPath = System.Configuration.ConfigurationManager.AppSettings["FilePath"].ToString();
     private string subPath = "";
@@ -548,7 +548,8 @@ public partial class SendFax_SendSingleFax : BasePage
         }
         catch (Exception ex)
         {
-            log.Debug("传真单发SendSingleFax()出现异常：" + ex.ToString());
+            log.Error("传真单发SendSingleFax()出现异常：" + ex.ToString());
+            MsgBox("传真发送失败！请检查后重试！");
         }
     }
 
