@@ -64,6 +64,10 @@ public class ShowOnlineTif : System.Web.UI.Page
         {
             log4net.ILog mylog = log4net.LogManager.GetLogger("File");
             mylog.Error("tif转换jpg失败,保存路径无效:" + ex);
-        }   
+        }
+        finally
+        {
+            bm.Dispose();
+        }
     }
 }
