@@ -141,7 +141,7 @@ public partial class SendFax_SingleSend : BasePage
                     this.Rpt_SingleSendList.DataBind();
 
                     currentPageIndex = Convert.ToInt32(strTotalRows) / AspNetPager1.PageSize;
-                    if ((currentPageIndex) * AspNetPager1.PageSize > Convert.ToInt32(strTotalRows))
+                    if ((currentPageIndex) * AspNetPager1.PageSize < Convert.ToInt32(strTotalRows))
                         currentPageIndex++;
                     Global.pagerbind(this.AspNetPager1, Convert.ToInt32(strTotalRows), currentPageIndex);
                 }

@@ -70,7 +70,7 @@ public partial class MoreService_SingleSend : BasePage
                 selexport.Enabled = true;
                 Public.BindGridView(SingleSendList, ds);
                 recordcount = System.Convert.ToInt32(total) / AspNetPager1.PageSize;
-                if (recordcount * AspNetPager1.PageSize > System.Convert.ToInt32(total)) recordcount++;
+                if (recordcount * AspNetPager1.PageSize < System.Convert.ToInt32(total)) recordcount++;
                 Global.pagerbind(AspNetPager1, System.Convert.ToInt32(total), recordcount);
 
             }
