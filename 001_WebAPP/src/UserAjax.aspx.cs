@@ -141,11 +141,11 @@ public partial class UserAjax : BasePage
                     //发件人设置
                     sbHtml.Append("<tr>");
                     sbHtml.Append("<td width=\"20%\" align=\"right\" class=\"color_bg_e6eef7\">发件人设置： </td>");
-                    sbHtml.Append("<td class=\"color_bg_ffffff\"><input type=\"text\" class=\"textbox\"  id=\"sender\" value=\"" + FaxUserInfo.Sender + "\"></td>");
+                    sbHtml.Append("<td class=\"color_bg_ffffff\"><input type=\"text\" class=\"textbox\"  id=\"sender\" value=\"" + HttpUtility.HtmlEncode(FaxUserInfo.Sender) + "\"></td>");
                     sbHtml.Append("</tr>");
                     sbHtml.Append("<tr>");
                     sbHtml.Append("<td width=\"20%\" align=\"right\" class=\"color_bg_e6eef7\">发件人单位设置： </td>");
-                    sbHtml.Append("<td class=\"color_bg_ffffff\"><input type=\"text\" class=\"textbox\"  id=\"sendercompany\" value=\"" + FaxUserInfo.SenderCompany + "\"></td>");
+                    sbHtml.Append("<td class=\"color_bg_ffffff\"><input type=\"text\" class=\"textbox\"  id=\"sendercompany\" value=\"" + HttpUtility.HtmlEncode(FaxUserInfo.SenderCompany) + "\"></td>");
                     sbHtml.Append("</tr>");
 					sbHtml.Append("<tr align=\"center\">");
 					sbHtml.Append("<td colspan=\"2\" class=\"color_bg_e6eef7\"><input type=\"button\" id=\"dontP\" value=\"确定\"  class=\"button\"   onclick=\"UpdateUsersInfo()\" OnClientClick=\"return UpdateUsersInfo()\">");
@@ -199,11 +199,11 @@ public partial class UserAjax : BasePage
                     {
                         sbHtml.Append("<tr>");
                         sbHtml.Append("<td width=\"20%\" align=\"right\" class=\"color_bg_e6eef7\">发件人设置： </td>");
-                        sbHtml.Append("<td class=\"color_bg_ffffff\"><input maxlength=\"30\" type=\"text\" class=\"textbox\"  id=\"SenderE\" value=\"" + FaxUserInfo.Sender + "\"></td>");
+                        sbHtml.Append("<td class=\"color_bg_ffffff\"><input maxlength=\"30\" type=\"text\" class=\"textbox\"  id=\"SenderE\" value=\"" + HttpUtility.HtmlEncode(FaxUserInfo.Sender) + "\"></td>");
                         sbHtml.Append("</tr>");
                         sbHtml.Append("<tr>");
                         sbHtml.Append("<td width=\"20%\" align=\"right\" class=\"color_bg_e6eef7\">发件人单位设置： </td>");
-                        sbHtml.Append("<td class=\"color_bg_ffffff\"><input maxlength=\"30\" type=\"text\" class=\"textbox\"  id=\"SenderCompanyE\" value=\"" + FaxUserInfo.SenderCompany + "\"></td>");
+                        sbHtml.Append("<td class=\"color_bg_ffffff\"><input maxlength=\"30\" type=\"text\" class=\"textbox\"  id=\"SenderCompanyE\" value=\"" + HttpUtility.HtmlEncode(FaxUserInfo.SenderCompany) + "\"></td>");
                         sbHtml.Append("</tr>");
                         sbHtml.Append("<tr align=\"center\">");
                         sbHtml.Append("<td colspan=\"2\" class=\"color_bg_e6eef7\"><input type=\"button\" id=\"dont\" value=\"确定\" onclick=\"UpdateUsersInfoE()\" OnClientClick=\"return UpdateUsersInfoE()\"  class=\"button\"  >");
@@ -435,8 +435,8 @@ public partial class UserAjax : BasePage
 					for (int i = 0; i < tmpDataSet.Tables[0].Rows.Count; i++)
 					{
 						sbHtml.Append("<tr>");
-						sbHtml.Append("<td width=\"60%\" align=\"left\" class=\"color_bg_e6eef7\">" + tmpDataSet.Tables[0].Rows[i]["RemindItem"].ToString() + "</td>");
-						sbHtml.Append("<td align='center' class=\"color_bg_e6eef7\"><a href=\"javascript:;\" onclick=\"FaxUserSmsList_Delete('" + tmpDataSet.Tables[0].Rows[i]["RemindItem"].ToString() + "');\">删除</a></td>");
+						sbHtml.Append("<td width=\"60%\" align=\"left\" class=\"color_bg_e6eef7\">" + HttpUtility.HtmlEncode(tmpDataSet.Tables[0].Rows[i]["RemindItem"].ToString()) + "</td>");
+						sbHtml.Append("<td align='center' class=\"color_bg_e6eef7\"><a href=\"javascript:;\" onclick=\"FaxUserSmsList_Delete('" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(tmpDataSet.Tables[0].Rows[i]["RemindItem"].ToString())) + "');\">删除</a></td>");
 						sbHtml.Append("</tr>");
 					}
 				}
@@ -519,8 +519,8 @@ public partial class UserAjax : BasePage
 						for (int i = 0; i < tmpDataSet.Tables[0].Rows.Count; i++)
 						{
 							sbHtml.Append("<tr>");
-							sbHtml.Append("<td width=\"60%\" align=\"left\" class=\"color_bg_e6eef7\">" + tmpDataSet.Tables[0].Rows[i]["RemindItem"].ToString() + "</td>");
-							sbHtml.Append("<td align='center' class=\"color_bg_e6eef7\"><a href=\"javascript:;\" onclick=\"FaxUserEmailList_Delete('" + tmpDataSet.Tables[0].Rows[i]["RemindItem"].ToString() + "');\">删除</a></td>");
+							sbHtml.Append("<td width=\"60%\" align=\"left\" class=\"color_bg_e6eef7\">" + HttpUtility.HtmlEncode(tmpDataSet.Tables[0].Rows[i]["RemindItem"].ToString()) + "</td>");
+							sbHtml.Append("<td align='center' class=\"color_bg_e6eef7\"><a href=\"javascript:;\" onclick=\"FaxUserEmailList_Delete('" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(tmpDataSet.Tables[0].Rows[i]["RemindItem"].ToString())) + "');\">删除</a></td>");
 							sbHtml.Append("</tr>");
 						}
 					}
@@ -546,8 +546,8 @@ public partial class UserAjax : BasePage
 						for (int i = 0; i < tmpDataSet.Tables[0].Rows.Count; i++)
 						{
 							sbHtml.Append("<tr>");
-							sbHtml.Append("<td width=\"60%\" align=\"left\" class=\"color_bg_e6eef7\">" + tmpDataSet.Tables[0].Rows[i]["RemindItem"].ToString() + "</td>");
-							sbHtml.Append("<td align='center' class=\"color_bg_e6eef7\"><a href=\"javascript:;\" onclick=\"FaxUserEmailList_Delete('" + tmpDataSet.Tables[0].Rows[i]["RemindItem"].ToString() + "');\">删除</a></td>");
+							sbHtml.Append("<td width=\"60%\" align=\"left\" class=\"color_bg_e6eef7\">" + HttpUtility.HtmlEncode(tmpDataSet.Tables[0].Rows[i]["RemindItem"].ToString()) + "</td>");
+							sbHtml.Append("<td align='center' class=\"color_bg_e6eef7\"><a href=\"javascript:;\" onclick=\"FaxUserEmailList_Delete('" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(tmpDataSet.Tables[0].Rows[i]["RemindItem"].ToString())) + "');\">删除</a></td>");
 							sbHtml.Append("</tr>");
 						}
 					}
@@ -618,8 +618,8 @@ public partial class UserAjax : BasePage
                         for (int i = 0; i < tmpDataSet.Tables[0].Rows.Count; i++)
                         {
                             sbHtml.Append("<tr>");
-                            sbHtml.Append("<td width=\"60%\" align=\"left\" class=\"color_bg_e6eef7\">" + tmpDataSet.Tables[0].Rows[i]["RemindItem"].ToString() + "</td>");
-                            sbHtml.Append("<td align='center' class=\"color_bg_e6eef7\"><a href=\"javascript:;\" onclick=\"FaxUserEmailList_Delete('" + tmpDataSet.Tables[0].Rows[i]["RemindItem"].ToString() + "');\">删除</a></td>");
+                            sbHtml.Append("<td width=\"60%\" align=\"left\" class=\"color_bg_e6eef7\">" + HttpUtility.HtmlEncode(tmpDataSet.Tables[0].Rows[i]["RemindItem"].ToString()) + "</td>");
+                            sbHtml.Append("<td align='center' class=\"color_bg_e6eef7\"><a href=\"javascript:;\" onclick=\"FaxUserEmailList_Delete('" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(tmpDataSet.Tables[0].Rows[i]["RemindItem"].ToString())) + "');\">删除</a></td>");
                             sbHtml.Append("</tr>");
                         }
                     }
@@ -1082,6 +1082,24 @@ public partial class UserAjax : BasePage
 	[AjaxPro.AjaxMethod]
     public int DeleteRefuseFaxNum(int ID)
 	{
+		bool owned = false;
+		DataSet ownDs = bll.GetFaxUserRejectNumListDbList(SessionInfo.getSeqNo());
+		if (ownDs != null)
+		{
+			foreach (DataRow row in ownDs.Tables[0].Rows)
+			{
+				if (row[0].ToString() == ID.ToString())
+				{
+					owned = true;
+					break;
+				}
+			}
+			ownDs.Dispose();
+		}
+		if (!owned)
+		{
+			return 0;
+		}
 
 		if (bll.DeleteFaxUserRejectNumListDbNum(ID))
 		{
