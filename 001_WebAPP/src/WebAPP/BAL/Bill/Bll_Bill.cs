@@ -31,7 +31,7 @@ public class Bll_Bill:SalesEntryModels
             {
                
                     cmd.CommandText = @"Insert Into BILL_ENTRY(invoiceno,taxtype,entrydate,customersysid,total,description,company_sysid,createdby,created_date,roundoff_type,roundoff) values
-                                      (@invoiceno,@taxtype,@entrydate,@customersysid,@total,@description,@company_sysid,@createdby,@created_date,@roundoff_type,@roundoff);select IDENT_CURRENT('BILL_ENTRY')";
+                                      (@invoiceno,@taxtype,@entrydate,@customersysid,@total,@description,@company_sysid,@createdby,@created_date,@roundoff_type,@roundoff);select SCOPE_IDENTITY()";
                 
                 return this.ExecuteScalar(cmd).ToString();
                 
