@@ -85,18 +85,18 @@ namespace WebApp.BAL
             {
                 
                 SqlCommand cmd = new SqlCommand();
-                // Every column is overwritten. A null email or img here is bound without a
-                // fallback, unlike in add.
+                // Every column is overwritten. A null email or img here gets the same
+                // fallback as in add.
                 cmd.CommandText = @"update MASTER_USER set name=@name,email=@email,mobile=@mobile,usertype=@usertype,logname=@logname,pwd=@pwd,img=@img where sys_id=@sysid";
 
                 cmd.Parameters.AddWithValue("@name", user.name);
-                cmd.Parameters.AddWithValue("@email", user.email);
+                cmd.Parameters.AddWithValue("@email", user.email == null ? "" : user.email);
                 cmd.Parameters.AddWithValue("@mobile", user.mobile);
                 cmd.Parameters.AddWithValue("@usertype", user.usertype);
                 cmd.Parameters.AddWithValue("@logname", user.logname);
                 cmd.Parameters.AddWithValue("@pwd", Config.Common.EncryptPassword(user.pwd));
                 
-                cmd.Parameters.AddWithValue("@img", user.img);
+                cmd.Parameters.AddWithValue("@img", user.img == null ? "~/App_Files/Images/default.png" : user.img);
                 cmd.Parameters.AddWithValue("@sysid", user.Sys_Id);
                 ExecuteNonQuery(cmd);
                 return true;
