@@ -102,17 +102,17 @@ from MASTER_SPARE where isdeleted = 0 and(openingstock + stockinhand) < 10";
             try
             {
                 SqlCommand cmd = new SqlCommand();
-                // TEMP sums quantity sold per part number for this company. Joining to
-                // stock-transfer lines can repeat a part once per matching transfer line. SNo
-                // orders rows by the transfer line's qty, not by TEMP.QTY.
+                // TEMP sums quantity sold per part number for this company. One stock-transfer
+                // line per part supplies description and bin location. SNo orders rows by TEMP.QTY.
                 cmd.CommandText = @"; WITH TEMP AS(select SD.PARTNUMBER, SUM(SD.sales_qty) QTY from sales_entry SE
 INNER JOIN SALES_DETAIL SD ON SE.SYS_ID = SD.entry_sysid AND SD.ISDELETED = 0
  WHERE SE.ISDELETED = 0 AND COMPANY_SYSID = @company GROUP BY SD.PARTNUMBER)
 
-SELECT TOP 1000 TEMP.PARTNUMBER,row_number() over(order by STD.qty desc) SNo,STD.PARTDESCRIPTION,(select category from MASTER_PRODUCT MP Inner Join MASTER_CATEGORY MC on MP.part_category=mc.sys_id where partnumber=STD.PARTNUMBER)PART_CATEGORY ,  
+SELECT TOP 1000 TEMP.PARTNUMBER,row_number() over(order by TEMP.QTY desc) SNo,STD.PARTDESCRIPTION,(select category from MASTER_PRODUCT MP Inner Join MASTER_CATEGORY MC on MP.part_category=mc.sys_id where partnumber=STD.PARTNUMBER)PART_CATEGORY ,  
 STD.BINLOCATION, TEMP.QTY FROM TEMP
-INNER JOIN STOCKTRANSFER_DETAIL STD ON STD.PARTNUMBER = TEMP.PARTNUMBER AND STD.ISDELETED = 0
-   INNER JOIN STOCKTRANSFER_ENTRY ST ON ST.SYS_ID = STD.entry_sysid AND ST.ISDELETED = 0 WHERE ST.to_company_sysid = @company";
+CROSS APPLY (SELECT TOP 1 D.PARTNUMBER, D.PARTDESCRIPTION, D.BINLOCATION FROM STOCKTRANSFER_DETAIL D
+   INNER JOIN STOCKTRANSFER_ENTRY ST ON ST.SYS_ID = D.entry_sysid AND ST.ISDELETED = 0
+   WHERE D.PARTNUMBER = TEMP.PARTNUMBER AND D.ISDELETED = 0 AND ST.to_company_sysid = @company ORDER BY ST.SYS_ID DESC) STD";
                 cmd.Parameters.AddWithValue("@company", Config.Company.Sys_Id);
                 return GetDataTable(cmd);
             }
@@ -125,12 +125,11 @@ INNER JOIN STOCKTRANSFER_DETAIL STD ON STD.PARTNUMBER = TEMP.PARTNUMBER AND STD.
         public DataTable GetBanktransactions(Models.Sales.SalesDetailModels Sales)
         {
             SqlCommand cmd = new SqlCommand();
-            // Both dates are compared as text in style 101 (mm/dd/yyyy), so the order is by
-            // string, not by date. For example, 12/01/2023 sorts after 01/15/2024, so the inputs
-            // must be in that same format.
+            // Both inputs are read as dates in style 101 (mm/dd/yyyy) and compared with the
+            // payment's date, so the inputs must be in that same format.
             cmd.CommandText =@"select Name,trans_no, amount, CONVERT(varchar(10), created_date, 105)transdate from PAYMENTS PS
 Inner join MasterCustomer MC on MC.sysid=PS.typeid
- where PS.type= 'customer' and mode = 'bank' and convert(varchar(10),PS.created_date,101) between @fromdate and @todate";
+ where PS.type= 'customer' and mode = 'bank' and convert(date,PS.created_date) between convert(date,@fromdate,101) and convert(date,@todate,101)";
             cmd.Parameters.AddWithValue("@fromdate", Sales.fromdate);
             cmd.Parameters.AddWithValue("@todate", Sales.todate);
             return GetDataTable(cmd);
@@ -143,7 +142,7 @@ Inner join MasterCustomer MC on MC.sysid=PS.typeid
             // Same as the bank query except mode = 'cash'; keep the two in step.
             cmd.CommandText = @"select Name,trans_no, amount, CONVERT(varchar(10), created_date, 105)transdate from PAYMENTS PS
 Inner join MasterCustomer MC on MC.sysid=PS.typeid
- where PS.type= 'customer' and mode = 'cash' and convert(varchar(10),PS.created_date,101) between @fromdate and @todate";
+ where PS.type= 'customer' and mode = 'cash' and convert(date,PS.created_date) between convert(date,@fromdate,101) and convert(date,@todate,101)";
             cmd.Parameters.AddWithValue("@fromdate", Sales.fromdate);
             cmd.Parameters.AddWithValue("@todate", Sales.todate);
             return GetDataTable(cmd);
