@@ -73,7 +73,7 @@ namespace WebApp.BAL.Master
         {
             try
             {
-                Check_Foreignkey_Reference("LORRYTRIP_START_DETAILS", "bunk_sysid", keyid, "The Value Used In Start Lorry Trip Screen BunkName");
+                Check_Foreignkey_Reference("MASTER_PRODUCT", "part_category", keyid, "The Value Used In Product Screen Category");
                 ValidateResult();
             }
             catch (Exception ex)
