@@ -38,7 +38,7 @@ namespace WebApp.BAL.Master
                 // to adddetails.
                 if (Stock.sysid == null)
                 {
-                    cmd.CommandText = "Insert Into Expenseentry(entrydate,description,total,companysysid,createdby,createddate) values\r\n                                      (@entry_date,@description,@total,@company_sysid,@created_by,@created_date);select IDENT_CURRENT('Expenseentry')";
+                    cmd.CommandText = "Insert Into Expenseentry(entrydate,description,total,companysysid,createdby,createddate) values\r\n                                      (@entry_date,@description,@total,@company_sysid,@created_by,@created_date);select SCOPE_IDENTITY()";
                     return ExecuteScalar(cmd).ToString();
                 }
                 else
