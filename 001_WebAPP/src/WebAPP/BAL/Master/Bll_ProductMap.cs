@@ -29,10 +29,10 @@ namespace WebApp.BAL.Master
                 qur.Parameters.AddWithValue("@created_date", Config.DatatypeEx.GetDbDateTime);
                 qur.Parameters.AddWithValue("@sysid", objdata.sysid == null ? "" : objdata.sysid);
 
-                if (objdata.sysid == null)
+                if (objdata.sysid == null || objdata.sysid == "")
                 {
                     qur.CommandText = @"INSERT INTO PRODUCTMAP_ENTRY(productname,hsn,description,company_sysid,createdby,created_date) 
-                        values (@productname,@hsn,@description,@company_sysid,@created_by,@created_date);select IDENT_CURRENT('PRODUCTMAP_ENTRY') ";
+                        values (@productname,@hsn,@description,@company_sysid,@created_by,@created_date);select SCOPE_IDENTITY() ";
                    Entry_sysid= this.ExecuteScalar(qur).ToString();
                 }
                 else
