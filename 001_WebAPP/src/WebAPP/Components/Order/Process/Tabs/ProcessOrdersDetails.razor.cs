@@ -93,9 +93,9 @@ public class ProcessOrdersDetails
 				})
 			.ToList();
 		
-		// First throws when no loaded model has the first measured order's SystemModelId, or when
-		// that order is missing and the id compares as null; it never falls back to null.
-		_systemModel = _systemModels.First(i => i.Id == ProcessOrder?.FirstMeasureOrder()?.SystemModelId);
+		// Falls back to null when no loaded model has the first measured order's SystemModelId, or
+		// when that order is missing and the id compares as null.
+		_systemModel = _systemModels.FirstOrDefault(i => i.Id == ProcessOrder?.FirstMeasureOrder()?.SystemModelId);
 	}
 
 	private async Task<GridDataProviderResult<IOrderModel>> DetailsDataProvider(
