@@ -34,13 +34,14 @@ public partial class SalesControl : TabComponent<Note, Note>
                         order.GlassTypeId == orderGf.GlassTypeId
                         && order.PriceType == orderGf.PriceType);
                     bool editType = false;
-                    // editType is true only when an edit changed the price type. The edited values
-                    // then go to a different line, and the original comparer line is removed
-                    // below.
+                    // editType is true only when an edit changed the price type or glass type. The
+                    // edited values then go to a different line, and the original comparer line is
+                    // removed below.
                     if (model.edit)
                         if (model.comparer?.GetType() == typeof(OrderGlassFitting))
                             editType = ((OrderGlassFitting)Convert.ChangeType(model.comparer,
-                                typeof(OrderGlassFitting))).PriceType != orderGf.PriceType;
+                                typeof(OrderGlassFitting))).PriceType != orderGf.PriceType
+                                       || ((OrderGlassFitting)model.comparer).GlassTypeId != orderGf.GlassTypeId;
 
                     if (first is not null)
                     {
