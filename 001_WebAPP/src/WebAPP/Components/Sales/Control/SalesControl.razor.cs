@@ -94,7 +94,7 @@ public partial class SalesControl : TabComponent<Note, Note>
             tabs.CloseRegion();
 
             tabs.OpenRegion(30);
-            RenderCutToSizeTab(tabs, TabType.LaminateTempered, SaleConcept);
+            RenderCutToSizeTab(tabs, TabType.LaminateTempered, SaleConcept.LaminateTempered);
             tabs.CloseRegion();
 
             tabs.OpenRegion(31);
