@@ -71,10 +71,10 @@ public partial class CutToSize
         _validatorAdjustments = new CutToSizeValidator(Loc, CutToSizeValidatorType.Adjustments);
         
         var order = CutToSizeModels.FirstOrDefault(i => i.Concept == SaleConcept.ToInt());
-        // The tab shares one price type across its items. Plain CutToSize items keep it in
-        // PriceType and every other concept keeps it in PriceTypeNoProcess. With no item for this
-        // concept it starts at 0.
-        _priceType = order is null ? 0 : (order.Concept.To<SaleConcept>() == SaleConcept.CutToSize ? order.PriceType : order.PriceTypeNoProcess) ?? 0;
+        // The tab shares one price type across its items. CutToSize and the concepts listed in
+        // OnPriceTypeChanged keep it in PriceType and every other concept keeps it in
+        // PriceTypeNoProcess. With no item for this concept it starts at 0.
+        _priceType = order is null ? 0 : ((order.Concept.To<SaleConcept>() is SaleConcept.CutToSize or SaleConcept.TemplateNotTempered or SaleConcept.LaminateNotTempered or SaleConcept.LaminateArmored or SaleConcept.DuoventNotTempered) ? order.PriceType : order.PriceTypeNoProcess) ?? 0;
         
         // ShouldCall stays false while validators and the shared price type are set up, and is set
         // back to true only after that.
@@ -108,8 +108,8 @@ public partial class CutToSize
             Adjustments = 0,
             Total = 0,
             Concept = SaleConcept.ToInt(),
-            PriceType = SaleConcept == SaleConcept.CutToSize ? _priceType : default(int?),
-            PriceTypeNoProcess = SaleConcept == SaleConcept.CutToSize ? default(int?) : _priceType,
+            PriceType = SaleConcept is SaleConcept.CutToSize or SaleConcept.TemplateNotTempered or SaleConcept.LaminateNotTempered or SaleConcept.LaminateArmored or SaleConcept.DuoventNotTempered ? _priceType : default(int?),
+            PriceTypeNoProcess = SaleConcept is SaleConcept.CutToSize or SaleConcept.TemplateNotTempered or SaleConcept.LaminateNotTempered or SaleConcept.LaminateArmored or SaleConcept.DuoventNotTempered ? default(int?) : _priceType,
             Status = ProcessOrder.Cut.ToInt(),
             SeamedEdge = SaleConcept is SaleConcept.SeamedEdgeTempered or SaleConcept.TemplateTempered,
             FlatEdge = SaleConcept == SaleConcept.FlatEdgeTempered,
@@ -575,8 +575,8 @@ public partial class CutToSize
     private async Task OnFlatEdgeChanged(OrderCutToSize item, bool value)
     {
         // FlatEdge stays set while a bevel is present, because a bevel implies a flat edge.
-        item.FlatEdge = value || (item is not null && (!item.FlatEdge && item.BevelEdge));
-        item.FlatType = value ? SaleConcept == SaleConcept.TemplateNotTempered ? 1 : 0 : null;
+        item.FlatEdge = value || (item is not null && item.BevelEdge);
+        item.FlatType = item.FlatEdge ? SaleConcept == SaleConcept.TemplateNotTempered ? 1 : 0 : null;
         
         if (item.FlatEdge)
         {
