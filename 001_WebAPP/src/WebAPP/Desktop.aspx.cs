@@ -156,9 +156,9 @@ namespace WebApp
                 DataRow[] drs = dsjs.Tables[0].Select("sJsFilePath <> ''");
                 foreach (DataRow dr in drs)
                 {
-                    if (dr["sJsFilePath"].ToString() != "BaseInfo/Person" || dr["sJsFilePath"].ToString() != "BaseInfo/Unit" ||
-                        dr["sJsFilePath"].ToString() != "BaseInfo/ProjectZTB" || dr["sJsFilePath"].ToString() != "BaseInfo/XZCheck" ||
-                        dr["sJsFilePath"].ToString() != "BaseInfo/GOVStock" || dr["sJsFilePath"].ToString() != "CaseManagement/CaseEnrol")
+                    if (dr["sJsFilePath"].ToString() != "BaseInfo/Person" && dr["sJsFilePath"].ToString() != "BaseInfo/Unit" &&
+                        dr["sJsFilePath"].ToString() != "BaseInfo/ProjectZTB" && dr["sJsFilePath"].ToString() != "BaseInfo/XZCheck" &&
+                        dr["sJsFilePath"].ToString() != "BaseInfo/GOVStock" && dr["sJsFilePath"].ToString() != "CaseManagement/CaseEnrol")
                         sb.Append(LoadDirectoryFiles("BusinessJs/" + dr["sJsFilePath"].ToString(), System.IO.Directory.GetFiles(Server.MapPath("BusinessJs/" + dr["sJsFilePath"].ToString()), "*.js", SearchOption.TopDirectoryOnly)));
                 }
             }
