@@ -27,11 +27,15 @@ namespace WebAPP.ElecSignature
                     for (int i = 0; i < fileCollection.Count; i++)
                     {
                         HttpPostedFile file = fileCollection[i];//获取单个文件
-                        filename = Path.GetFileName(file.FileName);
+                        string name = Path.GetFileName(file.FileName);
+                        string ext = Path.GetExtension(name).ToLowerInvariant();
+                        if (ext != ".jpg" && ext != ".jpeg" && ext != ".png" && ext != ".gif" && ext != ".bmp")
+                            continue;
+                        filename = name;
                         fullName = imgFilePath + "\\" + filename;
                         file.SaveAs(fullName);//保存到服务器指定路径
                     }
-                    this.ClientScript.RegisterStartupScript(this.GetType(), "returnImgUrl", "parent.ajax_callback('TmpImages/" + filename + "')", true);
+                    this.ClientScript.RegisterStartupScript(this.GetType(), "returnImgUrl", "parent.ajax_callback('TmpImages/" + HttpUtility.JavaScriptStringEncode(filename) + "')", true);
                 }
                 catch (Exception)
                 {
