@@ -29,7 +29,8 @@ namespace WebAPP
             catch (Exception ex)
             {
                 context.Response.ContentType = "text/plain";
-                context.Response.Write("程序异常：" + ex.ToString());
+                BasePage.log.Error(ex.ToString());
+                context.Response.Write("程序异常");
             }
         }
 
