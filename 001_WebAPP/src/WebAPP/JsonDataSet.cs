@@ -58,7 +58,7 @@ namespace WebApp
         /// <param name="table">JsonTable</param>
         public void RemoveTable(JsonTable table)
         {
-            tables.Remove(table.TableName);
+            tables.Remove(table.TableName.ToLower());
         }
         /// <summary> 
         ///  添加一个键值对
