@@ -47,8 +47,9 @@ namespace WebApp
                     Response.AddHeader("Accept-Ranges", "bytes");
                     Response.Buffer = false;
 
-                    FileStream myFile = new FileStream(URLFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                    BinaryReader br = new BinaryReader(myFile);
+                    using (FileStream myFile = new FileStream(URLFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                    using (BinaryReader br = new BinaryReader(myFile))
+                    {
 
                     long chunkSize = myFile.Length;
                     long startPos = 0;
@@ -80,6 +81,7 @@ namespace WebApp
                         {
                             i = maxcount;
                         }
+                    }
                     }
 
                     returnResult = true;
