@@ -665,7 +665,20 @@ namespace WebApp
             UdpClient udp = ((UdpState)ar.AsyncState).priceClient;
             IPEndPoint ep = ((UdpState)ar.AsyncState).endPoint;
 
-            var buffer = udp.EndReceive(ar, ref ep);
+            byte[] buffer;
+            try
+            {
+                buffer = udp.EndReceive(ar, ref ep);
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
+            catch (SocketException)
+            {
+                udp.BeginReceive(new AsyncCallback(ReceiveCallback), ar.AsyncState);
+                return;
+            }
             var message = Encoding.ASCII.GetString(buffer);
             try
             {
