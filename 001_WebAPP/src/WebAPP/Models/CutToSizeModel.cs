@@ -115,7 +115,7 @@ public class CutToSizeModel
         }
 
         // calculate frosted glass value
-        if (GetWidth() < 0.5m)
+        if (GetWidth() * GetHeight() < 0.5m)
             result += 0.5m * fgPrice.Decimal();
         else
             result += GetWidth() * GetHeight() * fgPrice.Decimal();
@@ -197,7 +197,7 @@ public class CutToSizeModel
                 0 => lm.PriceOne,
                 1 => lm.PriceTwo,
                 _ => lm.PriceThree
-            } ?? -1f;
+            } ?? 0f;
             maquilaCost += ((GetWidth() * 2) + (GetHeight() * 2)) * lmValue.Decimal();
             // Stores the bevel cost on the model as a side effect, so callers can read it after
             // GetPrice.
