@@ -276,13 +276,13 @@ public class MeasureModel : ICloneable
               + (GetExtraWidth() * GetExtraHeight() > 4.5f ? 100 : 0),
             7 => ((GetFixedWidth() - GetDoorWidth()) * GetFixedHeight() > 4.5f ? 100 : 0)
               + (GetDoorWidth() * GetFixedHeight() > 4.5f ? 100 : 0)
-              + ((GetWidth() - GetHeight() * GetDoorHeight()) > 4.5f ? 100 : 0)
+              + ((GetWidth() - GetHeight()) * GetDoorHeight() > 4.5f ? 100 : 0)
               + (GetHeight() * GetDoorHeight() > 4.5f ? 100 : 0),
             8 => ((GetFixedWidth() - GetDoorWidth()) / 2 * GetFixedHeight() > 4.5f ? 100 : 0)
               * 2 + (GetDoorWidth() * GetFixedHeight() > 4.5f ? 100 : 0),
             9 => (GetFixedWidth() * (GetFixedHeight() - GetDoorWidth()) > 4.5f ? 100 : 0)
               + ((GetFixedWidth() / 2 * GetDoorWidth()) > 4.5f ? 100 : 0),
-            10 => ((GetFixedWidth() - GetDoorWidth() / 2 * GetFixedHeight() > 4.5f ? 100 : 0) * 2)
+            10 => (((GetFixedWidth() - GetDoorWidth()) / 2 * GetFixedHeight() > 4.5f ? 100 : 0) * 2)
                + ((GetDoorWidth() / 2 * GetFixedHeight() > 4.5f ? 100 : 0)),
             11 => ((GetFixedWidth() - GetDoorWidth()) / 2 * GetFixedHeight() > 4.5f ? 100 : 0) * 2
                + (GetDoorWidth() * (GetFixedHeight() - GetDoorHeight()) > 4.5f ? 100 : 0)
@@ -295,7 +295,7 @@ public class MeasureModel : ICloneable
             14 => ((GetFixedWidth() - GetDoorWidth()) / 2 * GetFixedHeight() * 2 > 4.5f ? 100 : 0)
                + (GetDoorWidth() * GetFixedHeight() > 4.5f ? 100 : 0),
             15 => ((GetFixedWidth() / 2 * GetFixedHeight() > 4.5f ? 100 : 0) * 2),
-            16 => ((GetFixedWidth() - GetDoorWidth()) * GetFixedHeight() * 2) + (GetDoorWidth() * GetFixedHeight() * 2)
+            16 => (((GetFixedWidth() - GetDoorWidth()) * GetFixedHeight() > 4.5f ? 100 : 0) * 2) + ((GetDoorWidth() * GetFixedHeight() > 4.5f ? 100 : 0) * 2)
                ,
             17 => ((GetFixedWidth() / 2 * GetFixedHeight() > 4.5f ? 100 : 0) * 2),
             18 => (GetFixedWidth() / 2 * (GetFixedHeight() - GetDoorWidth()) > 4.5f ? 100 : 0)
@@ -389,10 +389,10 @@ public class MeasureModel : ICloneable
                                     if (SystemModel.Uid == 41)
                                     {
                                         pvcTorinoHorizontal04 = priceWithKitsList.FirstOrDefault(i => i.SystemType == 0 &&
-                                            i.Width1 <= Width + ExtraWidth && i.Width2 >= DoorWidth &&
+                                            i.Width1 <= Width + ExtraWidth && i.Width2 >= Width + ExtraWidth &&
                                             i.Height1 >= mayorHeightDoor)?.Glass1;
                                         pvcTorinoHorizontal05 = priceWithKitsList.FirstOrDefault(i => i.SystemType == 0 &&
-                                            i.Width1 <= Width + ExtraWidth && i.Width2 >= DoorWidth &&
+                                            i.Width1 <= Width + ExtraWidth && i.Width2 >= Width + ExtraWidth &&
                                             i.Height2 >= mayorHeightDoor && i.Height1 < mayorHeightDoor)?.Glass2;
                                     }
                                 }
@@ -512,7 +512,7 @@ public class MeasureModel : ICloneable
                                         i.Height2 >= mayorHeightFixed && i.Height1 < mayorHeightFixed)?.Glass2;
                                 }
 
-                                preciopie = pvcLibra04 != null ? (float)pvcLibra04 : (float)pvcLibra05;
+                                preciopie = pvcLibra04 ?? pvcLibra05 ?? 0;
                             }
                             break;
                         }
@@ -547,7 +547,7 @@ public class MeasureModel : ICloneable
                     switch (SystemModel.Uid)
                     {
                         // For models 45 and 47, gap sales use the fixed panel alone, and other
-                        // sales use fixed plus door width. The cast throws if no row matches.
+                        // sales use fixed plus door width. If no row matches, the price is 0.
                         case 45:
                         case 47:
                         {
@@ -573,7 +573,7 @@ public class MeasureModel : ICloneable
                                     i.Width2 >= FixedWidth + DoorWidth && i.Height2 >= mayorHeightFixed && i.Height1 < mayorHeightFixed)?.Glass2;
                             }
 
-                            preciopie = pvcTorinoVertical04 != null ? (float)pvcTorinoVertical04 : (float)pvcTorinoVertical05;
+                            preciopie = pvcTorinoVertical04 ?? pvcTorinoVertical05 ?? 0;
                             break;
                         }
                         // For model 46, gap sales use the combined width. Other sales add a
