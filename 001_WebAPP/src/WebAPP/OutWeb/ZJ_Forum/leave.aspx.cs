@@ -71,7 +71,7 @@ namespace WebApp.OutWeb.ZJ_Forum
             NewControl.ID = "NewControl";
             Image1Link.HRef = Image1Link.HRef + "?pagetype=" + pagetype;
 
-            HyperLink1.NavigateUrl = "index.aspx?user=" + System.Web.HttpUtility.UrlDecode(System.Web.HttpContext.Current.Request.Cookies["supervision_UserId"].Value.ToString()+"&pagetype="+System.Web.HttpUtility.UrlDecode(System.Web.HttpContext.Current.Request.QueryString["pagetype"].ToString()));
+            HyperLink1.NavigateUrl = "index.aspx?user=" + System.Web.HttpUtility.UrlDecode(System.Web.HttpContext.Current.Request.Cookies["supervision_UserId"].Value.ToString()+"&pagetype="+System.Web.HttpUtility.UrlDecode(pagetype));
             TextBox1.Text = System.Web.HttpUtility.UrlDecode(System.Web.HttpContext.Current.Request.Cookies["supervision_UserName"].Value.ToString());
 
             Button1.Attributes.Add("onclick", "return button_insert()");
@@ -183,7 +183,7 @@ namespace WebApp.OutWeb.ZJ_Forum
                         dr["leave_word_content"] = content;
                         this.DataSource.Tables["t_luntan_leave_word"].Rows.Add(dr);
                         db.UpdateDataSet(this.DataSource, "t_luntan_leave_word");
-                        Response.Write("<script>window.location.href = 'index.aspx?user=" + System.Web.HttpUtility.UrlDecode(Request.Cookies["supervision_UserId"].Value.ToString()) + "&pagetype=" + Request.QueryString["pagetype"] + "';</script>");
+                        Response.Write("<script>window.location.href = 'index.aspx?user=" + System.Web.HttpUtility.UrlDecode(Request.Cookies["supervision_UserId"].Value.ToString()) + "&pagetype=" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpUtility.UrlEncode(Request.QueryString["pagetype"] ?? "")) + "';</script>");
                     }
                     else
                     {
@@ -200,7 +200,7 @@ namespace WebApp.OutWeb.ZJ_Forum
                         dr["post"] = leave_post;
                         this.DataSource.Tables["t_luntan_restore"].Rows.Add(dr);
                         db.UpdateDataSet(this.DataSource, "t_luntan_restore");
-                        Response.Write("<script>window.location.href = 'index.aspx?user=" + System.Web.HttpUtility.UrlDecode(Request.Cookies["supervision_UserId"].Value.ToString()) + "&pagetype=" + Request.QueryString["pagetype"] + "';</script>");
+                        Response.Write("<script>window.location.href = 'index.aspx?user=" + System.Web.HttpUtility.UrlDecode(Request.Cookies["supervision_UserId"].Value.ToString()) + "&pagetype=" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpUtility.UrlEncode(Request.QueryString["pagetype"] ?? "")) + "';</script>");
                     }
                 }
         }
