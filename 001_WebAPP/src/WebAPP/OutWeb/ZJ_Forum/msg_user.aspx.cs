@@ -35,6 +35,14 @@ public partial class msg_user : System.Web.UI.Page
         }
     }
 
+    protected void Page_Unload(object sender, EventArgs e)
+    {
+        if (con != null)
+        {
+            con.Close();
+        }
+    }
+
     public void bind()
     {
         if (Session["user_name"] == null)
@@ -60,12 +68,6 @@ public partial class msg_user : System.Web.UI.Page
             title.Text = "会员资料查询与修改";
             Label1.Text = Session["user_name"].ToString();
 
-            string sql = "select * from [user] where [user_name]=?";
-            OleDbCommand com = new OleDbCommand(sql, con);
-            com.Parameters.AddWithValue("@user_name", Session["user_name"].ToString());
-            OleDbDataReader dr1 = com.ExecuteReader();
-            dr1.Read();
-
             string check_count = "select * from [leave_word] where [author] = ?";
             OleDbDataAdapter sda = new OleDbDataAdapter(check_count, con);
             sda.SelectCommand.Parameters.AddWithValue("@author", Session["user_name"].ToString());
@@ -73,11 +75,18 @@ public partial class msg_user : System.Web.UI.Page
             sda.Fill(das);
             leave_nb.Text = Convert.ToString(das.Tables[0].Rows.Count);
 
+            string sql = "select * from [user] where [user_name]=?";
+            OleDbCommand com = new OleDbCommand(sql, con);
+            com.Parameters.AddWithValue("@user_name", Session["user_name"].ToString());
+            OleDbDataReader dr1 = com.ExecuteReader();
+            dr1.Read();
+
             register_time.Text = dr1["register_time"].ToString();
             E_mail.Text = dr1["Email"].ToString();
             birthday.Text = dr1["birthday"].ToString();
             job.Text = dr1["job"].ToString();
             honor.Text = dr1["honor"].ToString().Substring(4);
+            dr1.Close();
         }
     }
 
@@ -108,6 +117,8 @@ public partial class msg_user : System.Web.UI.Page
         com_check.Parameters.AddWithValue("@user_name", Label1.Text);
         com_check.Parameters.AddWithValue("@Pass_word", old_ps.Text);
         OleDbDataReader dr_check = com_check.ExecuteReader();
+        bool old_ok = dr_check.Read();
+        dr_check.Close();
 
         //判断修改密码是否存在数据或有错误
         if (old_ps.Text != "" || Pass_word1.Text != "" || Pass_word2.Text != "")
@@ -117,7 +128,7 @@ public partial class msg_user : System.Web.UI.Page
                 this.Page.ClientScript.RegisterStartupScript(this.GetType(), "", "alert('请输入新密码!');", true);
                 return;
             }
-            if (!dr_check.Read())
+            if (!old_ok)
             {
                 this.Page.ClientScript.RegisterStartupScript(this.GetType(), "", "alert('原始密码错误!');", true);
                 return;
