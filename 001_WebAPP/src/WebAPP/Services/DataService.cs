@@ -238,7 +238,7 @@ public class DataService : IDataService
             var param = city != null ? $"?city={city}" : string.Empty;
 
             var responseMessage = await _httpClient.AsyncRetryPolicy.ExecuteAsync(async () => await _httpClient.Client.GetAsync($"date{param}"));
-            var result = await Validate(responseMessage, ServiceType.Get, default(DateTime));
+            var result = await Validate<DateTime?>(responseMessage, ServiceType.Get);
 
             _globalDateTime = result;
 
