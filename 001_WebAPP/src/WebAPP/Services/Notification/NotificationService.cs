@@ -31,11 +31,16 @@ public class NotificationService : INotificationService, IDisposable
             // expired ones; this can raise NotificationChanged during the read.
             ClearNotifications();
 
-            return _notifications;
+            lock (_lock)
+            {
+                return _notifications.ToList();
+            }
         }
     }
 
     private readonly List<NotificationModel> _notifications = new();
+
+    private readonly object _lock = new();
 
     private readonly System.Timers.Timer _timer = new();
 
@@ -56,16 +61,21 @@ public class NotificationService : INotificationService, IDisposable
 
     private bool ClearNotifications()
     {
-        var target = _notifications.Where(i => i.Destroy).ToList();
+        List<NotificationModel> target;
+
+        lock (_lock)
+        {
+            target = _notifications.Where(i => i.Destroy).ToList();
+
+            // Removal runs over a copied list because removing while enumerating the Where query would
+            // throw.
+            target.ForEach(i => _notifications.Remove(i));
+        }
 
         if (target.Count <= 0)
         {
             return false;
         }
-
-        // Removal runs over a copied list because removing while enumerating the Where query would
-        // throw.
-        target.ForEach(i => _notifications.Remove(i));
 
         NotificationChanged?.Invoke(this, EventArgs.Empty);
 
@@ -95,11 +105,16 @@ public class NotificationService : INotificationService, IDisposable
         object[] titleParameters = null,
         params object[] contentParameters)
     {
-        _notifications.Add(NotificationModel.Create(
+        var model = NotificationModel.Create(
             Icon(type), $"text-bg-{type.GetName(false, true)}",
             _localizer.Notification[$"{message.GetName()}Title-{type.GetName()}", titleParameters ?? Array.Empty<object>()],
             _localizer.Notification[$"{message.GetName()}Content-{type.GetName()}", contentParameters ?? Array.Empty<object>()]
-       ));
+       );
+
+        lock (_lock)
+        {
+            _notifications.Add(model);
+        }
 
         // ClearNotifications raises NotificationChanged itself when it removes anything, so this
         // raises it only otherwise; listeners hear exactly one change per call.
@@ -112,12 +127,15 @@ public class NotificationService : INotificationService, IDisposable
     public void Clear(NotificationModel notification)
     {
         // A notice that is absent, or already removed, is ignored and raises no event.
-        if (!_notifications.Contains(notification))
+        lock (_lock)
         {
-            return;
-        }
+            if (!_notifications.Contains(notification))
+            {
+                return;
+            }
 
-        _notifications.Remove(notification);
+            _notifications.Remove(notification);
+        }
 
         if (!ClearNotifications())
         {
