@@ -75,7 +75,7 @@ public partial class PdfService : IPdfService
         var (colspan, rowspan) = style switch
         {
             CellStyle.LogoImage => (1, 1),
-            CellStyle.DocumentTitle => (1, 2),
+            CellStyle.DocumentTitle => (1, 1),
             CellStyle.DocumentHeader => (1, 1),
             CellStyle.DocumentFooter => (1, 1),
             CellStyle.DocumentFooterAnnotations => (1, 1),
@@ -1076,8 +1076,8 @@ public partial class PdfService : IPdfService
                 catch (Exception e)
                 {
                     // A failed image decode leaves a blank cell instead so the page still prints;
-                    // the span differs from the image cell.
-                    table.AddCell(GetCell(string.Empty, CellStyle.LogoImage, span: (8, 1)));
+                    // the span matches the image cell.
+                    table.AddCell(GetCell(string.Empty, CellStyle.LogoImage, span: (11, 1)));
                     _logger.LogInformation("System image loading exception: {time}, message: {e}", DateTime.Now, e.Message);
                 }
 
