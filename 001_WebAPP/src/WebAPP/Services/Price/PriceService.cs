@@ -786,7 +786,7 @@ public class PriceService : IPriceService
             7
                 => (GetFixedWidth(model) - GetDoorWidth(model)) * GetFixedHeight(model) > RiskMeasure ? RiskPrice : 0m +
                    GetDoorWidth(model) * GetFixedHeight(model) > RiskMeasure ? RiskPrice : 0m +
-                   (GetWidth(model) - GetHeight(model) * GetDoorHeight(model)) > RiskMeasure ? RiskPrice : 0m +
+                   (GetWidth(model) - GetHeight(model)) * GetDoorHeight(model) > RiskMeasure ? RiskPrice : 0m +
                    GetHeight(model) * GetDoorHeight(model) > RiskMeasure ? RiskPrice : 0m,
             8
                 => ((GetFixedWidth(model) - GetDoorWidth(model)) / 2 * GetFixedHeight(model) > RiskMeasure
@@ -797,7 +797,7 @@ public class PriceService : IPriceService
                 => GetFixedWidth(model) * (GetFixedHeight(model) - GetDoorWidth(model)) > RiskMeasure ? RiskPrice : 0m +
                    GetFixedWidth(model) / 2 * GetDoorWidth(model) > RiskMeasure ? RiskPrice : 0m,
             10
-                => (GetFixedWidth(model) - GetDoorWidth(model) / 2 * GetFixedHeight(model) > RiskMeasure
+                => ((GetFixedWidth(model) - GetDoorWidth(model)) / 2 * GetFixedHeight(model) > RiskMeasure
                        ? RiskPrice
                        : 0m) * 2 +
                    (GetDoorWidth(model) / 2 * GetFixedHeight(model) > RiskMeasure ? RiskPrice : 0m),
@@ -824,8 +824,8 @@ public class PriceService : IPriceService
             15
                 => (GetFixedWidth(model) / 2 * GetFixedHeight(model) > RiskMeasure ? RiskPrice : 0m) * 2,
             16
-                => (GetFixedWidth(model) - GetDoorWidth(model)) * GetFixedHeight(model) * 2 +
-                   GetDoorWidth(model) * GetFixedHeight(model) * 2,
+                => ((GetFixedWidth(model) - GetDoorWidth(model)) * GetFixedHeight(model) > RiskMeasure ? RiskPrice : 0m) * 2 +
+                   (GetDoorWidth(model) * GetFixedHeight(model) > RiskMeasure ? RiskPrice : 0m) * 2,
             17
                 => (GetFixedWidth(model) / 2 * GetFixedHeight(model) > RiskMeasure ? RiskPrice : 0m) * 2,
             18
@@ -927,12 +927,12 @@ public class PriceService : IPriceService
                             glass1Extra = priceWithKits.FirstOrDefault(i =>
                                 i.SystemType == 0 &&
                                 i.Width1 <= (model.Width + model.ExtraWidth) &&
-                                i.Width2 >= model.DoorWidth &&
+                                i.Width2 >= (model.Width + model.ExtraWidth) &&
                                 i.Height1 >= maxHeightDoor)?.Glass1;
                             glass2Extra = priceWithKits.FirstOrDefault(i =>
                                 i.SystemType == 0 &&
                                 i.Width1 <= (model.Width + model.ExtraWidth) &&
-                                i.Width2 >= model.DoorWidth &&
+                                i.Width2 >= (model.Width + model.ExtraWidth) &&
                                 i.Height2 >= maxHeightDoor &&
                                 i.Height1 < maxHeightDoor)?.Glass2;
                         }
