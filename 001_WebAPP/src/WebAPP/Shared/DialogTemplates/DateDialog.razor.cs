@@ -58,7 +58,7 @@ namespace WebApp.Shared.DialogTemplates
 
 					formBuilder.OpenComponent<HxInputDate<DateTime?>>(12);
 					formBuilder.AddAttribute(13, "Label", (string)Loc.Form["Label_Date"]);
-					formBuilder.AddAttribute(14, "ShowCalendarButtons", "false");
+					formBuilder.AddAttribute(14, "ShowCalendarButtons", (bool?)false);
 					formBuilder.AddAttribute(15, "ShowPredefinedDates", (bool?)false);
 					formBuilder.AddAttribute(16, "Enabled", (bool?)true);
 					formBuilder.AddAttribute(17, "Value", _modelView.DateTime);
