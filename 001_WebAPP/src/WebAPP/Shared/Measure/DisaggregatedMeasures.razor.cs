@@ -483,7 +483,7 @@ public class DisaggregatedMeasures : ComponentBase
             if (type is 9 or 10 or 11 or 12 or 13 or 14 or 15 or 16 or 17 or 18 or 19 or 20 or 26 or 27 or 28 or 29 or 30 or 35 or 36 or 37 or 49
                 or 50 or 55 or 56 or 62 or 63 or 41 or 58 or 51 or 52 or 46 or 43 or 24 or 25 or 48 or 64 or 34 or 70 or 65 or 66 or 67)
             {
-                _titleValidatorA2 = (type is (34 or 70) ? Localizer.System["Label_HeightDoor"] : Localizer.System["Label_WidthFixed"]).ToString()!;
+                _titleValidatorA2 = (type is (34 or 70) ? Localizer.System["Label_WidthDoor"] : Localizer.System["Label_WidthFixed"]).ToString()!;
                 _titleValidatorH2 = (type is (34 or 70) ? Localizer.System["Label_HeightDoor"] : Localizer.System["Label_HeightFixed"]).ToString()!;
             }
 
