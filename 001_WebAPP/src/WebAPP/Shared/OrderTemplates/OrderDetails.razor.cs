@@ -115,6 +115,9 @@ namespace WebApp.Shared.OrderTemplates
                     // only SystemModelId.
                     await ListService.GetSystemModels();
 
+                    if (orderMeasure.FrostedGlassType is not null)
+                        await ListService.GetFrostedGlasses();
+
                     // Throws when the order's SystemModelId is not in the loaded list, so the
                     // frame drawing never runs without its model.
                     var systemModel = ListService.SystemModels?.FirstOrDefault((j) => j.Id == orderMeasure.SystemModelId) ??
