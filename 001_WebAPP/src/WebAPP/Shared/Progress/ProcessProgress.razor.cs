@@ -76,7 +76,9 @@ namespace WebApp.Shared.Progress
             _itemWidth = 100 / (float)_processes.Count;
             _lineWidth = 100 - _itemWidth;
             // With 4 steps and currentIndex 2, the fill is 100 / 3 * 2 ≈ 66.7% of the line.
-            _percent = 100 / ((float)_processes.Count - 1) * currentIndex;
+            _percent = _processes.Count > 1 && currentIndex > 0
+                ? 100 / ((float)_processes.Count - 1) * currentIndex
+                : 0;
         }
 
         /// <summary>
@@ -97,10 +99,10 @@ namespace WebApp.Shared.Progress
             __builder.AddAttribute(1, "class", "progress-wrapper");
             __builder.AddAttribute(2, "b-zfoambu1d7");
             __builder.OpenElement(3, "div");
-            __builder.AddAttribute(4, "style", (string)$"width: {_lineWidth}%;");
+            __builder.AddAttribute(4, "style", (string)FormattableString.Invariant($"width: {_lineWidth}%;"));
             __builder.AddAttribute(5, "b-zfoambu1d7");
             __builder.OpenElement(6, "div");
-            __builder.AddAttribute(7, "style", (string)$"width: {_percent}%;");
+            __builder.AddAttribute(7, "style", (string)FormattableString.Invariant($"width: {_percent}%;"));
             __builder.AddAttribute(8, "b-zfoambu1d7");
             __builder.CloseElement();
             __builder.CloseElement();
@@ -112,7 +114,7 @@ namespace WebApp.Shared.Progress
                 {
                     __builder.OpenElement(11, "li");
                     __builder.AddAttribute(12, "class", "step" + CssSelector(item));
-                    __builder.AddAttribute(13, "style", (string)$"width: {_itemWidth}%;");
+                    __builder.AddAttribute(13, "style", (string)FormattableString.Invariant($"width: {_itemWidth}%;"));
                     __builder.AddAttribute(14, "b-zfoambu1d7");
                     __builder.AddContent(15, item.Process.ToString(Localizer, true));
                     __builder.CloseElement();
