@@ -178,6 +178,7 @@ public class SystemContainer : ComponentBase
     private async Task DrawSystemLabels()
     {
         var offset = (ContainerDimension() - 1280) / 2d;
+        var _labelSystems = this._labelSystems;
 
         await _containerContext.SetFontAsync("36px Verdana");
         await _containerContext.SetTextBaselineAsync(TextBaseline.Middle);
@@ -185,8 +186,7 @@ public class SystemContainer : ComponentBase
         await _containerContext.SetFillStyleAsync(CanvasStyle.Black.Value());
 
         // For Type2Line, Uid 56 rotates slots 2, 3 and 4. Slot 2 takes the old 4, slot 3 the old
-        // 2, and slot 4 the old 3. This writes into _labelSystems, which may be the parameter list
-        // itself.
+        // 2, and slot 4 the old 3. This writes into a copy used for this draw only.
         if (Model.SubType == SystemSubType.Type2Line)
         {
             if (_labelSystems[4].Value is null && _labelSystems[5].Value is null || Model.Uid == 56)
@@ -196,6 +196,7 @@ public class SystemContainer : ComponentBase
                     var swapDef = _labelSystems[2];
                     var swapGhi = _labelSystems[3];
                     var swapJkl = _labelSystems[4];
+                    _labelSystems = new List<KeyValuePair<int, float?>>(_labelSystems);
 
                     _labelSystems[2] = new KeyValuePair<int, float?>(2, swapJkl.Value);
                     _labelSystems[3] = new KeyValuePair<int, float?>(3, swapDef.Value);
