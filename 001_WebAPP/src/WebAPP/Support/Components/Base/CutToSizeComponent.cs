@@ -77,16 +77,18 @@ public abstract class CutToSizeComponent : GridComponent<CutToSizeModel, CutToSi
         Component = Component.CutToSize;
         await base.OnInitializedAsync();
 
-        // The initial price type is taken from the first existing piece of this sale concept. Only
-        // CutToSize reads PriceType; every other concept reads PriceTypeNoProcess. With no
+        // The initial price type is taken from the first existing piece of this sale concept. The
+        // concepts that OnPriceTypeChanged writes to PriceType read it first, then
+        // PriceTypeNoProcess; every other concept reads PriceTypeNoProcess. With no
         // matching piece, or a null value, it falls back to 0.
         var noCutToSizeModel = CutToSizeModels.FirstOrDefault(i => i.SaleConcept == SaleConcept);
         // This fallback sets PriceType on the component, and AddToList copies it into each new
         // piece.
         PriceType = noCutToSizeModel is null
             ? 0
-            : ((noCutToSizeModel.SaleConcept == SaleConcept.CutToSize
-                ? noCutToSizeModel.PriceType
+            : ((noCutToSizeModel.SaleConcept is SaleConcept.CutToSize or SaleConcept.TemplateNotTempered or SaleConcept.LaminateNotTempered
+                    or SaleConcept.LaminateArmored or SaleConcept.DuoventNotTempered
+                ? noCutToSizeModel.PriceType ?? noCutToSizeModel.PriceTypeNoProcess
                 : noCutToSizeModel.PriceTypeNoProcess)).GetValueOrDefault();
         
         ListService.Setup(DataService, Component);
@@ -119,8 +121,8 @@ public abstract class CutToSizeComponent : GridComponent<CutToSizeModel, CutToSi
         {
             Quantity = 1,
             SaleConcept = SaleConcept,
-            PriceType = SaleConcept == SaleConcept.CutToSize ? PriceType : null,
-            PriceTypeNoProcess = SaleConcept == SaleConcept.CutToSize ? null : PriceType,
+            PriceType = SaleConcept is SaleConcept.CutToSize or SaleConcept.TemplateNotTempered or SaleConcept.LaminateNotTempered or SaleConcept.LaminateArmored or SaleConcept.DuoventNotTempered ? PriceType : null,
+            PriceTypeNoProcess = SaleConcept is SaleConcept.CutToSize or SaleConcept.TemplateNotTempered or SaleConcept.LaminateNotTempered or SaleConcept.LaminateArmored or SaleConcept.DuoventNotTempered ? null : PriceType,
             Status = (int)Data.Enums.Status.Started,
             Uid = DataService.GetLocalDate(Component),
             NoteStatus = (int)Data.Enums.NoteStatus.Open,
@@ -160,9 +162,6 @@ public abstract class CutToSizeComponent : GridComponent<CutToSizeModel, CutToSi
 
         foreach (var i in CutToSizeModels.Where(i => i.SaleConcept == SaleConcept))
         {
-            // This routing list differs from the CutToSize-only rule used in AddToList and
-            // OnInitializedAsync. For example, TemplateNotTempered writes PriceType here but
-            // PriceTypeNoProcess when the piece is created.
             switch (SaleConcept)
             {
                 case SaleConcept.CutToSize:
@@ -226,13 +225,13 @@ public abstract class CutToSizeComponent : GridComponent<CutToSizeModel, CutToSi
                     break;
                 default:
                     // The tempered price row is matched by a Type code. For the tempered concepts
-                    // it is _selection, which the edge toggles set (seamed 0, flat 1, processed
+                    // it is _selection, taken from the piece's own edge finish (seamed 0, flat 1, processed
                     // 2). Flat edge and seamed edge concepts force their own code.
                     _selection = SaleConcept switch
                     {
                         SaleConcept.FlatEdgeTempered => 1,
                         SaleConcept.SeamedEdgeTempered => 0,
-                        _ => _selection
+                        _ => i.Processed ? 2 : i.FlatEdge ? 1 : 0
                     };
             
                     // A null result passes a null price to GetPrice when no list row matches the
@@ -500,8 +499,8 @@ public abstract class CutToSizeComponent : GridComponent<CutToSizeModel, CutToSi
         
         _selection = 1;
 
-        // This uses ModelItem, not item, and has no null check.
-        ModelItem.FlatType = SaleConcept == SaleConcept.TemplateNotTempered ? 1 : 0;
+        // This sets the flat type on the toggled piece.
+        item.FlatType = SaleConcept == SaleConcept.TemplateNotTempered ? 1 : 0;
 
         Calculate();
     }
