@@ -113,9 +113,9 @@ public abstract class GridComponent<TItem> : BaseComponent<TItem>
                 foreach (var note in notes)
                 {
                     // Only the column matching the note's payment type gets its amount. When a day
-                    // is first seen, the other columns start at -1, and later notes for that day
-                    // add onto them. Example: a cash note of 100 followed by a card note of 50 on
-                    // the same day gives Cash 100, Card 49, Total 150.
+                    // is first seen, the other columns start at -1, and a later note for that day
+                    // counts from 0 in place of the -1. Example: a cash note of 100 followed by a
+                    // card note of 50 on the same day gives Cash 100, Card 50, Total 150.
                     var orderType = note.PaymentType.ToPaymentType();
                     // Days are matched by their short date string, so notes with different times
                     // on the same calendar day land in one row.
@@ -142,12 +142,12 @@ public abstract class GridComponent<TItem> : BaseComponent<TItem>
                         // therefore finds the first row whose Date equals the matched row's Date,
                         // which is that same row.
                         var index = result.FindIndex(i => i.Date == found.Date);
-                        result[index].Cash += orderType == PaymentType.Cash ? ValidatedPaymentType(note) : 0;
-                        result[index].Card += orderType == PaymentType.Card ? ValidatedPaymentType(note) : 0;
-                        result[index].Platform += orderType == PaymentType.Platform ? ValidatedPaymentType(note) : 0;
-                        result[index].WireTransfer += orderType == PaymentType.WireTransfer ? ValidatedPaymentType(note) : 0;
-                        result[index].BankCheck += orderType == PaymentType.BankCheck ? ValidatedPaymentType(note) : 0;
-                        result[index].Oxxo += orderType == PaymentType.Oxxo ? ValidatedPaymentType(note) : 0;
+                        result[index].Cash += orderType == PaymentType.Cash ? ValidatedPaymentType(note) + (result[index].Cash == -1 ? 1 : 0) : 0;
+                        result[index].Card += orderType == PaymentType.Card ? ValidatedPaymentType(note) + (result[index].Card == -1 ? 1 : 0) : 0;
+                        result[index].Platform += orderType == PaymentType.Platform ? ValidatedPaymentType(note) + (result[index].Platform == -1 ? 1 : 0) : 0;
+                        result[index].WireTransfer += orderType == PaymentType.WireTransfer ? ValidatedPaymentType(note) + (result[index].WireTransfer == -1 ? 1 : 0) : 0;
+                        result[index].BankCheck += orderType == PaymentType.BankCheck ? ValidatedPaymentType(note) + (result[index].BankCheck == -1 ? 1 : 0) : 0;
+                        result[index].Oxxo += orderType == PaymentType.Oxxo ? ValidatedPaymentType(note) + (result[index].Oxxo == -1 ? 1 : 0) : 0;
                         result[index].Total += ValidatedPaymentType(note);
                     }
                 }
@@ -699,6 +699,8 @@ public abstract class GridComponent<TItem> : BaseComponent<TItem>
                         showAlert = result is not null;
                         showError = !showAlert;
                     }
+                    else
+                        Notification.Show(NotificationType.AddWarning, Component);
                 }
                 else
                 {
