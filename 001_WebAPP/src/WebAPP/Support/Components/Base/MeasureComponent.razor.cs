@@ -925,10 +925,12 @@ namespace WebApp.Support.Components.Base
                         i.GlassFitting?.Id == QuantityModel.GlassFitting.Id &&
                         i.PriceType == QuantityModel.PriceType);
 
-                // On merge only Quantity is increased. Total on the existing line is not
-                // recomputed here, and no change event or Calculate is raised for it.
+                // On merge Quantity is increased and Total on the existing line is recomputed.
                 if (fitting != null)
+                {
                     fitting.Quantity += QuantityModel.Quantity ?? 0;
+                    fitting.Total = fitting.Price * (float) fitting.Quantity;
+                }
                 else
                 {
                     // PriceType 0 uses the with-glass price and any other value uses the
