@@ -274,12 +274,11 @@ public class SaleNoteComponent : GridComponent<IOrderModel, IOrderModel>
             Note.Subtotal += model.Total;
         }
 
-        // The null-coalescing operator binds looser than +, so "?? 0" applies to the whole sum,
-        // not only to Freight; a null Freight makes the whole sum null and the Total becomes 0.
+        // A null Freight counts as 0, so the rest of the sum still makes up the Total.
         // Priority payment counts only when Priority is 1. Example: subtotal 100, adjustments -10,
         // priority 1 with payment 20, freight 15 gives 125.
         Note.Total = Note.Subtotal + Note.Adjustments
-                   + (Note.Priority == 1 ? Note.PriorityPayment ?? 0 : 0) + Note.Freight ?? 0;
+                   + (Note.Priority == 1 ? Note.PriorityPayment ?? 0 : 0) + (Note.Freight ?? 0);
 
         Note.Balance = Note.Total - Note.Advance;
     }
