@@ -53,13 +53,12 @@ public class Config : IConfig
             UserRole.Administration => "sale/all",
             UserRole.Accounting => "sale/all",
             UserRole.Sales => "sale/control",
-            UserRole.Operation => "/order/process",
-            UserRole.Warehouse => "/order/glass-fittings",
+            UserRole.Operation => "order/process",
+            UserRole.Warehouse => "order/glass-fittings",
             _ => NavigationPath.AuthSignIn.ToUrl()
         };
 
-        // Every role path is placed under "v/". For Operation this gives "v//order/process"
-        // because of the path's leading slash.
+        // Every role path is placed under "v/". For Operation this gives "v/order/process".
         return $"v/{path}";
     }
 }
