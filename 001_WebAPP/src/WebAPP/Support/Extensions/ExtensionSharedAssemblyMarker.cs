@@ -312,7 +312,7 @@ public static partial class Extensions
                     Y = (1280 - dimensions[1].height) / 2d - 400
                 }
             },
-            SystemSubType.Quintuple2RegularsAnd1RegularTopDoubleVertically => new List<SystemPosition>
+            SystemSubType.Quintuple2RegularsAnd1RegularTopDoubleVertically or SystemSubType.Triple2RegularsAnd1SmallRighVertically => new List<SystemPosition>
             {
                 new()
                 {
@@ -473,7 +473,7 @@ public static partial class Extensions
                 SystemComponentBase.CONSTRUCTION_CANVAS2 => 1,
                 _ => -1
             },
-            SystemSubType.Quintuple2RegularsAnd1RegularTopDoubleVertically => systemComponentBase switch
+            SystemSubType.Quintuple2RegularsAnd1RegularTopDoubleVertically or SystemSubType.Triple2RegularsAnd1SmallRighVertically => systemComponentBase switch
             {
                 SystemComponentBase.BACKGROUND_CANVAS => 0,
                 SystemComponentBase.CONSTRUCTION_CANVAS => 1,
