@@ -325,7 +325,10 @@ public static partial class Extensions
 			// from appearing twice. Example: FlatEdge set on a FlatEdgeTempered order with a
 			// drilling gives Cut, FlatEdge, Process.
 			if ( !result.Any( i => i.Equals( ProcessOrder.FlatEdge ) ) )
-				result.Add( ProcessOrder.FlatEdge );
+			{
+				var processIndex = result.IndexOf( ProcessOrder.Process );
+				result.Insert( processIndex < 0 ? result.Count : processIndex, ProcessOrder.FlatEdge );
+			}
 		}
 
 		if ( value.BevelEdgeType.HasValue )
