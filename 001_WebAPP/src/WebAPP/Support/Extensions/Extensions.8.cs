@@ -230,17 +230,17 @@ public static partial class Extensions
                 };
 
             // Two parts side by side, shifted 100 px down, plus a third part 408 px above centre.
-            // Every entry here has Radians 0, including the outer side measures placed beside the
-            // parts.
+            // The outer side measures placed beside the parts are rotated 90 degrees, and the
+            // other entries have Radians 0.
             case Data.Support.Enums.SystemSubType.ExternalClient:
                 return new List<Data.Support.Systems.SystemMeasure>
                 {
-                    new Data.Support.Systems.SystemMeasure { Index = 1, Radians = Radians(0), X = (1280 - measures[0].width * 2) / 2d - 34, Y = (1280 - measures[0].height) / 2d + 100 + measures[0].height / 2d, XBar = (1280 - measures[0].width * 2) / 2d - 58, YBar = (1280 - measures[0].height) / 2d + 100, Canvas = 40 },
+                    new Data.Support.Systems.SystemMeasure { Index = 1, Radians = Radians(90), X = (1280 - measures[0].width * 2) / 2d - 34, Y = (1280 - measures[0].height) / 2d + 100 + measures[0].height / 2d, XBar = (1280 - measures[0].width * 2) / 2d - 58, YBar = (1280 - measures[0].height) / 2d + 100, Canvas = 40 },
                     new Data.Support.Systems.SystemMeasure { Index = 0, Radians = Radians(0), X = finishedMeasure ? (1280 - measures[0].width * 2) / 2d + measures[0].width / 2d : 1280 - (measures[0].width * 2) + (measures[0].width) / 2 + 100,
                         Y = (1280 - measures[0].height) / 2d + 100 + measures[0].height + 34, Canvas = finishedMeasure ? 37 : 45, XBar = finishedMeasure ? (1280 - measures[0].width * 2) / 2d : 1280 - (measures[0].width * 2) - 120, YBar = (1280 - measures[0].height) / 2d + 100 + measures[0].height + 10 },
-                    new Data.Support.Systems.SystemMeasure { Index = 3, Radians = Radians(0), X = (1280 - measures[1].width * 2) / 2d + measures[1].width * 2 + 34, Y = (1280 - measures[1].height) / 2d + measures[1].height / 2d, Canvas = 38, XBar = (1280 - measures[1].width * 2) / 2d + measures[1].width * 2 + 10, YBar = (1280 - measures[1].height) / 2d },
+                    new Data.Support.Systems.SystemMeasure { Index = 3, Radians = Radians(90), X = (1280 - measures[1].width * 2) / 2d + measures[1].width * 2 + 34, Y = (1280 - measures[1].height) / 2d + measures[1].height / 2d, Canvas = 38, XBar = (1280 - measures[1].width * 2) / 2d + measures[1].width * 2 + 10, YBar = (1280 - measures[1].height) / 2d },
                     new Data.Support.Systems.SystemMeasure { Index = 2, Radians = Radians(0), X = (1280 - measures[1].width * 2) / 2d + measures[1].width + measures[1].width / 2d, Y = (1280 - measures[1].height) / 2d + measures[1].height + 34, Canvas = 37, XBar = (1280 - measures[1].width * 2) / 2d + measures[1].width, YBar = (1280 - measures[1].height) / 2d + measures[1].height + 10 },
-                    new Data.Support.Systems.SystemMeasure { Index = 5, Radians = Radians(0), X = (1280 - measures[2].width * 2) / 2d - 34, Y = (1280 - measures[2].height) / 2d - 408 + measures[2].height / 2d, Canvas = 44, XBar = (1280 - measures[2].width * 2) / 2d - 58, YBar = (1280 - measures[2].height) / 2d - 408 },
+                    new Data.Support.Systems.SystemMeasure { Index = 5, Radians = Radians(90), X = (1280 - measures[2].width * 2) / 2d - 34, Y = (1280 - measures[2].height) / 2d - 408 + measures[2].height / 2d, Canvas = 44, XBar = (1280 - measures[2].width * 2) / 2d - 58, YBar = (1280 - measures[2].height) / 2d - 408 },
                     new Data.Support.Systems.SystemMeasure { Index = 4, Radians = Radians(0), X = (1280 - measures[2].width * 2) / 2d + measures[2].width / 2d, Y = (1280 - measures[2].height) / 2d - 408 - 34, Canvas = 37, XBar = (1280 - measures[2].width * 2) / 2d, YBar = (1280 - measures[2].height) / 2d - 408 - 58 },
                 };
 
