@@ -22,17 +22,17 @@ namespace WebApp
             string trModelName = RP.RequestForm["trModelName"];
 
             string trModelFilePath = GetModelFilePath(trTypeName, trModelName);
-            string[] lines = File.ReadAllLines(trModelFilePath, System.Text.Encoding.Default);
+            string[] lines = File.ReadAllLines(trModelFilePath, System.Text.Encoding.UTF8);
 
             string content = string.Empty;
             string onlyContent = string.Empty;
             foreach (string line in lines)
             {
-                if (line.Length > 0)
+                if (line.Length > 1)
                 {
                     if (line.Substring(0, 2) == "问:" || line.Substring(0, 2) == "问：")
                     {
-                        onlyContent = "<div onclick='fnClickAns()'>" + line.Substring(2, line.Length - 2) + "</div>";
+                        onlyContent = "<div onclick='fnClickAns()'>" + HttpUtility.HtmlEncode(line.Substring(2, line.Length - 2)) + "</div>";
                         content = content + onlyContent;
                     }
                 }
