@@ -3,7 +3,7 @@ using System.Text;
 
 namespace WebApp.Web.Compilation.Runtime {
     /// <summary>
-    /// Names resources by the Base64 of the lower-cased UTF-8 relative path, so names are safe in a
+    /// Names resources by the URL-safe Base64 of the lower-cased UTF-8 relative path, so names are safe in a
     /// query string.
     /// </summary>
     public class EncodedNameProvider : IResourceNameProvider {
@@ -12,7 +12,7 @@ namespace WebApp.Web.Compilation.Runtime {
         #region IResourceNameProvider Members
         public string GetName(string path) {
             path = RuntimeUtils.GetRelativePath(path).ToLower();
-            return Convert.ToBase64String(Encoding.UTF8.GetBytes(path));
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(path)).Replace('+', '-').Replace('/', '_');
         }
 
         /// <summary>
@@ -20,7 +20,7 @@ namespace WebApp.Web.Compilation.Runtime {
         /// the application root.
         /// </summary>
         public string GetPath(string name) {
-            name = Encoding.UTF8.GetString(Convert.FromBase64String(name));
+            name = Encoding.UTF8.GetString(Convert.FromBase64String(name.Replace('-', '+').Replace('_', '/')));
             return RuntimeUtils.GetFullPath(name);
         }
         #endregion IResourceNameProvider Members
