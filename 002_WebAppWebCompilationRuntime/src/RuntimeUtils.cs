@@ -50,7 +50,8 @@ namespace WebApp.Web.Compilation.Runtime {
             if (path == null)
                 throw new ArgumentNullException("path");
             // Case-insensitive prefix test against the root; shorter paths are rejected outright.
-            if (path.Length < applicationBasePathLength || string.Compare(path, 0, applicationBasePath, 0, applicationBasePathLength, true, System.Globalization.CultureInfo.InvariantCulture) != 0)
+            if (path.Length < applicationBasePathLength || string.Compare(path, 0, applicationBasePath, 0, applicationBasePathLength, true, System.Globalization.CultureInfo.InvariantCulture) != 0
+                || (path.Length > applicationBasePathLength && path[applicationBasePathLength] != Path.DirectorySeparatorChar && path[applicationBasePathLength] != Path.AltDirectorySeparatorChar))
                 throw new ArgumentOutOfRangeException("path", path, "The specified path does not belong to the current application.");
         }
 
