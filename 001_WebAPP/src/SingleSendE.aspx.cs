@@ -147,9 +147,6 @@ public class SendFax_SingleSendE : BasePage
             }
         }
         ds.Dispose();
-        // The filter is cleared after every bind. Later handlers that read hiddType then pass "",
-        // which maps back to all records.
-        hiddType.Value = "";
 
     }
 
