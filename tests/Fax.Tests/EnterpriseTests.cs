@@ -19,6 +19,16 @@ public class EnterpriseTests
     }
 
     [Fact]
+    public async Task StatusFilterOfTheExtensionsOutboxStaysOnRefresh()
+    {
+        using var admin = await FaxSite.SignIn(1);
+        await admin.Get("SendFax/SingleSendE1.aspx");
+        await admin.PostBack("faild");
+        await admin.PostBack("resf");
+        Assert.Contains("当前查看的标记是：发送失败", admin.Html);
+    }
+
+    [Fact]
     public async Task GroupSendWaitsForApproval()
     {
         using var ext = await FaxSite.SignIn(3);

@@ -36,6 +36,19 @@ public class SentListTests
     }
 
     [Fact]
+    public async Task GroupBatchIsResentFromTheListOpenedWithoutTheTrashFlag()
+    {
+        using var site = await FaxSite.SignIn(2);
+        await site.Get("SendFax/SendFax.aspx");
+        await site.Post(new() { ["content"] = "rbText", ["hidtext"] = "Offer again", ["txtSendTime"] = "定时发送", ["do_btnSend"] = "true" },
+            new() { ["addrFile"] = ("list.txt", FaxSite.Bytes("Wu;01088880004\r\n")) });
+        var batch = Regex.Match(await site.Get("SendFax/GroupSendFax.aspx"), "GroupSendFaxDetail.aspx\\?BatchNo=(\\w+)").Groups[1].Value;
+        await site.Until("SendFax/GroupSendFax.aspx", h => Regex.IsMatch(h, ">1/0</td>(?:(?!</tr>).)*" + batch, RegexOptions.Singleline));
+        await site.Post(new() { ["__EVENTTARGET"] = site.InRow(batch, "lbResend"), [site.InRow(batch, "R_BatchTypes_")] = "0" });
+        Assert.Contains("重发成功1条记录", site.Html);
+    }
+
+    [Fact]
     public async Task SentListIsExportedAsASpreadsheet()
     {
         using var site = await FaxSite.SignIn(2);
@@ -72,5 +85,14 @@ public class SentListTests
         var file = Regex.Match(site.Html, "TiffViewer\\.Html\\?isSn=0&sourceUrl=([^&]+)&").Groups[1].Value;
         using var page = await site.Raw("TiffViewer.ashx?page=0&file=" + Uri.EscapeDataString(file));
         Assert.Equal("image/png", page.Content.Headers.ContentType!.MediaType);
+    }
+
+    [Fact]
+    public async Task PreviewRendersTypedTextForTheViewer()
+    {
+        using var site = await FaxSite.SignIn(2);
+        site.Html = "";
+        await site.Post(new() { ["txtLinenum0"] = "01079990008", ["content"] = "rbText", ["hidtext"] = "preview text" }, new() { ["file0"] = ("", FaxSite.Bytes("")) }, "BrowseFile/PreviewFile.aspx");
+        Assert.Matches("TiffViewer\\.Html\\?isSn=0&sourceUrl=[^&]+&", site.Html);
     }
 }
