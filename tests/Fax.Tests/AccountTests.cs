@@ -38,6 +38,10 @@ public class AccountTests
         Assert.Equal(new[] { 1, 1, 1, 1, 1, 0 }, added);
         Assert.Equal(1, (await site.Ajax("UserAjax", "DeleteFaxUserSms", new { RemindItem = "13900000000" })).GetInt32());
         Assert.Equal(0, (await site.Ajax("UserAjax", "DeleteFaxUserSms", new { RemindItem = "13900000000" })).GetInt32());
+        // a reminder address with an apostrophe keeps a working delete link
+        await site.Ajax("UserAjax", "AddFaxUserEmail", new { RemindItem = "o'brien@mail.example" });
+        Assert.Contains("FaxUserEmailList_Delete('o\\u0027brien@mail.example')", (await site.Ajax("UserAjax", "GetUserSetEmailInfo")).GetString());
+        Assert.Equal(1, (await site.Ajax("UserAjax", "DeleteFaxUserEmail", new { RemindItem = "o'brien@mail.example" })).GetInt32());
     }
 
     [Fact]
