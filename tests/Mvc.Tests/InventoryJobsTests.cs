@@ -174,6 +174,8 @@ public class InventoryJobsTests(AdminSession site) : IClassFixture<AdminSession>
         await site.Post("/Payment/save", new { PaymentDetails = new[] { new { billno = voucher, billdate = "2024-03-05", type = "customer", typeid = "1", mode = "bank", paidamount = "7", trans_id = "0", trans_no = voucher, trans_date = "2024-03-05", amount = "7", trans_total = "7", balance = "0" } } });
         var receipts = await site.Get($"/Dashboard/GetBanktransactions?fromdate={today}&todate={today}");
         Assert.Equal("Ravi Kumar", S(receipts.EnumerateArray().Single(r => S(r, "invoiceno") == voucher), "name"));
+        var acrossYears = await site.Get($"/Dashboard/GetBanktransactions?fromdate=12/31/{DateTime.Now.Year - 1}&todate=01/01/{DateTime.Now.Year + 1}");
+        Assert.Contains(acrossYears.EnumerateArray(), r => S(r, "invoiceno") == voucher);
     }
 
     [Fact]

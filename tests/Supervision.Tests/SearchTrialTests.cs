@@ -48,6 +48,8 @@ public class SearchTrialTests
         Assert.Equal("{success: true}", rpc.Call("TrialRecord", "SaveNewModelFile", ("trTypeName", "谈话"), ("trModelName", name), ("sContent", "问：何时入职？\n答：")));
         Assert.Contains(name, rpc.Call("TrialRecord", "GetAllModelNames", ("typename", "谈话")));
         Assert.Equal("<div onclick='fnClickAns()'>何时入职？</div>", rpc.Call("TrialRecord", "GetModelFileContent", ("trTypeName", "谈话"), ("trModelName", name)));
+        rpc.Call("TrialRecord", "SaveNewModelFile", ("trTypeName", "谈话"), ("trModelName", name), ("sContent", "问：何时入职？\n答\n问：在何部门？"));
+        Assert.Equal("<div onclick='fnClickAns()'>何时入职？</div><div onclick='fnClickAns()'>在何部门？</div>", rpc.Call("TrialRecord", "GetModelFileContent", ("trTypeName", "谈话"), ("trModelName", name)));
         Assert.Equal("{success:false}", rpc.Call("TrialRecord", "GetModelFileContentForChange", ("trTypeName", "../.."), ("trModelName", "web")));
         Assert.Equal("{success: true}", rpc.Call("TrialRecord", "DeleteModelFile", ("trTypeName", "谈话"), ("trModelName", name)));
     }
