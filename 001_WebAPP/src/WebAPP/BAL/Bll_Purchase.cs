@@ -10,7 +10,7 @@ namespace WebApp.BAL
     public class Bll_Purchase : CustomerModels
     {
         /// <summary>
-        /// A null SysId inserts a new entry and returns its id from IDENT_CURRENT as a string.
+        /// A null SysId inserts a new entry and returns its id from SCOPE_IDENTITY as a string.
         /// Otherwise it updates and returns SysId unchanged.
         /// </summary>
         public object add(CustomerModels customer)
@@ -21,9 +21,7 @@ namespace WebApp.BAL
             cmd.Parameters.AddWithValue("@address", customer.Address);
             if (customer.SysId == null)
             {
-                // IDENT_CURRENT reads the table's latest identity from any session, so under
-                // concurrent inserts it can return another session's id.
-                cmd.CommandText = "Insert Into PURCHASE_ENTRY(name,mobile,address) values(@name,@mobile,@address);select IDENT_CURRENT('PURCHASE_ENTRY')";
+                cmd.CommandText = "Insert Into PURCHASE_ENTRY(name,mobile,address) values(@name,@mobile,@address);select SCOPE_IDENTITY()";
                 return ExecuteScalar(cmd).ToString();
             }
             else
