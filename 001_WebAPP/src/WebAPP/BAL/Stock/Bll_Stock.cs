@@ -39,10 +39,8 @@ namespace WebApp.BAL.Stock
             // matches no row.
             if (Stock.sysid == null)
             {
-                // IDENT_CURRENT reports the last identity for the table from any session, so two
-                // purchases saved at once can both receive the same key.
                 sqlComm.CommandText = @"Insert Into PURCHASE_ENTRY(purchaseno,entry_date,supplier_sysid,description,company_sysid,created_by,created_date,taxtype,roundoff,roundoff_type,total) values
-                                      (@purchaseno,@entry_date,@supplier_sysid,@description,@company_sysid,@created_by,@created_date,@taxtype,@roundoff,@roundoff_type,@total);select IDENT_CURRENT('PURCHASE_ENTRY')";
+                                      (@purchaseno,@entry_date,@supplier_sysid,@description,@company_sysid,@created_by,@created_date,@taxtype,@roundoff,@roundoff_type,@total);select SCOPE_IDENTITY()";
                 return ExecuteScalar(sqlComm).ToString();
             }
             else
