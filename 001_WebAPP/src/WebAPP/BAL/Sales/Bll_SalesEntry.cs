@@ -31,10 +31,8 @@ namespace WebApp.BAL.Sales
             sqlComm.Parameters.AddWithValue("@created_date", Config.DatatypeEx.GetDbDateTime);
             if (Sales.sysid == null)
             {
-                // IDENT_CURRENT is not limited to this session, so concurrent inserts can return
-                // another row's key.
                 sqlComm.CommandText = @"Insert Into SALES_ENTRY(invoiceno,entrydate,customersysid,total,description,company_sysid,createdby,created_date,roundoff_type,roundoff) values
-                                      (@invoiceno,@entrydate,@customersysid,@total,@description,@company_sysid,@createdby,@created_date,@roundoff_type,@roundoff);select IDENT_CURRENT('SALES_ENTRY')";
+                                      (@invoiceno,@entrydate,@customersysid,@total,@description,@company_sysid,@createdby,@created_date,@roundoff_type,@roundoff);select SCOPE_IDENTITY()";
                 return ExecuteScalar(sqlComm).ToString();
             }
             else
