@@ -129,7 +129,7 @@ namespace WebApp.BAL.ProductDetails
                 cmd.Parameters.AddWithValue("@company_sysid", Config.Company.Sys_Id);
                 // The header row is inserted first and its id is returned as a string. Detail rows
                 // bulk-copied later carry that value as entry_sysid.
-                cmd.CommandText = "Insert Into STOCKTRANSFER_ENTRY (description,entry_date,transfer_status,        \r\n                created_by,created_date,company_sysid)         \r\n                values(@description,@entrydate,@transfer_status,      \r\n                @created_by,@created_date,@company_sysid) ; select IDENT_CURRENT('STOCKTRANSFER_ENTRY')";
+                cmd.CommandText = "Insert Into STOCKTRANSFER_ENTRY (description,entry_date,transfer_status,        \r\n                created_by,created_date,company_sysid)         \r\n                values(@description,@entrydate,@transfer_status,      \r\n                @created_by,@created_date,@company_sysid) ; select SCOPE_IDENTITY()";
                 return ExecuteScalar(cmd).ToString();
             }
             catch (Exception)
@@ -168,7 +168,7 @@ namespace WebApp.BAL.ProductDetails
                 cmd.Parameters.AddWithValue("@company_sysid", Config.Company.Sys_Id);
                 // Same header insert as add() but without a description. The new id is returned as
                 // a string.
-                cmd.CommandText = "Insert Into STOCKTRANSFER_ENTRY (entrydate,transfer_status,        \r\n                created_by,created_date,company_sysid)         \r\n                values(@entrydate,@transfer_status,      \r\n                @created_by,@created_date,@company_sysid) ; select IDENT_CURRENT('STOCKTRANSFER_ENTRY')";
+                cmd.CommandText = "Insert Into STOCKTRANSFER_ENTRY (entrydate,transfer_status,        \r\n                created_by,created_date,company_sysid)         \r\n                values(@entrydate,@transfer_status,      \r\n                @created_by,@created_date,@company_sysid) ; select SCOPE_IDENTITY()";
                 return ExecuteScalar(cmd).ToString();
             }
             catch (Exception)
