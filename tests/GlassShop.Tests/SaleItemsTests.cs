@@ -109,6 +109,8 @@ public class SaleItemsTests(Shop shop)
         Assert.Contains("Plano Templado $1,155.00 1 $1,155.00", note);
         Assert.Contains("Vidrio Despachado $1,345.00 1 $1,345.00", note);
         Assert.Equal("3930", await shop.Run(Js + "return field('Subtotal').value;"));
+        // A template without tempering at the public price pays the public $50 per m² too: 480.
+        Assert.Contains("$480.00", await shop.Run(Js + "await option('Plantilla'); return await piece('1');"));
         Assert.Equal("", await shop.Errors());
     }
 
@@ -233,7 +235,8 @@ public class PriceRulesTests
             },
             [typeof(List<TemperedPrice>)] = new List<TemperedPrice>
             {
-                new() { IsActive = true, GlassSpecs = new GlassSpecs { Id = 1 }, Type = 0, NormalPrice1 = 900, NormalPrice2 = 950, TemplatePrice1 = 1100 }
+                new() { IsActive = true, GlassSpecs = new GlassSpecs { Id = 1 }, Type = 0, NormalPrice1 = 900, NormalPrice2 = 950, TemplatePrice1 = 1100 },
+                new() { IsActive = true, GlassSpecsId = 1, Type = 2, NormalPrice1 = 1400 }
             },
             [typeof(List<FrostedGlass>)] = new List<FrostedGlass> { new() { IsActive = true, Id = 1, Price = 150 } },
             [typeof(List<RoundedCorner>)] = new List<RoundedCorner> { new() { IsActive = true, Id = 1, Price = 25 } }
@@ -296,5 +299,17 @@ public class PriceRulesTests
         var order = await Price(SaleConcept.CutToSize, i =>
             (i.FrostedGlass, i.FrostedGlassType, i.RoundedCornerType, i.RoundedCornerTotal, i.DrillingType, i.DrillingNumber, i.DrillingPrice) = (true, 1, 1, 2, 0, 3, 35));
         Assert.Equal((144f, 665f), (order.FrostedGlassPrice, order.Price));
+    }
+
+    [Fact]
+    public async Task Measured_layout_16_pays_the_risk_for_each_panel_over_4_5_m2()
+    {
+        // Layout 16 has no area price: its two 2 m x 2.5 m panels (5 m²) pay $100 each, its 1 m doors nothing.
+        var list = new ListService();
+        list.Setup(DispatchProxy.Create<IDataService, Lists>(), Component.CutToSize);
+        var order = new OrderMeasure { Index = 16, LinearMeasure = (int)LinearMeasure.CM, FixedWidth = 300, DoorWidth = 100, FixedHeight = 250,
+            GlassSpecsId = 1, PriceType = 0, Quantity = 1, SystemModel = new() };
+        await new PriceService(NullLogger<PriceService>.Instance, list).GetPrice(order);
+        Assert.Equal(200f, order.Price);
     }
 }
