@@ -200,6 +200,8 @@ public class SalesJobsTests(Shop shop)
         await Scan("A'1");
         var details = await shop.Until("!$('.modal.d-block.barcode') && $('.modal.d-block')?.innerText");
         Assert.Contains("0.8cm × 1.2cm", details);
+        // Not started yet ("No Aplica" is none of its steps), its progress line shows no fill.
+        Assert.Equal("0%", await shop.Run("return $('.modal.d-block .progress-wrapper > div > div').style.width;"));
         // Its note, customer and quantity.
         Assert.Matches(@"Nota\s+1\s+Cliente\s+Vidrios del Centro\s[\s\S]*Cantidad\s+2\s", details);
         await Close();
