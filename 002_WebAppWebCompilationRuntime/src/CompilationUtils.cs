@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Security.Cryptography;
 using System.Security.Permissions;
 using System.Runtime.InteropServices;
-using WebApp.Web.Compilation.Runtime.Web.Compilation.Runtime;
 
 namespace WebApp.Web.Compilation.Runtime {
     public class CompilationUtils {

@@ -3,7 +3,6 @@ using System.IO;
 using System.Reflection;
 using System.Collections;
 using System.Runtime.InteropServices;
-using WebApp.Web.Compilation.Runtime.Web.Compilation.Runtime;
 
 namespace WebApp.Web.Compilation.Runtime {
     public class ResourceManager {

@@ -1,4 +1,4 @@
-namespace WebApp.Web.Compilation.Runtime.Web.Compilation.Runtime
+namespace WebApp.Web.Compilation.Runtime
 {
     using System.Runtime.InteropServices;
     using System;
