@@ -4,6 +4,7 @@
 // JwtKey setting. With the AppRoot setting (a published app's wwwroot) it also serves the app at /v/.
 using System.Buffers.Text;
 using System.Collections.Concurrent;
+using System.Security.Claims;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
@@ -14,8 +15,6 @@ using Data.Views;
 using GlassShopApi;
 using Microsoft.Extensions.FileProviders;
 
-const string NameClaim = "http://schemas.xmlsoap.org/ws/2005/05/identity/claims/name";
-const string RoleClaim = "http://schemas.microsoft.com/ws/2008/06/identity/claims/role";
 string[] roles = ["Administration", "Sales", "Accounting", "Warehouse", "Operation"];
 
 var builder = WebApplication.CreateBuilder(args);
@@ -88,8 +87,8 @@ api.MapPost("/user/signin", (HttpContext c, JsonObject body) =>
         Code = 0,
         Bearer = Token(new JsonObject
         {
-            [NameClaim] = (string?)user["Username"],
-            [RoleClaim] = int.TryParse(role, out var number) ? roles.ElementAtOrDefault(number) : role,
+            [ClaimTypes.Name] = (string?)user["Username"],
+            [ClaimTypes.Role] = int.TryParse(role, out var number) ? roles.ElementAtOrDefault(number) : role,
             ["tenant"] = (string)c.Items["tenant"]!,
             ["exp"] = DateTimeOffset.UtcNow.AddHours(app.Configuration.GetValue("TokenHours", 12)).ToUnixTimeSeconds()
         })
