@@ -58,6 +58,11 @@ public abstract class CutToSizeComponent : GridComponent<CutToSizeModel, CutToSi
 
     #endregion
 
+    // The concepts that OnPriceTypeChanged writes to PriceType; every other concept keeps the
+    // price type in PriceTypeNoProcess.
+    private bool KeepsPriceType => SaleConcept is SaleConcept.CutToSize or SaleConcept.TemplateNotTempered
+        or SaleConcept.LaminateNotTempered or SaleConcept.LaminateArmored or SaleConcept.DuoventNotTempered;
+
     #region LifeCycle
 
     protected override async Task OnInitializedAsync()
@@ -86,8 +91,7 @@ public abstract class CutToSizeComponent : GridComponent<CutToSizeModel, CutToSi
         // piece.
         PriceType = noCutToSizeModel is null
             ? 0
-            : ((noCutToSizeModel.SaleConcept is SaleConcept.CutToSize or SaleConcept.TemplateNotTempered or SaleConcept.LaminateNotTempered
-                    or SaleConcept.LaminateArmored or SaleConcept.DuoventNotTempered
+            : ((KeepsPriceType
                 ? noCutToSizeModel.PriceType ?? noCutToSizeModel.PriceTypeNoProcess
                 : noCutToSizeModel.PriceTypeNoProcess)).GetValueOrDefault();
         
@@ -121,8 +125,8 @@ public abstract class CutToSizeComponent : GridComponent<CutToSizeModel, CutToSi
         {
             Quantity = 1,
             SaleConcept = SaleConcept,
-            PriceType = SaleConcept is SaleConcept.CutToSize or SaleConcept.TemplateNotTempered or SaleConcept.LaminateNotTempered or SaleConcept.LaminateArmored or SaleConcept.DuoventNotTempered ? PriceType : null,
-            PriceTypeNoProcess = SaleConcept is SaleConcept.CutToSize or SaleConcept.TemplateNotTempered or SaleConcept.LaminateNotTempered or SaleConcept.LaminateArmored or SaleConcept.DuoventNotTempered ? null : PriceType,
+            PriceType = KeepsPriceType ? PriceType : null,
+            PriceTypeNoProcess = KeepsPriceType ? null : PriceType,
             Status = (int)Data.Enums.Status.Started,
             Uid = DataService.GetLocalDate(Component),
             NoteStatus = (int)Data.Enums.NoteStatus.Open,

@@ -52,6 +52,11 @@ public partial class CutToSize
     private CutToSizeValidator _validatorAdjustments;
 
     #endregion
+
+    // CutToSize and the concepts listed in OnPriceTypeChanged keep the tab's shared price type in
+    // PriceType; every other concept keeps it in PriceTypeNoProcess.
+    private bool KeepsPriceType => SaleConcept is SaleConcept.CutToSize or SaleConcept.TemplateNotTempered
+        or SaleConcept.LaminateNotTempered or SaleConcept.LaminateArmored or SaleConcept.DuoventNotTempered;
     
     #region Main methods
     
@@ -71,10 +76,9 @@ public partial class CutToSize
         _validatorAdjustments = new CutToSizeValidator(Loc, CutToSizeValidatorType.Adjustments);
         
         var order = CutToSizeModels.FirstOrDefault(i => i.Concept == SaleConcept.ToInt());
-        // The tab shares one price type across its items. CutToSize and the concepts listed in
-        // OnPriceTypeChanged keep it in PriceType and every other concept keeps it in
-        // PriceTypeNoProcess. With no item for this concept it starts at 0.
-        _priceType = order is null ? 0 : ((order.Concept.To<SaleConcept>() is SaleConcept.CutToSize or SaleConcept.TemplateNotTempered or SaleConcept.LaminateNotTempered or SaleConcept.LaminateArmored or SaleConcept.DuoventNotTempered) ? order.PriceType : order.PriceTypeNoProcess) ?? 0;
+        // The tab shares one price type across its items, read from the field that KeepsPriceType
+        // picks. With no item for this concept it starts at 0.
+        _priceType = order is null ? 0 : (KeepsPriceType ? order.PriceType : order.PriceTypeNoProcess) ?? 0;
         
         // ShouldCall stays false while validators and the shared price type are set up, and is set
         // back to true only after that.
@@ -108,8 +112,8 @@ public partial class CutToSize
             Adjustments = 0,
             Total = 0,
             Concept = SaleConcept.ToInt(),
-            PriceType = SaleConcept is SaleConcept.CutToSize or SaleConcept.TemplateNotTempered or SaleConcept.LaminateNotTempered or SaleConcept.LaminateArmored or SaleConcept.DuoventNotTempered ? _priceType : default(int?),
-            PriceTypeNoProcess = SaleConcept is SaleConcept.CutToSize or SaleConcept.TemplateNotTempered or SaleConcept.LaminateNotTempered or SaleConcept.LaminateArmored or SaleConcept.DuoventNotTempered ? default(int?) : _priceType,
+            PriceType = KeepsPriceType ? _priceType : default(int?),
+            PriceTypeNoProcess = KeepsPriceType ? default(int?) : _priceType,
             Status = ProcessOrder.Cut.ToInt(),
             SeamedEdge = SaleConcept is SaleConcept.SeamedEdgeTempered or SaleConcept.TemplateTempered,
             FlatEdge = SaleConcept == SaleConcept.FlatEdgeTempered,
