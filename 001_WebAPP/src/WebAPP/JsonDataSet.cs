@@ -190,7 +190,7 @@ namespace WebApp
             catch (Exception ee)
             {
                 jsonstring.Append("success:false,");
-                jsonstring.Append("errMsg:'" + ee.Message.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n") + "',");
+                jsonstring.Append("errMsg:'" + System.Web.HttpUtility.JavaScriptStringEncode(ee.Message) + "',");
             }
             jsonstring = jsonstring.Replace(",", "", jsonstring.Length - 1, 1);
             jsonstring.Append("}");

@@ -129,7 +129,7 @@ namespace WebApp
         /// <returns></returns>
         public static string JsonException(Exception ex)
         {
-            return "{success:false,errMsg:'" + ex.Message.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n") + "'}";
+            return "{success:false,errMsg:'" + System.Web.HttpUtility.JavaScriptStringEncode(ex.Message) + "'}";
         }
         /// <summary>
         ///  SOAP出错时的提示方法JsonSoapException
@@ -139,7 +139,7 @@ namespace WebApp
         public static string JsonSoapException(Exception ex)
         {
             string s = JsonSoapExceptionMessage(ex);
-            return "{success:false,errMsg:'" + s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n") + "'}";
+            return "{success:false,errMsg:'" + System.Web.HttpUtility.JavaScriptStringEncode(s) + "'}";
         }
         public static string JsonSoapExceptionMessage(Exception ex)
         {
