@@ -55,6 +55,7 @@ public class SendFax_SingleSend_old : BasePage
     protected HiddenField HiddenFieldTip;
 
     int IsDelete = 0;
+    int boundSts = 0; //the status filter of the rows being bound
 
     protected string msg = "";
 
@@ -148,7 +149,7 @@ public class SendFax_SingleSend_old : BasePage
             ds = bll.GetSingleSendList(pagedata, ref lRowcount);
         }
 
-       
+        boundSts = pagedata.Sts;
         // isTotal 1 stores a fresh count. Paging reuses the stored count, so it is stale if rows
         // change between pages.
         if (isTotal == 1)
@@ -549,21 +550,6 @@ public class SendFax_SingleSend_old : BasePage
         }
     }
 
-    /// <summary>
-    /// Maps a filter key to the status value used by the list query.
-    /// </summary>
-    private static int StatusForType(string mytypes)
-    {
-        switch ((mytypes ?? "").ToLower())
-        {
-            case "successrecords": return 1;
-            case "faildrecords": return 2;
-            case "sendingrecords": return 3;
-            case "notsendrecords": return 4;
-            default: return 0;
-        }
-    }
-
     //修改主题
     protected void SingleSendList_RowDataBound(Object sender, GridViewRowEventArgs e)
     {
@@ -571,7 +557,7 @@ public class SendFax_SingleSend_old : BasePage
         // RowIndex, so this query must return the same rows in the same order as the bound grid.
         SendBox_Sing_GroupBl bll = new SendBox_Sing_GroupBl();
         SingleGroupSendData pagedata = GetPageParameter(0);
-        pagedata.Sts = StatusForType(hiddType.Value);
+        pagedata.Sts = boundSts;
         string rows = null;
         DataSet ds = bll.GetSingleSendList(pagedata, ref rows);
         if (ds != null)
