@@ -21,14 +21,20 @@ public class SentListTests
         await site.Until("SendFax/SingleSend.aspx?IsDelete=0", h => FaxSite.Sent(h, number));
     }
 
+    // Sends typed text to a one-line address list as a group batch, then reads its batch number from the given list.
+    static async Task<string> SendGroupBatch(FaxSite site, string text, string receiver, string list)
+    {
+        await site.Get("SendFax/SendFax.aspx");
+        await site.Post(new() { ["content"] = "rbText", ["hidtext"] = text, ["txtSendTime"] = "定时发送", ["do_btnSend"] = "true" },
+            new() { ["addrFile"] = ("list.txt", FaxSite.Bytes(receiver + "\r\n")) });
+        return Regex.Match(await site.Get(list), "GroupSendFaxDetail.aspx\\?BatchNo=(\\w+)").Groups[1].Value;
+    }
+
     [Fact]
     public async Task GroupBatchGoesToTheTrash()
     {
         using var site = await FaxSite.SignIn(2);
-        await site.Get("SendFax/SendFax.aspx");
-        await site.Post(new() { ["content"] = "rbText", ["hidtext"] = "Old offer", ["txtSendTime"] = "定时发送", ["do_btnSend"] = "true" },
-            new() { ["addrFile"] = ("list.txt", FaxSite.Bytes("Zhou;01088880003\r\n")) });
-        var batch = Regex.Match(await site.Get("SendFax/GroupSendFax.aspx?IsDelete=0"), "GroupSendFaxDetail.aspx\\?BatchNo=(\\w+)").Groups[1].Value;
+        var batch = await SendGroupBatch(site, "Old offer", "Zhou;01088880003", "SendFax/GroupSendFax.aspx?IsDelete=0");
         await site.PostBack(site.InRow(batch, "lbDeleteToGabage"));
         Assert.Contains("成功放入垃圾箱1条记录", site.Html);
         Assert.DoesNotContain(batch, site.Html);
@@ -39,10 +45,7 @@ public class SentListTests
     public async Task GroupBatchIsResentFromTheListOpenedWithoutTheTrashFlag()
     {
         using var site = await FaxSite.SignIn(2);
-        await site.Get("SendFax/SendFax.aspx");
-        await site.Post(new() { ["content"] = "rbText", ["hidtext"] = "Offer again", ["txtSendTime"] = "定时发送", ["do_btnSend"] = "true" },
-            new() { ["addrFile"] = ("list.txt", FaxSite.Bytes("Wu;01088880004\r\n")) });
-        var batch = Regex.Match(await site.Get("SendFax/GroupSendFax.aspx"), "GroupSendFaxDetail.aspx\\?BatchNo=(\\w+)").Groups[1].Value;
+        var batch = await SendGroupBatch(site, "Offer again", "Wu;01088880004", "SendFax/GroupSendFax.aspx");
         await site.Until("SendFax/GroupSendFax.aspx", h => Regex.IsMatch(h, ">1/0</td>(?:(?!</tr>).)*" + batch, RegexOptions.Singleline));
         await site.Post(new() { ["__EVENTTARGET"] = site.InRow(batch, "lbResend"), [site.InRow(batch, "R_BatchTypes_")] = "0" });
         Assert.Contains("重发成功1条记录", site.Html);
