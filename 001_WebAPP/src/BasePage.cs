@@ -286,18 +286,20 @@ public class BasePage : System.Web.UI.Page
         }
     }
 
-    private static bool IsWithinFilePath(string fileUri)
+    internal static bool IsWithinFilePath(string fileUri, string folder = null)
     {
         try
         {
-            // An empty or missing FilePath falls back to the current directory. A trailing
-            // separator is added so that "D:\files" does not also match "D:\files2\a.tif".
-            string baseDir = Path.GetFullPath(string.IsNullOrEmpty(FilePath) ? "." : FilePath);
+            // The folder defaults to FilePath; an empty or missing one falls back to the current directory. A trailing
+            // separator is added so that "D:\files" does not also match "D:\files2\a.tif". Backslashes count
+            // as separators, as they do when the file is opened.
+            folder = folder ?? FilePath;
+            string baseDir = Path.GetFullPath(string.IsNullOrEmpty(folder) ? "." : folder);
             if (!baseDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
                 baseDir += Path.DirectorySeparatorChar;
             }
-            return Path.GetFullPath(fileUri).StartsWith(baseDir, StringComparison.OrdinalIgnoreCase);
+            return Path.GetFullPath(fileUri.Replace('\\', '/')).StartsWith(baseDir, StringComparison.OrdinalIgnoreCase);
         }
         catch (Exception)
         {

@@ -57,7 +57,7 @@ public class Extension_Extension : BasePage
                 btnCheckUserAccount.Visible = false;
                 BtnOk.Visible = false;
                 btnModify.Visible = true;
-                DataSet temp_ds = extensionUser.GetExtensionModel(Convert.ToInt32(abc));
+                DataSet temp_ds = extensionUser.GetExtensionModel(Convert.ToInt32(abc), SessionInfo.getCompID());
                 if (temp_ds.Tables[0].Rows.Count > 0)
                 {
                     string temp_Extension = temp_ds.Tables[0].Rows[0][0].ToString();
@@ -214,7 +214,7 @@ public class Extension_Extension : BasePage
         model.Fax = txtFax.Text;
         model.Email = txtEmail.Text;
         model.Remark = tbxRemark.Text;
-        int result = extensionUser.Update_Extension_View(model);
+        int result = extensionUser.Update_Extension_View(model, SessionInfo.getCompID());
         if (result == 1)
         {
             this.ClientScript.RegisterStartupScript(this.GetType(), "modify", "<script>window.alert('修改分机资料成功！');window.returnValue=1;window.close();</script>");

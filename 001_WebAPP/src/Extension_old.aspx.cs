@@ -32,7 +32,7 @@ public partial class Extension_Extension_old : BasePage
                 btnCheckUserAccount.Visible = false;
                 BtnOk.Visible = false;
                 btnModify.Visible = true;
-                DataSet ds = extensionUser.GetExtensionModel(Convert.ToInt32(abc));
+                DataSet ds = extensionUser.GetExtensionModel(Convert.ToInt32(abc), SessionInfo.getCompID());
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     string Extension = ds.Tables[0].Rows[0][0].ToString();
@@ -443,7 +443,7 @@ public partial class Extension_Extension_old : BasePage
         View.Email = this.txtEmail.Text;
         View.Remark = this.tbxRemark.Text;
 
-        int i = extensionUser.Update_Extension_View(View);
+        int i = extensionUser.Update_Extension_View(View, SessionInfo.getCompID());
         if (i == 1)
         {
             ClientScript.RegisterStartupScript(this.GetType(), "modify", "<script>window.alert('修改分机资料成功！');window.returnValue=1;window.close();</script>");

@@ -79,6 +79,10 @@ public partial class Extension_IBUserStockList : BasePage
         string seqNo = Request.QueryString["seqNo"].ToString();
         int month = Convert.ToInt32(DropDownListMonth.SelectedValue);
         int year = Convert.ToInt32(DropDownListYear.SelectedValue);
+        if (extensionUser.GetExtensionModel(Convert.ToInt32(seqNo), SessionInfo.getCompID()).Tables[0].Rows.Count == 0)
+        {
+            return;
+        }
 
         int totalRows = 0;
         int getType = 1;

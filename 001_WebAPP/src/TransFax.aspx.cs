@@ -81,6 +81,12 @@ public partial class SendFax_TransFax : BasePage
             this.btnSend.Enabled = true;
             return;
         }
+        else if (!IsWithinFilePath(FilePath + strFaxFile))
+        {
+            ClientScript.RegisterStartupScript(this.GetType(), "faxFileErrorMsg", "<script>alert('文件不存在!');</script>");
+            this.btnSend.Enabled = true;
+            return;
+        }
         else
         {
             SendSingleFax();

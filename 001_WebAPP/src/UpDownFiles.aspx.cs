@@ -21,7 +21,7 @@ public partial class BrowseFile_UpDownFiles : System.Web.UI.Page
             string filePath = Request.QueryString["url"].ToString();//获取要下载的文件  
             string filename = Request.QueryString["filename"].ToString();//获取要下载的文件  
             HttpContext hc = new HttpContext(this.Page.Request, this.Page.Response);
-            if (!ResponseFile(hc, filename, filePath, 1024000))
+            if (!BasePage.IsWithinFilePath(filePath, System.Configuration.ConfigurationManager.AppSettings["RecFilePath"]) || !ResponseFile(hc, filename, filePath, 1024000))
             {
                 Response.Write("下载文件出错!");
             }

@@ -11,7 +11,6 @@ namespace Config
         {
             get
             {
-                HttpContext.Current.Session["USR_SYS_ID"] = HttpContext.Current.Request.Cookies["USR_SYS_ID"].Value;
                 return HttpContext.Current.Session["USR_SYS_ID"].AsString();
             }
         }
@@ -43,7 +42,6 @@ namespace Config
         {
             get
             {
-                HttpContext.Current.Session["USR_TYP_SYS_ID"] = HttpContext.Current.Request.Cookies["USR_TYP_SYS_ID"].Value;
                 return HttpContext.Current.Session["USR_TYP_SYS_ID"].AsString();
             }
         }
@@ -51,7 +49,6 @@ namespace Config
         {
             get
             {
-                HttpContext.Current.Session["USR_TYPE"] = HttpContext.Current.Request.Cookies["USR_TYPE"].Value;
                 return HttpContext.Current.Session["USR_TYPE"].AsString();
             }
         }
@@ -68,7 +65,6 @@ namespace Config
         {
             get
             {
-                HttpContext.Current.Session["isAuthedicate"] = HttpContext.Current.Request.Cookies["isAuthedicate"].Value;
                 return HttpContext.Current.Session["isAuthedicate"].AsBoolean();
             }
         }
@@ -90,8 +86,7 @@ namespace Config
         {
             get
             {
-                HttpContext.Current.Session["CMPNY_SYS_ID"] = HttpContext.Current.Request.Cookies["CMPNY_SYS_ID"].Value;
-                return HttpContext.Current.Session["CMPNY_SYS_ID"].AsString();
+                return HttpContext.Current.Session["Company_SysId"].AsString();
             }
         }
         public static string Name

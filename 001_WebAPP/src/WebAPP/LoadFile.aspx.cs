@@ -36,10 +36,12 @@ namespace WebApp
             //创建要下载文件的绝对路径及文件名
 
             string URLFile = Server.MapPath(file);
+            //下载目录（FilePath）
+            string folder = Path.GetFullPath(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["FilePath"])).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             //定义文件名
             string filenameWithoutPath = file.Substring(file.LastIndexOf("/") + 1);
-            //判断文件是否存在
-            if (File.Exists(URLFile))
+            //判断文件是否存在，且在下载目录内
+            if (File.Exists(URLFile) && Path.GetFullPath(URLFile).StartsWith(folder, StringComparison.OrdinalIgnoreCase))
             {
                 try
                 {

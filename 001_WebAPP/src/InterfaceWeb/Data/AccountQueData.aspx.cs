@@ -32,6 +32,11 @@ namespace InterfaceWeb.Data
                 {
                     return;
                 }
+                InterfaceDAL.LoginInfo info = Session["UserInfo"] as InterfaceDAL.LoginInfo;
+                if (info == null || seqNo != (info.CompID != 0 ? info.CompID : info.SeqNo).ToString())
+                {
+                    return;
+                }
                 BingData();
             }
         }

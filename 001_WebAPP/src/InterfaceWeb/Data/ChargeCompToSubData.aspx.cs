@@ -15,6 +15,10 @@ namespace InterfaceWeb.Data
         protected void Page_Load(object sender, EventArgs e)
         {
             int seqNo = Convert.ToInt32(Renravex.Comm.InterfaceValidate.Validate.GetKey(Request.QueryString["seqNo"] == null ? "-1" : Request.QueryString["seqNo"].ToString()));
+            if (seqNo != (SessionInfo.getCompID() != 0 ? SessionInfo.getCompID() : SessionInfo.getSeqNo()))
+            {
+                seqNo = -1;
+            }
             GetAccountBySeqNo(seqNo);
         }
 

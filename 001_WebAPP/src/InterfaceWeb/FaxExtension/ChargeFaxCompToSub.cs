@@ -78,6 +78,10 @@ namespace InterfaceWeb.FaxExtension
             long Fee = InterfaceWeb_Globals.ChangeRateToDb(decimal.Parse(_ChargeMoney));
             int myrecode = 0;
             string myerr = "";
+            if (CompSeqNo != (SessionInfo.getCompID() != 0 ? SessionInfo.getCompID() : SessionInfo.getSeqNo()))
+            {
+                return myrecode;
+            }
 
             try
             {

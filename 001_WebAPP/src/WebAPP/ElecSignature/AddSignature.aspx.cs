@@ -24,7 +24,7 @@ namespace WebAPP.ElecSignature
             if (!IsPostBack && Request.QueryString["sealid"] != null)
             {
                 int sealId = Convert.ToInt32(Request.QueryString["sealid"]);
-                DataTable dtSealInfo = db.GetUserSealBySealID(sealId);
+                DataTable dtSealInfo = db.GetUserSealBySealID(sealId, SessionInfo.getSeqNo1());
                 if (dtSealInfo != null && dtSealInfo.Rows.Count > 0)
                 {
                     this.txt_sealName.Text = dtSealInfo.Rows[0]["SealName"].ToString();
@@ -48,7 +48,7 @@ namespace WebAPP.ElecSignature
                 string sealName = txt_sealName.Text.Trim();
                 string seqlRemark = txt_seqlRemark.Text.Trim();
                 int sealId = Convert.ToInt32(this.hd_sealId.Value);
-                if (db.UpdateUserSealInfo(sealId, sealName, seqlRemark))             //修改印章信息成功
+                if (db.UpdateUserSealInfo(sealId, sealName, seqlRemark, SessionInfo.getSeqNo1()))             //修改印章信息成功
                 {
                     Response.Redirect("~/ElecSignature/SignatureManager.aspx");
                 }

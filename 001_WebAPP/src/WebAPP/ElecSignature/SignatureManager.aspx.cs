@@ -45,13 +45,13 @@ namespace WebAPP.ElecSignature
         [AjaxPro.AjaxMethod]
         public static void UpdateUserSealName(int sealID, string newSealname)
         {
-            db.UpdateUserSealName(sealID, newSealname);
+            db.UpdateUserSealName(sealID, newSealname, SessionInfo.getSeqNo1());
         }
 
         [AjaxPro.AjaxMethod]
         public static void UpdateUserSealRemark(int sealID, string newSealRemark)
         {
-            db.UpdateUserSealRemark(sealID, newSealRemark);
+            db.UpdateUserSealRemark(sealID, newSealRemark, SessionInfo.getSeqNo1());
         }
 
         /// <summary>

@@ -44,9 +44,9 @@ namespace Fax.SQLServerDAL
             return list;
         }
 
-        public DataTable GetUserSealBySealID(int sealID)
+        public DataTable GetUserSealBySealID(int sealID, int seqNo)
         {
-            return DbHelperSQL.Table("SELECT * FROM Fax_UserSealList WHERE SealID=@p0 AND IsDelete=0", sealID);
+            return DbHelperSQL.Table("SELECT * FROM Fax_UserSealList WHERE SealID=@p0 AND SeqNo=@p1 AND IsDelete=0", sealID, seqNo);
         }
 
         public int GetUserSealCount(int seqNo)
@@ -64,19 +64,19 @@ namespace Fax.SQLServerDAL
             return DbHelperSQL.Count("SELECT COUNT(*) FROM Fax_UserSealList WHERE SeqNo=@p0 AND SealName=@p1 AND IsDelete=0", seqNo, sealName) > 0;
         }
 
-        public bool UpdateUserSealInfo(int sealID, string sealName, string remark)
+        public bool UpdateUserSealInfo(int sealID, string sealName, string remark, int seqNo)
         {
-            return DbHelperSQL.Execute("UPDATE Fax_UserSealList SET SealName=@p1, Remark=@p2 WHERE SealID=@p0", sealID, sealName, remark) == 1;
+            return DbHelperSQL.Execute("UPDATE Fax_UserSealList SET SealName=@p1, Remark=@p2 WHERE SealID=@p0 AND SeqNo=@p3", sealID, sealName, remark, seqNo) == 1;
         }
 
-        public int UpdateUserSealName(int sealID, string sealName)
+        public int UpdateUserSealName(int sealID, string sealName, int seqNo)
         {
-            return DbHelperSQL.Execute("UPDATE Fax_UserSealList SET SealName=@p1 WHERE SealID=@p0", sealID, sealName);
+            return DbHelperSQL.Execute("UPDATE Fax_UserSealList SET SealName=@p1 WHERE SealID=@p0 AND SeqNo=@p2", sealID, sealName, seqNo);
         }
 
-        public int UpdateUserSealRemark(int sealID, string remark)
+        public int UpdateUserSealRemark(int sealID, string remark, int seqNo)
         {
-            return DbHelperSQL.Execute("UPDATE Fax_UserSealList SET Remark=@p1 WHERE SealID=@p0", sealID, remark);
+            return DbHelperSQL.Execute("UPDATE Fax_UserSealList SET Remark=@p1 WHERE SealID=@p0 AND SeqNo=@p2", sealID, remark, seqNo);
         }
     }
 }

@@ -102,11 +102,11 @@ namespace Fax.BLL
                 "u.Extension", pageSize, pageIndex, out total, lineNum, state);
         }
 
-        /// <summary>One extension, columns in the order the edit page reads them.</summary>
-        public DataSet GetExtensionModel(int seqNo)
+        /// <summary>One extension of the company, columns in the order the edit page reads them.</summary>
+        public DataSet GetExtensionModel(int seqNo, int compID)
         {
             return DbHelperSQL.Query("SELECT u.Extension, u.UserAccount, u.UserName, u.UserPassword, i.IdentityCard, i.Address, i.PostCode, i.Mobile,"
-                + " i.HomePhone, i.JobPhone, i.Sex, i.Fax, i.Email, i.Remark FROM IB_SerUser u LEFT JOIN IB_SerUserInfo i ON i.SeqNo=u.SeqNo WHERE u.SeqNo=@p0", seqNo);
+                + " i.HomePhone, i.JobPhone, i.Sex, i.Fax, i.Email, i.Remark FROM IB_SerUser u LEFT JOIN IB_SerUserInfo i ON i.SeqNo=u.SeqNo WHERE u.SeqNo=@p0 AND u.CompID=@p1", seqNo, compID);
         }
 
         /// <summary>Opens an extension under the operator's company: user, details, fax number and account. retCode 1 = done.</summary>
@@ -139,11 +139,11 @@ namespace Fax.BLL
             }
         }
 
-        /// <summary>1 when saved.</summary>
-        public int Update_Extension_View(Extension_ViewInf m)
+        /// <summary>1 when saved; an extension of another company is left as it is.</summary>
+        public int Update_Extension_View(Extension_ViewInf m, int compID)
         {
-            int n = DbHelperSQL.Execute("UPDATE IB_SerUser SET UserName=@p1, UserPassword=@p2, LastModifyedTime=NOW() WHERE SeqNo=@p0", m.SeqNo, m.UserName, m.UserPassword);
-            DbHelperSQL.Execute("UPDATE IB_SerUserInfo SET IdentityCard=@p1,Address=@p2,PostCode=@p3,Mobile=@p4,HomePhone=@p5,JobPhone=@p6,Sex=@p7,Fax=@p8,Email=@p9,Remark=@p10 WHERE SeqNo=@p0",
+            int n = DbHelperSQL.Execute("UPDATE IB_SerUser SET UserName=@p1, UserPassword=@p2, LastModifyedTime=NOW() WHERE SeqNo=@p0 AND CompID=@p3", m.SeqNo, m.UserName, m.UserPassword, compID);
+            if (n == 1) DbHelperSQL.Execute("UPDATE IB_SerUserInfo SET IdentityCard=@p1,Address=@p2,PostCode=@p3,Mobile=@p4,HomePhone=@p5,JobPhone=@p6,Sex=@p7,Fax=@p8,Email=@p9,Remark=@p10 WHERE SeqNo=@p0",
                 m.SeqNo, m.IdentityCard, m.Address, m.PostCode, m.Mobile, m.HomePhone, m.JobPhone, m.Sex, m.Fax, m.Email, m.Remark);
             return n;
         }
