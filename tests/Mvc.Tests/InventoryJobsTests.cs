@@ -46,6 +46,10 @@ public class InventoryJobsTests(AdminSession site) : IClassFixture<AdminSession>
         Assert.False(wrong.GetProperty("Status").GetBoolean());
         Assert.Equal("Invalid Username 0r Password", S(wrong, "Message"));
         Assert.True((await Login(http, "admin", "admin123")).GetProperty("Status").GetBoolean());
+        Assert.Contains("PN-2001", await http.GetStringAsync("/Dashboard/Getlessqtylist1"));
+        // a refused login ends the session: the company's data is no longer served, though the browser keeps the login's cookies
+        await Login(http, "admin", "nope");
+        Assert.DoesNotContain("PN-2001", await http.GetStringAsync("/Dashboard/Getlessqtylist1"));
     }
 
     [Fact]
