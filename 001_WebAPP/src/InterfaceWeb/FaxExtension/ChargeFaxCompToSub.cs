@@ -105,6 +105,10 @@ namespace InterfaceWeb.FaxExtension
             int SubSeqNo = Convert.ToInt32(Renravex.Comm.InterfaceValidate.Validate.GetKey(_subSeqNo));
             int myrecode = 0;
             string myerr = "";
+            if (new Fax.BLL.ExtensionUser().GetExtensionModel(SubSeqNo, SessionInfo.getCompID()).Tables[0].Rows.Count == 0)
+            {
+                return ret;
+            }
 
             try
             {
