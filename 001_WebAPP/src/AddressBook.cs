@@ -115,9 +115,6 @@ public class AddressBook
             JavaScriptArray arr = jsonObj["results"] as JavaScriptArray;
             switch (type)
             {
-                case 1:
-                    totalRows = int.Parse(jsonObj["totalRow"].ToString());
-                    break;
                 case 2:
                     dt.Columns.Add("GroupID", typeof(int));
                     dt.Columns.Add("GroupName", typeof(string));
@@ -137,6 +134,7 @@ public class AddressBook
                     }
                     totalRows = 0;
                     break;
+                case 1:
                 case 3:
                     dt.Columns.Add("Name", typeof(string));
                     dt.Columns.Add("Fax", typeof(string));

@@ -311,5 +311,11 @@ public class PriceRulesTests
             GlassSpecsId = 1, PriceType = 0, Quantity = 1, SystemModel = new() };
         await new PriceService(NullLogger<PriceService>.Instance, list).GetPrice(order);
         Assert.Equal(200f, order.Price);
+
+        // A finished measure on model 67 with frosting: 1 m x 1 m at $1400 plus $150 per m² frosted (and 0.005), 1555.
+        var frosted = new OrderMeasure { Index = 1, Concept = (int)SaleConcept.FinishedMeasure, LinearMeasure = (int)LinearMeasure.CM, FixedWidth = 100, FixedHeight = 100,
+            GlassSpecsId = 1, PriceType = 0, Quantity = 1, FrostedGlassType = 1, FrostedGlassSide = 0, SystemModel = new() { Uid = 67 } };
+        await new PriceService(NullLogger<PriceService>.Instance, list).GetPrice(frosted);
+        Assert.Equal(1555f, frosted.Price);
     }
 }

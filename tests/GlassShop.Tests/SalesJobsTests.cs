@@ -241,6 +241,16 @@ public class SalesJobsTests(Shop shop)
         await shop.Run("choose('Empleado', 'Pedro Gómez'); set(field('Anotaciones'), 'Chipped edge'); button('Guardar', '.modal.d-block').click();");
         await shop.Until("!$('.modal.d-block')");
         await shop.Go("report/process-errors", "text().includes('Chipped edge')");
+
+        // A label scanned twice (an error report) while the list shows its second page: the report is for that order.
+        await shop.Run("localStorage.setItem('processorders_items_per_page_administration', '1');");
+        await shop.Go("order/process", "$('.pagination')");
+        await shop.Run("$('.pagination li:last-child button').click();");
+        await shop.Until("$('.pagination .active').textContent == '2'");
+        await Scan("A'1");
+        await shop.Run("for (const key of [...\"A'1\", 'Shift', '-', 'Enter']) document.dispatchEvent(new KeyboardEvent('keydown', { key }));");
+        var report = await shop.Until("!$('.modal.d-block.barcode') && $('.modal.d-block')?.innerText");
+        Assert.Matches(@"Pedido\s+A-1\s", report);
         Assert.Equal("", await shop.Errors());
     }
 

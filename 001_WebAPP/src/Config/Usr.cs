@@ -18,7 +18,7 @@ namespace Config
         {
             get
             {
-                HttpContext.Current.Session["USR_NAME"] = HttpContext.Current.Request.Cookies["USR_NAME"].Value;
+                HttpContext.Current.Session["USR_NAME"] = HttpContext.Current.Request.Cookies["USR_NAME"]?.Value ?? HttpContext.Current.Session["USR_NAME"];
                 return HttpContext.Current.Session["USR_NAME"].AsString();
             }
         }
@@ -26,7 +26,7 @@ namespace Config
         {
             get
             {
-                HttpContext.Current.Session["USR_LOG_NAME"] = HttpContext.Current.Request.Cookies["USR_LOG_NAME"].Value;
+                HttpContext.Current.Session["USR_LOG_NAME"] = HttpContext.Current.Request.Cookies["USR_LOG_NAME"]?.Value ?? HttpContext.Current.Session["USR_LOG_NAME"];
                 return HttpContext.Current.Session["USR_LOG_NAME"].AsString();
             }
         }
@@ -34,7 +34,7 @@ namespace Config
         {
             get
             {
-                HttpContext.Current.Session["USR_IMG"] = HttpContext.Current.Request.Cookies["USR_IMG"].Value;
+                HttpContext.Current.Session["USR_IMG"] = HttpContext.Current.Request.Cookies["USR_IMG"]?.Value ?? HttpContext.Current.Session["USR_IMG"];
                 return HttpContext.Current.Session["USR_IMG"].AsString();
             }
         }
@@ -57,7 +57,7 @@ namespace Config
         {
             get
             {
-                HttpContext.Current.Session["LOGIN_TYPE"] = HttpContext.Current.Request.Cookies["LOGIN_TYPE"].Value;
+                HttpContext.Current.Session["LOGIN_TYPE"] = HttpContext.Current.Request.Cookies["LOGIN_TYPE"]?.Value ?? HttpContext.Current.Session["LOGIN_TYPE"];
                 return HttpContext.Current.Session["LOGIN_TYPE"].AsString();
             }
         }
@@ -72,7 +72,7 @@ namespace Config
         {
             get
             {
-                HttpContext.Current.Session["DefaultPage"] = HttpContext.Current.Request.Cookies["DefaultPage"].Value;
+                HttpContext.Current.Session["DefaultPage"] = HttpContext.Current.Request.Cookies["DefaultPage"]?.Value ?? HttpContext.Current.Session["DefaultPage"];
                 return HttpContext.Current.Session["DefaultPage"].AsString();
             }
         }
@@ -93,7 +93,7 @@ namespace Config
         {
             get
             {
-                HttpContext.Current.Session["CMPNY_NAME"] = HttpContext.Current.Request.Cookies["CMPNY_NAME"].Value;
+                HttpContext.Current.Session["CMPNY_NAME"] = HttpContext.Current.Request.Cookies["CMPNY_NAME"]?.Value ?? HttpContext.Current.Session["CMPNY_NAME"];
                 return HttpContext.Current.Session["CMPNY_NAME"].AsString();
             }
         }
@@ -101,7 +101,7 @@ namespace Config
         {
             get
             {
-                HttpContext.Current.Session["CMPNY_LOGO"] = HttpContext.Current.Request.Cookies["CMPNY_LOGO"].Value;
+                HttpContext.Current.Session["CMPNY_LOGO"] = HttpContext.Current.Request.Cookies["CMPNY_LOGO"]?.Value ?? HttpContext.Current.Session["CMPNY_LOGO"];
                 return HttpContext.Current.Session["CMPNY_LOGO"].AsString();
             }
         }

@@ -30,11 +30,16 @@ namespace WebApp.BAL
         {
             try
             {
-                // A null or empty Sys_Id means a new user. Only new users go through the
-                // duplicate-logname check, so an update can set a logname already in use.
+                // A null or empty Sys_Id means a new user. An update checks the logname against
+                // the other users.
                 if (user.Sys_Id == "" || user.Sys_Id == null)
                 {
                     ValidateDuplicateField1(user.logname, "logname", "MASTER_USER", "logname");
+                    ValidateResult();
+                }
+                else
+                {
+                    ValidateDuplicateField(user.logname, "logname", "logname", "MASTER_USER", "sys_id", user.Sys_Id);
                     ValidateResult();
                 }
 

@@ -453,9 +453,8 @@ public class MeasureModel : ICloneable
                                     pvcAcuario05 = priceWithKitsList.FirstOrDefault(i =>
                                         i.SystemType == 2 && i.TorinoType == 5 && i.Width1 <= FixedWidth + DoorWidth && i.Width2 >= FixedWidth + DoorWidth && i.Height2 >= mayorHeightFixed && i.Height1 < mayorHeightFixed)?.Glass2;
 
-                                    // At least one of the two rows must match here. Casting a null
-                                    // float? to float throws InvalidOperationException.
-                                    preciopie = pvcAcuario04 != null ? (float)pvcAcuario04 : (float)pvcAcuario05;
+                                    // The first row that matches gives the price; with none it is 0.
+                                    preciopie = pvcAcuario04 ?? pvcAcuario05 ?? 0;
                                 }
                                 else
                                 {
@@ -592,7 +591,7 @@ public class MeasureModel : ICloneable
                                         i.SystemType == 1 && i.TorinoType == 2 &&
                                         i.Width1 <= FixedWidth + DoorWidth && i.Width2 >= FixedWidth + DoorWidth && i.Height2 >= mayorHeightFixed && i.Height1 < mayorHeightFixed)?.Glass2;
 
-                                    preciopie = pvcTorinoVertical04 != null ? (float)pvcTorinoVertical04 : (float)pvcTorinoVertical05;
+                                    preciopie = pvcTorinoVertical04 ?? pvcTorinoVertical05 ?? 0;
                                 }
                                 else
                                 {

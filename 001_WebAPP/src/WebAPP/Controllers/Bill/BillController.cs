@@ -27,7 +27,8 @@ namespace WebApp.Controllers.Bill
                 var stockSysid = objbll.add(sales).ToString();
                 result = objbll.adddetails(sales, stockSysid);
                 sales.sysid = stockSysid;
-                result = objbll.PaymentDetails(sales);
+                var payments = objbll.PaymentDetails(sales);
+                if (result.Status) result = payments;
                 result.Id = Config.Common.EncryptURL(stockSysid);
                 return Json(result, JsonRequestBehavior.AllowGet);
             }

@@ -85,7 +85,7 @@ public partial class msg_user : System.Web.UI.Page
             E_mail.Text = dr1["Email"].ToString();
             birthday.Text = dr1["birthday"].ToString();
             job.Text = dr1["job"].ToString();
-            honor.Text = dr1["honor"].ToString().Substring(4);
+            honor.Text = dr1["honor"].ToString();
             dr1.Close();
         }
     }

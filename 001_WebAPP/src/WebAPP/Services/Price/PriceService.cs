@@ -461,7 +461,7 @@ public class PriceService : IPriceService
                 // values fall to fixed × fixed.
                 finalPrice = model.SystemModel?.Uid switch
                 {
-                    6 or 7 or 8 or 21 or 22 or 23 or 32 or 38 or 39 or 54 or 57 or 59 or 60 or 61 or 65 or 66 or 69 =>
+                    6 or 7 or 8 or 21 or 22 or 23 or 32 or 38 or 39 or 54 or 57 or 59 or 60 or 61 or 65 or 66 or 67 or 69 =>
                         // P_1(F + 0.005 * Len(ViP(X==1 Y!=1))) * (B + 0.005 * Len(ViP(X==1 Y!=1))) 
                         // P_1(F + 0.005 * Len(ViP(X==1 Y==1))) * (C + 0.005 * Len(ViP(X==1 Y==1))) 
                         // P_1(F + 0.005 * Len(ViP(X==0 Y==0))) * (B + 0.005 * Len(ViP(X==0 Y==0))) 

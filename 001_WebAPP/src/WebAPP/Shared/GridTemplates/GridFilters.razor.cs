@@ -44,8 +44,8 @@ public partial class GridFilters : ComponentBase
 		_filterModel = value;
 		var filterString = _filterModel.FilterString(Settings.Component, DisplayMode);
 		
-		// An unchanged filter string sends an empty string instead of repeating it, and the model
-		// is written to storage only when the string changes.
+		// An unchanged filter string is sent again as it is, and the model is written to storage
+		// only when the string changes.
 		if (_filterString != filterString)
 		{
 			_filterString = filterString;
@@ -54,7 +54,7 @@ public partial class GridFilters : ComponentBase
 		}
 		else
 		{
-			await FilterStringChanged.InvokeAsync((string.Empty, update));
+			await FilterStringChanged.InvokeAsync((filterString, update));
 		}
 	}
 

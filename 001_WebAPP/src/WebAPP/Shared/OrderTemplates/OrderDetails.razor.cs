@@ -132,8 +132,7 @@ namespace WebApp.Shared.OrderTemplates
                         Percent = (j.Percent ?? -1).ToSystemComponentPositionPercent()
                     }).ToList();
 
-                    // Concept falls back to GapMeasure here. FinishedMeasure below has no such
-                    // fallback.
+                    // Concept falls back to GapMeasure here, as FinishedMeasure below does.
                     _wrapper.MeasureModel = new OrderMeasure
                     {
                         FixedWidth = orderMeasure.FixedWidth,
@@ -177,13 +176,13 @@ namespace WebApp.Shared.OrderTemplates
                         new KeyValuePair<int, float?>(7, orderMeasure.ExtraHeight)
                     };
 
-                    // Only the two known concepts are accepted. A null Concept also reaches the
-                    // discard arm and throws, even though MeasureModel above defaults it to
-                    // GapMeasure.
+                    // Only the two known concepts are accepted. A null Concept is a gap measure,
+                    // as MeasureModel above defaults it.
                     _wrapper.FinishedMeasure = orderMeasure.Concept switch
                     {
                         not null when orderMeasure.Concept == SaleConcept.FinishedMeasure.ToInt() => true,
                         not null when orderMeasure.Concept == SaleConcept.GapMeasure.ToInt() => false,
+                        null => false,
                         _ => throw new InvalidOperationException()
                     };
 

@@ -179,12 +179,12 @@ public class ProcessOrders : BaseComponent<OrderProcessView, OrderProcessView>
         // leads to a request or a dialog.
         if (value.category == 90 || value.number == -1) return;
         
-        // Category 88 does not open the details dialog: it looks the order up in the current list
-        // query by concept prefix and id, then opens the error report dialog for it.
+        // Category 88 does not open the details dialog: it looks the order up by concept prefix and
+        // id (one match at most, so on the first page), then opens the error report dialog for it.
         if (value.category == 88)
         {
             var result = await DataService.Get<OrderProcessView>
-                ("Priority;DESC", _itemsPerPage, _currentPageIndex + 1, (string.Empty, $"OrderConcept:{value.prefix};Id:{value.number}"));
+                ("Priority;DESC", _itemsPerPage, 1, (string.Empty, $"OrderConcept:{value.prefix};Id:{value.number}"));
             // When no order matches, this is null and Report opens an empty Add form with no
             // concept or order id.
             _orderProcessView = result.Items?.FirstOrDefault();

@@ -155,11 +155,11 @@ public abstract class GridComponent<TView, TModel> : BaseComponent<TView, TModel
         }
 
         // In the minimal (picker) mode for employees, the role filter is appended to the current
-        // fields. With Unknown or Operation, query stays empty, so the fields are replaced by an
-        // empty string.
+        // fields for this request. With Unknown or Operation, the fields are sent as they are.
+        var requestQuery = Query;
         if (Settings.Component == Component.Employees && Settings.DisplayMode == ComponentDisplayMode.Minimal)
         {
-            var query = string.Empty;
+            var query = Query.Fields;
 
             switch (Settings.UserRole)
             {
@@ -182,16 +182,15 @@ public abstract class GridComponent<TView, TModel> : BaseComponent<TView, TModel
                     throw new ArgumentOutOfRangeException(nameof(Settings.UserRole), Settings.UserRole, null);
             }
 
-            // This overwrites Query.Fields. Every later request appends the role filter again to
-            // the previous result. For example, Sales gives "Role:1" on the first call, then
-            // "Role:1Role:1" on the next.
-            Query = (Query.Prefix, query);
+            // Query itself is kept, so every request appends the role filter once. For example,
+            // Sales gives "Role:1" on each call.
+            requestQuery = (Query.Prefix, query);
         }
 
         _gridDataProviderRequest = request;
         // A request for the report total is sent after the page request. It uses the same Query,
         // so the total always covers the same filter as the grid.
-        _pagedResult = await DataService.Get<TView>(request, ItemsPerPage, Query);
+        _pagedResult = await DataService.Get<TView>(request, ItemsPerPage, requestQuery);
 
         switch (Settings.Component)
         {
