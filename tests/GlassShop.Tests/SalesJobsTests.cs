@@ -242,8 +242,22 @@ public class SalesJobsTests(Shop shop)
         await shop.Until("!$('.modal.d-block')");
         await shop.Go("report/process-errors", "text().includes('Chipped edge')");
 
+        // Filtered to the glass sheet concept, then the same filter applied again: the cards stay filtered.
+        const string sheets = "document.querySelectorAll('.card-header').length == 1 && $('.card-header').innerText.includes('B-1')";
+        const string pick = "[...document.querySelectorAll('.offcanvas .form-check')].find(l => l.innerText.trim() === 'Venta de Vidrio').querySelector('input').click();";
+        const string apply = "$('.offcanvas button[type=submit]').click();";
+        await shop.Go("order/process", "$('.card-header')");
+        await shop.Run(pick + apply);
+        await shop.Until(sheets);
+        await shop.Run(apply);
+        await Task.Delay(1000);
+        Assert.Equal("true", await shop.Run($"return String({sheets});"));
+        await shop.Run(pick + apply);
+        await shop.Until("document.querySelectorAll('.card-header').length > 1");
+
         // A label scanned twice (an error report) while the list shows its second page: the report is for that order.
         await shop.Run("localStorage.setItem('processorders_items_per_page_administration', '1');");
+        await shop.Go("report/process-errors", "$('nav')");
         await shop.Go("order/process", "$('.pagination')");
         await shop.Run("$('.pagination li:last-child button').click();");
         await shop.Until("$('.pagination .active').textContent == '2'");
