@@ -70,6 +70,15 @@ public class SalesJobsTests(Shop shop)
         await shop.Go("sale/all", "$('tbody tr[role=button]')");
         await shop.Until("rows().includes('$420.00')");
         Assert.Equal("", await shop.Errors());
+
+        // A sales user's seller picker lists the sales employees, sorted again too.
+        await shop.SignIn("sales", "3");
+        await shop.Go("sale/control", "$('button[type=submit]')");
+        await shop.Run("click('Empleados');");
+        await shop.Until("modal()?.querySelector('tbody tr[role=button] td')");
+        await shop.Run("modal().querySelector('th').click();");
+        await Task.Delay(1000);
+        Assert.Equal("Luis Pérez", await shop.Until("modal().querySelector('tbody tr[role=button]')?.innerText.match(/Luis Pérez/)?.[0]"));
     }
 
     [Fact]
