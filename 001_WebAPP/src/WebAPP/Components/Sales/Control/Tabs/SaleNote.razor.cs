@@ -689,7 +689,7 @@ public partial class SaleNote : GridComponent<IOrderModel, IOrderModel>
         // one by one from index 0, and the other printouts are not run on this path.
         if (_hasMeasureOrders)
         {
-            _measureOrders      = _data.Where(i => i.GetType() == typeof(OrderMeasure) && i.IsActive).Cast<OrderMeasure>().ToList();
+            _measureOrders      = _data.Where(i => i.GetType() == typeof(OrderMeasure)).Cast<OrderMeasure>().ToList();
             _measureOrderIndex  = 0;
             await ListService.GetSystemModels(true);
             await OnPagerChangedAsync();
