@@ -64,7 +64,7 @@ public class InventoryJobsTests(AdminSession site) : IClassFixture<AdminSession>
         Assert.Contains("href=\"/Company\"", await site.Http.GetStringAsync("/Login/Dashboard"));
         // without the login-type cookie (a browser that dropped it) the menu takes the type from the session
         var jar = new System.Net.CookieContainer();
-        using var bare = new HttpClient(new HttpClientHandler { CookieContainer = jar }) { BaseAddress = WebHost.Site("mvc") };
+        using var bare = NewClient(jar);
         await Login(bare, "staff", "staff123");
         jar.GetCookies(bare.BaseAddress)["LOGIN_TYPE"]!.Expired = true;
         Assert.Contains("Login type: Web", await bare.GetStringAsync("/Login/Dashboard"));

@@ -12,8 +12,8 @@ public class MvcSite
 
     public MvcSite() => Http = NewClient();
 
-    public static HttpClient NewClient() =>
-        new(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = WebHost.Site("mvc"), Timeout = TimeSpan.FromMinutes(3) };
+    public static HttpClient NewClient(CookieContainer jar = null) =>
+        new(new HttpClientHandler { CookieContainer = jar ?? new CookieContainer() }) { BaseAddress = WebHost.Site("mvc"), Timeout = TimeSpan.FromMinutes(3) };
 
     public static async Task<JsonElement> Post(HttpClient http, string path, object body)
     {
