@@ -69,7 +69,7 @@ public class SendFax_GroupSendFaxE1 : BasePage
         if (mytypes == "" || mytypes == null || mytypes.ToLower() == "allrecords")
         {
             TipDiv.Text = "";
-            resultDataSet = s.GetGroupSendListE(searchSingleBox, out totalRows);
+            resultDataSet = s.GetGroupSendListE(searchSingleBox, ref totalRows);
         }
 
         if (isTotal == 1)
